@@ -1,0 +1,3297 @@
+using System;
+
+public partial class CharacterPacketHandler : IFlagSink {
+    public void OnItemChanged(ItemInfo msg) {
+        UiManager.cc.j();
+        UiManager.q(StringDecoder.DecodeWithExpiry("", 61244), 2);
+        try {
+            ei.a(msg);
+            switch (msg.command) {
+            case 66: {
+                this.ReadDataBlock(msg);
+                break;
+            }
+            case 65: {
+                sbyte iconId = msg.b().a();
+                string iconInfo = msg.b().o();
+                short iconTime = msg.b().g();
+                if (cp.e(iconId)) {
+                    if (iconTime != 0) {
+                        cp.d(iconId).a(iconId, iconInfo, iconTime);
+                    } else {
+                        WorldScene.StatusIcons.i(cp.d(iconId));
+                    }
+                } else {
+                    cp icon = new cp();
+                    icon.a(iconId, iconInfo, iconTime);
+                    WorldScene.StatusIcons.a(icon);
+                }
+                break;
+            }
+            case 112: {
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 62139) + action);
+                if (action == 0) {
+                    PanelWindow.beg = msg.b().g();
+                    PanelWindow.bef = msg.b().o();
+                } else if (action == 1) {
+                    sbyte tabCount = msg.b().c();
+                    PlayerCharacter.k().infoSpeacialSkill = new string[tabCount][];
+                    PlayerCharacter.k().imgSpeacialSkill = new short[tabCount][];
+                    UiManager.bny.speacialTabName = new string[tabCount][];
+                    for (int i = 0; i < tabCount; i++) {
+                        UiManager.bny.speacialTabName[i] = new string[2];
+                        string[] parts = Logger.y(msg.b().o(), StringDecoder.DecodeWithExpiry("", 58234), 0);
+                        if (parts.Length == 2) {
+                            UiManager.bny.speacialTabName[i] = parts;
+                        }
+                        if (parts.Length == 1) {
+                            UiManager.bny.speacialTabName[i][0] = parts[0];
+                            UiManager.bny.speacialTabName[i][1] = string.Empty;
+                        }
+                        int skillCount = msg.b().c();
+                        PlayerCharacter.k().infoSpeacialSkill[i] = new string[skillCount];
+                        PlayerCharacter.k().imgSpeacialSkill[i] = new short[skillCount];
+                        for (int j = 0; j < skillCount; j++) {
+                            PlayerCharacter.k().imgSpeacialSkill[i][j] = msg.b().g();
+                            PlayerCharacter.k().infoSpeacialSkill[i][j] = msg.b().o();
+                        }
+                    }
+                    UiManager.bny.tabName[25] = UiManager.bny.speacialTabName;
+                    UiManager.bny.gu();
+                    UiManager.bny.at();
+                }
+                break;
+            }
+            case -98: {
+                sbyte type = msg.b().c();
+                UiManager.bnx.showMenu = false;
+                if (type == 0) {
+                    UiManager.be(msg.b().o(), new MenuItem(AppSettings.ef, (IValueSink)UiManager.bmm, 888397, msg.b().o()), new MenuItem(AppSettings.apk, (IValueSink)UiManager.bmm, 888396, null));
+                }
+                break;
+            }
+            case -97: {
+                PlayerCharacter.k().cNangdong = msg.b().i();
+                break;
+            }
+            case -96: {
+                sbyte topType = msg.b().c();
+                UiManager.bny.vTop.j();
+                string topName = msg.b().o();
+                sbyte count = msg.b().c();
+                for (int i = 0; i < count; i++) {
+                    int rank = msg.b().i();
+                    int playerId = msg.b().i();
+                    short head = msg.b().g();
+                    short body = msg.b().g();
+                    short leg = msg.b().g();
+                    string name = msg.b().o();
+                    string info = msg.b().o();
+                    PlayerProfile profile = new PlayerProfile();
+                    profile.rank = rank;
+                    profile.headID = head;
+                    profile.body = body;
+                    profile.legId = leg;
+                    profile.name = name;
+                    profile.info = info;
+                    profile.info2 = msg.b().o();
+                    profile.pId = playerId;
+                    UiManager.bny.vTop.a(profile);
+                }
+                UiManager.bny.topName = topName;
+                UiManager.bny.w(topType);
+                UiManager.bny.at();
+                break;
+            }
+            case -94: {
+                while (msg.b().s() > 0) {
+                    short skillId = msg.b().g();
+                    int cooldownLeft = msg.b().i();
+                    for (int i = 0; i < PlayerCharacter.k().vSkill.c(); i++) {
+                        Skill skill = (Skill)PlayerCharacter.k().vSkill.d(i);
+                        if (skill != null && skill.skillId == skillId) {
+                            if (cooldownLeft < skill.coolDown) {
+                                skill.lastTimeUseThisSkill = Clock.m() - (skill.coolDown - cooldownLeft);
+                            }
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 60623) + skill.template.id + StringDecoder.DecodeWithExpiry("", 61402) + cooldownLeft + StringDecoder.DecodeWithExpiry("", 62836) + skill.coolDown);
+                        }
+                    }
+                }
+                break;
+            }
+            case -95: {
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58526) + action);
+                PlayerCharacter character;
+                Mob mob;
+                if (action == 0) {
+                    int ownerId = msg.b().i();
+                    short templateId = msg.b().g();
+                    int hp = msg.d();
+                    EffectPlayer.b().s();
+                    if (ownerId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().mobMe = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)(PlayerCharacter.k().ScreenX + (PlayerCharacter.k().cdir != 1 ? -40 : 40)), (short)PlayerCharacter.k().ScreenY, 4, 0);
+                        PlayerCharacter.k().mobMe.isMobMe = true;
+                        ax.a(new Effect(18, PlayerCharacter.k().mobMe.bcr, PlayerCharacter.k().mobMe.bcs, 2, 10, -1));
+                        PlayerCharacter.k().tMobMeBorn = 30;
+                        WorldScene.MobList.a(PlayerCharacter.k().mobMe);
+                    } else {
+                        character = WorldScene.FindCharacterById(ownerId);
+                        if (character != null) {
+                            Mob pet = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)character.ScreenX, (short)character.ScreenY, 4, 0);
+                            pet.isMobMe = true;
+                            character.mobMe = pet;
+                            WorldScene.MobList.a(character.mobMe);
+                        } else {
+                            Mob existing = WorldScene.FindMobById(ownerId);
+                            if (existing == null) {
+                                existing = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, -100, -100, 4, 0);
+                                existing.isMobMe = true;
+                                WorldScene.MobList.a(existing);
+                            }
+                        }
+                    }
+                }
+                if (action == 1) {
+                    int ownerId = msg.b().i();
+                    int targetId = msg.b().c();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 61748) + ownerId);
+                    if (ownerId == PlayerCharacter.k().charID) {
+                        if (WorldScene.FindMobById(targetId) != null) {
+                            PlayerCharacter.k().mobMe.ae(WorldScene.FindMobById(targetId));
+                        }
+                    } else {
+                        character = WorldScene.FindCharacterById(ownerId);
+                        if (character != null && WorldScene.FindMobById(targetId) != null) {
+                            character.mobMe.ae(WorldScene.FindMobById(targetId));
+                        }
+                    }
+                }
+                if (action == 2) {
+                    int attackerId = msg.b().i();
+                    int victimId = msg.b().i();
+                    int damage = msg.d();
+                    int hpLeft = msg.d();
+                    if (attackerId == PlayerCharacter.k().charID) {
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 63565) + damage);
+                        character = WorldScene.FindCharacterById(victimId);
+                        if (character != null) {
+                            character.cHPNew = hpLeft;
+                            if (PlayerCharacter.k().mobMe.isBusyAttackSomeOne) {
+                                character.dl(damage, 0, false, true);
+                            } else {
+                                PlayerCharacter.k().mobMe.dame = damage;
+                                PlayerCharacter.k().mobMe.q(character);
+                            }
+                        }
+                    } else {
+                        mob = WorldScene.FindMobById(attackerId);
+                        if (mob != null) {
+                            if (victimId == PlayerCharacter.k().charID) {
+                                PlayerCharacter.k().cHPNew = hpLeft;
+                                if (mob.isBusyAttackSomeOne) {
+                                    PlayerCharacter.k().dl(damage, 0, false, true);
+                                } else {
+                                    mob.dame = damage;
+                                    mob.q(PlayerCharacter.k());
+                                }
+                            } else {
+                                character = WorldScene.FindCharacterById(victimId);
+                                if (character != null) {
+                                    character.cHPNew = hpLeft;
+                                    if (mob.isBusyAttackSomeOne) {
+                                        character.dl(damage, 0, false, true);
+                                    } else {
+                                        mob.dame = damage;
+                                        mob.q(character);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                if (action == 3) {
+                    int ownerId = msg.b().i();
+                    int mobId = msg.b().i();
+                    int hp = msg.d();
+                    int damage = msg.d();
+                    if (PlayerCharacter.k().charID == ownerId) {
+                        character = PlayerCharacter.k();
+                    } else {
+                        character = WorldScene.FindCharacterById(ownerId);
+                    }
+                    if (character != null) {
+                        mob = WorldScene.FindMobById(mobId);
+                        if (character.mobMe != null) {
+                            character.mobMe.ae(mob);
+                        }
+                        if (mob != null) {
+                            mob.hp = hp;
+                            if (damage == 0) {
+                                mob.bcr = mob.xFirst;
+                                mob.bcs = mob.yFirst;
+                                WorldScene.di(AppSettings.hv, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
+                            } else {
+                                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.ads);
+                            }
+                        }
+                    }
+                }
+                if (action == 5) {
+                    int charId = msg.b().i();
+                    sbyte skillIndex = msg.b().c();
+                    int mobId = msg.b().i();
+                    int damage = msg.d();
+                    int hp = msg.d();
+                    if (charId == PlayerCharacter.k().charID) {
+                        character = PlayerCharacter.k();
+                    } else {
+                        character = WorldScene.FindCharacterById(charId);
+                    }
+                    if (character == null) {
+                        return;
+                    }
+                    if ((GameConfig.y(character.ScreenX, character.ScreenY) & 2) == 2) {
+                        character.br(WorldScene.ayw[skillIndex], 0);
+                    } else {
+                        character.br(WorldScene.ayw[skillIndex], 1);
+                    }
+                    Mob target = WorldScene.FindMobById(mobId);
+                    if (character.ScreenX <= target.bcr) {
+                        character.cdir = 1;
+                    } else {
+                        character.cdir = -1;
+                    }
+                    character.mobFocus = target;
+                    target.hp = hp;
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57690), 2);
+                    if (damage == 0) {
+                        target.bcr = target.xFirst;
+                        target.bcs = target.yFirst;
+                        WorldScene.di(AppSettings.hv, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.adr);
+                    } else {
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.ads);
+                    }
+                }
+                if (action == 6) {
+                    int ownerId = msg.b().i();
+                    if (ownerId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().mobMe.ad();
+                    } else {
+                        character = WorldScene.FindCharacterById(ownerId);
+                        if (character != null) {
+                            character.mobMe.ad();
+                        }
+                    }
+                }
+                if (action == 7) {
+                    int ownerId = msg.b().i();
+                    if (ownerId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().mobMe = null;
+                        for (int i = 0; i < WorldScene.MobList.c(); i++) {
+                            if (((Mob)WorldScene.MobList.d(i)).mobId == ownerId) {
+                                WorldScene.MobList.h(i);
+                            }
+                        }
+                    } else {
+                        character = WorldScene.FindCharacterById(ownerId);
+                        for (int i = 0; i < WorldScene.MobList.c(); i++) {
+                            if (((Mob)WorldScene.MobList.d(i)).mobId == ownerId) {
+                                WorldScene.MobList.h(i);
+                            }
+                        }
+                        if (character != null) {
+                            character.mobMe = null;
+                        }
+                    }
+                }
+                break;
+            }
+            case -92: {
+                Main.r = msg.b().c();
+                StringUtil.n();
+                StringUtil.j(StringDecoder.DecodeWithExpiry("", 61877), Main.r);
+                StringUtil.j(StringDecoder.DecodeWithExpiry("", 59893), Canvas.afd);
+                UiManager.bc(AppSettings.ic, 8885, null);
+                break;
+            }
+            case -91: {
+                sbyte mapCount = msg.b().c();
+                UiManager.bny.mapNames = new string[mapCount];
+                UiManager.bny.planetNames = new string[mapCount];
+                for (int i = 0; i < mapCount; i++) {
+                    UiManager.bny.mapNames[i] = msg.b().o();
+                    UiManager.bny.planetNames[i] = msg.b().o();
+                }
+                UiManager.bny.h();
+                UiManager.bny.at();
+                break;
+            }
+            case -90: {
+                sbyte state = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 63457) + state);
+                int charId = msg.b().i();
+                if (state != -1) {
+                    short head = msg.b().g();
+                    short body = msg.b().g();
+                    short leg = msg.b().g();
+                    sbyte monkey = msg.b().c();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 62101) + monkey);
+                    if (PlayerCharacter.k().charID == charId) {
+                        PlayerCharacter.k().isMask = true;
+                        PlayerCharacter.k().isMonkey = monkey;
+                        if (PlayerCharacter.k().isMonkey != 0) {
+                            PlayerCharacter.k().isWaitMonkey = false;
+                            PlayerCharacter.k().isLockMove = false;
+                        }
+                    } else if (WorldScene.FindCharacterById(charId) != null) {
+                        WorldScene.FindCharacterById(charId).isMask = true;
+                        WorldScene.FindCharacterById(charId).isMonkey = monkey;
+                    }
+                    if (head != -1) {
+                        if (charId == PlayerCharacter.k().charID) {
+                            PlayerCharacter.k().head = head;
+                        } else if (WorldScene.FindCharacterById(charId) != null) {
+                            WorldScene.FindCharacterById(charId).head = head;
+                        }
+                    }
+                    if (body != -1) {
+                        if (charId == PlayerCharacter.k().charID) {
+                            PlayerCharacter.k().body = body;
+                        } else if (WorldScene.FindCharacterById(charId) != null) {
+                            WorldScene.FindCharacterById(charId).body = body;
+                        }
+                    }
+                    if (leg != -1) {
+                        if (charId == PlayerCharacter.k().charID) {
+                            PlayerCharacter.k().LegId = leg;
+                        } else if (WorldScene.FindCharacterById(charId) != null) {
+                            WorldScene.FindCharacterById(charId).LegId = leg;
+                        }
+                    }
+                }
+                if (state == -1) {
+                    if (PlayerCharacter.k().charID == charId) {
+                        PlayerCharacter.k().isMask = false;
+                        PlayerCharacter.k().isMonkey = 0;
+                    } else if (WorldScene.FindCharacterById(charId) != null) {
+                        WorldScene.FindCharacterById(charId).isMask = false;
+                        WorldScene.FindCharacterById(charId).isMonkey = 0;
+                    }
+                }
+                break;
+            }
+            case -88: {
+                UiManager.aw();
+                UiManager.fi.fa();
+                break;
+            }
+            case -87: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 61653) + msg.b().s() + StringDecoder.DecodeWithExpiry("", 57522));
+                msg.b().d(100000);
+                this.g(msg.b(), true);
+                msg.b().e();
+                sbyte[] data = new sbyte[msg.b().s()];
+                msg.b().r(ref data);
+                sbyte[] version = new sbyte[] { WorldScene.gy };
+                StringUtil.a(StringDecoder.DecodeWithExpiry("", 58894), version);
+                NetworkState.pf = false;
+                if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) {
+                    Logger.h(WorldScene.hc + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hd + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.he + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hf);
+                    WorldScene.ac().aa();
+                    WorldScene.ac().y();
+                    WorldScene.ac().z();
+                    WorldScene.ac().ab();
+                    Network.a().ci();
+                    return;
+                }
+                break;
+            }
+            case -86: {
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58932) + action);
+                if (action == 0) {
+                    int charId = msg.b().i();
+                    WorldScene.ac().ek(charId);
+                }
+                if (action == 1) {
+                    int charId = msg.b().i();
+                    PlayerCharacter partner = WorldScene.FindCharacterById(charId);
+                    if (partner == null) {
+                        return;
+                    }
+                    UiManager.bny.bf(partner);
+                    UiManager.bny.at();
+                    Network.a().q(charId);
+                }
+                if (action == 2) {
+                    sbyte itemIndex = msg.b().c();
+                    for (int i = 0; i < UiManager.bny.MyGoodsList.c(); i++) {
+                        ItemSlot item = (ItemSlot)UiManager.bny.MyGoodsList.d(i);
+                        if (item.indexUI == itemIndex) {
+                            UiManager.bny.MyGoodsList.i(item);
+                            break;
+                        }
+                    }
+                }
+                if (action == 6) {
+                    UiManager.bny.isFriendLock = true;
+                    if (UiManager.bnz != null) {
+                        UiManager.bnz.isFriendLock = true;
+                    }
+                    UiManager.bny.vFriendGD.j();
+                    if (UiManager.bnz != null) {
+                        UiManager.bnz.vFriendGD.j();
+                    }
+                    int money = msg.b().i();
+                    sbyte count = msg.b().c();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 59049) + count);
+                    for (int i = 0; i < count; i++) {
+                        ItemSlot item = new ItemSlot();
+                        item.template = ItemTable.b(msg.b().g());
+                        item.quantity = msg.b().c();
+                        int optionCount = msg.b().f();
+                        if (optionCount != 0) {
+                            item.itemOption = new ItemOption[optionCount];
+                            for (int j = 0; j < item.itemOption.Length; j++) {
+                                int optionId = msg.b().f();
+                                int param = msg.b().h();
+                                if (optionId != -1) {
+                                    item.itemOption[j] = new ItemOption(optionId, param);
+                                    item.compare = UiManager.bny.dw(item);
+                                }
+                            }
+                        }
+                        if (UiManager.bnz != null) {
+                            UiManager.bnz.vFriendGD.a(item);
+                        } else {
+                            UiManager.bny.vFriendGD.a(item);
+                        }
+                    }
+                    if (UiManager.bnz != null) {
+                        UiManager.bnz.be(false);
+                        UiManager.bnz.friendMoneyGD = money;
+                    } else {
+                        UiManager.bny.friendMoneyGD = money;
+                        if (UiManager.bny.currentTabIndex == 2) {
+                            UiManager.bny.be(false);
+                        }
+                    }
+                }
+                if (action == 7) {
+                    MenuUI.f();
+                    if (UiManager.bny.isShow) {
+                        UiManager.bny.CloseForType();
+                    }
+                }
+                break;
+            }
+            case -85: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 60888));
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    int length = msg.b().h();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 61101) + length);
+                    sbyte[] data = new sbyte[length];
+                    msg.b().x(ref data, 0, length);
+                    WorldScene.ko = ByteBlock.g(data, 0, length);
+                    WorldScene.ac().keyInput = StringDecoder.DecodeWithExpiry("", 60995);
+                    WorldScene.ac().strCapcha = msg.b().o();
+                    WorldScene.ac().keyCapcha = new int[WorldScene.ac().strCapcha.Length];
+                    WorldScene.ac().mobCapcha = new Mob();
+                    WorldScene.ac().right = null;
+                }
+                if (action == 1) {
+                    ct.s = true;
+                }
+                if (action == 2) {
+                    ct.m = true;
+                    WorldScene.ac().right = WorldScene.ac().cmdFocus;
+                }
+                break;
+            }
+            case -112: {
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    sbyte index = msg.b().c();
+                    WorldScene.GetMobByIndex(index).d();
+                }
+                if (action == 1) {
+                    sbyte index = msg.b().c();
+                    WorldScene.GetMobByIndex(index).c(msg.b().g());
+                }
+                break;
+            }
+            case -84: {
+                int index = msg.b().f();
+                Mob mob = null;
+                try {
+                    mob = (Mob)WorldScene.MobList.d(index);
+                } catch (Exception) {
+                }
+                if (mob != null) {
+                    mob.maxHp = msg.b().i();
+                }
+                break;
+            }
+            case -83: {
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    int mapId = msg.b().g();
+                    int bgId = msg.b().g();
+                    int zoneId = msg.b().f();
+                    int charId = msg.b().i();
+                    msg.b().o();
+                    int x = msg.b().g();
+                    int y = msg.b().g();
+                    sbyte isNamek = msg.b().c();
+                    WorldScene.ac().isRongNamek = isNamek == 1;
+                    WorldScene.ac().xR = x;
+                    WorldScene.ac().yR = y;
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 59123) + x + StringDecoder.DecodeWithExpiry("", 58003) + y + StringDecoder.DecodeWithExpiry("", 61632));
+                    if (PlayerCharacter.k().charID == charId) {
+                        UiManager.bny.CloseAndReset();
+                        WorldScene.ac().bi(true);
+                    } else if (GameConfig.ba == mapId && GameConfig.bc == zoneId) {
+                        WorldScene.ac().bi(false);
+                    } else if (Canvas.afd > 1) {
+                        WorldScene.ac().bk();
+                    }
+                    WorldScene.ac().mapRID = mapId;
+                    WorldScene.ac().bgRID = bgId;
+                    WorldScene.ac().zoneRID = zoneId;
+                }
+                if (action == 1) {
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 60105) + WorldScene.ac().mapRID + StringDecoder.DecodeWithExpiry("", 58568) + WorldScene.ac().zoneRID);
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 58199) + GameConfig.ba + StringDecoder.DecodeWithExpiry("", 57741) + GameConfig.bc);
+                    if (GameConfig.ba == WorldScene.ac().mapRID && GameConfig.bc == WorldScene.ac().zoneRID) {
+                        WorldScene.ac().bj();
+                    } else {
+                        WorldScene.ac().isRongThanXuatHien = false;
+                        if (WorldScene.ac().isRongNamek) {
+                            WorldScene.ac().isRongNamek = false;
+                        }
+                    }
+                }
+                break;
+            }
+            case -82: {
+                sbyte groupCount = msg.b().c();
+                GameConfig.cm = new int[groupCount][][];
+                GameConfig.cl = new int[groupCount][];
+                for (int i = 0; i < groupCount; i++) {
+                    sbyte count = msg.b().c();
+                    GameConfig.cl[i] = new int[count];
+                    GameConfig.cm[i] = new int[count][];
+                    for (int j = 0; j < count; j++) {
+                        GameConfig.cl[i][j] = msg.b().i();
+                        sbyte valueCount = msg.b().c();
+                        GameConfig.cm[i][j] = new int[valueCount];
+                        for (int k = 0; k < valueCount; k++) {
+                            GameConfig.cm[i][j][k] = msg.b().c();
+                        }
+                    }
+                }
+                break;
+            }
+            case -81: {
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    string info = msg.b().o();
+                    string topInfo = msg.b().o();
+                    UiManager.bny.ae();
+                    UiManager.bny.combineInfo = ColorCodes.aei.q(info, PanelWindow.bge);
+                    UiManager.bny.combineTopInfo = ColorCodes.af.q(topInfo, PanelWindow.bge);
+                    UiManager.bny.at();
+                }
+                if (action == 1) {
+                    UiManager.bny.vItemCombine.j();
+                    sbyte count = msg.b().c();
+                    for (int i = 0; i < count; i++) {
+                        sbyte indexUI = msg.b().c();
+                        for (int j = 0; j < PlayerCharacter.k().arrItemBag.Length; j++) {
+                            ItemSlot item = PlayerCharacter.k().arrItemBag[j];
+                            if (item != null && item.indexUI == indexUI) {
+                                item.isSelect = true;
+                                UiManager.bny.vItemCombine.a(item);
+                            }
+                        }
+                    }
+                    if (UiManager.bny.isShow) {
+                        UiManager.bny.af();
+                    }
+                }
+                if (action > 1) {
+                    int npcTemplateId = 21;
+                    for (int i = 0; i < WorldScene.NpcList.c(); i++) {
+                        Npc npc = (Npc)WorldScene.NpcList.d(i);
+                        if (npc.template.npcTemplateId == npcTemplateId) {
+                            UiManager.bny.xS = npc.ScreenX - WorldScene.CameraX;
+                            UiManager.bny.yS = npc.ScreenY - WorldScene.CameraY;
+                            UiManager.bny.idNPC = npcTemplateId;
+                            break;
+                        }
+                    }
+                }
+                if (action == 2) {
+                    UiManager.bny.combineSuccess = 0;
+                    UiManager.bny.gf(0);
+                }
+                if (action == 3) {
+                    UiManager.bny.combineSuccess = 1;
+                    UiManager.bny.gf(0);
+                }
+                if (action == 4) {
+                    short iconId = msg.b().g();
+                    UiManager.bny.iconID3 = iconId;
+                    UiManager.bny.combineSuccess = 0;
+                    UiManager.bny.gf(1);
+                }
+                if (action == 5) {
+                    short iconId = msg.b().g();
+                    UiManager.bny.iconID3 = iconId;
+                    UiManager.bny.combineSuccess = 0;
+                    UiManager.bny.gf(2);
+                }
+                if (action == 6) {
+                    short firstIcon = msg.b().g();
+                    short thirdIcon = msg.b().g();
+                    UiManager.bny.combineSuccess = 0;
+                    UiManager.bny.gf(3);
+                    UiManager.bny.iconID1 = firstIcon;
+                    UiManager.bny.iconID3 = thirdIcon;
+                }
+                break;
+            }
+            case -80: {
+                sbyte action = msg.b().c();
+                MenuUI.f();
+                if (action == 0) {
+                    UiManager.bny.vFriend.j();
+                    int count = msg.b().f();
+                    for (int i = 0; i < count; i++) {
+                        PlayerCharacter friendChar = new PlayerCharacter();
+                        friendChar.charID = msg.b().i();
+                        friendChar.head = msg.b().g();
+                        friendChar.body = msg.b().g();
+                        friendChar.LegId = msg.b().g();
+                        friendChar.BagId = msg.b().f();
+                        friendChar.cName = msg.b().o();
+                        bool online = msg.b().l();
+                        fb friend = new fb(AppSettings.ir + StringDecoder.DecodeWithExpiry("", 57606) + msg.b().o());
+                        friend.charInfo = friendChar;
+                        friend.isOnline = online;
+                        UiManager.bny.vFriend.a(friend);
+                    }
+                    UiManager.bny.u();
+                    UiManager.bny.at();
+                }
+                if (action == 3) {
+                    EffectList friends = UiManager.bny.vFriend;
+                    int charId = msg.b().i();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 61832) + charId);
+                    for (int i = 0; i < friends.c(); i++) {
+                        fb friend = (fb)friends.d(i);
+                        if (friend.charInfo != null && friend.charInfo.charID == charId) {
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 58224) + friend.isOnline);
+                            friend.isOnline = msg.b().l();
+                            break;
+                        }
+                    }
+                }
+                if (action == 2) {
+                    EffectList friends = UiManager.bny.vFriend;
+                    int charId = msg.b().i();
+                    for (int i = 0; i < friends.c(); i++) {
+                        fb friend = (fb)friends.d(i);
+                        if (friend.charInfo != null && friend.charInfo.charID == charId) {
+                            friends.i(friend);
+                            break;
+                        }
+                    }
+                    if (UiManager.bny.isShow) {
+                        UiManager.bny.y();
+                    }
+                }
+                break;
+            }
+            case -99: {
+                MenuUI.f();
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    UiManager.bny.vEnemy.j();
+                    int count = msg.b().f();
+                    for (int i = 0; i < count; i++) {
+                        PlayerCharacter enemyChar = new PlayerCharacter();
+                        enemyChar.charID = msg.b().i();
+                        enemyChar.head = msg.b().g();
+                        enemyChar.body = msg.b().g();
+                        enemyChar.LegId = msg.b().g();
+                        enemyChar.BagId = msg.b().g();
+                        enemyChar.cName = msg.b().o();
+                        fb enemy = new fb(msg.b().o());
+                        bool online = msg.b().l();
+                        enemy.charInfo = enemyChar;
+                        enemy.isOnline = online;
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 60892) + online);
+                        UiManager.bny.vEnemy.a(enemy);
+                    }
+                    UiManager.bny.v();
+                    UiManager.bny.at();
+                }
+                break;
+            }
+            case -79: {
+                MenuUI.f();
+                msg.b().i();
+                PlayerCharacter shown = UiManager.bny.charMenu;
+                if (shown == null) {
+                    return;
+                }
+                shown.cPower = msg.b().j();
+                shown.currStrLevel = msg.b().o();
+                break;
+            }
+            case -93: {
+                short count = msg.b().g();
+                bs.aiz = new sbyte[count];
+                for (int i = 0; i < count; i++) {
+                    bs.aiz[i] = msg.b().c();
+                }
+                break;
+            }
+            case -77: {
+                short count = msg.b().g();
+                dt.anj = new sbyte[count];
+                dt.anl = count;
+                dt.ang = new ds[count];
+                for (int i = 0; i < count; i++) {
+                    dt.anj[i] = msg.b().c();
+                }
+                break;
+            }
+            case -76: {
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    sbyte count = msg.b().c();
+                    if (count <= 0) {
+                        return;
+                    }
+                    PlayerCharacter.k().arrArchive = new bp[count];
+                    for (int i = 0; i < count; i++) {
+                        PlayerCharacter.k().arrArchive[i] = new bp();
+                        PlayerCharacter.k().arrArchive[i].info1 = (i + 1) + StringDecoder.DecodeWithExpiry("", 58285) + msg.b().o();
+                        PlayerCharacter.k().arrArchive[i].info2 = msg.b().o();
+                        PlayerCharacter.k().arrArchive[i].money = msg.b().g();
+                        PlayerCharacter.k().arrArchive[i].isFinish = msg.b().l();
+                        PlayerCharacter.k().arrArchive[i].isRecieve = msg.b().l();
+                    }
+                    UiManager.bny.k();
+                    UiManager.bny.at();
+                } else if (action == 1) {
+                    int index = msg.b().f();
+                    if (PlayerCharacter.k().arrArchive[index] != null) {
+                        PlayerCharacter.k().arrArchive[index].isRecieve = true;
+                    }
+                }
+                break;
+            }
+            case -74: {
+                if (fu.tx) {
+                    return;
+                }
+                if (!UiManager.bj()) {
+                    Network.a().dy(3, null);
+                    dt.a();
+                    fw.vd = null;
+                    if (StringUtil.c(StringDecoder.DecodeWithExpiry("", 61420)) != null || StringUtil.c(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc) != null) {
+                        NetworkState.oz = true;
+                    }
+                    UiManager.boa = new NetworkState();
+                    UiManager.boa.fa();
+                    return;
+                }
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 60968) + action);
+                if (action == 0) {
+                    int version = msg.b().i();
+                    string saved = StringUtil.c(StringDecoder.DecodeWithExpiry("", 58563));
+                    int savedVersion = saved == null || saved == string.Empty ? -1 : int.Parse(saved);
+                    if (savedVersion == -1 || savedVersion != version) {
+                        fu.up = false;
+                        UiManager.fi.o();
+                    } else {
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 61659));
+                        dt.a();
+                        fw.vd = null;
+                        fu.up = true;
+                        if (UiManager.bnw != UiManager.boa) {
+                            UiManager.fi.fa();
+                        }
+                    }
+                }
+                if (action == 1) {
+                    fu.ug = AppSettings.ci;
+                    short total = msg.b().g();
+                    fu.uh = total;
+                    Network.a().dy(2, null);
+                }
+                if (action == 2) {
+                    try {
+                        apn = true;
+                        UiManager.aw();
+                        fu.uj++;
+                        fu.uf = fu.uj * 100 / fu.uh;
+                        string path = msg.b().o();
+                        string[] parts = Logger.y(path, StringDecoder.DecodeWithExpiry("", 58604), 0);
+                        string baseName = parts[parts.Length - 1];
+                        string fileName = StringDecoder.DecodeWithExpiry("", 57641) + Canvas.afd + baseName;
+                        int length = msg.b().i();
+                        sbyte[] data = new sbyte[length];
+                        msg.b().x(ref data, 0, length);
+                        if (baseName.IndexOf('/') < 0 && baseName.IndexOf('\\') < 0 && baseName != "..") {
+                            StringUtil.a(fileName, data);
+                        }
+                    } catch (Exception) {
+                        UiManager.bc(AppSettings.ck, 8885, null);
+                    }
+                }
+                if (action == 3) {
+                    apn = false;
+                    int version = msg.b().i();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 61671) + version);
+                    StringUtil.e(StringDecoder.DecodeWithExpiry("", 58563), version + string.Empty);
+                    Network.a().dy(3, null);
+                    UiManager.aw();
+                    fw.vd = null;
+                    dt.a();
+                    Clock.u();
+                    fu.ue = true;
+                    fu.up = true;
+                    WorldScene.ac().ae();
+                    if (UiManager.bnw != UiManager.boa) {
+                        UiManager.fi.fa();
+                    }
+                }
+                break;
+            }
+            case -43: {
+                sbyte type = msg.b().c();
+                sbyte first = msg.b().c();
+                sbyte second = msg.b().c();
+                string text = msg.b().o();
+                UiManager.bny.gd(type, text, first, second);
+                break;
+            }
+            case -59: {
+                sbyte type = msg.b().c();
+                WorldScene.ac().ej(msg.b().i(), msg.b().i(), msg.b().o(), type);
+                break;
+            }
+            case -62: {
+                int id = msg.b().f();
+                sbyte count = msg.b().c();
+                if (count > 0) {
+                    ap part = ap.b((sbyte)id);
+                    if (part != null) {
+                        part.idImage = new short[count];
+                        for (int i = 0; i < count; i++) {
+                            part.idImage[i] = msg.b().g();
+                            if (part.idImage[i] > 0) {
+                                dt.anh.a(part.idImage[i] + string.Empty);
+                            }
+                        }
+                    }
+                }
+                break;
+            }
+            case -65: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58903));
+                MenuUI.f();
+                int charId = msg.b().i();
+                sbyte type = msg.b().c();
+                if (type != 0) {
+                    if (PlayerCharacter.k().charID == charId) {
+                        apv = true;
+                        WorldScene.azb = 500;
+                        WorldScene.ac().center = null;
+                        if (type == 0 || type == 1 || type == 3) {
+                            Teleporter teleporter = new Teleporter(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, PlayerCharacter.k().head, PlayerCharacter.k().cdir, 0, true, type != 1 ? type : PlayerCharacter.k().cgender);
+                            Teleporter.Recycle(teleporter);
+                        }
+                        if (type == 2) {
+                            WorldScene.azb = 50;
+                            PlayerCharacter.k().ak();
+                        }
+                    } else {
+                        PlayerCharacter other = WorldScene.FindCharacterById(charId);
+                        if (type == 0 || type == 1 || type == 3) {
+                            if (other != null) {
+                                other.isUsePlane = true;
+                                Teleporter teleporter = new Teleporter(other.ScreenX, other.ScreenY, other.head, other.cdir, 0, false, type != 1 ? type : other.cgender);
+                                teleporter.id = charId;
+                                Teleporter.Recycle(teleporter);
+                            }
+                        }
+                        if (type == 2) {
+                            other.ak();
+                        }
+                    }
+                }
+                break;
+            }
+            case -64: {
+                int charId = msg.b().i();
+                int bagId = msg.b().f();
+                if (charId == PlayerCharacter.k().charID) {
+                    PlayerCharacter.k().BagId = bagId;
+                } else if (WorldScene.FindCharacterById(charId) != null) {
+                    WorldScene.FindCharacterById(charId).BagId = bagId;
+                }
+                break;
+            }
+            case -63: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58971));
+                int id = msg.b().f();
+                sbyte count = msg.b().c();
+                ap part = new ap();
+                part.ID = id;
+                if (count > 0) {
+                    part.idImage = new short[count];
+                    for (int i = 0; i < count; i++) {
+                        part.idImage[i] = msg.b().g();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 61997) + id + StringDecoder.DecodeWithExpiry("", 62843) + part.idImage[i]);
+                    }
+                    ap.agj.e(id + string.Empty, part);
+                }
+                break;
+            }
+            case -57: {
+                string text = msg.b().o();
+                int first = msg.b().i();
+                int second = msg.b().i();
+                WorldScene.ac().al(text, first, second);
+                break;
+            }
+            case -51: {
+                MenuUI.f();
+                this.j(msg, 0);
+                if (UiManager.bny.isMessage && UiManager.bny.type == 5) {
+                    UiManager.bny.bv();
+                }
+                break;
+            }
+            case -53: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 57759));
+                MenuUI.f();
+                int clanId = msg.b().i();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 59703) + clanId);
+                if (clanId == -1) {
+                    PlayerCharacter.k().clan = null;
+                    ar.agl.j();
+                    if (UiManager.bny.member != null) {
+                        UiManager.bny.member.j();
+                    }
+                    if (UiManager.bny.myMember != null) {
+                        UiManager.bny.myMember.j();
+                    }
+                    if (UiManager.bnw == WorldScene.ac()) {
+                        UiManager.bny.bw();
+                    }
+                    return;
+                }
+                UiManager.bny.tabIcon = null;
+                if (PlayerCharacter.k().clan == null) {
+                    PlayerCharacter.k().clan = new ao();
+                }
+                PlayerCharacter.k().clan.ID = clanId;
+                PlayerCharacter.k().clan.name = msg.b().o();
+                PlayerCharacter.k().clan.slogan = msg.b().o();
+                PlayerCharacter.k().clan.imgID = msg.b().f();
+                PlayerCharacter.k().clan.powerPoint = msg.b().o();
+                PlayerCharacter.k().clan.leaderName = msg.b().o();
+                PlayerCharacter.k().clan.currMember = msg.b().f();
+                PlayerCharacter.k().clan.maxMember = msg.b().f();
+                PlayerCharacter.k().role = msg.b().c();
+                PlayerCharacter.k().clan.clanPoint = msg.b().i();
+                PlayerCharacter.k().clan.level = msg.b().c();
+                UiManager.bny.myMember = new EffectList();
+                for (int i = 0; i < PlayerCharacter.k().clan.currMember; i++) {
+                    at member = new at();
+                    member.ID = msg.b().i();
+                    member.head = msg.b().g();
+                    member.leg = msg.b().g();
+                    member.body = msg.b().g();
+                    member.name = msg.b().o();
+                    member.role = msg.b().c();
+                    member.powerPoint = msg.b().o();
+                    member.donate = msg.b().i();
+                    member.receive_donate = msg.b().i();
+                    member.clanPoint = msg.b().i();
+                    member.curClanPoint = msg.b().i();
+                    member.joinTime = Format.h(msg.b().i());
+                    UiManager.bny.myMember.a(member);
+                }
+                int messageCount = msg.b().f();
+                for (int i = 0; i < messageCount; i++) {
+                    this.j(msg, -1);
+                }
+                if (UiManager.bny.isSearchClan || UiManager.bny.isViewMember || UiManager.bny.isMessage) {
+                    UiManager.bny.bw();
+                }
+                break;
+            }
+            case -52: {
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    at member = new at();
+                    member.ID = msg.b().i();
+                    member.head = msg.b().g();
+                    member.leg = msg.b().g();
+                    member.body = msg.b().g();
+                    member.name = msg.b().o();
+                    member.role = msg.b().c();
+                    member.powerPoint = msg.b().o();
+                    member.donate = msg.b().i();
+                    member.receive_donate = msg.b().i();
+                    member.clanPoint = msg.b().i();
+                    member.joinTime = Format.h(msg.b().i());
+                    if (UiManager.bny.myMember == null) {
+                        UiManager.bny.myMember = new EffectList();
+                    }
+                    UiManager.bny.myMember.a(member);
+                    UiManager.bny.bv();
+                }
+                if (action == 1) {
+                    UiManager.bny.myMember.h(msg.b().c());
+                    UiManager.bny.currentListLength--;
+                    UiManager.bny.bv();
+                }
+                if (action == 2) {
+                    at updated = new at();
+                    updated.ID = msg.b().i();
+                    updated.head = msg.b().g();
+                    updated.leg = msg.b().g();
+                    updated.body = msg.b().g();
+                    updated.name = msg.b().o();
+                    updated.role = msg.b().c();
+                    updated.powerPoint = msg.b().o();
+                    updated.donate = msg.b().i();
+                    updated.receive_donate = msg.b().i();
+                    updated.clanPoint = msg.b().i();
+                    updated.joinTime = Format.h(msg.b().i());
+                    for (int i = 0; i < UiManager.bny.myMember.c(); i++) {
+                        at old = (at)UiManager.bny.myMember.d(i);
+                        if (old.ID == updated.ID) {
+                            if (PlayerCharacter.k().charID == updated.ID) {
+                                PlayerCharacter.k().role = updated.role;
+                            }
+                            UiManager.bny.myMember.i(old);
+                            UiManager.bny.myMember.k(updated, i);
+                            return;
+                        }
+                    }
+                }
+                break;
+            }
+            case -50: {
+                MenuUI.f();
+                UiManager.bny.member = new EffectList();
+                sbyte count = msg.b().c();
+                for (int i = 0; i < count; i++) {
+                    at member = new at();
+                    member.ID = msg.b().i();
+                    member.head = msg.b().g();
+                    member.leg = msg.b().g();
+                    member.body = msg.b().g();
+                    member.name = msg.b().o();
+                    member.role = msg.b().c();
+                    member.powerPoint = msg.b().o();
+                    member.donate = msg.b().i();
+                    member.receive_donate = msg.b().i();
+                    member.clanPoint = msg.b().i();
+                    member.joinTime = Format.h(msg.b().i());
+                    UiManager.bny.member.a(member);
+                }
+                UiManager.bny.isViewMember = true;
+                UiManager.bny.isSearchClan = false;
+                UiManager.bny.isMessage = false;
+                UiManager.bny.currentListLength = UiManager.bny.member.c() + 2;
+                UiManager.bny.bv();
+                break;
+            }
+            case -47: {
+                MenuUI.f();
+                sbyte count = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 63664) + count);
+                if (count == 0) {
+                    UiManager.bny.clanReport = AppSettings.kc;
+                    UiManager.bny.clans = null;
+                } else {
+                    UiManager.bny.clans = new ao[count];
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 57818) + UiManager.bny.clans.Length);
+                    for (int i = 0; i < UiManager.bny.clans.Length; i++) {
+                        UiManager.bny.clans[i] = new ao();
+                        UiManager.bny.clans[i].ID = msg.b().i();
+                        UiManager.bny.clans[i].name = msg.b().o();
+                        UiManager.bny.clans[i].slogan = msg.b().o();
+                        UiManager.bny.clans[i].imgID = msg.b().f();
+                        UiManager.bny.clans[i].powerPoint = msg.b().o();
+                        UiManager.bny.clans[i].leaderName = msg.b().o();
+                        UiManager.bny.clans[i].currMember = msg.b().f();
+                        UiManager.bny.clans[i].maxMember = msg.b().f();
+                        UiManager.bny.clans[i].date = msg.b().i();
+                    }
+                }
+                UiManager.bny.isSearchClan = true;
+                UiManager.bny.isViewMember = false;
+                UiManager.bny.isMessage = false;
+                UiManager.bny.bv();
+                break;
+            }
+            case -46: {
+                MenuUI.f();
+                sbyte action = msg.b().c();
+                if (action == 1 || action == 3) {
+                    UiManager.aw();
+                    ap.agi.j();
+                    int count = msg.b().f();
+                    for (int i = 0; i < count; i++) {
+                        ap part = new ap();
+                        part.ID = msg.b().f();
+                        part.name = msg.b().o();
+                        part.xu = msg.b().i();
+                        part.luong = msg.b().i();
+                        if (!ap.c(part.ID)) {
+                            ap.a(part);
+                        } else {
+                            ap.b((sbyte)part.ID).name = part.name;
+                            ap.b((sbyte)part.ID).xu = part.xu;
+                            ap.b((sbyte)part.ID).luong = part.luong;
+                        }
+                    }
+                    if (PlayerCharacter.k().clan != null) {
+                        UiManager.bny.fn();
+                    }
+                }
+                if (action == 4) {
+                    PlayerCharacter.k().clan.imgID = msg.b().f();
+                    PlayerCharacter.k().clan.slogan = msg.b().o();
+                }
+                break;
+            }
+            case -61: {
+                int charId = msg.b().i();
+                if (charId != PlayerCharacter.k().charID) {
+                    if (WorldScene.FindCharacterById(charId) != null) {
+                        WorldScene.FindCharacterById(charId).clanID = msg.b().i();
+                        if (WorldScene.FindCharacterById(charId).clanID == -2) {
+                            WorldScene.FindCharacterById(charId).isCopy = true;
+                        }
+                    }
+                } else if (PlayerCharacter.k().clan != null) {
+                    PlayerCharacter.k().clan.ID = msg.b().i();
+                }
+                break;
+            }
+            case -42: {
+                PlayerCharacter.k().cHPGoc = msg.d();
+                PlayerCharacter.k().cMPGoc = msg.d();
+                PlayerCharacter.k().cDamGoc = msg.b().i();
+                PlayerCharacter.k().cHPFull = msg.d();
+                PlayerCharacter.k().cMPFull = msg.d();
+                PlayerCharacter.k().Hp = msg.d();
+                PlayerCharacter.k().Mp = msg.d();
+                PlayerCharacter.k().cspeed = msg.b().c();
+                PlayerCharacter.k().hpFrom1000TiemNang = msg.b().c();
+                PlayerCharacter.k().mpFrom1000TiemNang = msg.b().c();
+                PlayerCharacter.k().damFrom1000TiemNang = msg.b().c();
+                PlayerCharacter.k().cDamFull = msg.b().i();
+                PlayerCharacter.k().cDefull = msg.b().i();
+                PlayerCharacter.k().cCriticalFull = msg.b().c();
+                PlayerCharacter.k().cTiemNang = msg.b().j();
+                PlayerCharacter.k().expForOneAdd = msg.b().g();
+                PlayerCharacter.k().cDefGoc = msg.b().g();
+                PlayerCharacter.k().cCriticalGoc = msg.b().c();
+                MenuUI.f();
+                break;
+            }
+            case 1: {
+                bool success = msg.b().k();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 59220) + success);
+                if (!success) {
+                    UiManager.ax(msg.b().o());
+                } else {
+                    UiManager.boa.isLogin2 = false;
+                    StringUtil.e(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc, string.Empty);
+                    UiManager.aw();
+                    UiManager.boa.k();
+                }
+                break;
+            }
+            case 2: {
+                PlayerCharacter.avd = true;
+                NetworkState.qh = false;
+                if (!WorldScene.axo) {
+                    WorldScene.ac().b();
+                }
+                bs.a();
+                UiManager.aw();
+                et.ba = true;
+                et.a().fa();
+                break;
+            }
+            case -107: {
+                sbyte action = msg.b().c();
+                if (action == 0) {
+                    PlayerCharacter.k().havePet = false;
+                }
+                if (action == 1) {
+                    PlayerCharacter.k().havePet = true;
+                }
+                if (action == 2) {
+                    MenuUI.f();
+                    PlayerCharacter.l().head = msg.b().g();
+                    PlayerCharacter.l().bk();
+                    int bodyCount = msg.b().f();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
+                    PlayerCharacter.l().arrItemBody = new ItemSlot[bodyCount];
+                    for (int i = 0; i < bodyCount; i++) {
+                        short templateId = msg.b().g();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 57841) + templateId);
+                        if (templateId != -1) {
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 63391));
+                            PlayerCharacter.l().arrItemBody[i] = new ItemSlot();
+                            PlayerCharacter.l().arrItemBody[i].template = ItemTable.b(templateId);
+                            int type = PlayerCharacter.l().arrItemBody[i].template.type;
+                            PlayerCharacter.l().arrItemBody[i].quantity = msg.b().i();
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 63223));
+                            PlayerCharacter.l().arrItemBody[i].info = msg.b().o();
+                            PlayerCharacter.l().arrItemBody[i].content = msg.b().o();
+                            int optionCount = msg.b().f();
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 62923) + optionCount);
+                            if (optionCount != 0) {
+                                PlayerCharacter.l().arrItemBody[i].itemOption = new ItemOption[optionCount];
+                                for (int j = 0; j < PlayerCharacter.l().arrItemBody[i].itemOption.Length; j++) {
+                                    int optionId = msg.b().f();
+                                    int param = msg.b().h();
+                                    if (optionId != -1) {
+                                        PlayerCharacter.l().arrItemBody[i].itemOption[j] = new ItemOption(optionId, param);
+                                    }
+                                }
+                            }
+                            if (type == 0) {
+                                PlayerCharacter.l().body = PlayerCharacter.l().arrItemBody[i].template.part;
+                            } else if (type == 1) {
+                                PlayerCharacter.l().LegId = PlayerCharacter.l().arrItemBody[i].template.part;
+                            }
+                        }
+                    }
+                    PlayerCharacter.l().Hp = msg.d();
+                    PlayerCharacter.l().cHPFull = msg.d();
+                    PlayerCharacter.l().Mp = msg.d();
+                    PlayerCharacter.l().cMPFull = msg.d();
+                    PlayerCharacter.l().cDamFull = msg.d();
+                    PlayerCharacter.l().cName = msg.b().o();
+                    PlayerCharacter.l().currStrLevel = msg.b().o();
+                    PlayerCharacter.l().cPower = msg.b().j();
+                    PlayerCharacter.l().cTiemNang = msg.b().j();
+                    PlayerCharacter.l().petStatus = msg.b().c();
+                    PlayerCharacter.l().cStamina = msg.b().g();
+                    PlayerCharacter.l().cMaxStamina = msg.b().g();
+                    PlayerCharacter.l().cCriticalFull = msg.b().c();
+                    PlayerCharacter.l().cDefull = msg.b().g();
+                    PlayerCharacter.l().arrPetSkill = new Skill[msg.b().c()];
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 60049) + PlayerCharacter.l().arrPetSkill);
+                    for (int i = 0; i < PlayerCharacter.l().arrPetSkill.Length; i++) {
+                        short skillId = msg.b().g();
+                        if (skillId != -1) {
+                            PlayerCharacter.l().arrPetSkill[i] = SkillDatabase.b(skillId);
+                        } else {
+                            PlayerCharacter.l().arrPetSkill[i] = new Skill();
+                            PlayerCharacter.l().arrPetSkill[i].template = null;
+                            PlayerCharacter.l().arrPetSkill[i].moreInfo = msg.b().o();
+                        }
+                    }
+                    if (UiManager.bnk > 2 * PanelWindow.bge) {
+                        UiManager.bnz = new PanelWindow();
+                        UiManager.bnz.tabName[7] = new string[][] { new string[] { string.Empty } };
+                        UiManager.bnz.n();
+                        UiManager.bnz.at();
+                        UiManager.bny.ai();
+                        UiManager.bny.at();
+                    } else {
+                        UiManager.bny.tabName[21] = AppSettings.cz;
+                        UiManager.bny.ai();
+                        UiManager.bny.at();
+                    }
+                }
+                break;
+            }
+            case -37: {
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58691) + action);
+                if (action == 0) {
+                    PlayerCharacter.k().head = msg.b().g();
+                    PlayerCharacter.k().bk();
+                    int bodyCount = msg.b().f();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
+                    PlayerCharacter.k().arrItemBody = new ItemSlot[bodyCount];
+                    for (int i = 0; i < bodyCount; i++) {
+                        short templateId = msg.b().g();
+                        if (templateId != -1) {
+                            PlayerCharacter.k().arrItemBody[i] = new ItemSlot();
+                            PlayerCharacter.k().arrItemBody[i].template = ItemTable.b(templateId);
+                            int type = PlayerCharacter.k().arrItemBody[i].template.type;
+                            PlayerCharacter.k().arrItemBody[i].quantity = msg.b().i();
+                            PlayerCharacter.k().arrItemBody[i].info = msg.b().o();
+                            PlayerCharacter.k().arrItemBody[i].content = msg.b().o();
+                            int optionCount = msg.b().f();
+                            if (optionCount != 0) {
+                                PlayerCharacter.k().arrItemBody[i].itemOption = new ItemOption[optionCount];
+                                for (int j = 0; j < PlayerCharacter.k().arrItemBody[i].itemOption.Length; j++) {
+                                    int optionId = msg.b().f();
+                                    int param = msg.b().h();
+                                    if (optionId != -1) {
+                                        PlayerCharacter.k().arrItemBody[i].itemOption[j] = new ItemOption(optionId, param);
+                                    }
+                                }
+                            }
+                            if (type == 0) {
+                                PlayerCharacter.k().body = PlayerCharacter.k().arrItemBody[i].template.part;
+                            } else if (type == 1) {
+                                PlayerCharacter.k().LegId = PlayerCharacter.k().arrItemBody[i].template.part;
+                            }
+                        }
+                    }
+                }
+                break;
+            }
+            case -36: {
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58691) + action);
+                if (action == 0) {
+                    int count = msg.b().f();
+                    PlayerCharacter.k().arrItemBag = new ItemSlot[count];
+                    WorldScene.ayv = 0;
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 60036) + count);
+                    for (int i = 0; i < count; i++) {
+                        short templateId = msg.b().g();
+                        if (templateId != -1) {
+                            PlayerCharacter.k().arrItemBag[i] = new ItemSlot();
+                            PlayerCharacter.k().arrItemBag[i].template = ItemTable.b(templateId);
+                            PlayerCharacter.k().arrItemBag[i].quantity = msg.b().i();
+                            PlayerCharacter.k().arrItemBag[i].info = msg.b().o();
+                            PlayerCharacter.k().arrItemBag[i].content = msg.b().o();
+                            PlayerCharacter.k().arrItemBag[i].indexUI = i;
+                            int optionCount = msg.b().f();
+                            if (optionCount != 0) {
+                                PlayerCharacter.k().arrItemBag[i].itemOption = new ItemOption[optionCount];
+                                for (int j = 0; j < PlayerCharacter.k().arrItemBag[i].itemOption.Length; j++) {
+                                    int optionId = msg.b().f();
+                                    int param = msg.b().h();
+                                    if (optionId != -1) {
+                                        PlayerCharacter.k().arrItemBag[i].itemOption[j] = new ItemOption(optionId, param);
+                                    }
+                                }
+                                PlayerCharacter.k().arrItemBag[i].compare = UiManager.bny.dw(PlayerCharacter.k().arrItemBag[i]);
+                            }
+                            if (PlayerCharacter.k().arrItemBag[i].template.type == 6) {
+                                WorldScene.ayv += PlayerCharacter.k().arrItemBag[i].quantity;
+                            }
+                        }
+                    }
+                }
+                if (action == 2) {
+                    sbyte index = msg.b().c();
+                    sbyte quantity = msg.b().c();
+                    int oldQuantity = PlayerCharacter.k().arrItemBag[index].quantity;
+                    PlayerCharacter.k().arrItemBag[index].quantity = quantity;
+                    if (PlayerCharacter.k().arrItemBag[index].quantity < oldQuantity && PlayerCharacter.k().arrItemBag[index].template.type == 6) {
+                        WorldScene.ayv -= oldQuantity - PlayerCharacter.k().arrItemBag[index].quantity;
+                    }
+                    if (PlayerCharacter.k().arrItemBag[index].quantity == 0) {
+                        PlayerCharacter.k().arrItemBag[index] = null;
+                    }
+                }
+                break;
+            }
+            case -35: {
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58691) + action);
+                if (action == 0) {
+                    int count = msg.b().f();
+                    PlayerCharacter.k().arrItemBox = new ItemSlot[count];
+                    UiManager.bny.hasUse = 0;
+                    for (int i = 0; i < count; i++) {
+                        short templateId = msg.b().g();
+                        if (templateId != -1) {
+                            PlayerCharacter.k().arrItemBox[i] = new ItemSlot();
+                            PlayerCharacter.k().arrItemBox[i].template = ItemTable.b(templateId);
+                            PlayerCharacter.k().arrItemBox[i].quantity = msg.b().i();
+                            PlayerCharacter.k().arrItemBox[i].info = msg.b().o();
+                            PlayerCharacter.k().arrItemBox[i].content = msg.b().o();
+                            int optionCount = msg.b().f();
+                            if (optionCount != 0) {
+                                PlayerCharacter.k().arrItemBox[i].itemOption = new ItemOption[optionCount];
+                                for (int j = 0; j < PlayerCharacter.k().arrItemBox[i].itemOption.Length; j++) {
+                                    int optionId = msg.b().f();
+                                    int param = msg.b().h();
+                                    if (optionId != -1) {
+                                        PlayerCharacter.k().arrItemBox[i].itemOption[j] = new ItemOption(optionId, param);
+                                    }
+                                }
+                            }
+                            UiManager.bny.hasUse++;
+                        }
+                    }
+                }
+                if (action == 1) {
+                    bool isClanBox = false;
+                    try {
+                        sbyte flag = msg.b().c();
+                        if (flag == 1) {
+                            isClanBox = true;
+                        }
+                    } catch (Exception) {
+                    }
+                    UiManager.bny.ad();
+                    UiManager.bny.isBoxClan = isClanBox;
+                    UiManager.bny.at();
+                }
+                if (action == 2) {
+                    sbyte index = msg.b().c();
+                    sbyte quantity = msg.b().c();
+                    PlayerCharacter.k().arrItemBox[index].quantity = quantity;
+                    if (PlayerCharacter.k().arrItemBox[index].quantity == 0) {
+                        PlayerCharacter.k().arrItemBox[index] = null;
+                    }
+                }
+                break;
+            }
+            case -45: {
+                sbyte action = msg.b().c();
+                int charId = msg.b().i();
+                short skillId = msg.b().g();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58648) + action + StringDecoder.DecodeWithExpiry("", 62370) + charId);
+                if (action == 0) {
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 60309) + charId);
+                    if (PlayerCharacter.k().charID != charId) {
+                        PlayerCharacter caster = WorldScene.FindCharacterById(charId);
+                        if ((GameConfig.y(caster.ScreenX, caster.ScreenY) & 2) == 2) {
+                            caster.br(WorldScene.ayw[skillId], 0);
+                        } else {
+                            caster.br(WorldScene.ayw[skillId], 1);
+                            caster.delayFall = 20;
+                        }
+                    } else {
+                        PlayerCharacter.k().ac();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 60358));
+                    }
+                    sbyte mobCount = msg.b().c();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 60241) + mobCount);
+                    for (int i = 0; i < mobCount; i++) {
+                        sbyte mobIndex = msg.b().c();
+                        sbyte seconds = msg.b().c();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 63435) + mobIndex);
+                        if (skillId >= 42 && skillId <= 48) {
+                            Mob frozen = (Mob)WorldScene.MobList.d(mobIndex);
+                            frozen.isFreez = true;
+                            frozen.seconds = seconds;
+                            frozen.last = frozen.cur = Clock.m();
+                        }
+                    }
+                    sbyte charCount = msg.b().c();
+                    for (int i = 0; i < charCount; i++) {
+                        int targetId = msg.b().i();
+                        sbyte seconds = msg.b().c();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 61121) + targetId + StringDecoder.DecodeWithExpiry("", 62048) + PlayerCharacter.k().charID);
+                        if (skillId >= 42 && skillId <= 48) {
+                            if (targetId == PlayerCharacter.k().charID) {
+                                if (!PlayerCharacter.k().isFlyAndCharge && !PlayerCharacter.k().isStandAndCharge) {
+                                    WorldScene.ac().isFreez = true;
+                                    PlayerCharacter.k().isFreez = true;
+                                    PlayerCharacter.k().freezSeconds = seconds;
+                                    PlayerCharacter.k().lastFreez = PlayerCharacter.k().currFreez = Clock.m();
+                                    PlayerCharacter.k().isLockMove = true;
+                                }
+                            } else {
+                                PlayerCharacter target = WorldScene.FindCharacterById(targetId);
+                                if (target != null && !target.isFlyAndCharge && !target.isStandAndCharge) {
+                                    target.isFreez = true;
+                                    target.seconds = seconds;
+                                    target.freezSeconds = seconds;
+                                    target.lastFreez = target.currFreez = Clock.m();
+                                }
+                            }
+                        }
+                    }
+                }
+                if (action == 1 && charId != PlayerCharacter.k().charID) {
+                    WorldScene.FindCharacterById(charId).isCharge = true;
+                }
+                if (action == 3) {
+                    if (charId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().isCharge = false;
+                        EffectPlayer.b().ap();
+                        PlayerCharacter.k().ac();
+                    } else {
+                        WorldScene.FindCharacterById(charId).isCharge = false;
+                    }
+                }
+                if (action == 4) {
+                    if (charId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().seconds = msg.b().g() - 1000;
+                        PlayerCharacter.k().last = Clock.m();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 63281) + PlayerCharacter.k().seconds + StringDecoder.DecodeWithExpiry("", 61078) + PlayerCharacter.k().last);
+                    } else if (WorldScene.FindCharacterById(charId) != null) {
+                        int gender = WorldScene.FindCharacterById(charId).cgender;
+                        if (gender == 0) {
+                            WorldScene.FindCharacterById(charId).bv(false);
+                        } else if (gender == 1) {
+                            WorldScene.FindCharacterById(charId).bv(true);
+                        }
+                        WorldScene.FindCharacterById(charId).skillTemplateId = skillId;
+                        WorldScene.FindCharacterById(charId).isUseSkillAfterCharge = true;
+                        WorldScene.FindCharacterById(charId).seconds = msg.b().g();
+                        WorldScene.FindCharacterById(charId).last = Clock.m();
+                    }
+                }
+                if (action == 5) {
+                    if (charId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().bu();
+                    } else if (WorldScene.FindCharacterById(charId) != null) {
+                        WorldScene.FindCharacterById(charId).bu();
+                    }
+                }
+                if (action == 6) {
+                    if (charId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().bw(WorldScene.ayw[skillId], 0);
+                    } else if (WorldScene.FindCharacterById(charId) != null) {
+                        WorldScene.FindCharacterById(charId).bw(WorldScene.ayw[skillId], 0);
+                        EffectPlayer.b().k();
+                    }
+                }
+                if (action == 7) {
+                    if (charId == PlayerCharacter.k().charID) {
+                        PlayerCharacter.k().seconds = msg.b().g();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 59505) + PlayerCharacter.k().seconds);
+                        PlayerCharacter.k().last = Clock.m();
+                    } else if (WorldScene.FindCharacterById(charId) != null) {
+                        WorldScene.FindCharacterById(charId).bv(true);
+                        WorldScene.FindCharacterById(charId).seconds = msg.b().g();
+                        WorldScene.FindCharacterById(charId).last = Clock.m();
+                        EffectPlayer.b().k();
+                    }
+                }
+                if (action == 8 && charId != PlayerCharacter.k().charID) {
+                    if (WorldScene.FindCharacterById(charId) != null) {
+                        WorldScene.FindCharacterById(charId).bw(WorldScene.ayw[skillId], 0);
+                    }
+                }
+                break;
+            }
+            case -44: {
+                bool isWide = false;
+                if (UiManager.bnk > 2 * PanelWindow.bge) {
+                    isWide = true;
+                }
+                sbyte shopType = msg.b().c();
+                int tabCount = msg.b().f();
+                PlayerCharacter.k().arrItemShop = new ItemSlot[tabCount][];
+                UiManager.bny.shopTabName = new string[tabCount + (isWide ? 0 : 1)][];
+                for (int i = 0; i < UiManager.bny.shopTabName.Length; i++) {
+                    UiManager.bny.shopTabName[i] = new string[2];
+                }
+                if (shopType == 2) {
+                    UiManager.bny.maxPageShop = new int[tabCount];
+                    UiManager.bny.currPageShop = new int[tabCount];
+                }
+                if (!isWide) {
+                    UiManager.bny.shopTabName[tabCount] = AppSettings.gm;
+                }
+                for (int tab = 0; tab < tabCount; tab++) {
+                    string[] parts = Logger.y(msg.b().o(), StringDecoder.DecodeWithExpiry("", 58234), 0);
+                    if (shopType == 2) {
+                        UiManager.bny.maxPageShop[tab] = msg.b().f();
+                    }
+                    if (parts.Length == 2) {
+                        UiManager.bny.shopTabName[tab] = parts;
+                    }
+                    if (parts.Length == 1) {
+                        UiManager.bny.shopTabName[tab][0] = parts[0];
+                        UiManager.bny.shopTabName[tab][1] = string.Empty;
+                    }
+                    int itemCount = msg.b().f();
+                    PlayerCharacter.k().arrItemShop[tab] = new ItemSlot[itemCount];
+                    PanelWindow.bin = AppSettings.ly;
+                    if (shopType == 1) {
+                        PanelWindow.bin = AppSettings.lz;
+                    }
+                    for (int k = 0; k < itemCount; k++) {
+                        short templateId = msg.b().g();
+                        if (templateId != -1) {
+                            PlayerCharacter.k().arrItemShop[tab][k] = new ItemSlot();
+                            PlayerCharacter.k().arrItemShop[tab][k].template = ItemTable.b(templateId);
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 58841) + tab + StringDecoder.DecodeWithExpiry("", 59225) + PlayerCharacter.k().arrItemShop[tab][k].template.name + StringDecoder.DecodeWithExpiry("", 61910) + PlayerCharacter.k().arrItemShop[tab][k].template.id);
+                            if (shopType == 4) {
+                                PlayerCharacter.k().arrItemShop[tab][k].reason = msg.b().o();
+                            } else if (shopType == 0) {
+                                PlayerCharacter.k().arrItemShop[tab][k].buyCoin = msg.b().i();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyGold = msg.b().i();
+                            } else if (shopType == 1) {
+                                PlayerCharacter.k().arrItemShop[tab][k].powerRequire = msg.b().j();
+                            } else if (shopType == 2) {
+                                PlayerCharacter.k().arrItemShop[tab][k].itemId = msg.b().g();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyCoin = msg.b().i();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyGold = msg.b().i();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyType = msg.b().c();
+                                PlayerCharacter.k().arrItemShop[tab][k].quantity = msg.b().c();
+                                PlayerCharacter.k().arrItemShop[tab][k].isMe = msg.b().c();
+                            } else if (shopType == 3) {
+                                PlayerCharacter.k().arrItemShop[tab][k].isBuySpec = true;
+                                PlayerCharacter.k().arrItemShop[tab][k].iconSpec = msg.b().g();
+                                PlayerCharacter.k().arrItemShop[tab][k].buySpec = msg.b().i();
+                            }
+                            int optionCount = msg.b().f();
+                            if (optionCount != 0) {
+                                PlayerCharacter.k().arrItemShop[tab][k].itemOption = new ItemOption[optionCount];
+                                for (int j = 0; j < PlayerCharacter.k().arrItemShop[tab][k].itemOption.Length; j++) {
+                                    int optionId = msg.b().f();
+                                    int param = msg.b().h();
+                                    if (optionId != -1) {
+                                        PlayerCharacter.k().arrItemShop[tab][k].itemOption[j] = new ItemOption(optionId, param);
+                                        PlayerCharacter.k().arrItemShop[tab][k].compare = UiManager.bny.dw(PlayerCharacter.k().arrItemShop[tab][k]);
+                                    }
+                                }
+                            }
+                            sbyte isNew = msg.b().c();
+                            PlayerCharacter.k().arrItemShop[tab][k].newItem = isNew != 0;
+                            sbyte hasParts = msg.b().c();
+                            if (hasParts == 1) {
+                                int head = msg.b().g();
+                                int body = msg.b().g();
+                                int leg = msg.b().g();
+                                int bag = msg.b().g();
+                                PlayerCharacter.k().arrItemShop[tab][k].t(head, body, leg, bag);
+                            }
+                        }
+                    }
+                }
+                if (isWide) {
+                    if (shopType != 2) {
+                        UiManager.bnz = new PanelWindow();
+                        UiManager.bnz.tabName[7] = new string[][] { new string[] { string.Empty } };
+                        UiManager.bnz.n();
+                        UiManager.bnz.at();
+                    } else {
+                        UiManager.bnz = new PanelWindow();
+                        UiManager.bnz.l();
+                        UiManager.bnz.at();
+                    }
+                }
+                UiManager.bny.tabName[1] = UiManager.bny.shopTabName;
+                if (shopType == 2) {
+                    string[][] tabs = UiManager.bny.tabName[1];
+                    if (isWide) {
+                        UiManager.bny.tabName[1] = new string[][] { tabs[0], tabs[1], tabs[2], tabs[3] };
+                    } else {
+                        UiManager.bny.tabName[1] = new string[][] { tabs[0], tabs[1], tabs[2], tabs[3], tabs[4] };
+                    }
+                }
+                UiManager.bny.ac(shopType);
+                UiManager.bny.at();
+                break;
+            }
+            case -41: {
+                sbyte count = msg.b().c();
+                PlayerCharacter.k().strLevel = new string[count];
+                for (int i = 0; i < count; i++) {
+                    string level = msg.b().o();
+                    PlayerCharacter.k().strLevel[i] = level;
+                }
+                Logger.h(StringDecoder.DecodeWithExpiry("", 62212) + msg.command);
+                break;
+            }
+            case -34: {
+                sbyte action = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 61121) + action);
+                if (action == 0 && WorldScene.ac().magicTree != null) {
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 63226));
+                    cr tree = WorldScene.ac().magicTree;
+                    tree.id = msg.b().g();
+                    tree.name = msg.b().o();
+                    tree.name = Logger.m(tree.name);
+                    tree.x = msg.b().g();
+                    tree.y = msg.b().g();
+                    tree.level = msg.b().c();
+                    tree.currPeas = msg.b().g();
+                    tree.maxPeas = msg.b().g();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 59841) + tree.currPeas);
+                    tree.strInfo = msg.b().o();
+                    tree.seconds = msg.b().i();
+                    tree.timeToRecieve = tree.seconds;
+                    sbyte peaCount = msg.b().c();
+                    tree.peaPostionX = new int[peaCount];
+                    tree.peaPostionY = new int[peaCount];
+                    for (int i = 0; i < peaCount; i++) {
+                        tree.peaPostionX[i] = msg.b().c();
+                        tree.peaPostionY[i] = msg.b().c();
+                    }
+                    tree.isUpdate = msg.b().k();
+                    tree.last = tree.cur = Clock.m();
+                    WorldScene.ac().magicTree.isUpdateTree = true;
+                }
+                if (action == 1) {
+                    EffectList menu = new EffectList();
+                    try {
+                        while (msg.b().s() > 0) {
+                            string caption = msg.b().o();
+                            menu.a(new MenuItem(caption, (IValueSink)UiManager.bmm, 888392, null));
+                        }
+                    } catch (Exception ex) {
+                        ErrorLog.a(StringDecoder.DecodeWithExpiry("", 63430) + ex.ToString());
+                    }
+                    UiManager.bnx.d(menu, 3);
+                }
+                if (action == 2) {
+                    WorldScene.ac().magicTree.remainPeas = msg.b().g();
+                    WorldScene.ac().magicTree.seconds = msg.b().i();
+                    cr tree = WorldScene.ac().magicTree;
+                    tree.last = tree.cur = Clock.m();
+                    WorldScene.ac().magicTree.isUpdateTree = true;
+                    WorldScene.ac().magicTree.isPeasEffect = true;
+                }
+                break;
+            }
+            case 11: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58103), 2);
+                int templateId = msg.b().c();
+                sbyte zoomLevel = msg.b().c();
+                if (zoomLevel != 0) {
+                    Mob.bco[templateId].data.g(Format.d(msg), zoomLevel);
+                } else {
+                    Mob.bco[templateId].data.f(Format.d(msg));
+                }
+                for (int i = 0; i < WorldScene.MobList.c(); i++) {
+                    Mob mob = (Mob)WorldScene.MobList.d(i);
+                    if (mob.templateId == templateId) {
+                        mob.bct = Mob.bco[templateId].data.width;
+                        mob.bcu = Mob.bco[templateId].data.height;
+                    }
+                }
+                sbyte[] imageData = Format.d(msg);
+                ByteBlock image = ByteBlock.g(imageData, 0, imageData.Length);
+                Mob.bco[templateId].data.img = image;
+                int hasFrames = msg.b().c();
+                if (hasFrames == 1) {
+                    this.ReceiveJaggedTable(msg, templateId);
+                }
+                break;
+            }
+            case -69: {
+                PlayerCharacter.k().cMaxStamina = msg.b().g();
+                break;
+            }
+            case -68: {
+                PlayerCharacter.k().cStamina = msg.b().g();
+                break;
+            }
+            case -67: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 60540));
+                aps++;
+                int imageId = msg.b().i();
+                sbyte[] data = null;
+                try {
+                    data = Format.d(msg);
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 58081) + imageId);
+                    if (imageId == 3896) {
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 58054) + data.Length);
+                    }
+                    dt.ang[imageId].img = this.h(data);
+                } catch (Exception) {
+                    data = null;
+                    dt.ang[imageId].img = ByteBlock.j(new int[1], 1, 1, true);
+                }
+                if (data != null && Canvas.afd > 1) {
+                    StringUtil.a(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + imageId, data);
+                }
+                break;
+            }
+            case -66: {
+                short effectId = msg.b().g();
+                sbyte[] frameData = Format.d(msg);
+                ba effectData = Effect.c(effectId);
+                effectData.f(frameData);
+                sbyte[] imageData = Format.d(msg);
+                effectData.img = ByteBlock.g(imageData, 0, imageData.Length);
+                break;
+            }
+            case -32: {
+                if (UiManager.bme && GameConfig.ba != 51 && GameConfig.ba != 103) {
+                    return;
+                }
+                short imageId = msg.b().g();
+                int length = msg.b().i();
+                sbyte[] data = null;
+                ByteBlock image = null;
+                try {
+                    data = new sbyte[length];
+                    for (int i = 0; i < length; i++) {
+                        data[i] = msg.b().c();
+                    }
+                    image = ByteBlock.g(data, 0, length);
+                    bs.ait.e(imageId + string.Empty, image);
+                } catch (Exception) {
+                    data = null;
+                    bs.ait.e(imageId + string.Empty, ByteBlock.j(new int[1], 1, 1, true));
+                }
+                if (data != null) {
+                    if (Canvas.afd > 1) {
+                        StringUtil.a(Canvas.afd + StringDecoder.DecodeWithExpiry("", 60629) + imageId, data);
+                    }
+                    bt.c(imageId, image);
+                }
+                break;
+            }
+            case 92: {
+                if (UiManager.bnw == WorldScene.Instance) {
+                    UiManager.aw();
+                }
+                string senderName = msg.b().o();
+                string text = msg.b().o();
+                text = Logger.m(text);
+                string chat = string.Empty;
+                PlayerCharacter sender = null;
+                sbyte isServer = 0;
+                if (!senderName.Equals(string.Empty)) {
+                    sender = new PlayerCharacter();
+                    sender.charID = msg.b().i();
+                    sender.head = msg.b().g();
+                    sender.body = msg.b().g();
+                    sender.BagId = msg.b().g();
+                    sender.LegId = msg.b().g();
+                    isServer = msg.b().c();
+                    sender.cName = senderName;
+                }
+                chat += text;
+                MenuUI.f();
+                if (senderName.Equals(string.Empty)) {
+                    WorldScene.ie.i(chat, 0);
+                } else {
+                    WorldScene.ig.h(chat, sender, isServer == 0);
+                    if (UiManager.bny.isShow && UiManager.bny.type == 8) {
+                        UiManager.bny.bx();
+                    }
+                }
+                break;
+            }
+            case -26: {
+                fu.uo = 2;
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 63250), 2);
+                UiManager.ax(msg.b().o());
+                MenuUI.f();
+                NetworkState.oz = false;
+                PlayerCharacter.avd = false;
+                if (UiManager.bnw == UiManager.boa) {
+                    UiManager.fi.fa();
+                }
+                break;
+            }
+            case -25:
+            case 94: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 61092), 2);
+                WorldScene.ie.i(msg.b().o(), 0);
+                break;
+            }
+            case 47: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60633), 2);
+                WorldScene.ac().ar();
+                break;
+            }
+            case 81: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 63100), 2);
+                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                mob.isDisable = msg.b().k();
+                break;
+            }
+            case 82: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                mob.isDontMove = msg.b().k();
+                break;
+            }
+            case 85: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                mob.isFire = msg.b().k();
+                break;
+            }
+            case 86: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                mob.isIce = msg.b().k();
+                if (!mob.isIce) {
+                    PacketSender.a(77, mob.bcr, mob.bcs - 9, 1);
+                }
+                break;
+            }
+            case 87: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                mob.isWind = msg.b().k();
+                break;
+            }
+            case 56: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60421), 2);
+                PlayerCharacter character = null;
+                int charId = msg.b().i();
+                if (charId == PlayerCharacter.k().charID) {
+                    bool isCritical = false;
+                    character = PlayerCharacter.k();
+                    character.Hp = msg.d();
+                    int damage = msg.d();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 59433) + damage);
+                    if (damage != 0) {
+                        character.dm();
+                    }
+                    try {
+                        isCritical = msg.b().l();
+                        sbyte effectId = msg.b().c();
+                        if (effectId != -1) {
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
+                            ax.a(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
+                        }
+                    } catch (Exception) {
+                    }
+                    if (PlayerCharacter.k().cTypePk != 4) {
+                        if (damage == 0) {
+                            WorldScene.di(AppSettings.hv, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adu);
+                        } else {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.adq : ColorCodes.adn);
+                        }
+                    }
+                } else {
+                    character = WorldScene.FindCharacterById(charId);
+                    if (character == null) {
+                        return;
+                    }
+                    character.Hp = msg.d();
+                    bool isCritical = false;
+                    int damage = msg.d();
+                    if (damage != 0) {
+                        character.dm();
+                    }
+                    try {
+                        isCritical = msg.b().l();
+                        sbyte effectId = msg.b().c();
+                        if (effectId != -1) {
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
+                            ax.a(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
+                        }
+                    } catch (Exception) {
+                    }
+                    if (character.cTypePk != 4) {
+                        if (damage == 0) {
+                            WorldScene.di(AppSettings.hv, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adr);
+                        } else {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.adq : ColorCodes.ads);
+                        }
+                    }
+                }
+                break;
+            }
+            case 83: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59527), 2);
+                int charId = msg.b().i();
+                PlayerCharacter character;
+                if (charId == PlayerCharacter.k().charID) {
+                    character = PlayerCharacter.k();
+                } else {
+                    character = WorldScene.FindCharacterById(charId);
+                }
+                if (character == null) {
+                    return;
+                }
+                Mob target = (Mob)WorldScene.MobList.d(msg.b().f());
+                if (character.mobMe != null) {
+                    character.mobMe.ae(target);
+                }
+                break;
+            }
+            case 84: {
+                int charId = msg.b().i();
+                PlayerCharacter character;
+                if (charId == PlayerCharacter.k().charID) {
+                    character = PlayerCharacter.k();
+                } else {
+                    character = WorldScene.FindCharacterById(charId);
+                    if (character == null) {
+                        return;
+                    }
+                }
+                character.Hp = character.cHPFull;
+                character.Mp = character.cMPFull;
+                character.ScreenX = msg.b().g();
+                character.ScreenY = msg.b().g();
+                character.Respawn();
+                break;
+            }
+            case 46: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57970), 2);
+                ErrorLog.f(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.avb);
+                PlayerCharacter.FusionReady = false;
+                PlayerCharacter.k().ad(msg.b().g(), msg.b().g());
+                break;
+            }
+            case -29: {
+                this.ReadNotice(msg);
+                break;
+            }
+            case -28: {
+                this.HandlePacket(msg);
+                break;
+            }
+            case -30: {
+                this.HandleServerPacket(msg);
+                break;
+            }
+            case 62: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 61959), 2);
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                if (character != null) {
+                    character.killCharId = PlayerCharacter.k().charID;
+                    PlayerCharacter.k().npcFocus = null;
+                    PlayerCharacter.k().mobFocus = null;
+                    PlayerCharacter.k().itemFocus = null;
+                    PlayerCharacter.k().charFocus = character;
+                    PlayerCharacter.ForceRefresh = true;
+                    WorldScene.ie.i(character.cName + AppSettings.fe, 0);
+                }
+                break;
+            }
+            case 63: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59198), 2);
+                PlayerCharacter.k().killCharId = msg.b().i();
+                PlayerCharacter.k().npcFocus = null;
+                PlayerCharacter.k().mobFocus = null;
+                PlayerCharacter.k().itemFocus = null;
+                PlayerCharacter.k().charFocus = WorldScene.FindCharacterById(PlayerCharacter.k().killCharId);
+                PlayerCharacter.ForceRefresh = true;
+                break;
+            }
+            case 64: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 62511), 2);
+                PlayerCharacter character = PlayerCharacter.k();
+                try {
+                    character = WorldScene.FindCharacterById(msg.b().i());
+                } catch (Exception ex) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57419) + ex.ToString());
+                }
+                character.killCharId = -9999;
+                break;
+            }
+            case 39: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57720), 2);
+                WorldScene.ac().typeTradeOrder = 2;
+                if (WorldScene.ac().typeTrade >= 2 && WorldScene.ac().typeTradeOrder >= 2) {
+                    MenuUI.b();
+                }
+                break;
+            }
+            case 57: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60240), 2);
+                EffectList menu = new EffectList();
+                menu.a(new MenuItem(msg.b().o(), (IValueSink)UiManager.bmm, 88817, null));
+                UiManager.bnx.d(menu, 3);
+                break;
+            }
+            case 20: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59470), 2);
+                Mob mob = (Mob)WorldScene.MobList.d(msg.b().c());
+                int charId = msg.b().i();
+                PlayerCharacter character;
+                if (charId == PlayerCharacter.k().charID) {
+                    character = PlayerCharacter.k();
+                } else {
+                    character = WorldScene.FindCharacterById(charId);
+                }
+                character.moveFast = new short[3];
+                character.moveFast[0] = 0;
+                character.moveFast[1] = (short)mob.bcr;
+                character.moveFast[2] = (short)mob.bcs;
+                break;
+            }
+            case 58: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59470), 2);
+                int charId = msg.b().i();
+                PlayerCharacter mover;
+                if (charId == PlayerCharacter.k().charID) {
+                    mover = PlayerCharacter.k();
+                } else {
+                    mover = WorldScene.FindCharacterById(charId);
+                }
+                mover.moveFast = new short[3];
+                mover.moveFast[0] = 0;
+                short x = msg.b().g();
+                short y = msg.b().g();
+                mover.moveFast[1] = x;
+                mover.moveFast[2] = y;
+                try {
+                    charId = msg.b().i();
+                    PlayerCharacter target;
+                    if (charId == PlayerCharacter.k().charID) {
+                        target = PlayerCharacter.k();
+                    } else {
+                        target = WorldScene.FindCharacterById(charId);
+                    }
+                    target.ScreenX = x;
+                    target.ScreenY = y;
+                } catch (Exception ex) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61567) + ex.ToString());
+                }
+                break;
+            }
+            case 88: {
+                string text = msg.b().o();
+                short value = msg.b().g();
+                UiManager.boe.a(text, new MenuItem(AppSettings.eo, (IValueSink)UiManager.bmm, 88818, value), ChatInputField.zy);
+                break;
+            }
+            case 27: {
+                EffectList menu = new EffectList();
+                msg.b().o();
+                int count = msg.b().c();
+                for (int i = 0; i < count; i++) {
+                    string caption = msg.b().o();
+                    short value = msg.b().g();
+                    menu.a(new MenuItem(caption, (IValueSink)UiManager.bmm, 88819, value));
+                }
+                UiManager.bnx.b(menu, 3);
+                break;
+            }
+            case 33: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58165), 2);
+                MenuUI.f();
+                UiManager.@as();
+                UiManager.ar();
+                EffectList menu = new EffectList();
+                try {
+                    while (true) {
+                        string caption = msg.b().o();
+                        menu.a(new MenuItem(caption, (IValueSink)UiManager.bmm, 88822, null));
+                    }
+                } catch (Exception ex) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57429) + ex.ToString());
+                }
+                if (PlayerCharacter.k().npcFocus == null) {
+                    return;
+                }
+                for (int i = 0; i < PlayerCharacter.k().npcFocus.template.menu.Length; i++) {
+                    string[] entry = PlayerCharacter.k().npcFocus.template.menu[i];
+                    menu.a(new MenuItem(entry[0], (IValueSink)UiManager.bmm, 88820, entry));
+                }
+                UiManager.bnx.d(menu, 3);
+                break;
+            }
+            case 40: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58270), 2);
+                UiManager.bnf = 150;
+                short taskId = msg.b().g();
+                sbyte index = msg.b().c();
+                string name = msg.b().o();
+                name = Logger.m(name);
+                string detail = msg.b().o();
+                detail = Logger.m(detail);
+                string[] subNames = new string[msg.b().c()];
+                string[] contents = new string[subNames.Length];
+                WorldScene.gp = new int[subNames.Length];
+                WorldScene.gq = new int[subNames.Length];
+                short[] counts = new short[subNames.Length];
+                short count = -1;
+                for (int i = 0; i < subNames.Length; i++) {
+                    string subName = msg.b().o();
+                    subName = Logger.m(subName);
+                    WorldScene.gp[i] = msg.b().c();
+                    WorldScene.gq[i] = msg.b().g();
+                    string content = msg.b().o();
+                    content = Logger.m(content);
+                    counts[i] = -1;
+                    if (!subName.Equals(string.Empty)) {
+                        subNames[i] = subName;
+                        contents[i] = content;
+                    }
+                }
+                try {
+                    count = msg.b().g();
+                    for (int i = 0; i < subNames.Length; i++) {
+                        counts[i] = msg.b().g();
+                    }
+                } catch (Exception ex) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 60422) + ex.ToString());
+                }
+                PlayerCharacter.k().taskMaint = new TaskData(taskId, index, name, detail, subNames, counts, count, contents);
+                if (PlayerCharacter.k().npcFocus != null) {
+                    Npc.b();
+                }
+                PlayerCharacter.d(false);
+                break;
+            }
+            case 41: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58144), 2);
+                UiManager.bnf = 100;
+                Logger.h(StringDecoder.DecodeWithExpiry("", 59983));
+                PlayerCharacter.k().taskMaint.index++;
+                PlayerCharacter.k().taskMaint.count = 0;
+                Npc.b();
+                PlayerCharacter.d(true);
+                break;
+            }
+            case 50: {
+                sbyte count = msg.b().c();
+                PanelWindow.MailList.j();
+                for (int i = 0; i < count; i++) {
+                    MailData mail = new MailData();
+                    mail.id = msg.b().g();
+                    mail.main = msg.b().o();
+                    mail.content = msg.b().o();
+                    PanelWindow.MailList.a(mail);
+                    mail.hasRead = StringUtil.i(mail.id + string.Empty) != -1;
+                }
+                break;
+            }
+            case 43: {
+                UiManager.bnf = 50;
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59315), 2);
+                PlayerCharacter.k().taskMaint.count = msg.b().g();
+                if (PlayerCharacter.k().npcFocus != null) {
+                    Npc.b();
+                }
+                break;
+            }
+            case 90: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58470), 2);
+                this.c(msg);
+                break;
+            }
+            case 29: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59476), 2);
+                WorldScene.ac().ef(msg);
+                break;
+            }
+            case -21: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59189), 2);
+                short itemMapId = msg.b().g();
+                for (int i = 0; i < WorldScene.ItemList.c(); i++) {
+                    if (((ItemDrop)WorldScene.ItemList.d(i)).itemMapID == itemMapId) {
+                        WorldScene.ItemList.h(i);
+                        break;
+                    }
+                }
+                break;
+            }
+            case -20: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58681), 2);
+                PlayerCharacter.k().itemFocus = null;
+                short itemMapId = msg.b().g();
+                for (int i = 0; i < WorldScene.ItemList.c(); i++) {
+                    ItemDrop drop = (ItemDrop)WorldScene.ItemList.d(i);
+                    if (drop.itemMapID == itemMapId) {
+                        drop.a(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - 10);
+                        string text = msg.b().o();
+                        int amount = 0;
+                        try {
+                            amount = msg.b().g();
+                            if (drop.template.type == 9) {
+                                amount = msg.b().g();
+                                PlayerCharacter.k().xu += amount;
+                            } else if (drop.template.type == 10) {
+                                amount = msg.b().g();
+                                PlayerCharacter.k().luong += amount;
+                            } else if (drop.template.type == 34) {
+                                amount = msg.b().g();
+                                PlayerCharacter.k().luongKhoa += amount;
+                            }
+                        } catch (Exception) {
+                        }
+                        if (text.Equals(string.Empty)) {
+                            if (drop.template.type == 9) {
+                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.ado);
+                                EffectPlayer.b().l();
+                            } else if (drop.template.type == 10) {
+                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adp);
+                                EffectPlayer.b().l();
+                            } else if (drop.template.type == 34) {
+                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adn);
+                                EffectPlayer.b().l();
+                            } else {
+                                WorldScene.ie.i(AppSettings.fg + StringDecoder.DecodeWithExpiry("", 62121) + (amount <= 0 ? string.Empty : amount + StringDecoder.DecodeWithExpiry("", 62121)) + drop.template.name, 0);
+                                EffectPlayer.b().l();
+                            }
+                            if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 4683) {
+                                PacketSender.a(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
+                                PacketSender.a(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
+                            }
+                        } else if (text.Length == 1) {
+                            ErrorLog.e(StringDecoder.DecodeWithExpiry("", 58385) + text);
+                        } else {
+                            WorldScene.ie.i(text, 0);
+                        }
+                        break;
+                    }
+                }
+                break;
+            }
+            case -19: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60580), 2);
+                short itemMapId = msg.b().g();
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                for (int i = 0; i < WorldScene.ItemList.c(); i++) {
+                    ItemDrop drop = (ItemDrop)WorldScene.ItemList.d(i);
+                    if (drop.itemMapID == itemMapId) {
+                        if (character == null) {
+                            return;
+                        }
+                        drop.a(character.ScreenX, character.ScreenY - 10);
+                        if (drop.x < character.ScreenX) {
+                            character.cdir = -1;
+                        } else if (drop.x > character.ScreenX) {
+                            character.cdir = 1;
+                        }
+                        break;
+                    }
+                }
+                break;
+            }
+            case -18: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58070), 2);
+                int bagIndex = msg.b().c();
+                WorldScene.ItemList.a(new ItemDrop(msg.b().g(), PlayerCharacter.k().arrItemBag[bagIndex].template.id, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, msg.b().g(), msg.b().g()));
+                PlayerCharacter.k().arrItemBag[bagIndex] = null;
+                break;
+            }
+            case 68: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 63243));
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59627), 2);
+                short itemMapId = msg.b().g();
+                short templateId = msg.b().g();
+                int x = msg.b().g();
+                int y = msg.b().g();
+                int playerId = msg.b().i();
+                short extra = 0;
+                if (playerId == -2) {
+                    extra = msg.b().g();
+                }
+                ItemDrop drop = new ItemDrop(playerId, itemMapId, templateId, x, y, extra);
+                WorldScene.ItemList.a(drop);
+                break;
+            }
+            case 69: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57769), 2);
+                PlayerCharacter.k().arrItemBag[msg.b().c()].quantity = msg.b().g();
+                break;
+            }
+            case -14: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 61557), 2);
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                if (character == null) {
+                    return;
+                }
+                WorldScene.ItemList.a(new ItemDrop(msg.b().g(), msg.b().g(), character.ScreenX, character.ScreenY, msg.b().g(), msg.b().g()));
+                break;
+            }
+            case -22: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 61270), 2);
+                PlayerCharacter.FusionReady = true;
+                PlayerCharacter.avb = true;
+                WorldScene.ac().timeStartMap = 0;
+                WorldScene.ac().timeLengthMap = 0;
+                PlayerCharacter.k().mobFocus = null;
+                PlayerCharacter.k().npcFocus = null;
+                PlayerCharacter.k().charFocus = null;
+                PlayerCharacter.k().itemFocus = null;
+                PlayerCharacter.k().focus.j();
+                PlayerCharacter.k().testCharId = -9999;
+                PlayerCharacter.k().killCharId = -9999;
+                UiManager.ab();
+                WorldScene.ac().ar();
+                WorldScene.ac().center = null;
+                break;
+            }
+            case -70: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 57988));
+                UiManager.aw();
+                int avatar = msg.b().g();
+                string text = msg.b().o();
+                Npc npc = new Npc(-1, 0, 0, 0, 0, 0);
+                npc.avatar = avatar;
+                DetailPanel.b(text, 100000, npc);
+                sbyte type = msg.b().c();
+                if (type == 0) {
+                    DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.dv, (IValueSink)DetailPanel.ahr, 1001, null);
+                    DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 35;
+                    DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
+                }
+                if (type == 1) {
+                    string action = msg.b().o();
+                    string caption = msg.b().o();
+                    DetailPanel.ahr.cmdMsg1 = new MenuItem(caption, (IValueSink)DetailPanel.ahr, 1000, action);
+                    DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 75;
+                    DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
+                    DetailPanel.ahr.cmdMsg2 = new MenuItem(AppSettings.dv, (IValueSink)DetailPanel.ahr, 1001, null);
+                    DetailPanel.ahr.cmdMsg2.x = UiManager.bnk / 2 + 11;
+                    DetailPanel.ahr.cmdMsg2.y = UiManager.bnl - 35;
+                }
+                break;
+            }
+            case 38: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 61032), 2);
+                MenuUI.f();
+                int npcTemplateId = msg.b().g();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 63308) + npcTemplateId);
+                string text = msg.b().o();
+                text = Logger.m(text);
+                for (int i = 0; i < WorldScene.NpcList.c(); i++) {
+                    Npc npc = (Npc)WorldScene.NpcList.d(i);
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 62696) + npc.template.npcTemplateId);
+                    if (npc.template.npcTemplateId == npcTemplateId) {
+                        DetailPanel.c(text, 100000, npc);
+                        UiManager.bny.CloseAndReset();
+                        return;
+                    }
+                }
+                Npc speaker = new Npc(npcTemplateId, 0, 0, 0, npcTemplateId, WorldScene.ie.charId[PlayerCharacter.k().cgender][2]);
+                if (speaker.template.npcTemplateId == 5) {
+                    speaker.charID = 5;
+                }
+                try {
+                    speaker.avatar = msg.b().g();
+                } catch (Exception) {
+                }
+                DetailPanel.c(text, 100000, speaker);
+                UiManager.bny.CloseAndReset();
+                break;
+            }
+            case 32: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57457), 2);
+                int npcTemplateId = msg.b().g();
+                for (int i = 0; i < WorldScene.NpcList.c(); i++) {
+                    Npc npc = (Npc)WorldScene.NpcList.d(i);
+                    if (npc.template.npcTemplateId == npcTemplateId && npc.Equals(PlayerCharacter.k().npcFocus)) {
+                        string text = msg.b().o();
+                        string[] options = new string[msg.b().c()];
+                        for (int j = 0; j < options.Length; j++) {
+                            options[j] = msg.b().o();
+                        }
+                        WorldScene.ac().w(options, npc);
+                        DetailPanel.e(text, 100000, npc);
+                        return;
+                    }
+                }
+                Npc speaker = new Npc(npcTemplateId, 0, -100, 100, npcTemplateId, WorldScene.ie.charId[PlayerCharacter.k().cgender][2]);
+                Logger.h(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
+                string menuText = msg.b().o();
+                string[] menuOptions = new string[msg.b().c()];
+                for (int i = 0; i < menuOptions.Length; i++) {
+                    menuOptions[i] = msg.b().o();
+                }
+                try {
+                    short avatar = msg.b().g();
+                    speaker.avatar = avatar;
+                } catch (Exception) {
+                }
+                Logger.h(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
+                WorldScene.ac().w(menuOptions, speaker);
+                DetailPanel.e(menuText, 100000, speaker);
+                break;
+            }
+            case 24: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59006), 2);
+                PlayerCharacter.k().xuInBox = msg.b().i();
+                PlayerCharacter.k().arrItemBox = new ItemSlot[msg.b().f()];
+                for (int i = 0; i < PlayerCharacter.k().arrItemBox.Length; i++) {
+                    short templateId = msg.b().g();
+                    if (templateId != -1) {
+                        PlayerCharacter.k().arrItemBox[i] = new ItemSlot();
+                        PlayerCharacter.k().arrItemBox[i].typeUI = 4;
+                        PlayerCharacter.k().arrItemBox[i].indexUI = i;
+                        PlayerCharacter.k().arrItemBox[i].template = ItemTable.b(templateId);
+                        PlayerCharacter.k().arrItemBox[i].isLock = msg.b().k();
+                        if (PlayerCharacter.k().arrItemBox[i].h()) {
+                            PlayerCharacter.k().arrItemBox[i].upgrade = msg.b().c();
+                        }
+                        PlayerCharacter.k().arrItemBox[i].isExpires = msg.b().k();
+                        PlayerCharacter.k().arrItemBox[i].quantity = msg.b().g();
+                    }
+                }
+                break;
+            }
+            case 7: {
+                sbyte type = msg.b().c();
+                short iconId = msg.b().g();
+                string text = msg.b().o();
+                UiManager.bny.ge(type, text, iconId);
+                break;
+            }
+            case 6: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 62019), 2);
+                PlayerCharacter.k().xu = msg.b().i();
+                PlayerCharacter.k().luong = msg.b().i();
+                PlayerCharacter.k().luongKhoa = msg.b().i();
+                UiManager.aw();
+                break;
+            }
+            case -24: {
+                PlayerCharacter.avd = true;
+                ErrorLog.a(StringDecoder.DecodeWithExpiry("", 60312));
+                WorldScene.ac().magicTree = null;
+                UiManager.bmg = true;
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 62407), 2);
+                WorldScene.h();
+                UiManager.aw();
+                GameConfig.bk.j();
+                df.amj.j();
+                Clock.u();
+                GameConfig.ba = msg.b().f();
+                GameConfig.bh = msg.b().c();
+                GameConfig.bls = msg.b().c();
+                GameConfig.bd = msg.b().c();
+                ErrorLog.a(StringDecoder.DecodeWithExpiry("", 62331) + GameConfig.bh + StringDecoder.DecodeWithExpiry("", 62181) + GameConfig.be + StringDecoder.DecodeWithExpiry("", 58207));
+                GameConfig.bg = msg.b().c();
+                GameConfig.ay = msg.b().o();
+                GameConfig.bc = msg.b().c();
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58526), 2);
+                try {
+                    GameConfig.v(GameConfig.ba);
+                } catch (Exception) {
+                    Network.a().cr(GameConfig.ba);
+                    messWait = msg;
+                    return;
+                }
+                this.l(msg);
+                try {
+                    sbyte flag = msg.b().c();
+                    GameConfig.ax = flag != 0;
+                } catch (Exception) {
+                }
+                WorldScene.CameraX = WorldScene.aym;
+                WorldScene.CameraY = WorldScene.ayn;
+                break;
+            }
+            case -31: {
+                if (UiManager.bme && GameConfig.ba != 51) {
+                    return;
+                }
+                GameConfig.bl.j();
+                short count = msg.b().g();
+                ErrorLog.d(StringDecoder.DecodeWithExpiry("", 58551) + count);
+                for (int i = 0; i < count; i++) {
+                    bs background = new bs();
+                    background.id = i;
+                    background.idImage = msg.b().g();
+                    background.layer = msg.b().c();
+                    background.dx = msg.b().g();
+                    background.dy = msg.b().g();
+                    sbyte tileCount = msg.b().c();
+                    background.tileX = new int[tileCount];
+                    background.tileY = new int[tileCount];
+                    for (int j = 0; j < tileCount; j++) {
+                        background.tileX[j] = msg.b().c();
+                        background.tileY[j] = msg.b().c();
+                    }
+                    GameConfig.bl.a(background);
+                }
+                break;
+            }
+            case -4: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 63529), 2);
+                PlayerCharacter attacker = WorldScene.FindCharacterById(msg.b().i());
+                if (attacker == null) {
+                    return;
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58005), 2);
+                if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
+                    attacker.br(WorldScene.ayw[msg.b().f()], 0);
+                } else {
+                    attacker.br(WorldScene.ayw[msg.b().f()], 1);
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 62887), 2);
+                attacker.attMobs = new Mob[msg.b().c()];
+                for (int i = 0; i < attacker.attMobs.Length; i++) {
+                    Mob target = (Mob)WorldScene.MobList.d(msg.b().c());
+                    attacker.attMobs[i] = target;
+                    if (i == 0) {
+                        if (attacker.ScreenX <= target.bcr) {
+                            attacker.cdir = 1;
+                        } else {
+                            attacker.cdir = -1;
+                        }
+                    }
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58388), 2);
+                attacker.charFocus = null;
+                attacker.mobFocus = attacker.attMobs[0];
+                PlayerCharacter[] targets = new PlayerCharacter[10];
+                int count = 0;
+                try {
+                    for (count = 0; count < targets.Length; count++) {
+                        int charId = msg.b().i();
+                        PlayerCharacter target;
+                        if (charId == PlayerCharacter.k().charID) {
+                            target = PlayerCharacter.k();
+                        } else {
+                            target = WorldScene.FindCharacterById(charId);
+                        }
+                        targets[count] = target;
+                        if (count == 0) {
+                            if (attacker.ScreenX <= target.ScreenX) {
+                                attacker.cdir = 1;
+                            } else {
+                                attacker.cdir = -1;
+                            }
+                        }
+                    }
+                } catch (Exception ex) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 63120) + ex.ToString());
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 62656), 2);
+                if (count > 0) {
+                    attacker.attChars = new PlayerCharacter[count];
+                    for (int i = 0; i < attacker.attChars.Length; i++) {
+                        attacker.attChars[i] = targets[i];
+                    }
+                    attacker.charFocus = attacker.attChars[0];
+                    attacker.mobFocus = null;
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60014), 2);
+                break;
+            }
+            case 54: {
+                PlayerCharacter attacker = WorldScene.FindCharacterById(msg.b().i());
+                if (attacker == null) {
+                    return;
+                }
+                int skillIndex = msg.b().f();
+                if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
+                    attacker.br(WorldScene.ayw[skillIndex], 0);
+                } else {
+                    attacker.br(WorldScene.ayw[skillIndex], 1);
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57848), 2);
+                Mob[] targets = new Mob[10];
+                int count = 0;
+                try {
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 60232), 2);
+                    for (count = 0; count < targets.Length; count++) {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57872) + count, 2);
+                        Mob target = (Mob)WorldScene.MobList.d(msg.b().c());
+                        targets[count] = target;
+                        if (count == 0) {
+                            if (attacker.ScreenX <= target.bcr) {
+                                attacker.cdir = 1;
+                            } else {
+                                attacker.cdir = -1;
+                            }
+                        }
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62004) + count, 2);
+                    }
+                } catch (Exception ex) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57354) + ex.ToString());
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57679), 2);
+                if (count > 0) {
+                    attacker.attMobs = new Mob[count];
+                    for (int i = 0; i < attacker.attMobs.Length; i++) {
+                        attacker.attMobs[i] = targets[i];
+                    }
+                    attacker.charFocus = null;
+                    attacker.mobFocus = attacker.attMobs[0];
+                }
+                break;
+            }
+            case -60: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 63348), 2);
+                int attackerId = msg.b().i();
+                int targetId = -1;
+                if (attackerId != PlayerCharacter.k().charID) {
+                    PlayerCharacter attacker = WorldScene.FindCharacterById(attackerId);
+                    if (attacker == null) {
+                        return;
+                    }
+                    if (attacker.currentMovePoint != null) {
+                        attacker.cb(attacker.ScreenX, attacker.ScreenY, 10);
+                        attacker.ScreenX = attacker.currentMovePoint.xEnd;
+                        attacker.ScreenY = attacker.currentMovePoint.yEnd;
+                    }
+                    int skillIndex = msg.b().f();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 58266) + skillIndex);
+                    if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
+                        attacker.br(WorldScene.ayw[skillIndex], 0);
+                    } else {
+                        attacker.br(WorldScene.ayw[skillIndex], 1);
+                    }
+                    sbyte targetCount = msg.b().c();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 61614) + targetCount);
+                    PlayerCharacter[] targets = new PlayerCharacter[targetCount];
+                    int count;
+                    for (count = 0; count < targets.Length; count++) {
+                        targetId = msg.b().i();
+                        PlayerCharacter target;
+                        if (targetId == PlayerCharacter.k().charID) {
+                            target = PlayerCharacter.k();
+                            if (!WorldScene.jv && WorldScene.jt && WorldScene.ju) {
+                                Network.a().@as(-1, -1);
+                                WorldScene.jv = true;
+                            }
+                        } else {
+                            target = WorldScene.FindCharacterById(targetId);
+                        }
+                        targets[count] = target;
+                        if (count == 0) {
+                            if (attacker.ScreenX <= target.ScreenX) {
+                                attacker.cdir = 1;
+                            } else {
+                                attacker.cdir = -1;
+                            }
+                        }
+                    }
+                    if (count > 0) {
+                        attacker.attChars = new PlayerCharacter[count];
+                        for (int i = 0; i < attacker.attChars.Length; i++) {
+                            attacker.attChars[i] = targets[i];
+                        }
+                        attacker.mobFocus = null;
+                        attacker.charFocus = attacker.attChars[0];
+                    }
+                } else {
+                    msg.b().c();
+                    msg.b().c();
+                    targetId = msg.b().i();
+                }
+                sbyte hasDamage = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 58208) + hasDamage);
+                if (hasDamage == 1) {
+                    sbyte effectType = msg.b().c();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 57773) + effectType);
+                    if (targetId == PlayerCharacter.k().charID) {
+                        PlayerCharacter character = PlayerCharacter.k();
+                        int damage = msg.d();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 59433) + damage);
+                        character.IsDead = msg.b().l();
+                        if (character.IsDead) {
+                            PlayerCharacter.FusionReady = true;
+                        }
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
+                        bool isCritical = msg.b().l();
+                        character.isCrit = isCritical;
+                        character.isMob = false;
+                        character.damHP = damage;
+                        if (effectType == 0) {
+                            character.dl(damage, 0, isCritical, false);
+                        }
+                    } else {
+                        PlayerCharacter character = WorldScene.FindCharacterById(targetId);
+                        if (character == null) {
+                            return;
+                        }
+                        int damage = msg.d();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 62559) + damage);
+                        character.IsDead = msg.b().l();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
+                        bool isCritical = msg.b().l();
+                        character.isCrit = isCritical;
+                        character.isMob = false;
+                        character.damHP = damage;
+                        if (effectType == 0) {
+                            character.dl(damage, 0, isCritical, false);
+                        }
+                    }
+                }
+                break;
+            }
+            }
+
+            switch (msg.command) {
+            case -2: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 22);
+                int amount = msg.b().i();
+                PlayerCharacter.k().yen += amount;
+                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
+                break;
+            }
+            case 95: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 22);
+                int amount = msg.b().i();
+                PlayerCharacter.k().xu += amount;
+                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
+                break;
+            }
+            case 96: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59424), 22);
+                PlayerCharacter.k().taskOrders.a(new TaskInfo(msg.b().c(), msg.b().g(), msg.b().g(), msg.b().o(), msg.b().o(), msg.b().c(), msg.b().c()));
+                break;
+            }
+            case 97: {
+                sbyte taskId = msg.b().c();
+                for (int i = 0; i < PlayerCharacter.k().taskOrders.c(); i++) {
+                    TaskInfo order = (TaskInfo)PlayerCharacter.k().taskOrders.d(i);
+                    if (order.taskId == taskId) {
+                        order.count = msg.b().g();
+                        break;
+                    }
+                }
+                break;
+            }
+            case -1: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 222);
+                int amount = msg.b().i();
+                PlayerCharacter.k().xu += amount;
+                PlayerCharacter.k().yen -= amount;
+                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
+                break;
+            }
+            case -3: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57704), 2);
+                sbyte type = msg.b().c();
+                int amount = msg.b().i();
+                if (type == 0) {
+                    PlayerCharacter.k().cPower += amount;
+                }
+                if (type == 1) {
+                    PlayerCharacter.k().cTiemNang += amount;
+                }
+                if (type == 2) {
+                    PlayerCharacter.k().cPower += amount;
+                    PlayerCharacter.k().cTiemNang += amount;
+                }
+                PlayerCharacter.k().a();
+                if (PlayerCharacter.k().cTypePk != 3) {
+                    WorldScene.di((amount <= 0 ? string.Empty : StringDecoder.DecodeWithExpiry("", 60815)) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -4, ColorCodes.adp);
+                    if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5002) {
+                        PacketSender.a(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
+                        PacketSender.a(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
+                    }
+                }
+                break;
+            }
+            case -5: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60109), 2);
+                int charId = msg.b().i();
+                int clanId = msg.b().i();
+                PlayerCharacter character;
+                if (clanId != -100) {
+                    character = new PlayerCharacter();
+                    character.charID = charId;
+                    character.clanID = clanId;
+                } else {
+                    character = new fi();
+                    character.charID = charId;
+                    character.clanID = clanId;
+                }
+                if (character.clanID == -2) {
+                    character.isCopy = true;
+                }
+                if (this.ReadCharacterData(character, msg)) {
+                    sbyte teleportType = msg.b().c();
+                    if (character.ScreenY <= 10 && teleportType != 0 && teleportType != 2) {
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 58844) + character.ScreenX + StringDecoder.DecodeWithExpiry("", 62262) + character.ScreenY);
+                        Teleporter teleporter = new Teleporter(character.ScreenX, character.ScreenY, character.head, character.cdir, 1, false, teleportType != 1 ? teleportType : character.cgender);
+                        teleporter.id = character.charID;
+                        character.isTeleport = true;
+                        Teleporter.Recycle(teleporter);
+                    }
+                    if (teleportType == 2) {
+                        character.al();
+                    }
+                    for (int i = 0; i < WorldScene.MobList.c(); i++) {
+                        Mob mob = (Mob)WorldScene.MobList.d(i);
+                        if (mob != null && mob.isMobMe && mob.mobId == character.charID) {
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 60789));
+                            character.mobMe = mob;
+                            character.mobMe.bcr = character.ScreenX;
+                            character.mobMe.bcs = character.ScreenY - 40;
+                            break;
+                        }
+                    }
+                    if (WorldScene.FindCharacterById(character.charID) == null) {
+                        WorldScene.CharacterList.a(character);
+                    }
+                    character.isMonkey = msg.b().c();
+                    short mountId = msg.b().g();
+                    Logger.h(StringDecoder.DecodeWithExpiry("", 58046) + mountId + StringDecoder.DecodeWithExpiry("", 58480));
+                    if (mountId != -1) {
+                        character.isHaveMount = true;
+                        if (mountId == 346 || mountId == 347 || mountId == 348) {
+                            character.isMountVip = false;
+                        } else if (mountId == 349 || mountId == 350 || mountId == 351) {
+                            character.isMountVip = true;
+                        } else if (mountId == 396) {
+                            character.isEventMount = true;
+                        } else if (mountId == 532) {
+                            character.isSpeacialMount = true;
+                        } else if (mountId >= PlayerCharacter.auf) {
+                            character.idMount = mountId;
+                        }
+                    } else {
+                        character.isHaveMount = false;
+                    }
+                }
+                sbyte flag = msg.b().c();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 59016) + flag);
+                character.cFlag = flag;
+                character.isNhapThe = msg.b().c() == 1;
+                try {
+                    character.idAuraEff = msg.b().g();
+                } catch (Exception) {
+                }
+                WorldScene.ac().el(character.charID, character.cFlag);
+                break;
+            }
+            case -7: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60432), 2);
+                int charId = msg.b().i();
+                ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61995) + charId);
+                for (int i = 0; i < WorldScene.CharacterList.c(); i++) {
+                    PlayerCharacter character = null;
+                    try {
+                        character = (PlayerCharacter)WorldScene.CharacterList.d(i);
+                    } catch (Exception ex) {
+                        ErrorLog.a(StringDecoder.DecodeWithExpiry("", 63196) + ex.ToString());
+                    }
+                    if (character == null) {
+                        break;
+                    }
+                    if (character.charID != charId) {
+                        continue;
+                    }
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 61986) + i, 2);
+                    character.cv(msg.b().g(), msg.b().g(), 0);
+                    character.lastUpdateTime = Clock.m();
+                    break;
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58056), 2);
+                break;
+            }
+            case -6: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58846), 2);
+                int charId = msg.b().i();
+                for (int i = 0; i < WorldScene.CharacterList.c(); i++) {
+                    PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.d(i);
+                    if (character != null && character.charID == charId) {
+                        if (!character.isInvisiblez && !character.isUsePlane) {
+                            PacketSender.a(60, character.ScreenX, character.ScreenY, 1);
+                        }
+                        if (!character.isUsePlane) {
+                            WorldScene.CharacterList.h(i);
+                        }
+                        return;
+                    }
+                }
+                break;
+            }
+            case -13: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59570), 2);
+                int index = msg.b().f();
+                if (index > WorldScene.MobList.c() - 1 || index < 0) {
+                    return;
+                }
+                Mob mob = (Mob)WorldScene.MobList.d(index);
+                mob.sys = msg.b().c();
+                mob.levelBoss = msg.b().c();
+                if (mob.levelBoss != 0) {
+                    mob.typeSuperEff = Logger.q(0, 3);
+                }
+                mob.bcr = mob.xFirst;
+                mob.bcs = mob.yFirst;
+                mob.status = 5;
+                mob.injureThenDie = false;
+                mob.hp = msg.b().i();
+                mob.maxHp = mob.hp;
+                PacketSender.a(60, mob.bcr, mob.bcs, 1);
+                break;
+            }
+            case -9: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60069), 2);
+                Mob mob = null;
+                try {
+                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                } catch (Exception) {
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60439), 2);
+                if (mob != null) {
+                    mob.hp = msg.d();
+                    int damage = msg.d();
+                    if (damage == 1) {
+                        return;
+                    }
+                    bool isCritical = false;
+                    try {
+                        isCritical = msg.b().l();
+                    } catch (Exception) {
+                    }
+                    sbyte effectId = msg.b().c();
+                    if (effectId != -1) {
+                        ax.a(new Effect(effectId, mob.bcr, mob.GetSecond(), 3, 1, -1));
+                    }
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57690), 2);
+                    if (isCritical) {
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.adq);
+                    } else if (damage == 0) {
+                        mob.bcr = mob.xFirst;
+                        mob.bcs = mob.yFirst;
+                        WorldScene.di(AppSettings.hv, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.adr);
+                    } else {
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.ads);
+                    }
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 59627), 2);
+                break;
+            }
+            case -12: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 60525));
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58261), 2);
+                Mob mob = null;
+                try {
+                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                } catch (Exception) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 58203) + msg.command);
+                }
+                if (mob != null && mob.status != 0) {
+                    mob.ad();
+                    try {
+                        int damage = msg.d();
+                        bool isCritical = msg.b().k();
+                        if (isCritical) {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adq);
+                        } else {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.ads);
+                        }
+                        sbyte dropCount = msg.b().c();
+                        for (int i = 0; i < dropCount; i++) {
+                            ItemDrop drop = new ItemDrop(msg.b().g(), msg.b().g(), mob.bcr, mob.bcs, msg.b().g(), msg.b().g());
+                            int playerId = msg.b().i();
+                            drop.playerId = playerId;
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 58545) + playerId + StringDecoder.DecodeWithExpiry("", 57635) + PlayerCharacter.k().charID);
+                            WorldScene.ItemList.a(drop);
+                            if (Logger.w(drop.y - PlayerCharacter.k().ScreenY) < 24 && Logger.w(drop.x - PlayerCharacter.k().ScreenX) < 24) {
+                                PlayerCharacter.k().charFocus = null;
+                            }
+                        }
+                    } catch (Exception ex) {
+                        ErrorLog.a(StringDecoder.DecodeWithExpiry("", 58270) + ex.ToString() + StringDecoder.DecodeWithExpiry("", 60812) + msg.command);
+                    }
+                }
+                break;
+            }
+            case -11: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 62482), 2);
+                Mob mob = null;
+                try {
+                    int index = msg.b().f();
+                    mob = (Mob)WorldScene.MobList.d(index);
+                } catch (Exception) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61071) + msg.command);
+                }
+                if (mob != null) {
+                    PlayerCharacter.k().IsDead = false;
+                    PlayerCharacter.FusionReady = false;
+                    int damage = msg.d();
+                    int mpDamage;
+                    try {
+                        mpDamage = msg.d();
+                    } catch (Exception) {
+                        mpDamage = 0;
+                    }
+                    if (mob.isBusyAttackSomeOne) {
+                        PlayerCharacter.k().dl(damage, mpDamage, false, true);
+                    } else {
+                        mob.dame = damage;
+                        mob.dameMp = mpDamage;
+                        mob.q(PlayerCharacter.k());
+                    }
+                }
+                break;
+            }
+            case -10: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60794), 2);
+                Mob mob = null;
+                try {
+                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                } catch (Exception) {
+                }
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58212), 2);
+                if (mob != null) {
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 59617), 2);
+                    PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                    if (character == null) {
+                        return;
+                    }
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57789), 2);
+                    int hpLeft = msg.d();
+                    mob.dame = character.Hp - hpLeft;
+                    character.cHPNew = hpLeft;
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 59707), 2);
+                    try {
+                        character.Mp = msg.d();
+                    } catch (Exception) {
+                    }
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 62332), 2);
+                    if (mob.isBusyAttackSomeOne) {
+                        character.dl(mob.dame, 0, false, true);
+                    } else {
+                        mob.q(character);
+                    }
+                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57680), 2);
+                }
+                break;
+            }
+            case -17: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 63027), 2);
+                PlayerCharacter.k().meDead = true;
+                PlayerCharacter.k().cPk = msg.b().c();
+                PlayerCharacter.k().Revive(msg.b().g(), msg.b().g());
+                try {
+                    PlayerCharacter.k().cPower = msg.b().j();
+                    PlayerCharacter.k().a();
+                } catch (Exception) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 58161) + msg.command);
+                }
+                PlayerCharacter.k().countKill = 0;
+                break;
+            }
+            case -8: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 62697), 2);
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                if (character == null) {
+                    return;
+                }
+                character.cPk = msg.b().c();
+                character.SetWalkDestination(msg.b().g(), msg.b().g());
+                break;
+            }
+            case -16: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 60834), 2);
+                if (PlayerCharacter.k().WalkDestX != 0 || PlayerCharacter.k().WalkDestY != 0) {
+                    PlayerCharacter.k().ScreenX = PlayerCharacter.k().WalkDestX;
+                    PlayerCharacter.k().ScreenY = PlayerCharacter.k().WalkDestY;
+                    PlayerCharacter.k().WalkDestY = 0;
+                    PlayerCharacter.k().WalkDestX = 0;
+                }
+                PlayerCharacter.k().Respawn();
+                PlayerCharacter.k().isLockMove = false;
+                PlayerCharacter.k().meDead = false;
+                break;
+            }
+            case -73: {
+                sbyte npcTemplateId = msg.b().c();
+                for (int i = 0; i < WorldScene.NpcList.c(); i++) {
+                    Npc npc = (Npc)WorldScene.NpcList.d(i);
+                    if (npc.template.npcTemplateId == npcTemplateId) {
+                        sbyte visible = msg.b().c();
+                        npc.isHide = visible == 0;
+                        break;
+                    }
+                }
+                break;
+            }
+            case -75: {
+                Mob mob = null;
+                try {
+                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                } catch (Exception) {
+                }
+                if (mob != null) {
+                    mob.levelBoss = msg.b().c();
+                    if (mob.levelBoss > 0) {
+                        mob.typeSuperEff = Logger.q(0, 3);
+                    }
+                }
+                break;
+            }
+            case 45: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 57983), 2);
+                Mob mob = null;
+                try {
+                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                } catch (Exception ex) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 62364) + ex.ToString());
+                }
+                if (mob != null) {
+                    mob.hp = msg.b().i();
+                    WorldScene.di(AppSettings.hv, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
+                }
+                break;
+            }
+            case 74: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 58261), 2);
+                Mob mob = null;
+                try {
+                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                } catch (Exception) {
+                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61105) + msg.command);
+                }
+                if (mob != null && mob.status != 0) {
+                    mob.status = 0;
+                    PacketSender.a(60, mob.bcr, mob.bcs, 1);
+                    ItemDrop drop = new ItemDrop(msg.b().g(), msg.b().g(), mob.bcr, mob.bcs, msg.b().g(), msg.b().g());
+                    WorldScene.ItemList.a(drop);
+                    if (Logger.w(drop.y - PlayerCharacter.k().ScreenY) < 24 && Logger.w(drop.x - PlayerCharacter.k().ScreenX) < 24) {
+                        PlayerCharacter.k().charFocus = null;
+                    }
+                }
+                break;
+            }
+            case 66: {
+                Logger.h(StringDecoder.DecodeWithExpiry("", 61658));
+                break;
+            }
+            case 44: {
+                UiManager.q(StringDecoder.DecodeWithExpiry("", 61113), 2);
+                int charId = msg.b().i();
+                string text = msg.b().o();
+                Logger.h(StringDecoder.DecodeWithExpiry("", 59356) + charId + StringDecoder.DecodeWithExpiry("", 61351) + text);
+                PlayerCharacter character;
+                if (PlayerCharacter.k().charID == charId) {
+                    character = PlayerCharacter.k();
+                } else {
+                    character = WorldScene.FindCharacterById(charId);
+                }
+                if (character == null) {
+                    return;
+                }
+                character.i(text);
+                break;
+            }
+            case 18: {
+                sbyte count = msg.b().c();
+                for (int i = 0; i < count; i++) {
+                    int charId = msg.b().i();
+                    int x = msg.b().g();
+                    int y = msg.b().g();
+                    int hp = msg.d();
+                    PlayerCharacter character = WorldScene.FindCharacterById(charId);
+                    if (character != null) {
+                        character.ScreenX = x;
+                        character.ScreenY = y;
+                        character.Hp = character.cHPShow = hp;
+                        character.lastUpdateTime = Clock.m();
+                    }
+                }
+                break;
+            }
+            case 19: {
+                PlayerCharacter.k().countKill = msg.b().h();
+                PlayerCharacter.k().countKillMax = msg.b().h();
+                break;
+            }
+            }
+            UiManager.q(StringDecoder.DecodeWithExpiry("", 58165), 2);
+        } catch (Exception) {
+        } finally {
+            if (msg != null) {
+                msg.e();
+            }
+        }
+    }
+}

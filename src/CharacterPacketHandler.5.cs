@@ -1,0 +1,782 @@
+using System;
+public partial class CharacterPacketHandler : IFlagSink
+{
+    public void HandleServerPacket(ItemInfo varg)
+    {
+        try
+        {
+            UiManager.q(StringDecoder.DecodeWithExpiry("", 60959), 2);
+            sbyte messageId = varg.b().c();
+            switch (messageId)
+            {
+                case 63:
+                    {
+                        sbyte actionId = varg.b().c();
+                        if (actionId <= 0)
+                        {
+                            break;
+                        }
+                        MenuUI.b();
+                        EffectList playerMenu = UiManager.bny.vPlayerMenu;
+                        for (int i = 0; i < actionId; i++)
+                        {
+                            string menuName = varg.b().o();
+                            string menuName2 = varg.b().o();
+                            short templateId = varg.b().g();
+                            PlayerCharacter.k().charFocus.menuSelect = templateId;
+                            MenuItem menu = new MenuItem(menuName, 11115, (object)PlayerCharacter.k().charFocus);
+                            menu.caption2 = menuName2;
+                            playerMenu.a(menu);
+                        }
+                        MenuUI.f();
+                        UiManager.bny.q();
+                        break;
+                    }
+                case 1:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 60834), 2);
+                        PlayerCharacter.k().nClass = WorldScene.azs[(int)varg.b().c()];
+                        PlayerCharacter.k().cTiemNang = varg.b().j();
+                        PlayerCharacter.k().vSkill.j();
+                        PlayerCharacter.k().vSkillFight.j();
+                        PlayerCharacter.k().myskill = null;
+                        break;
+                    }
+                case 2:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62619), 2);
+                        if (PlayerCharacter.k().statusMe != 14 && PlayerCharacter.k().statusMe != 5)
+                        {
+                            PlayerCharacter.k().Hp = PlayerCharacter.k().cHPFull;
+                            PlayerCharacter.k().Mp = PlayerCharacter.k().cMPFull;
+                            ErrorLog.d(StringDecoder.DecodeWithExpiry("", 58164));
+                        }
+                        PlayerCharacter.k().vSkill.j();
+                        PlayerCharacter.k().vSkillFight.j();
+                        sbyte skillCount = varg.b().c();
+                        for (sbyte j = 0; j < skillCount; j++)
+                        {
+                            short templateSkillId = varg.b().g();
+                            Skill skill = SkillDatabase.b(templateSkillId);
+                            this.ApplySkill(skill);
+                        }
+                        WorldScene.ac().bv();
+                        if (WorldScene.bat)
+                        {
+                            WorldScene.azw = -1;
+                            WorldScene.ac().left = WorldScene.ac().center = null;
+                        }
+                        break;
+                    }
+                case 19:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 61457), 2);
+                        PlayerCharacter.k().o();
+                        break;
+                    }
+                case 20:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62309), 2);
+                        int amount = varg.b().i();
+                        PlayerCharacter.k().xu -= amount;
+                        PlayerCharacter.k().xuInBox += amount;
+                        break;
+                    }
+                case 21:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 61571), 2);
+                        int amount = varg.b().i();
+                        PlayerCharacter.k().xuInBox -= amount;
+                        PlayerCharacter.k().xu += amount;
+                        break;
+                    }
+                case 0:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57454), 2);
+                        GameState.sd = new EffectList();
+                        Teleporter.Pool.j();
+                        WorldScene.CharacterList.j();
+                        WorldScene.ItemList.j();
+                        PlayerCharacter.aue.j();
+                        WorldScene.dx();
+                        WorldScene.gd = PlayerCharacter.k();
+                        PlayerCharacter.k().charID = varg.b().i();
+                        PlayerCharacter.k().ctaskId = varg.b().c();
+                        PlayerCharacter.k().cgender = varg.b().c();
+                        PlayerCharacter.k().head = varg.b().g();
+                        PlayerCharacter.k().cName = varg.b().o();
+                        PlayerCharacter.k().cPk = varg.b().c();
+                        PlayerCharacter.k().cTypePk = varg.b().c();
+                        PlayerCharacter.k().cPower = varg.b().j();
+                        PlayerCharacter.k().a();
+                        PlayerCharacter.k().eff5BuffHp = varg.b().g();
+                        PlayerCharacter.k().eff5BuffMp = varg.b().g();
+                        PlayerCharacter.k().nClass = WorldScene.azs[(int)varg.b().c()];
+                        PlayerCharacter.k().vSkill.j();
+                        PlayerCharacter.k().vSkillFight.j();
+                        WorldScene.ac().dHP = PlayerCharacter.k().Hp;
+                        WorldScene.ac().dMP = PlayerCharacter.k().Mp;
+                        sbyte nhanhSize = varg.b().c();
+                        for (sbyte j = 0; j < nhanhSize; j++)
+                        {
+                            short templateSkillId = varg.b().g();
+                            Skill skill = SkillDatabase.b(templateSkillId);
+                            this.ApplySkill(skill);
+                        }
+                        WorldScene.ac().bv();
+                        WorldScene.ac().i();
+                        PlayerCharacter.k().xu = varg.b().i();
+                        PlayerCharacter.k().luongKhoa = varg.b().i();
+                        PlayerCharacter.k().luong = varg.b().i();
+                        PlayerCharacter.k().arrItemBody = new ItemSlot[(int)varg.b().c()];
+                        try
+                        {
+                            PlayerCharacter.k().bk();
+                            for (int body = 0; body < PlayerCharacter.k().arrItemBody.Length; body++)
+                            {
+                                short templateId2 = varg.b().g();
+                                if (templateId2 != -1)
+                                {
+                                    ItemTemplate template = ItemTable.b(templateId2);
+                                    int type = (int)template.type;
+                                    PlayerCharacter.k().arrItemBody[body] = new ItemSlot();
+                                    PlayerCharacter.k().arrItemBody[body].template = template;
+                                    PlayerCharacter.k().arrItemBody[body].quantity = varg.b().i();
+                                    PlayerCharacter.k().arrItemBody[body].info = varg.b().o();
+                                    PlayerCharacter.k().arrItemBody[body].content = varg.b().o();
+                                    int option = varg.b().f();
+                                    if (option != 0)
+                                    {
+                                        PlayerCharacter.k().arrItemBody[body].itemOption = new ItemOption[option];
+                                        for (int j2 = 0; j2 < PlayerCharacter.k().arrItemBody[body].itemOption.Length; j2++)
+                                        {
+                                            int optiontemplateId = varg.b().f();
+                                            int orgnParam = varg.b().h();
+                                            if (optiontemplateId != -1)
+                                            {
+                                                PlayerCharacter.k().arrItemBody[body].itemOption[j2] = new ItemOption(optiontemplateId, orgnParam);
+                                            }
+                                        }
+                                    }
+                                    if (type == 0)
+                                    {
+                                        Logger.h(StringDecoder.DecodeWithExpiry("", 58135) + PlayerCharacter.k().body);
+                                        PlayerCharacter.k().body = PlayerCharacter.k().arrItemBody[body].template.part;
+                                    }
+                                    else
+                                    {
+                                        if (type == 1)
+                                        {
+                                            PlayerCharacter.k().LegId = PlayerCharacter.k().arrItemBody[body].template.part;
+                                            Logger.h(StringDecoder.DecodeWithExpiry("", 58135) + PlayerCharacter.k().LegId);
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        PlayerCharacter.k().arrItemBag = new ItemSlot[(int)varg.b().c()];
+                        WorldScene.ayv = 0;
+                        for (int j3 = 0; j3 < PlayerCharacter.k().arrItemBag.Length; j3++)
+                        {
+                            short templateId3 = varg.b().g();
+                            if (templateId3 != -1)
+                            {
+                                PlayerCharacter.k().arrItemBag[j3] = new ItemSlot();
+                                PlayerCharacter.k().arrItemBag[j3].template = ItemTable.b(templateId3);
+                                PlayerCharacter.k().arrItemBag[j3].quantity = varg.b().i();
+                                PlayerCharacter.k().arrItemBag[j3].info = varg.b().o();
+                                PlayerCharacter.k().arrItemBag[j3].content = varg.b().o();
+                                PlayerCharacter.k().arrItemBag[j3].indexUI = j3;
+                                sbyte option2 = varg.b().c();
+                                if (option2 != 0)
+                                {
+                                    PlayerCharacter.k().arrItemBag[j3].itemOption = new ItemOption[(int)option2];
+                                    for (int j4 = 0; j4 < PlayerCharacter.k().arrItemBag[j3].itemOption.Length; j4++)
+                                    {
+                                        int optiontemplateId2 = varg.b().f();
+                                        int orgnParam2 = varg.b().h();
+                                        if (optiontemplateId2 != -1)
+                                        {
+                                            PlayerCharacter.k().arrItemBag[j3].itemOption[j4] = new ItemOption(optiontemplateId2, orgnParam2);
+                                            PlayerCharacter.k().arrItemBag[j3].a();
+                                        }
+                                    }
+                                }
+                                if (PlayerCharacter.k().arrItemBag[j3].template.type == 6)
+                                {
+                                    WorldScene.ayv += PlayerCharacter.k().arrItemBag[j3].quantity;
+                                }
+                            }
+                        }
+                        PlayerCharacter.k().arrItemBox = new ItemSlot[(int)varg.b().c()];
+                        UiManager.bny.hasUse = 0;
+                        for (int j5 = 0; j5 < PlayerCharacter.k().arrItemBox.Length; j5++)
+                        {
+                            short templateId4 = varg.b().g();
+                            if (templateId4 != -1)
+                            {
+                                PlayerCharacter.k().arrItemBox[j5] = new ItemSlot();
+                                PlayerCharacter.k().arrItemBox[j5].template = ItemTable.b(templateId4);
+                                PlayerCharacter.k().arrItemBox[j5].quantity = varg.b().i();
+                                PlayerCharacter.k().arrItemBox[j5].info = varg.b().o();
+                                PlayerCharacter.k().arrItemBox[j5].content = varg.b().o();
+                                PlayerCharacter.k().arrItemBox[j5].itemOption = new ItemOption[(int)varg.b().c()];
+                                for (int j6 = 0; j6 < PlayerCharacter.k().arrItemBox[j5].itemOption.Length; j6++)
+                                {
+                                    int optiontemplateId3 = varg.b().f();
+                                    int orgnParam3 = varg.b().h();
+                                    if (optiontemplateId3 != -1)
+                                    {
+                                        PlayerCharacter.k().arrItemBox[j5].itemOption[j6] = new ItemOption(optiontemplateId3, orgnParam3);
+                                        PlayerCharacter.k().arrItemBox[j5].a();
+                                    }
+                                }
+                                UiManager.bny.hasUse++;
+                            }
+                        }
+                        PlayerCharacter.k().statusMe = 4;
+                        int tvId = StringUtil.i(PlayerCharacter.k().cName + StringDecoder.DecodeWithExpiry("", 57977));
+                        if (tvId < 1)
+                        {
+                            WorldScene.baf = false;
+                        }
+                        else
+                        {
+                            WorldScene.baf = true;
+                        }
+                        short len = varg.b().g();
+                        PlayerCharacter.aua = new short[(int)len];
+                        PlayerCharacter.aub = new short[(int)len];
+                        for (int j7 = 0; j7 < len; j7++)
+                        {
+                            PlayerCharacter.aua[j7] = varg.b().g();
+                            PlayerCharacter.aub[j7] = varg.b().g();
+                        }
+                        for (int j8 = 0; j8 < WorldScene.ie.charId.Length; j8++)
+                        {
+                            WorldScene.ie.charId[j8] = new int[3];
+                        }
+                        WorldScene.ie.charId[(int)PlayerCharacter.k().cgender][0] = (int)varg.b().g();
+                        WorldScene.ie.charId[(int)PlayerCharacter.k().cgender][1] = (int)varg.b().g();
+                        WorldScene.ie.charId[(int)PlayerCharacter.k().cgender][2] = (int)varg.b().g();
+                        PlayerCharacter.k().isNhapThe = (varg.b().c() == 1);
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 57581) + PlayerCharacter.k().isNhapThe);
+                        WorldScene.iy = Clock.m() - (long)varg.b().i() * 1000L;
+                        WorldScene.ox = varg.b().c();
+                        Network.a().ae((sbyte)PlayerCharacter.k().cgender);
+                        Network.a().c();
+                        try
+                        {
+                            PlayerCharacter.k().idAuraEff = varg.b().g();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        break;
+                    }
+                case 4:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 63518), 2);
+                        PlayerCharacter.k().xu = varg.b().i();
+                        PlayerCharacter.k().luong = varg.b().i();
+                        PlayerCharacter.k().Hp = varg.d();
+                        PlayerCharacter.k().Mp = varg.d();
+                        PlayerCharacter.k().luongKhoa = varg.b().i();
+                        break;
+                    }
+                case 5:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57893), 2);
+                        int hp2 = PlayerCharacter.k().Hp;
+                        PlayerCharacter.k().Hp = varg.d();
+                        if (PlayerCharacter.k().Hp > hp2 && PlayerCharacter.k().cTypePk != 4)
+                        {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nc, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
+                            EffectPlayer.b().f();
+                            if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5003)
+                            {
+                                EffectFactory.b(PlayerCharacter.k().petFollow.cmx + ((PlayerCharacter.k().petFollow.dir != 1) ? -10 : 10), PlayerCharacter.k().petFollow.cmy + 10, true, -1, -1, PlayerCharacter.k(), 29);
+                            }
+                        }
+                        if (PlayerCharacter.k().Hp < hp2)
+                        {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (hp2 - PlayerCharacter.k().Hp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nc, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
+                        }
+                        WorldScene.ac().dHP = PlayerCharacter.k().Hp;
+                        break;
+                    }
+                case 6:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62261), 2);
+                        if (PlayerCharacter.k().statusMe == 14 || PlayerCharacter.k().statusMe == 5)
+                        {
+                            return;
+                        }
+                        int mpme = PlayerCharacter.k().Mp;
+                        PlayerCharacter.k().Mp = varg.d();
+                        if (PlayerCharacter.k().Mp > mpme)
+                        {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nd, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
+                            EffectPlayer.b().f();
+                            if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5001)
+                            {
+                                EffectFactory.b(PlayerCharacter.k().petFollow.cmx + ((PlayerCharacter.k().petFollow.dir != 1) ? -10 : 10), PlayerCharacter.k().petFollow.cmy + 10, true, -1, -1, PlayerCharacter.k(), 29);
+                            }
+                        }
+                        if (PlayerCharacter.k().Mp < mpme)
+                        {
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nd, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
+                        }
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 59211) + PlayerCharacter.k().Mp);
+                        WorldScene.ac().dMP = PlayerCharacter.k().Mp;
+                        break;
+                    }
+                case 7:
+                    {
+                        int charId = varg.b().i();
+
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap != null)
+                        {
+                            charInMap.clanID = varg.b().i();
+                            if (charInMap.clanID == -2)
+                            {
+                                charInMap.isCopy = true;
+                            }
+                            this.ReadCharacterData(charInMap, varg);
+                            try
+                            {
+                                charInMap.idAuraEff = varg.b().g();
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        }
+                        break;
+                    }
+                case 8:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 59334), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.cspeed = varg.b().c();
+                        break;
+                    }
+                case 9:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62812), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.Hp = varg.d();
+                        charInMap.cHPFull = varg.d();
+                        break;
+                    }
+                case 10:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57355), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.Hp = varg.d();
+                        charInMap.cHPFull = varg.d();
+                        charInMap.eff5BuffHp = varg.b().g();
+                        charInMap.eff5BuffMp = varg.b().g();
+                        charInMap.wp = varg.b().g();
+                        if (charInMap.wp == -1)
+                        {
+                            charInMap.bl();
+                        }
+                        break;
+                    }
+                case 11:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 60475), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.Hp = varg.d();
+                        charInMap.cHPFull = varg.d();
+                        charInMap.eff5BuffHp = varg.b().g();
+                        charInMap.eff5BuffMp = varg.b().g();
+                        charInMap.body = varg.b().g();
+                        if (charInMap.body == -1)
+                        {
+                            charInMap.bm();
+                        }
+                        break;
+                    }
+                case 12:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 61060), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.Hp = varg.d();
+                        charInMap.cHPFull = varg.d();
+                        charInMap.eff5BuffHp = varg.b().g();
+                        charInMap.eff5BuffMp = varg.b().g();
+                        charInMap.LegId = varg.b().g();
+                        if (charInMap.LegId == -1)
+                        {
+                            charInMap.bn();
+                        }
+                        break;
+                    }
+                case 13:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 59039), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.Hp = varg.d();
+                        charInMap.cHPFull = varg.d();
+                        charInMap.eff5BuffHp = varg.b().g();
+                        charInMap.eff5BuffMp = varg.b().g();
+                        break;
+                    }
+                case 14:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62621), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.Hp = varg.d();
+                        sbyte typeRevive = varg.b().c();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 63435) + typeRevive);
+                        if (typeRevive == 1)
+                        {
+                            PacketSender.d(11, charInMap, 5);
+                            PacketSender.d(104, charInMap, 4);
+                        }
+                        try
+                        {
+                            charInMap.cHPFull = varg.d();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        break;
+                    }
+                case 15:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 59293), 2);
+                        int charId = varg.b().i();
+                        PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                        if (charInMap == null)
+                        {
+                            return;
+                        }
+                        charInMap.Hp = varg.d();
+                        charInMap.cHPFull = varg.d();
+                        charInMap.ScreenX = varg.b().g();
+                        charInMap.ScreenY = varg.b().g();
+                        charInMap.statusMe = 1;
+                        charInMap.PosY = 3;
+                        PacketSender.d(109, charInMap, 2);
+                        break;
+                    }
+                case 35:
+                    {
+                        UiManager.q(StringDecoder.DecodeWithExpiry("", 60780), 2);
+                        int charId = varg.b().i();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 63492) + charId);
+                        if (GameConfig.ba == 130)
+                        {
+                            WorldScene.ac().db();
+                        }
+                        if (charId == PlayerCharacter.k().charID)
+                        {
+                            PlayerCharacter.k().cTypePk = varg.b().c();
+                            if (WorldScene.ac().df() && PlayerCharacter.k().cTypePk != 0)
+                            {
+                                WorldScene.ac().db();
+                            }
+                            Logger.h(StringDecoder.DecodeWithExpiry("", 58816) + PlayerCharacter.k().cTypePk);
+                            PlayerCharacter.k().npcFocus = null;
+                            if (!WorldScene.ac().ao(PlayerCharacter.k().mobFocus))
+                            {
+                                PlayerCharacter.k().mobFocus = null;
+                            }
+                            PlayerCharacter.k().itemFocus = null;
+                        }
+                        else
+                        {
+                            PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
+                            if (charInMap != null)
+                            {
+                                Logger.h(StringDecoder.DecodeWithExpiry("", 58816) + charInMap.cTypePk);
+                                charInMap.cTypePk = varg.b().c();
+                                if (charInMap.dc())
+                                {
+                                    PlayerCharacter.k().charFocus = charInMap;
+                                }
+                            }
+                        }
+                        for (int i3 = 0; i3 < WorldScene.CharacterList.c(); i3++)
+                        {
+                            PlayerCharacter onScreen = WorldScene.FindCharacterById(i3);
+                            if (onScreen != null && onScreen.cTypePk != 0 && onScreen.cTypePk == PlayerCharacter.k().cTypePk)
+                            {
+                                if (PlayerCharacter.k().mobFocus != null && !PlayerCharacter.k().mobFocus.isMobMe)
+                                {
+                                    PlayerCharacter.k().mobFocus = null;
+                                }
+                                PlayerCharacter.k().npcFocus = null;
+                                PlayerCharacter.k().itemFocus = null;
+                                break;
+                            }
+                        }
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 58876));
+                        break;
+                    }
+                case 61:
+                    {
+                        string skillShortCut = varg.b().o();
+                        sbyte[] skillTemplateIds = new sbyte[varg.b().i()];
+                        varg.b().q(ref skillTemplateIds);
+                        if (skillTemplateIds.Length == 0)
+                        {
+                            skillTemplateIds = null;
+                        }
+                        if (skillShortCut.Equals(StringDecoder.DecodeWithExpiry("", 63053)))
+                        {
+                            WorldScene.ac().k(skillTemplateIds);
+                        }
+                        else
+                        {
+                            if (skillShortCut.Equals(StringDecoder.DecodeWithExpiry("", 57906)))
+                            {
+                                WorldScene.ac().j(skillTemplateIds);
+                            }
+                            else
+                            {
+                                if (skillShortCut.Equals(StringDecoder.DecodeWithExpiry("", 60514)))
+                                {
+                                    WorldScene.ac().l(skillTemplateIds);
+                                }
+                            }
+                        }
+                        break;
+                    }
+                case 23:
+                    {
+                        short templateId5 = varg.b().g();
+                        Skill skill2 = SkillDatabase.b(templateId5);
+                        this.ApplySkill(skill2);
+                        switch (templateId5)
+                        {
+                            case 0:
+                                break;
+                            case 14:
+                                break;
+                            case 28:
+                                break;
+                            default:
+                                {
+                                    WorldScene.ie.i(AppSettings.fn + StringDecoder.DecodeWithExpiry("", 60860) + skill2.template.name, 0);
+                                    break;
+                                }
+                        }
+                        break;
+                    }
+                case 62:
+                    {
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 61569));
+                        short idTemplateUpdate = varg.b().g();
+                        Skill skill3 = SkillDatabase.b(idTemplateUpdate);
+                        for (int m = 0; m < PlayerCharacter.k().vSkill.c(); m++)
+                        {
+                            Skill obj = (Skill)PlayerCharacter.k().vSkill.d(m);
+                            if (obj.template.id == skill3.template.id)
+                            {
+                                PlayerCharacter.k().vSkill.f(skill3, m);
+                                break;
+                            }
+                        }
+                        for (int m2 = 0; m2 < PlayerCharacter.k().vSkillFight.c(); m2++)
+                        {
+                            Skill obj2 = (Skill)PlayerCharacter.k().vSkillFight.d(m2);
+                            if (obj2.template.id == skill3.template.id)
+                            {
+                                PlayerCharacter.k().vSkillFight.f(skill3, m2);
+                                break;
+                            }
+                        }
+                        for (int m3 = 0; m3 < WorldScene.iv.Length; m3++)
+                        {
+                            if (WorldScene.iv[m3] != null && WorldScene.iv[m3].template.id == skill3.template.id)
+                            {
+                                WorldScene.iv[m3] = skill3;
+                                break;
+                            }
+                        }
+                        for (int m3 = 0; m3 < WorldScene.iu.Length; m3++)
+                        {
+                            if (WorldScene.iu[m3] != null && WorldScene.iu[m3].template.id == skill3.template.id)
+                            {
+                                WorldScene.iu[m3] = skill3;
+                                break;
+                            }
+                        }
+                        if (PlayerCharacter.k().myskill.template.id == skill3.template.id)
+                        {
+                            PlayerCharacter.k().myskill = skill3;
+                        }
+                        WorldScene.ie.i(AppSettings.mj + skill3.template.name + AppSettings.mk + skill3.point, 0);
+                        break;
+                    }
+            }
+            return;
+        } catch (Exception e) {
+            ErrorLog.a(StringDecoder.DecodeWithExpiry("", 59756) + e);
+            return;
+        } finally {
+            if (varg != null) {
+                varg.e();
+            }
+        }
+    }
+    private void ApplySkill(Skill skill)
+    {
+        if (PlayerCharacter.k().myskill == null)
+        {
+            PlayerCharacter.k().myskill = skill;
+        }
+        else if (skill.template.Equals(PlayerCharacter.k().myskill.template))
+        {
+            PlayerCharacter.k().myskill = skill;
+        }
+        PlayerCharacter.k().vSkill.a(skill);
+        if ((skill.template.type == 1 || skill.template.type == 4 || skill.template.type == 2 || skill.template.type == 3) && (skill.template.maxPoint == 0 || (skill.template.maxPoint > 0 && skill.point > 0)))
+        {
+            if (skill.template.id == PlayerCharacter.k().skillTemplateId)
+            {
+                Network.a().bg(PlayerCharacter.k().skillTemplateId);
+            }
+            PlayerCharacter.k().vSkillFight.a(skill);
+        }
+    }
+    public bool ReadCharacterData(PlayerCharacter charInMap, ItemInfo varg)
+    {
+        try
+        {
+            charInMap.clevel = varg.b().c();
+            bool isInBossVip = varg.b().l();
+            charInMap.isInvisiblez = isInBossVip;
+            charInMap.cTypePk = varg.b().c();
+            Logger.h(StringDecoder.DecodeWithExpiry("", 58974) + charInMap.cTypePk + StringDecoder.DecodeWithExpiry("", 59136) + charInMap.charID + StringDecoder.DecodeWithExpiry("", 62839) + charInMap.cName);
+            charInMap.nClass = WorldScene.azs[(int)varg.b().c()];
+            charInMap.cgender = varg.b().c();
+            charInMap.head = varg.b().g();
+            charInMap.cName = varg.b().o();
+            charInMap.Hp = varg.d();
+            charInMap.dHP = charInMap.Hp;
+            if (charInMap.Hp == 0)
+            {
+                charInMap.statusMe = 14;
+            }
+            charInMap.cHPFull = varg.d();
+            if (charInMap.ScreenY >= GameConfig.blr - 100)
+            {
+                charInMap.isFlyUp = true;
+            }
+            charInMap.body = varg.b().g();
+            charInMap.LegId = varg.b().g();
+            charInMap.BagId = varg.b().f();
+            Logger.h(StringDecoder.DecodeWithExpiry("", 63293) + charInMap.body + StringDecoder.DecodeWithExpiry("", 57801) + charInMap.LegId + StringDecoder.DecodeWithExpiry("", 59395) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 57761) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 62869));
+            charInMap.isShadown = true;
+
+            sbyte petStatus = varg.b().c();
+
+            if (charInMap.wp == -1)
+            {
+                charInMap.bl();
+            }
+            if (charInMap.body == -1)
+            {
+                charInMap.bm();
+            }
+            if (charInMap.LegId == -1)
+            {
+                charInMap.bn();
+            }
+            charInMap.ScreenX = varg.b().g();
+            charInMap.ScreenY = varg.b().g();
+            charInMap.xSd = charInMap.ScreenX;
+            charInMap.BottomY = charInMap.ScreenY;
+            charInMap.eff5BuffHp = varg.b().g();
+            charInMap.eff5BuffMp = varg.b().g();
+            int vLenght = varg.b().c();
+            for (int i = 0; i < vLenght; i++)
+            {
+                CharEffect eff = new CharEffect(varg.b().c(), varg.b().i(), varg.b().i(), varg.b().g());
+                charInMap.vEff.a(eff);
+                if (eff.template.type == 12 || eff.template.type == 11)
+                {
+                    charInMap.isInvisiblez = true;
+                }
+            }
+
+            return true;
+        }
+        catch (Exception e)
+        {
+            e.ToString();
+        }
+        return false;
+    }
+    private void ReadDataBlock(ItemInfo varg)
+    {
+        try
+        {
+            string Title = varg.b().o();
+            sbyte actionMAX = varg.b().c();
+            sbyte[] data = Format.d(varg);
+            ByteBlock item = this.h(data);
+            FileStore.a(Title, item, actionMAX);
+            if (data != null)
+            {
+                FileStore.d(Title, actionMAX, data);
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+    private void ReadPacketSafely(NetworkPacket varg)
+    {
+        try
+        {
+            this.NetworkApi(varg, -1, true);
+        }
+        catch (Exception)
+        {
+        }
+    }
+}

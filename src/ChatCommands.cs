@@ -1,0 +1,248 @@
+using System;
+
+public class ChatCommands : IValueSink, IStringSink {
+
+	public void Write(string text, string extra) {
+		if(ChatField.d().tfChat.y() == null|| ChatField.d().tfChat.y().Equals(string.Empty) || text == null || text.Equals(string.Empty)) {
+			ChatField.d().isShow = false;
+			ResetChatInput();
+		} else if(ChatField.d().strChat.Equals(upgradeCommands[0])) {
+			try {
+				int num1 = Int32.Parse(ChatField.d().tfChat.y());
+				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && num1 % 20 != 0) {
+					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
+					return;
+				}
+				if(ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) {
+					num1 /= 20;
+				}
+				Network.a().dx(ChatCommands.upgradeKind,num1);
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
+			}
+			catch {
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
+			}
+			ResetChatInput();
+		} else if(ChatField.d().strChat.Equals(confirmCommands[0])) {
+			try {
+				int num1 = Int32.Parse(ChatField.d().tfChat.y());
+				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && num1 % 20 != 0) {
+					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
+					return;
+				}
+				if(ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) {
+					num1 /= 20;
+				}
+				int num2 = PlayerCharacter.k().cHPGoc / 20;
+				if(ChatCommands.upgradeKind == 1) {
+					num2 = PlayerCharacter.k().cMPGoc / 20;
+				}
+				if(ChatCommands.upgradeKind == 2) {
+					num2 = PlayerCharacter.k().cDamGoc;
+				}
+				if(ChatCommands.upgradeKind == 3) {
+					num2 = PlayerCharacter.k().cDefGoc;
+				}
+				if(ChatCommands.upgradeKind == 4) {
+					num2 = PlayerCharacter.k().cCriticalGoc;
+				}
+				if(num1 <= num2) {
+					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
+					return;
+				}
+				Network.a().dx(ChatCommands.upgradeKind,num1 - num2);
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
+			}
+			catch {
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
+			}
+			ResetChatInput();
+		} else if(ChatField.d().strChat.Equals(ChatCommands.damageCommands[0])) {
+			try {
+				int num1 = Int32.Parse(ChatField.d().tfChat.y());
+				ChatCommands.damageThreshold = num1;
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58753) + Format.k(num1),0);
+			}
+			catch {
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58783),0);
+			}
+			ResetChatInput();
+		} else if(ChatField.d().strChat.Equals(ChatCommands.hpCommands[0])) {
+			try {
+				int num1 = Int32.Parse(ChatField.d().tfChat.y());
+				ChatCommands.hpThreshold = num1;
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58811) + Format.k(num1),0);
+			}
+			catch {
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62444),0);
+			}
+			ResetChatInput();
+		} else if(ChatField.d().strChat.Equals(ChatCommands.mpCommands[0])) {
+			try {
+				int num1 = Int32.Parse(ChatField.d().tfChat.y());
+				ChatCommands.mpThreshold = num1;
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",60170) + Format.k(num1),0);
+			}
+			catch {
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",61438),0);
+			}
+			ResetChatInput();
+		}
+	}
+	public void Flush() {
+	}
+	public void SetValue(int action,object value) {
+		switch(action) {
+		case 1: {
+			ShowStatusMenu();
+			break;
+		}
+		case 2: {
+			ShowUpgradeMenu();
+			break;
+		}
+		case 3: {
+			ChatCommands.autoModeEnabled = !ChatCommands.autoModeEnabled;
+			WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57791) + ((ChatCommands.autoModeEnabled == true) ? StringDecoder.DecodeWithExpiry("",59399) : StringDecoder.DecodeWithExpiry("",61065)),0);
+			break;
+		}
+		case 4: {
+			ChatField.d().strChat = ChatCommands.damageCommands[0];
+			ChatField.d().tfChat.name = ChatCommands.damageCommands[1];
+			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			break;
+		}
+		case 5: {
+			ChatField.d().strChat = ChatCommands.hpCommands[0];
+			ChatField.d().tfChat.name = ChatCommands.hpCommands[1];
+			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			break;
+		}
+		case 6: {
+			ChatField.d().strChat = ChatCommands.mpCommands[0];
+			ChatField.d().tfChat.name = ChatCommands.mpCommands[1];
+			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			break;
+		}
+		case 7: {
+			ChatCommands.ShowUpgradeConfirm(0);
+			break;
+		}
+		case 8: {
+			ChatCommands.ShowUpgradeConfirm(1);
+			break;
+		}
+		case 9: {
+			ChatCommands.ShowUpgradeConfirm(2);
+			break;
+		}
+		case 10: {
+			ChatCommands.ShowUpgradeConfirm(3);
+			break;
+		}
+		case 11: {
+			ChatCommands.ShowUpgradeConfirm(4);
+			break;
+		}
+		case 12: {
+			ChatCommands.upgradeKind = (int)value;
+			UiManager.bny.isShow = false;
+			ChatField.d().strChat = ChatCommands.upgradeCommands[0];
+			ChatField.d().tfChat.name = ChatCommands.upgradeCommands[1];
+			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			break;
+		}
+		case 13: {
+			ChatCommands.upgradeKind = (int)value;
+			UiManager.bny.isShow = false;
+			ChatField.d().strChat = ChatCommands.confirmCommands[0];
+			ChatField.d().tfChat.name = ChatCommands.confirmCommands[1];
+			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			break;
+		}
+		}
+	}
+	public static void ShowMainMenu() {
+		ChatCommands.PrepareMenu();
+		EffectList menu = new EffectList();
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",62220),ChatCommands.Instance(),1,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59243),ChatCommands.Instance(),2,null));
+		UiManager.bnx.d(menu,3);
+	}
+	public static void ShowStatusMenu() {
+		EffectList menu = new EffectList();
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59321) + ((ChatCommands.autoModeEnabled == true) ? StringDecoder.DecodeWithExpiry("",59244) : StringDecoder.DecodeWithExpiry("",61078)),ChatCommands.Instance(),3,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",61994) + Format.k(ChatCommands.damageThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),4,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59410) + Format.k(ChatCommands.hpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),5,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",58803) + Format.k(ChatCommands.mpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),6,null));
+		UiManager.bnx.d(menu,3);
+	}
+	public static void ShowUpgradeMenu() {
+		EffectList menu = new EffectList();
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",58218),ChatCommands.Instance(),7,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",60336),ChatCommands.Instance(),8,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",63597),ChatCommands.Instance(),9,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",62394),ChatCommands.Instance(),10,null));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59709),ChatCommands.Instance(),11,null));
+		UiManager.bnx.d(menu,3);
+	}
+	public static void ShowUpgradeConfirm(int kind) {
+		EffectList menu = new EffectList();
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59259),ChatCommands.Instance(),12,kind));
+		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",61993),ChatCommands.Instance(),13,kind));
+		UiManager.bnx.d(menu,3);
+	}
+	static void ResetChatInput() {
+		ChatField.d().strChat = StringDecoder.DecodeWithExpiry("",63150);
+		ChatField.d().tfChat.name = StringDecoder.DecodeWithExpiry("",59223);
+		ChatField.d().isShow = false;
+	}
+	static void PrepareMenu() {
+	}
+	public static void ApplyAutoUpgrades() {
+		if(PlayerCharacter.k().cDamGoc < ChatCommands.damageThreshold) {
+			long num1 = PlayerCharacter.k().cTiemNang;
+			long num2 = PlayerCharacter.k().cDamGoc * 100;
+			if(num1 > num2 && UiManager.bne % 20 == 0) {
+				Network.a().dx(2,1);
+			}
+		}
+		else if(PlayerCharacter.k().cHPGoc < ChatCommands.hpThreshold) {
+			if((PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cHPGoc + 1000) && UiManager.bne % 20 == 0) {
+				Network.a().dx(0,1);
+			}
+		}
+		else if((PlayerCharacter.k().cMPGoc < ChatCommands.mpThreshold) && (PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cMPGoc + 1000) && UiManager.bne % 20 == 0) {
+			Network.a().dx(1,1);
+		}
+	}
+	private static ChatCommands instance;
+	public static int upgradeKind;
+	public static bool autoModeEnabled;
+	public static int damageThreshold;
+	public static int hpThreshold;
+	public static int mpThreshold;
+	public static string[] damageCommands;
+	public static string[] hpCommands;
+	public static string[] mpCommands;
+	public static string[] upgradeCommands;
+	public static string[] confirmCommands;
+	public static ChatCommands Instance() {
+		if(ChatCommands.instance == null) {
+			ChatCommands.instance = new ChatCommands();
+		}
+		return ChatCommands.instance;
+	}
+	public static void UpdateIfEnabled() {
+		if(ChatCommands.autoModeEnabled == true) {
+			ChatCommands.ApplyAutoUpgrades();
+		}
+	}
+	static ChatCommands() {
+		ChatCommands.damageCommands = new string[]{StringDecoder.DecodeWithExpiry("",57389),StringDecoder.DecodeWithExpiry("",57666)};
+		ChatCommands.hpCommands = new string[]{StringDecoder.DecodeWithExpiry("",61967),StringDecoder.DecodeWithExpiry("",59003)};
+		ChatCommands.mpCommands = new string[]{StringDecoder.DecodeWithExpiry("",59097),StringDecoder.DecodeWithExpiry("",57770)};
+		ChatCommands.upgradeCommands = new string[]{StringDecoder.DecodeWithExpiry("",63245),StringDecoder.DecodeWithExpiry("",58298)};
+		ChatCommands.confirmCommands = new string[]{StringDecoder.DecodeWithExpiry("",62526),StringDecoder.DecodeWithExpiry("",58298)};
+	}
+}

@@ -1,0 +1,3 @@
+public interface IMessageEmitter {
+	void Send (string message);
+}

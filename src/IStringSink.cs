@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IStringSink {
+	void Write (string key, string value);
+
+	void Flush ();
+}

@@ -1,0 +1,844 @@
+using System;
+using UnityEngine;
+
+public partial class PanelWindow : IValueSink, IStringSink
+{
+    public void CloseAndReset()
+    {
+        if (bgi > 0)
+        {
+            isClose = false;
+            return;
+        }
+        if (this.gw())
+        {
+            PlayerCharacter.k().RestoreEquipment();
+        }
+        if (chatTField != null && type == 13 && chatTField.isShow)
+        {
+            chatTField = null;
+        }
+
+        if (type == 13 && !this.isAccept)
+        {
+            Network.a().h(3, -1, -1, -1);
+        }
+        Logger.h(StringDecoder.DecodeWithExpiry("", 57769));
+        EffectPlayer.b().ae();
+        WorldScene.kq = true;
+        GameConfig.bi = -1;
+        PanelWindow.SharedBackground = null;
+        Clock.u();
+        this.bgm = false;
+        this.isClose = true;
+        ce.c();
+        UiManager.bnz = null;
+        UiManager.bz();
+        UiManager.ar();
+        this.bhn = (this.bho = 0);
+        this.bhq = false;
+        this.isShow = false;
+        if (PlayerCharacter.k().Hp <= 0 || PlayerCharacter.k().statusMe == 14 || PlayerCharacter.k().statusMe == 5)
+        {
+            if (PlayerCharacter.k().meDead)
+            {
+                MenuItem center = new MenuItem(AppSettings.dh[0], 11038, WorldScene.ac());
+                WorldScene.ac().center = center;
+                PlayerCharacter.k().Hp = 0;
+            }
+        }
+    }
+    public void CloseForType()
+    {
+        if (bgi > 0)
+        {
+            isClose = false;
+            return;
+        }
+        if (this.gw())
+        {
+            PlayerCharacter.k().RestoreEquipment();
+        }
+        if (chatTField != null && type == 13 && chatTField.isShow)
+        {
+            chatTField = null;
+        }
+
+        if (type == 13 && !this.isAccept)
+        {
+            Network.a().h(3, -1, -1, -1);
+        }
+
+        if (type == 15)
+        {
+            Network.a().eo(-1);
+        }
+
+        EffectPlayer.b().ae();
+        WorldScene.kq = true;
+        GameConfig.bi = -1;
+        if (PanelWindow.SharedBackground != null)
+        {
+            PanelWindow.SharedBackground.texture = null;
+            PanelWindow.SharedBackground = null;
+        }
+        Clock.u();
+        this.bgm = false;
+
+        if (type == 4)
+        {
+            this.aj();
+            this.ContentOffsetX = (this.ContentTargetX = 0);
+        }
+        else if (type == 24)
+        {
+            this.ff();
+        }
+        else if (type == 23)
+        {
+            this.aj();
+        }
+        else if (type == 3 || type == 14)
+        {
+            if (this.bja)
+            {
+                this.isClose = true;
+            }
+            else
+            {
+                this.aj();
+                this.ContentOffsetX = (this.ContentTargetX = 0);
+            }
+        }
+        else if (type == 18 || type == 19 || type == 20 || type == 21)
+        {
+            this.aj();
+            this.ContentOffsetX = (this.ContentTargetX = 0);
+        }
+        else if (type == 8 || type == 11 || type == 16)
+        {
+            this.gp();
+            this.ContentOffsetX = (this.ContentTargetX = 0);
+        }
+        else
+        {
+            this.isClose = true;
+        }
+
+        ce.c();
+        UiManager.bnz = null;
+        UiManager.bz();
+        UiManager.ar();
+        this.bhn = (this.bho = 0);
+        this.bhq = false;
+
+        if (PlayerCharacter.k().Hp <= 0 || PlayerCharacter.k().statusMe == 14 || PlayerCharacter.k().statusMe == 5)
+        {
+            if (PlayerCharacter.k().meDead)
+            {
+                MenuItem center = new MenuItem(AppSettings.dh[0], 11038, WorldScene.ac());
+                WorldScene.ac().center = center;
+                PlayerCharacter.k().Hp = 0;
+            }
+        }
+    }
+    public void TickUpdate()
+    {
+        if (this.chatTField != null && this.chatTField.isShow)
+        {
+            this.chatTField.i();
+            return;
+        }
+        if (this.bjb)
+        {
+            this.bjd++;
+            if (this.bjd == 10)
+            {
+                this.bjd = 0;
+                this.bjb = false;
+                this.chatTField.tfChat.aa(string.Empty);
+                this.chatTField.strChat = AppSettings.@or + StringDecoder.DecodeWithExpiry("", 61177);
+                this.chatTField.tfChat.name = AppSettings.lh;
+                this.chatTField.to = string.Empty;
+                this.chatTField.isShow = true;
+                this.chatTField.tfChat.af(ChatInputField.zz);
+                this.chatTField.tfChat.ad(9);
+                if (UiManager.bmh)
+                {
+                    this.chatTField.tfChat.b();
+                }
+                if (Main.l)
+                {
+                    this.chatTField.tfChat.strInfo = this.chatTField.strChat;
+                }
+                if (!Main.abw)
+                {
+                    this.chatTField.g(this, string.Empty);
+                }
+            }
+            return;
+        }
+        if (this.bjc)
+        {
+            this.bjd++;
+            if (this.bjd == 10)
+            {
+                this.bjd = 0;
+                this.bjc = false;
+                this.chatTField.tfChat.aa(string.Empty);
+                this.chatTField.strChat = AppSettings.os + StringDecoder.DecodeWithExpiry("", 59709);
+                this.chatTField.tfChat.name = AppSettings.lh;
+                this.chatTField.to = string.Empty;
+                this.chatTField.isShow = true;
+                this.chatTField.tfChat.af(ChatInputField.zz);
+                this.chatTField.tfChat.ad(9);
+                if (UiManager.bmh)
+                {
+                    this.chatTField.tfChat.b();
+                }
+                if (Main.l)
+                {
+                    this.chatTField.tfChat.strInfo = this.chatTField.strChat;
+                }
+                if (!Main.abw)
+                {
+                    this.chatTField.g(this, string.Empty);
+                }
+            }
+            return;
+        }
+        if (this.bic != null)
+        {
+            this.bic.f();
+        }
+        if (this.tabIcon != null && this.tabIcon.isShow)
+        {
+            this.tabIcon.h();
+            return;
+        }
+        this.ci();
+if (this.bht > 0)
+{
+this.bht--;
+if (this.bht == 0)
+{
+this.bfq[this.currentTabIndex] = this.selected;
+switch (this.type)
+{
+    case 23:
+        this.SelectMail();
+        break;
+    case 21:
+        this.SelectPetItem();
+        break;
+    case 0:
+        this.fu();
+        break;
+    case 2:
+        this.gc();
+        break;
+    case 3:
+        this.ga();
+        break;
+    case 1:
+    case 17:
+        this.SelectShopItem();
+        break;
+    case 25:
+        this.SelectType25();
+        break;
+    case 4:
+        this.fz();
+        break;
+    case 14:
+        this.SelectType14();
+        break;
+    case 7:
+        if (this.Equals(UiManager.bnz) && UiManager.bny.type == 2)
+        {
+            this.gc();
+            return;
+        }
+        this.SelectInventoryItem();
+        break;
+    case 8:
+        this.fs();
+        break;
+    case 9:
+        this.SelectArchive();
+        break;
+    case 10:
+        this.SelectAndClose();
+        break;
+    case 11:
+        this.fq();
+        break;
+    case 16:
+        this.fp();
+        break;
+    case 15:
+        this.SelectTopEntry();
+        break;
+    case 12:
+        this.SelectCombineItem();
+        break;
+    case 13:
+        this.SelectTradeItem();
+        break;
+    case 18:
+        this.fr();
+        break;
+    case 19:
+        this.go();
+        break;
+    case 20:
+        this.gs();
+        break;
+    case 22:
+        this.SelectType22();
+        break;
+}
+}
+}
+        for (int i = 0; i < ar.agl.c(); i++)
+        {
+            ((ar)ar.agl.d(i)).c();
+        }
+        this.gg();
+    }
+    private void SelectType25()
+    {
+    }
+    private void SelectMail()
+    {
+        if (this.selected == -1)
+        {
+            return;
+        }
+        this.biw = this.selected;
+        ((MailData)PanelWindow.MailList.d(this.biw)).hasRead = true;
+        StringUtil.j(((MailData)PanelWindow.MailList.d(this.biw)).id + string.Empty, 1);
+        this.fe();
+    }
+    private void SelectType22()
+    {
+    }
+    private void SelectPetItem()
+    {
+        if (this.currentTabIndex == 0)
+        {
+            if (this.selected == -1)
+            {
+                return;
+            }
+            if (this.selected > PlayerCharacter.l().arrItemBody.Length - 1)
+            {
+                return;
+            }
+            EffectList menu = new EffectList(string.Empty);
+            ItemSlot bodyItem = PlayerCharacter.l().arrItemBody[this.selected];
+            this.currItem = bodyItem;
+            if (this.currItem != null)
+            {
+                menu.a(new MenuItem(AppSettings.kv, this, 2006, this.currItem));
+                UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                this.al(this.currItem);
+            }
+            else
+            {
+                this.DetailView = null;
+            }
+        }
+        if (this.currentTabIndex == 1)
+        {
+            this.SelectPetStatus();
+        }
+        if (this.currentTabIndex == 2)
+        {
+            this.SelectInventoryItem();
+        }
+    }
+    private void SelectPetStatus()
+    {
+        if (this.selected == -1)
+        {
+            return;
+        }
+        if (this.selected == 5)
+        {
+            UiManager.be(AppSettings.pw, new MenuItem(AppSettings.ef, 888351), new MenuItem(AppSettings.apk, 2001));
+            return;
+        }
+        Network.a().eg((sbyte)this.selected);
+        if (this.selected < 4)
+        {
+            PlayerCharacter.l().petStatus = (sbyte)this.selected;
+        }
+    }
+    private void SelectTopEntry()
+    {
+        if (this.selected < -1)
+        {
+            return;
+        }
+        if (this.bgg)
+        {
+            Network.a().eb(this.topName, (sbyte)this.selected);
+            return;
+        }
+        EffectList menu = new EffectList(string.Empty);
+        menu.a(new MenuItem(AppSettings.cw[0], this, 9999, this.vTop.d(this.selected)));
+        UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+        this.ap((PlayerProfile)this.vTop.d(this.selected));
+    }
+    private void SelectType14()
+    {
+        this.ga();
+    }
+    private void SelectTradeItem()
+    {
+        if (this.currentTabIndex == 0 && this.Equals(UiManager.bny))
+        {
+            this.SelectInventoryItem();
+            return;
+        }
+        if ((this.currentTabIndex == 0 && this.Equals(UiManager.bnz)) || this.currentTabIndex == 2)
+        {
+            if (this.Equals(UiManager.bnz))
+            {
+                this.currItem = (ItemSlot)UiManager.bnz.vFriendGD.d(this.selected);
+            }
+            else
+            {
+                this.currItem = (ItemSlot)UiManager.bny.vFriendGD.d(this.selected);
+            }
+            Logger.i(StringDecoder.DecodeWithExpiry("", 60850) + this.selected);
+            EffectList menu = new EffectList();
+            menu.a(new MenuItem(AppSettings.dv, this, 8000, this.currItem));
+            if (this.currItem != null)
+            {
+                UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                this.al(this.currItem);
+            }
+            else
+            {
+                this.DetailView = null;
+            }
+        }
+        if (this.currentTabIndex == 1)
+        {
+            if (this.selected == this.currentListLength - 3)
+            {
+                if (this.isLock)
+                {
+                    return;
+                }
+                this.fk();
+            }
+            else if (this.selected == this.currentListLength - 2)
+            {
+                if (!this.isAccept)
+                {
+                    this.isLock = !this.isLock;
+                    if (this.isLock)
+                    {
+                        Network.a().h(5, -1, -1, -1);
+                    }
+                    else
+                    {
+                        this.CloseForType();
+                        MenuUI.b();
+                        Network.a().h(3, -1, -1, -1);
+                    }
+                }
+                else
+                {
+                    this.isAccept = false;
+                }
+            }
+            else if (this.selected == this.currentListLength - 1)
+            {
+                if (this.isLock && !this.isAccept && this.isFriendLock)
+                {
+                    UiManager.be(AppSettings.ma, new MenuItem(AppSettings.ef, this, 7002, null), new MenuItem(AppSettings.apk, this, 4005, null));
+                }
+            }
+            else
+            {
+                if (this.isLock)
+                {
+                    return;
+                }
+                this.currItem = (ItemSlot)UiManager.bny.MyGoodsList.d(this.selected);
+                EffectList myMenu = new EffectList();
+                myMenu.a(new MenuItem(AppSettings.dv, this, 8000, this.currItem));
+                if (this.currItem != null)
+                {
+                    UiManager.bnx.c(myMenu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                    this.al(this.currItem);
+                }
+                else
+                {
+                    this.DetailView = null;
+                }
+            }
+        }
+        if (UiManager.bmh)
+        {
+            this.selected = -1;
+        }
+    }
+    private void SelectCombineItem()
+    {
+        if (this.currentTabIndex == 0)
+        {
+            if (this.selected == -1)
+            {
+                return;
+            }
+            if (this.vItemCombine.c() == 0)
+            {
+                return;
+            }
+            if (this.selected == this.vItemCombine.c())
+            {
+                this.bhx = -1;
+                this.selected = (UiManager.bmh ? -1 : 0);
+                MenuUI.b();
+                Network.a().g(1, this.vItemCombine);
+                return;
+            }
+            if (this.selected > this.vItemCombine.c() - 1)
+            {
+                return;
+            }
+            this.currItem = (ItemSlot)UiManager.bny.vItemCombine.d(this.selected);
+            EffectList menu = new EffectList();
+            menu.a(new MenuItem(AppSettings.ku, this, 6001, this.currItem));
+            if (this.currItem != null)
+            {
+                UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                this.al(this.currItem);
+            }
+            else
+            {
+                this.DetailView = null;
+            }
+        }
+        if (this.currentTabIndex == 1)
+        {
+            this.SelectInventoryItem();
+        }
+    }
+    private void SelectAndClose()
+    {
+        if (this.selected == -1)
+        {
+            return;
+        }
+        this.bif = true;
+        this.CloseForType();
+    }
+    private void SelectShopItem()
+    {
+        this.currItem = null;
+        if (this.selected < 0)
+        {
+            return;
+        }
+        EffectList menu = new EffectList();
+        if (this.currentTabIndex < this.currentTabName.Length - (UiManager.bnz != null ? 0 : 1) && this.type != 17)
+        {
+            this.currItem = PlayerCharacter.k().arrItemShop[this.currentTabIndex][this.selected];
+            if (this.currItem != null)
+            {
+                if (this.currItem.isBuySpec)
+                {
+                    if (this.currItem.buySpec > 0)
+                    {
+                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buySpec), this, 3005, this.currItem));
+                    }
+                }
+                else if (this.typeShop == 4)
+                {
+                    menu.a(new MenuItem(AppSettings.gx, this, 30001, this.currItem));
+                    menu.a(new MenuItem(AppSettings.dz, this, 30002, this.currItem));
+                    menu.a(new MenuItem(AppSettings.gy, this, 30003, this.currItem));
+                }
+                else if (this.currItem.buyCoin == 0 && this.currItem.buyGold == 0)
+                {
+                    if (this.currItem.powerRequire != 0L)
+                    {
+                        menu.a(new MenuItem(AppSettings.mb + StringDecoder.DecodeWithExpiry("", 63543) + Logger.z(this.currItem.powerRequire) + StringDecoder.DecodeWithExpiry("", 60264) + AppSettings.no, this, 3004, this.currItem));
+                    }
+                    else
+                    {
+                        menu.a(new MenuItem(AppSettings.gx + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.ls, this, 3000, this.currItem));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61220), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, true, false)));
+                    }
+                }
+                else if (this.typeShop != 2)
+                {
+                    if (this.currItem.buyCoin > 0)
+                    {
+                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fa, this, 3000, this.currItem));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 60803), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, true, false)));
+                    }
+                    if (this.currItem.buyGold > 0)
+                    {
+                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fb, this, 3001, this.currItem));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 60977), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, false, false)));
+                    }
+                }
+                else
+                {
+                    if (this.currItem.buyCoin != -1)
+                    {
+                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fa, this, 10016, this.currItem));
+                    }
+                    if (this.currItem.buyGold != -1)
+                    {
+                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fb, this, 10017, this.currItem));
+                    }
+                }
+            }
+        }
+        else if (this.typeShop == 0)
+        {
+            ItemSlot[] arrItemBody = PlayerCharacter.k().arrItemBody;
+            if (this.selected >= arrItemBody.Length)
+            {
+                sbyte bagIndex = (sbyte)(this.selected - arrItemBody.Length);
+                ItemSlot bagItem = PlayerCharacter.k().arrItemBag[(int)bagIndex];
+                ItemSlot foundBagItem = null;
+                if (bagItem != null)
+                {
+                    foundBagItem = bagItem;
+                }
+                this.currItem = foundBagItem;
+            }
+            else
+            {
+                ItemSlot bodyItem = PlayerCharacter.k().arrItemBody[this.selected];
+                ItemSlot foundBodyItem = null;
+                if (bodyItem != null)
+                {
+                    foundBodyItem = bodyItem;
+                }
+                this.currItem = foundBodyItem;
+            }
+            if (this.currItem != null)
+            {
+                menu.a(new MenuItem(AppSettings.lb, this, 3002, this.currItem));
+            }
+        }
+        else
+        {
+            if (this.type == 17)
+            {
+                this.currItem = PlayerCharacter.k().arrItemShop[4][this.selected];
+            }
+            else
+            {
+                this.currItem = PlayerCharacter.k().arrItemShop[this.currentTabIndex][this.selected];
+            }
+            if (this.currItem.buyType == 0)
+            {
+                if (this.currItem.f(87))
+                {
+                    menu.a(new MenuItem(AppSettings.oq, this, 10013, this.currItem));
+                }
+                else
+                {
+                    menu.a(new MenuItem(AppSettings.op, this, 10012, this.currItem));
+                }
+            }
+            else if (this.currItem.buyType == 1)
+            {
+                menu.a(new MenuItem(AppSettings.ot, this, 10014, this.currItem));
+                menu.a(new MenuItem(AppSettings.oy, this, 10018, this.currItem));
+            }
+            else if (this.currItem.buyType == 2)
+            {
+                menu.a(new MenuItem(AppSettings.ou, this, 10015, this.currItem));
+            }
+        }
+        if (this.currItem != null)
+        {
+            PlayerCharacter.k().SetEquipment(this.currItem.headTemp, this.currItem.bodyTemp, this.currItem.legTemp, this.currItem.bagTemp);
+            UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+            this.al(this.currItem);
+            return;
+        }
+        this.DetailView = null;
+    }
+    private void SelectArchive()
+    {
+        if (this.selected < 0)
+        {
+            return;
+        }
+        if (PlayerCharacter.k().arrArchive[this.selected].isFinish)
+        {
+            if (!PlayerCharacter.k().arrArchive[this.selected].isRecieve)
+            {
+                if (!UiManager.bmh || UiManager.bmv > this.xScroll + this.wScroll - 40)
+                {
+                    Network.a().p(this.selected);
+                }
+            }
+        }
+    }
+    private void SelectInventoryItem()
+    {
+        string message = StringDecoder.DecodeWithExpiry("", 59053);
+        Logger.h(message);
+        if (this.selected == -1)
+        {
+            return;
+        }
+        this.currItem = null;
+        EffectList menu = new EffectList();
+        ItemSlot[] arrItemBody = PlayerCharacter.k().arrItemBody;
+        if (this.selected >= arrItemBody.Length)
+        {
+            sbyte bagIndex = (sbyte)(this.selected - arrItemBody.Length);
+            ItemSlot bagItem = PlayerCharacter.k().arrItemBag[(int)bagIndex];
+            if (bagItem != null)
+            {
+                this.currItem = bagItem;
+                if (UiManager.bny.type == 12)
+                {
+                    menu.a(new MenuItem(AppSettings.me, this, 6000, this.currItem));
+                }
+                else if (UiManager.bny.type == 13)
+                {
+                    menu.a(new MenuItem(AppSettings.mf, this, 7000, this.currItem));
+                }
+                else
+                {
+                    if (bagItem.h())
+                    {
+                        menu.a(new MenuItem(AppSettings.ed, this, 2000, this.currItem));
+                        if (this.Equals(UiManager.bny))
+                        {
+                            bool inPrimary = AutoItemManager.PrimaryNames.Contains(bagItem.u());
+                            bool inSecondary = AutoItemManager.SecondaryNames.Contains(bagItem.u());
+                            if (!inPrimary && !inSecondary)
+                            {
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                            }
+                            if (inPrimary && !inSecondary)
+                            {
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                            }
+                            if (!inPrimary && inSecondary)
+                            {
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                            }
+                            if (inPrimary && inSecondary)
+                            {
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                            }
+                        }
+                        if (PlayerCharacter.k().havePet)
+                        {
+                            menu.a(new MenuItem(AppSettings.kw, this, 2005, this.currItem));
+                        }
+                    }
+                    else
+                    {
+                        menu.a(new MenuItem(AppSettings.ed, this, 2001, this.currItem));
+                        if (bagItem.template.id != 457)
+                        {
+                            if (AutoItemManager.ContainsItemId(bagItem.template.id))
+                            {
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 63671), AutoItemManager.GetInstance(), 2, (int)bagItem.template.id));
+                            }
+                            else
+                            {
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61490), AutoItemManager.GetInstance(), 1, new AutoItemManager.BagItem((int)bagItem.template.id, bagItem.template.name)));
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        else
+        {
+            ItemSlot bodyItem = PlayerCharacter.k().arrItemBody[this.selected];
+            if (bodyItem != null)
+            {
+                this.currItem = bodyItem;
+                menu.a(new MenuItem(AppSettings.ku, this, 2002, this.currItem));
+                if (this.Equals(UiManager.bny))
+                {
+                    bool inPrimary = AutoItemManager.PrimaryNames.Contains(bodyItem.u());
+                    bool inSecondary = AutoItemManager.SecondaryNames.Contains(bodyItem.u());
+                    if (!inPrimary && !inSecondary)
+                    {
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                    }
+                    if (inPrimary && !inSecondary)
+                    {
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                    }
+                    if (!inPrimary && inSecondary)
+                    {
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                    }
+                    if (inPrimary && inSecondary)
+                    {
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                    }
+                }
+            }
+        }
+        if (this.currItem != null)
+        {
+            PlayerCharacter.k().SetEquipment(this.currItem.headTemp, this.currItem.bodyTemp, this.currItem.legTemp, this.currItem.bagTemp);
+            if (UiManager.bny.type != 12 && UiManager.bny.type != 13)
+            {
+                if (this.bgf == 0)
+                {
+                    menu.a(new MenuItem(AppSettings.kv, this, 2003, this.currItem));
+                }
+                if (this.bgf == 1)
+                {
+                    menu.a(new MenuItem(AppSettings.lb, this, 3002, this.currItem));
+                }
+                if (this.currItem.template.id == 457 && this.currItem.quantity > 1)
+                {
+                    menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 59397), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, (short)this.currItem.indexUI, false, true)));
+                }
+            }
+            UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+            this.al(this.currItem);
+        }
+        else
+        {
+            this.DetailView = null;
+        }
+    }
+    private void RequestListAndOpen()
+    {
+        this.CloseForType();
+        if (GameState.sd == null || GameState.sd.c() == 0)
+        {
+            Network.a().et(0, -1);
+            GameState.a().fa();
+        }
+        else
+        {
+            GameState.a().fa();
+        }
+    }
+}

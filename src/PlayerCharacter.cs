@@ -1,0 +1,655 @@
+public partial class PlayerCharacter : ICounter
+{
+	public void Revive(short x, short y)
+	{
+		this.isMonkey = 0;
+		this.isWaitMonkey = false;
+		if (this.IsSelf && this.IsDead)
+		{
+			return;
+		}
+		if (this.IsSelf)
+		{
+			this.isLockMove = true;
+			for (int i = 0; i < global::WorldScene.CharacterList.c(); i++)
+			{
+				((PlayerCharacter)global::WorldScene.CharacterList.d(i)).killCharId = -9999;
+			}
+			if (UiManager.bny != null && UiManager.bny.bgh != null)
+			{
+				UiManager.bny.bgh = null;
+			}
+			if (UiManager.bnz != null && UiManager.bnz.bgh != null)
+			{
+				UiManager.bnz.bgh = null;
+			}
+		}
+		this.statusMe = 5;
+		this.PosX = x;
+		this.PosY = y;
+		this.SkillCharge = 0;
+		this.Hp = 0;
+		this.testCharId = -9999;
+		this.killCharId = -9999;
+		if (this.IsSelf && this.myskill != null && this.myskill.template.id != 14)
+		{
+			this.bu();
+		}
+		this.cTypePk = 0;
+	}
+
+	public void SetWalkDestination(short x, short y)
+	{
+		this.WalkDestX = x;
+		this.WalkDestY = y;
+	}
+
+	public void Respawn()
+	{
+		this.Mp = this.cMPFull;
+		this.PosY = 0;
+		this.PosX = 0;
+		this.SkillCharge = 0;
+		this.Hp = this.cHPFull;
+		this.statusMe = 1;
+		global::PacketSender.d(109, this, 2);
+		global::WorldScene.ac().center = null;
+		global::WorldScene.bar = true;
+	}
+
+	public bool UseHealingItem()
+	{
+		if (this.arrItemBag != null)
+		{
+			for (int i = 0; i < this.arrItemBag.Length; i++)
+			{
+				if (this.arrItemBag[i] != null && this.arrItemBag[i].template.type == 6)
+				{
+					global::Network.a().v(0, 1, -1, this.arrItemBag[i].template.id);
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	public bool IsMovementKey()
+	{
+		return GameConfig.ba == 1 || GameConfig.ba == 27 || GameConfig.ba == 72 || GameConfig.ba == 10 || GameConfig.ba == 17 || GameConfig.ba == 22 || GameConfig.ba == 32 || GameConfig.ba == 38 || GameConfig.ba == 43 || GameConfig.ba == 48;
+	}
+
+	public bool CanAttack(PlayerCharacter target)
+	{
+		if (target == null || k().myskill == null || k().myskill.template.type == 2)
+		{
+			return false;
+		}
+		if (k().myskill.template.type == 4 && target.statusMe != 14 && target.statusMe != 5)
+		{
+			return false;
+		}
+		bool hostile = (target.cTypePk == 3 && k().cTypePk == 3) || k().cTypePk == 5 || target.cTypePk == 5 || (k().cTypePk == 1 && target.cTypePk == 1) || (k().cTypePk == 4 && target.cTypePk == 4) || (k().testCharId >= 0 && k().testCharId == target.charID) || (k().killCharId >= 0 && k().killCharId == target.charID && !this.IsMovementKey()) || (target.killCharId >= 0 && target.killCharId == k().charID && !this.IsMovementKey()) || (k().cFlag == 8 && target.cFlag != 0) || (k().cFlag != 0 && target.cFlag == 8) || (k().cFlag != target.cFlag && k().cFlag != 0 && target.cFlag != 0);
+		return hostile && target.statusMe != 14 && target.statusMe != 5;
+	}
+
+	public void DropTaskItems()
+	{
+		k().taskMaint = null;
+		for (int i = 0; i < k().arrItemBag.Length; i++)
+		{
+			if (k().arrItemBag[i] != null && k().arrItemBag[i].template.type == 8)
+			{
+				k().arrItemBag[i] = null;
+			}
+		}
+		global::Npc.b();
+	}
+
+	public int GetFirst()
+	{
+		return this.ScreenX;
+	}
+
+	public int GetSecond()
+	{
+		return this.ScreenY;
+	}
+
+	public int GetFourth()
+	{
+		return 32;
+	}
+
+	public int GetThird()
+	{
+		return 24;
+	}
+
+	public void SetFocus(object target)
+	{
+		if (target is Mob)
+		{
+			this.mobFocus = (Mob)target;
+			this.dg();
+			this.charFocus = null;
+			this.itemFocus = null;
+		}
+		else if (target is Npc)
+		{
+			k().mobFocus = null;
+			k().dg();
+			k().npcFocus = (Npc)target;
+			k().charFocus = null;
+			k().itemFocus = null;
+		}
+		else if (target is PlayerCharacter)
+		{
+			k().mobFocus = null;
+			k().dg();
+			k().charFocus = (PlayerCharacter)target;
+			k().itemFocus = null;
+		}
+		else if (target is ItemDrop)
+		{
+			k().mobFocus = null;
+			k().dg();
+			k().charFocus = null;
+			k().itemFocus = (ItemDrop)target;
+		}
+		PlayerCharacter.ForceRefresh = true;
+	}
+
+	public void Increment()
+	{
+	}
+
+	public void OnLeaveMap()
+	{
+	}
+
+	public bool IsEmpty()
+	{
+		return false;
+	}
+
+	public bool HasFocus()
+	{
+		return this.mobFocus != null || (this.charFocus != null && this.CanAttack(this.charFocus));
+	}
+
+	public void DrawOverhead(int kind)
+	{
+		if (!UiManager.bme)
+		{
+			if (kind == 1)
+			{
+				if (this.clevel >= 9)
+				{
+					global::ax.a(new Effect(19, this.ScreenX - 5, this.ScreenY + 20, 2, 1, -1));
+					return;
+				}
+			}
+			else if (kind == 2)
+			{
+				if (this.IsSelf && this.isMonkey == 1)
+				{
+					return;
+				}
+				if (this.isNhapThe && UiManager.bne % 5 == 0)
+				{
+					global::ax.a(new Effect(22, this.ScreenX - 5, this.ScreenY + 35, 2, 1, -1));
+					return;
+				}
+			}
+			else if (kind == 3 && this.clevel >= 9)
+			{
+				if (this.BottomY - this.ScreenY > 5)
+				{
+					return;
+				}
+				global::ax.a(new Effect(19, this.ScreenX - 5, this.BottomY + 20, 2, 1, -1));
+			}
+		}
+	}
+
+	public bool HasZoneFlag(sbyte flag)
+	{
+		bool result = true;
+		for (int i = 0; i < global::WorldScene.azr.c(); i++)
+		{
+			ZoneInfo zone = (ZoneInfo)global::WorldScene.azr.d(i);
+			if (zone != null)
+			{
+				if (zone.cflag == flag)
+				{
+					return true;
+				}
+				result = false;
+			}
+		}
+		return result;
+	}
+
+	private void DrawFlag(Canvas canvas)
+	{
+		if (this.cdir == 1)
+		{
+			if (this.cFlag != 0 && this.cFlag != -1)
+			{
+				global::dt.i(canvas, this.flagImage, this.ScreenX - 10, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.bne % 20 <= 10) ? 0 : (UiManager.bne % 4 / 2)), 2, 0);
+			}
+		}
+		else if (this.cFlag != 0 && this.cFlag != -1)
+		{
+			global::dt.i(canvas, this.flagImage, this.ScreenX, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.bne % 20 <= 10) ? 0 : (UiManager.bne % 4 / 2)), 0, 0);
+		}
+	}
+
+	public void ReleaseHold()
+	{
+		if (this.holder)
+		{
+			this.holder = false;
+		}
+		else
+		{
+			this.holdEffID = 0;
+		}
+		this.avz = null;
+		this.awa = null;
+	}
+
+	public void ClearProtect()
+	{
+		this.protectEff = false;
+		this.avf = null;
+	}
+
+	public void ClearBlind()
+	{
+		this.blindEff = false;
+	}
+
+	public void ClearHoldState()
+	{
+		this.holdEffID = 0;
+		if (this.holder)
+		{
+			this.holder = false;
+		}
+		if (this.protectEff)
+		{
+			this.protectEff = false;
+		}
+		this.avf = null;
+		this.avz = null;
+		this.awa = null;
+		this.blindEff = false;
+		this.sleepEff = false;
+	}
+
+	public void SetMoveState(short x, short y, sbyte type)
+	{
+		this.awd = true;
+		this.awf = x;
+		this.awg = y;
+		this.awh = type;
+		this.awe = 0;
+		if (this.IsSelf)
+		{
+			if (UiManager.bny != null)
+			{
+				UiManager.bny.en();
+			}
+			if (UiManager.bnz != null)
+			{
+				UiManager.bnz.en();
+			}
+		}
+	}
+
+	public void ClearSaoEffect()
+	{
+		this.SaoActive = false;
+	}
+
+	public void ClearFusion()
+	{
+		this.isFusion = false;
+		PlayerCharacter.FusionReady = false;
+		this.tFusion = 0;
+	}
+
+	public void StartFusion(sbyte type)
+	{
+		this.tFusion = 0;
+		if (type == 4 || type == 5)
+		{
+			if (this.IsSelf)
+			{
+				global::Network.a().ei(type);
+			}
+			global::ax.a(new Effect(34, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
+		}
+		if (type == 6)
+		{
+			global::ax.a(new Effect(38, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
+		}
+		if (this.IsSelf)
+		{
+			UiManager.bny.em();
+			PlayerCharacter.FusionReady = true;
+		}
+		this.isFusion = true;
+		if (type == 1)
+		{
+			this.isNhapThe = false;
+			return;
+		}
+		this.isNhapThe = true;
+	}
+
+	public void ClearSleep()
+	{
+		this.sleepEff = false;
+	}
+
+	public void HudPanel()
+	{
+		this.headTemp = this.head;
+		this.bodyTemp = this.body;
+		this.legTemp = this.LegId;
+		this.bagTemp = this.BagId;
+	}
+
+	public void SetEquipment(int headId, int bodyId, int legId, int bagId)
+	{
+		if (headId != -1)
+		{
+			this.head = headId;
+		}
+		if (bodyId != -1)
+		{
+			this.body = bodyId;
+		}
+		if (legId != -1)
+		{
+			this.LegId = legId;
+		}
+		if (bagId != -1)
+		{
+			this.BagId = bagId;
+		}
+	}
+
+	public void RestoreEquipment()
+	{
+		if (this.headTemp != -1)
+		{
+			this.head = this.headTemp;
+			this.headTemp = -1;
+		}
+		if (this.bodyTemp != -1)
+		{
+			this.body = this.bodyTemp;
+			this.bodyTemp = -1;
+		}
+		if (this.legTemp != -1)
+		{
+			this.LegId = this.legTemp;
+			this.legTemp = -1;
+		}
+		if (this.bagTemp != -1)
+		{
+			this.BagId = this.bagTemp;
+			this.bagTemp = -1;
+		}
+	}
+
+	public Effect FindEffect(int effId)
+	{
+		for (int i = 0; i < this.vEffChar.c(); i++)
+		{
+			Effect effect = (Effect)this.vEffChar.d(i);
+			if (effect.effId == effId)
+			{
+				return effect;
+			}
+		}
+		return null;
+	}
+
+	public void AddEffect(Effect effect)
+	{
+		this.RemoveEffect(0, effect.effId);
+		this.vEffChar.a(effect);
+	}
+
+	public void RemoveEffect(int idBegin, int idEnd)
+	{
+		if (idBegin == -1)
+		{
+			this.vEffChar.j();
+		}
+		else if (this.FindEffect(idEnd) != null)
+		{
+			this.vEffChar.i(this.FindEffect(idEnd));
+		}
+	}
+
+	public void DrawLayerZero(Canvas canvas)
+	{
+		for (int i = 0; i < this.vEffChar.c(); i++)
+		{
+			Effect effect = (Effect)this.vEffChar.d(i);
+			if (effect.layer == 0 && (effect.isStand != 0 || this.statusMe == 1 || this.statusMe == 6))
+			{
+				effect.h(canvas);
+			}
+		}
+	}
+
+	public void DrawLayerOne(Canvas canvas)
+	{
+		for (int i = 0; i < this.vEffChar.c(); i++)
+		{
+			Effect effect = (Effect)this.vEffChar.d(i);
+			if (effect.layer == 1 && (effect.isStand != 0 || this.statusMe == 1 || this.statusMe == 6))
+			{
+				effect.h(canvas);
+			}
+		}
+	}
+
+	public void UpdateEffects()
+	{
+		for (int i = 0; i < this.vEffChar.c(); i++)
+		{
+			Effect effect = (Effect)this.vEffChar.d(i);
+			effect.i();
+		}
+	}
+
+	public int GetTotalGold()
+	{
+		return this.luong + this.luongKhoa;
+	}
+
+	public void UpdateMonkeyFrames()
+	{
+		if (this.head == 934)
+		{
+			if (UiManager.bmc - this.awm > 0L)
+			{
+				this.awk++;
+				if (this.awk > this.awp.Length - 1)
+				{
+					this.awk = 0;
+					this.awm = UiManager.bmc + (long)Logger.q(2000, 3500);
+					this.awp = this.awo;
+					if (Logger.r(2) == 0)
+					{
+						this.awp = this.awn;
+					}
+				}
+			}
+			else
+			{
+				this.awk = 0;
+			}
+		}
+	}
+
+	private void DrawMonkeyOverlay(Canvas canvas, int x, int y, int dir, int sp)
+	{
+		if (this.head != 934)
+		{
+			return;
+		}
+		if (this.statusMe != 1 && this.statusMe != 6)
+		{
+			return;
+		}
+		if (PlayerCharacter.AuraSprite == null || PlayerCharacter.AuraSprite.imgFrame == null)
+		{
+			PlayerCharacter.AuraSprite = new AnimationSprite(Clock.ad(StringDecoder.DecodeWithExpiry("¢G£b¤p¥¤", 60074)), 14, 10);
+			return;
+		}
+		if (this.awp[this.awk] == -1)
+		{
+			return;
+		}
+		int num = 8;
+		int num2 = 15;
+		if (dir == 2)
+		{
+			num = -8;
+		}
+		PlayerCharacter.AuraSprite.a(this.awp[this.awk], x + num, y + num2, dir, sp, canvas);
+	}
+
+	public bool IsMonkeyForm(int idHead)
+	{
+		for (int i = 0; i < PlayerCharacter.MonkeyFrames.Length; i++)
+		{
+			if (PlayerCharacter.MonkeyFrames[i][0] == idHead)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	private void UpdateMonkeyTick()
+	{
+		if (this.IsMonkeyForm(this.head))
+		{
+			this.awr++;
+			if (this.awr > 10000)
+			{
+				this.awr = 0;
+			}
+		}
+		else
+		{
+			this.awr = 0;
+		}
+	}
+
+	private int GetMonkeyFrame(int rid)
+	{
+		for (int i = 0; i < PlayerCharacter.MonkeyFrames.Length; i++)
+		{
+			if (PlayerCharacter.MonkeyFrames[i][0] == rid)
+			{
+				return PlayerCharacter.MonkeyFrames[i][this.awr / 4 % PlayerCharacter.MonkeyFrames[i].Length];
+			}
+		}
+		return rid;
+	}
+
+	public void DrawAuraEffect(Canvas canvas)
+	{
+		if (this.IsSelf && !PlayerCharacter.AuraEnabled)
+		{
+			return;
+		}
+		if (this.idAuraEff <= -1)
+		{
+			return;
+		}
+		if (this.statusMe == 1 || this.statusMe == 6)
+		{
+			if (!UiManager.bny.isShow)
+			{
+				if (Clock.m() - this.avp > 0L)
+				{
+					AnimationSprite sprite = Clock.abn(string.Concat(new object[]
+					{
+						this.aws,
+						this.idAuraEff,
+						StringDecoder.DecodeWithExpiry("GJIENQPDIX", 60918)
+					}));
+					if (sprite != null)
+					{
+						sprite.a((int)(UiManager.bne / 4 % sprite.nFrame), this.ScreenX, this.ScreenY, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+					}
+				}
+			}
+		}
+	}
+
+	public void DrawAuraPulse(Canvas canvas)
+	{
+		if (this.IsSelf && !PlayerCharacter.AuraEnabled)
+		{
+			return;
+		}
+		if (this.idAuraEff <= -1)
+		{
+			return;
+		}
+		if (this.statusMe == 1 || this.statusMe == 6)
+		{
+			if (!UiManager.bny.isShow && !UiManager.bme)
+			{
+				bool flag = false;
+				if (Clock.m() - this.avp > -1000L && this.avr)
+				{
+					flag = true;
+					this.avr = false;
+				}
+				if (Clock.m() - this.avp > -500L && this.avs)
+				{
+					flag = true;
+					this.avs = false;
+				}
+				if (flag)
+				{
+					UiManager.c().bo(-1, this.ScreenX - -8, this.ScreenY);
+					UiManager.c().bo(1, this.ScreenX - 8, this.ScreenY);
+					this.DrawOverhead(1);
+				}
+				if (Clock.m() - this.avp > 0L)
+				{
+					AnimationSprite sprite = Clock.abn(string.Concat(new object[]
+					{
+						this.aws,
+						this.idAuraEff,
+						StringDecoder.DecodeWithExpiry("GJIENQPDIX", 61898)
+					}));
+					if (sprite != null)
+					{
+						sprite.a((int)(UiManager.bne / 4 % sprite.nFrame), this.ScreenX, this.ScreenY + 2, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+					}
+				}
+			}
+		}
+		else
+		{
+			this.avp = Clock.m() + 1500L;
+			this.avr = true;
+			this.avs = true;
+		}
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// When several handlers are combined, each one gets the same string.
+/// </summary>
+public delegate void StringCallback (string value);

@@ -1,0 +1,7 @@
+public class TaskBrief {
+        public short taskId;
+
+        public string name;
+
+        public string[] subNames;
+    }

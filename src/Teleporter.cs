@@ -1,0 +1,339 @@
+public class Teleporter
+    {
+        public int PosX;
+        public int PosY;
+        public int headId;
+        public int type;
+        public bool isMe;
+        public int TargetY;
+        public static EffectList Pool = new EffectList();
+        public static ByteBlock[] FireImages = new ByteBlock[5];
+        public int id;
+        public int dir;
+        public int planet;
+        public static ByteBlock FireImage;
+        public bool isUp;
+        public bool isDown;
+        private bool soundStarted;
+        public bool paintFire;
+        private int phaseTicks;
+        private bool showCharacter;
+        private int frameCounter;
+        private int hiddenTicks;
+        private bool landed;
+        private bool landingEffectShown;
+        private int fallSpeed;
+
+        public Teleporter(int x, int y, int headId, int dir, int type, bool isMe, int planet)
+        {
+
+            this.fallSpeed = 1;
+            this.PosX = x;
+            this.PosY = 5;
+            this.TargetY = y;
+            this.headId = headId;
+            this.type = type;
+            this.isMe = isMe;
+            this.dir = dir;
+            this.planet = planet;
+            this.phaseTicks = 0;
+            for (int index = 0; index < 100; ++index)
+            {
+                this.TargetY += 12;
+                if (GameConfig.z(x, this.TargetY, 2))
+                {
+                    if (this.TargetY % 24 != 0)
+                        this.TargetY -= this.TargetY % 24;
+                    break;
+                }
+            }
+
+            this.isDown = true;
+            if (planet > 2)
+            {
+                this.TargetY += 4;
+                if (Teleporter.FireImages[3] == null)
+                    Teleporter.FireImages[3] = UiManager.bl(StringDecoder.DecodeWithExpiry("Nøÿñ", 58710));
+                if (Teleporter.FireImages[4] == null)
+                    Teleporter.FireImages[4] = UiManager.bl(StringDecoder.DecodeWithExpiry("Nøÿå", 62411));
+                if (Teleporter.FireImage == null)
+                    Teleporter.FireImage = UiManager.bl(StringDecoder.DecodeWithExpiry("op`Ñ", 61455));
+            }
+            else if (Teleporter.FireImages[planet] == null)
+                Teleporter.FireImages[planet] = UiManager.bl("P" + (planet + 1).ToString() + StringDecoder.DecodeWithExpiry("Ñ", 59813));
+            if (x <= WorldScene.CameraX || x >= WorldScene.CameraX + UiManager.bnk || this.TargetY <= 100 || EffectPlayer.b().ar() || EffectPlayer.b().aq())
+                return;
+            this.soundStarted = true;
+            EffectPlayer.b().@as();
+        }
+
+        public static void Recycle(Teleporter teleporter)
+        {
+            Teleporter.Pool.a(teleporter);
+        }
+
+        public void DrawFlag(Canvas canvas)
+        {
+            if (this.planet > 2 && this.landed)
+                canvas.af(Teleporter.FireImage, this.PosX, this.TargetY + 20, fx.d);
+        }
+
+        public void DrawBody(Canvas canvas)
+        {
+            if (PlayerCharacter.avd)
+                return;
+            if (this.PosX < WorldScene.CameraX || this.PosX > WorldScene.CameraX + UiManager.bnk)
+                return;
+            db head = WorldScene.ayz[this.headId];
+            int offsetX = 0;
+            int offsetY = 0;
+            if (this.planet == 0)
+            {
+                offsetX = 15;
+                offsetY = 40;
+            }
+
+            if (this.planet == 1)
+            {
+                offsetX = 7;
+                offsetY = 55;
+            }
+
+            if (this.planet == 2)
+            {
+                offsetX = 18;
+                offsetY = 52;
+            }
+
+            if (this.showCharacter && this.planet < 3)
+                dt.i(canvas, head.pi[PlayerCharacter.auq[0][0][0]].id, this.PosX + (this.dir != 1 ? -offsetX : offsetX), this.PosY - offsetY,
+                    this.dir != 1 ? 2 : 0, fx.a);
+            if (this.planet < 3)
+                canvas.x(Teleporter.FireImages[this.planet], 0, 0, Canvas.ap(Teleporter.FireImages[this.planet]), Canvas.aq(Teleporter.FireImages[this.planet]),
+                    this.dir != 1 ? 0 : 2, this.PosX, this.PosY, fx.d);
+            else if (this.isDown)
+            {
+                if (this.phaseTicks <= 10)
+                    canvas.x(Teleporter.FireImages[3], 0, 0, Canvas.ap(Teleporter.FireImages[3]), Canvas.aq(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX,
+                        this.PosY, fx.d);
+                else
+                    canvas.x(Teleporter.FireImages[4], 0, 0, Canvas.ap(Teleporter.FireImages[4]), Canvas.aq(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
+                        this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, fx.d);
+            }
+            else if (this.phaseTicks >= 20)
+                canvas.x(Teleporter.FireImages[3], 0, 0, Canvas.ap(Teleporter.FireImages[3]), Canvas.aq(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX, this.PosY,
+                    fx.d);
+            else
+                canvas.x(Teleporter.FireImages[4], 0, 0, Canvas.ap(Teleporter.FireImages[4]), Canvas.aq(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
+                    this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, fx.d);
+        }
+
+        public void Update()
+        {
+            if (this.planet > 2 && this.paintFire && this.PosY != -80)
+            {
+                if (this.isDown && this.phaseTicks == 0)
+                {
+                    if (UiManager.bne % 3 == 0)
+                        PacketSender.b(1, this.PosX, this.PosY, 1, 0);
+                }
+                else if (this.isUp && UiManager.bne % 3 == 0)
+                    PacketSender.b(1, this.PosX, this.PosY + 16, 1, 1);
+            }
+
+            ++this.frameCounter;
+            if (this.frameCounter > 3)
+                this.frameCounter = 0;
+            if (this.isDown)
+            {
+                this.paintFire = true;
+                this.showCharacter = this.type != 0;
+                if (this.planet < 3)
+                {
+                    int step = this.TargetY - this.PosY >> 3;
+                    if (step < 1)
+                    {
+                        step = 1;
+                        this.paintFire = false;
+                    }
+
+                    this.PosY += step;
+                }
+                else
+                {
+                    if (UiManager.bne % 2 == 0)
+                        ++this.fallSpeed;
+                    if (this.TargetY - this.PosY < this.fallSpeed)
+                    {
+                        this.PosY = this.TargetY;
+                        this.paintFire = false;
+                    }
+                    else
+                        this.PosY += this.fallSpeed;
+                }
+
+                if (this.isMe && this.type == 1 && PlayerCharacter.k().isTeleport)
+                {
+                    PlayerCharacter.k().ScreenX = this.PosX;
+                    PlayerCharacter.k().ScreenY = this.PosY - 30;
+                    PlayerCharacter.k().statusMe = (sbyte) 4;
+                    WorldScene.aym = this.PosX - WorldScene.axs;
+                    WorldScene.ayn = this.PosY - WorldScene.axy;
+                    WorldScene.ie.isUpdate = false;
+                }
+
+                if (WorldScene.FindCharacterById(this.id) != null && !this.isMe && this.type == 1 && WorldScene.FindCharacterById(this.id).isTeleport)
+                {
+                    WorldScene.FindCharacterById(this.id).ScreenX = this.PosX;
+                    WorldScene.FindCharacterById(this.id).ScreenY = this.PosY - 30;
+                    WorldScene.FindCharacterById(this.id).statusMe = (sbyte) 4;
+                }
+
+                if (Logger.w(this.PosY - this.TargetY) < 50 && GameConfig.z(this.PosX, this.PosY, 2))
+                {
+                    this.landed = true;
+                    if (this.planet < 3)
+                    {
+                        EffectPlayer.b().at();
+                        if (this.PosY % 24 != 0)
+                            this.PosY -= this.PosY % 24;
+                        ++this.phaseTicks;
+                        if (this.phaseTicks > 10)
+                        {
+                            this.phaseTicks = 0;
+                            this.isDown = false;
+                            this.isUp = true;
+                            this.paintFire = false;
+                        }
+
+                        if (this.type == 1)
+                        {
+                            if (this.isMe)
+                                PlayerCharacter.k().isTeleport = false;
+                            else if (WorldScene.FindCharacterById(this.id) != null)
+                                WorldScene.FindCharacterById(this.id).isTeleport = false;
+                            this.showCharacter = false;
+                        }
+                    }
+                    else
+                    {
+                        this.PosY = this.TargetY;
+                        if (!this.landingEffectShown)
+                        {
+                            PacketSender.b(92, this.PosX + 4, this.PosY + 14, 1, 0);
+                            WorldScene.kr = (sbyte) 10;
+                            this.landingEffectShown = true;
+                        }
+
+                        ++this.phaseTicks;
+                        if (this.phaseTicks > 30)
+                        {
+                            this.phaseTicks = 0;
+                            this.isDown = false;
+                            this.isUp = true;
+                            this.paintFire = false;
+                        }
+
+                        if (this.type == 1)
+                        {
+                            if (this.isMe)
+                                PlayerCharacter.k().isTeleport = false;
+                            else if (WorldScene.FindCharacterById(this.id) != null)
+                                WorldScene.FindCharacterById(this.id).isTeleport = false;
+                            this.showCharacter = false;
+                        }
+                    }
+                }
+            }
+            else if (this.isUp)
+            {
+                ++this.phaseTicks;
+                if (this.phaseTicks > 30)
+                {
+                    int step = this.TargetY + 24 - this.PosY >> 3;
+                    if (step > 30)
+                        step = 30;
+                    this.PosY -= step;
+                    this.paintFire = true;
+                }
+                else
+                {
+                    if (this.phaseTicks == 14 && this.soundStarted)
+                        EffectPlayer.b().au();
+                    if (this.phaseTicks > 0 && this.type == 0)
+                    {
+                        if (this.isMe)
+                        {
+                            PlayerCharacter.k().isTeleport = false;
+                            if (PlayerCharacter.k().statusMe != (sbyte) 14)
+                                PlayerCharacter.k().statusMe = (sbyte) 3;
+                            PlayerCharacter.k().cvy = (sbyte) -3;
+                        }
+                        else if (WorldScene.FindCharacterById(this.id) != null)
+                        {
+                            WorldScene.FindCharacterById(this.id).isTeleport = false;
+                            if (WorldScene.FindCharacterById(this.id).statusMe != (sbyte) 14)
+                                WorldScene.FindCharacterById(this.id).statusMe = (sbyte) 3;
+                            WorldScene.FindCharacterById(this.id).cvy = (sbyte) -3;
+                        }
+
+                        this.showCharacter = false;
+                    }
+
+                    if (this.phaseTicks > 12 && this.type == 0)
+                    {
+                        if (this.isMe)
+                            PlayerCharacter.k().isTeleport = true;
+                        else if (WorldScene.FindCharacterById(this.id) != null)
+                        {
+                            WorldScene.FindCharacterById(this.id).ScreenX = this.PosX;
+                            WorldScene.FindCharacterById(this.id).ScreenY = this.PosY;
+                            WorldScene.FindCharacterById(this.id).isTeleport = true;
+                        }
+
+                        this.showCharacter = true;
+                    }
+                }
+
+                if (this.isMe)
+                {
+                    if (this.type == 0)
+                    {
+                        WorldScene.aym = this.PosX - WorldScene.axs;
+                        WorldScene.ayn = this.PosY - WorldScene.axy;
+                    }
+
+                    if (this.type == 1)
+                        WorldScene.ie.isUpdate = true;
+                }
+
+                if (this.PosY <= -80)
+                {
+                    if (this.isMe && this.type == 0)
+                    {
+                        CharacterPacketHandler.apv = false;
+                        PlayerCharacter.avb = true;
+                    }
+
+                    if (!this.isMe && WorldScene.FindCharacterById(this.id) != null && this.type == 0)
+                        WorldScene.CharacterList.i(WorldScene.FindCharacterById(this.id));
+                    if (this.planet < 3)
+                        Teleporter.Pool.i(this);
+                    else
+                    {
+                        this.PosY = -80;
+                        ++this.hiddenTicks;
+                        if (this.hiddenTicks > 80)
+                        {
+                            this.hiddenTicks = 0;
+                            Teleporter.Pool.i(this);
+                        }
+                    }
+                }
+            }
+
+            if (!this.paintFire || this.planet >= 3 || Logger.w(this.PosY - this.TargetY) > 50 || UiManager.bne % 5 != 0)
+                return;
+            ax.a(new Effect(19, this.PosX, this.TargetY + 20, 2, 1, -1));
+        }
+    }

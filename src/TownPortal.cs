@@ -1,0 +1,114 @@
+public class TownPortal : IValueSink
+    {
+        public short minX;
+        public short minY;
+        public short maxX;
+        public short maxY;
+        public bool isEnter;
+        public bool isOffline;
+        public df popup;
+
+        public TownPortal(short minX, short minY, short maxX, short maxY, bool isEnter, bool isOffline, string text)
+        {
+            this.minX = minX;
+            this.minY = minY;
+            this.maxX = maxX;
+            this.maxY = maxY;
+            text = Logger.m(text);
+            this.isEnter = isEnter;
+            this.isOffline = isOffline;
+
+            if (GameConfig.ba == (sbyte) 21 || GameConfig.ba == (sbyte) 22 || GameConfig.ba == (sbyte) 23)
+            {
+                if (minX >= (short) 0 && minX <= (short) 24)
+                    return;
+            }
+
+            if (GameConfig.ba == (sbyte) 0 && PlayerCharacter.k().cgender != (sbyte) 0 || GameConfig.ba == (sbyte) 7 && PlayerCharacter.k().cgender != (sbyte) 1 ||
+                GameConfig.ba == (sbyte) 14 && PlayerCharacter.k().cgender != (sbyte) 2)
+            {
+                if (isOffline)
+                    return;
+            }
+
+            if (GameConfig.m() || GameConfig.ba == (sbyte) 47)
+            {
+                if (minY > (short) 150 && GameConfig.m())
+                    return;
+                popup = new df(text, minX + (maxX - minX) / 2, maxY - (minX <= (short) 100 ? 48 : 24));
+                popup.command = new MenuItem((string) null, (IValueSink)this, 1, (object) this);
+                popup.isWayPoint = true;
+                popup.isPaint = false;
+                df.d(popup);
+            }
+            else if (!isEnter && !isOffline)
+            {
+                popup = new df(text, minX, minY - 24);
+                popup.command = new MenuItem((string) null, (IValueSink)this, 1, (object) this);
+                popup.isWayPoint = true;
+                popup.isPaint = false;
+                df.d(popup);
+            }
+            else
+            {
+                if (GameConfig.b())
+                    popup = new df(text, minX, minY - 16);
+                else
+                    popup = new df(text, minX + (maxX - minX) / 2, minY - (minY == (short) 0 ? -32 : 16));
+                popup.command = new MenuItem((string) null, (IValueSink)this, 2, (object) this);
+                popup.isWayPoint = true;
+                popup.isPaint = false;
+                df.d(popup);
+            }
+
+            GameConfig.bk.a((IValueSink)this);
+        }
+
+        public void SetValue(int n, object o)
+        {
+            switch (n)
+            {
+                case 1:
+                    WorldScene.ac().auto = (sbyte) 0;
+                    int targetY = (int) this.maxY;
+                    if (this.maxY > (int) this.minY + 24)
+                    {
+                        targetY = ((int) this.minY + (int) this.maxY) / 2;
+                    }
+
+                    int targetX = ((int) this.minX + (int) this.maxX) / 2;
+                    PlayerCharacter.k().currentMovePoint = new cv(targetX, targetY);
+                    PlayerCharacter.k().cdir = PlayerCharacter.k().ScreenX - PlayerCharacter.k().currentMovePoint.xEnd <= 0 ? 1 : -1;
+                    Network.a().au();
+                    break;
+                case 2:
+                    WorldScene.ac().auto = (sbyte) 0;
+                    if (PlayerCharacter.k().r() != null)
+                    {
+                        Network.a().au();
+                        MenuUI.b();
+                        Network.a().dn();
+                        PlayerCharacter.avb = true;
+                    }
+                    else if (PlayerCharacter.k().s() != null)
+                    {
+                        Network.a().au();
+                        Network.a().aq();
+                        PlayerCharacter.FusionReady = true;
+                        PlayerCharacter.avb = true;
+                        UiManager.@as();
+                        UiManager.ar();
+                        MenuUI.b();
+                    }
+                    else
+                    {
+                        int centerX = ((int) this.minX + (int) this.maxX) / 2;
+                        int bottomY = (int) this.maxY;
+                        PlayerCharacter.k().currentMovePoint = new cv(centerX, bottomY);
+                        PlayerCharacter.k().cdir = PlayerCharacter.k().ScreenX - PlayerCharacter.k().currentMovePoint.xEnd <= 0 ? 1 : -1;
+                        PlayerCharacter.k().endMovePointCommand = new MenuItem((string)null, (IValueSink)this, 2, (object)null);
+                    }
+                    break;
+            }
+        }
+    }

@@ -1,0 +1,861 @@
+using System;
+using UnityEngine;
+public partial class WorldScene : SceneBase, IStringSink
+{
+	public override void ff(Canvas a)
+	{
+		io = 0;
+		if (!kq)
+		{
+			return;
+		}
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58631), 1);
+		if (isFreez || (isUseFreez && global::DetailPanel.ahq == null))
+		{
+			dem++;
+			if (dem < 30 && dem >= 0 && global::UiManager.bne % 4 == 0 || ((dem >= 30 && dem <= 50 && global::UiManager.bne % 3 == 0) || dem > 50))
+			{
+				a.q(16777215);
+				a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+				if (dem > 50)
+				{
+					if (isUseFreez)
+					{
+						isUseFreez = false;
+						dem = 0;
+						if (activeRongThan)
+						{
+							this.bl(xR, yR);
+						}
+						else
+						{
+							this.bm();
+						}
+					}
+					this.de(a);
+					a.b(-CameraX, -CameraY);
+					a.b(0, global::UiManager.dj);
+					global::PlayerCharacter.k().ff(a);
+					global::Clock.aa(a);
+					ResetDrawOffset(a);
+					this.dg(a);
+					return;
+				}
+				return;
+			}
+		}
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58529), 1);
+		global::UiManager.aa(a);
+		if (isRongThanXuatHien || isFireWorks)
+		{
+			if (global::GameConfig.bd != 3)
+			{
+				this.ck(a);
+			}
+		}
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 57636), 1);
+		if (kr > 0)
+		{
+			a.b(-CameraX + WorldScene.ks[kr % WorldScene.ks.Length], -CameraY + WorldScene.kt[kr % WorldScene.kt.Length]);
+			kr--;
+		}
+		else
+		{
+			a.b(-CameraX, -CameraY);
+		}
+		if (isSuperPower)
+		{
+			int i = ((global::UiManager.bne % 3 == 0) ? 3 : -3);
+			a.b(i, 0);
+		}
+		global::au.t(a);
+		global::ax.e(a);
+		global::GameConfig.s(a);
+		global::GameConfig.u(a);
+		for (int j = 0; j < WorldScene.CharacterList.c(); j++)
+		{
+			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.d(j);
+			if (character.isMabuHold && global::GameConfig.ba == 128)
+			{
+				character.cr(a, character.ScreenX, character.ScreenY, 0);
+			}
+		}
+		if (global::PlayerCharacter.k().isMabuHold && global::GameConfig.ba == 128)
+		{
+			global::PlayerCharacter.k().cr(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY, 0);
+		}
+		this.cj(a, 2);
+		if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.bmh)
+		{
+			if (global::SceneBase.ta == 20)
+			{
+				a.af(WorldScene.hk, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.aen | global::Canvas.aeo);
+			}
+			else
+			{
+				a.af(WorldScene.hj, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.aen | global::Canvas.aeo);
+			}
+		}
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 62665), 1);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59531), 1);
+		global::au.w(a);
+		for (int k = 0; k < global::az.t.c(); k++)
+		{
+			((az)global::az.t.d(k)).ff(a);
+		}
+		for (int l = 0; l < global::Teleporter.Pool.c(); l++)
+		{
+			((Teleporter)global::Teleporter.Pool.d(l)).DrawFlag(a);
+		}
+		for (int m = 0; m < WorldScene.NpcList.c(); m++)
+		{
+			Npc npc = (Npc)WorldScene.NpcList.d(m);
+			if (npc.Hp > 0)
+			{
+				npc.cl(a);
+			}
+		}
+		for (int n = 0; n < WorldScene.NpcList.c(); n++)
+		{
+			((Npc)WorldScene.NpcList.d(n)).ff(a);
+		}
+		a.b(0, global::UiManager.dj);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60356), 1);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60199), 1);
+		for (int o = 0; o < WorldScene.CharacterList.c(); o++)
+		{
+			PlayerCharacter character = null;
+			try
+			{
+				character = (PlayerCharacter)WorldScene.CharacterList.d(o);
+			}
+			catch (Exception exception)
+			{
+				global::ErrorLog.c(global::StringDecoder.DecodeWithExpiry(string.Empty, 61306) + exception.ToString());
+			}
+			if (character != null)
+			{
+				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
+				{
+					if (character.isShadown)
+					{
+						character.cl(a);
+					}
+				}
+			}
+		}
+		global::PlayerCharacter.k().cl(a);
+		global::ax.f(a);
+		for (int p = 0; p < WorldScene.MobList.c(); p++)
+		{
+			((Mob)WorldScene.MobList.d(p)).ff(a);
+		}
+		for (int q = 0; q < global::Teleporter.Pool.c(); q++)
+		{
+			((Teleporter)global::Teleporter.Pool.d(q)).DrawBody(a);
+		}
+		for (int r = 0; r < WorldScene.CharacterList.c(); r++)
+		{
+			PlayerCharacter character = null;
+			try
+			{
+				character = (PlayerCharacter)WorldScene.CharacterList.d(r);
+			}
+			catch (Exception)
+			{
+			}
+			if (character != null)
+			{
+				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
+				{
+					character.ff(a);
+				}
+			}
+		}
+		global::PlayerCharacter.k().ff(a);
+		if (global::PlayerCharacter.k().skillPaint != null && global::PlayerCharacter.k().bx() != null && global::PlayerCharacter.k().indexSkill < global::PlayerCharacter.k().bx().Length)
+		{
+			global::PlayerCharacter.k().ct(a);
+			global::PlayerCharacter.k().bf(a);
+		}
+		for (int s = 0; s < WorldScene.CharacterList.c(); s++)
+		{
+			PlayerCharacter character = null;
+			try
+			{
+				character = (PlayerCharacter)WorldScene.CharacterList.d(s);
+			}
+			catch (Exception exception3)
+			{
+				global::ErrorLog.c(global::StringDecoder.DecodeWithExpiry(string.Empty, 58300) + exception3.ToString());
+			}
+			if (character != null)
+			{
+				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
+				{
+					if (character.skillPaint != null && character.bx() != null && character.indexSkill < character.bx().Length)
+					{
+						character.ct(a);
+						character.bf(a);
+					}
+				}
+			}
+		}
+		for (int t = 0; t < WorldScene.ItemList.c(); t++)
+		{
+			((ItemDrop)WorldScene.ItemList.d(t)).c(a);
+		}
+		a.b(0, -global::UiManager.dj);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
+		dn(a);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61047), 1);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61568), 1);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60885), 1);
+		this.ci(a);
+		this.cj(a, 3);
+		for (int u = 0; u < WorldScene.NpcList.c(); u++)
+		{
+			((Npc)WorldScene.NpcList.d(u)).d(a);
+		}
+		global::ax.g(a);
+		for (int v = 0; v < WorldScene.NpcList.c(); v++)
+		{
+			Npc npc = (Npc)WorldScene.NpcList.d(v);
+			if (npc.chatInfo != null && npc != null)
+			{
+				npc.chatInfo.b(a, npc.ScreenX, npc.ScreenY - npc.HeightOffset - global::UiManager.dj, npc.cdir);
+			}
+		}
+		for (int w = 0; w < WorldScene.CharacterList.c(); w++)
+		{
+			PlayerCharacter character = null;
+			try
+			{
+				character = (PlayerCharacter)WorldScene.CharacterList.d(w);
+			}
+			catch (Exception)
+			{
+			}
+			if (character != null && character.chatInfo != null)
+			{
+				character.chatInfo.b(a, character.ScreenX, character.ScreenY - character.HeightOffset, character.cdir);
+			}
+		}
+		if (global::PlayerCharacter.k().chatInfo != null)
+		{
+			global::PlayerCharacter.k().chatInfo.b(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().HeightOffset, global::PlayerCharacter.k().cdir);
+		}
+		global::au.u(a);
+		for (int x = 0; x < global::GameConfig.bm.c(); x++)
+		{
+			bs bgItem = (bs)global::GameConfig.bm.d(x);
+			if (bgItem.idImage != -1 && bgItem.layer > 3)
+			{
+				bgItem.g(a);
+			}
+		}
+		global::df.k(a);
+		if (global::GameConfig.ba == 120)
+		{
+			if (percentMabu != 100)
+			{
+				int lv = percentMabu * global::Canvas.ap(WorldScene.im) / 100;
+				a.af(WorldScene.im, global::GameConfig.blq / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
+				a.f(global::GameConfig.blq / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, lv, 10);
+				a.af(WorldScene.ij, global::GameConfig.blq / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
+				a.f(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+			}
+			if (mabuEff)
+			{
+				tMabuEff++;
+				if (global::UiManager.bne % 3 == 0)
+				{
+					global::ax.a(new Effect(19, global::Logger.q(global::GameConfig.blq / 2 - 50, global::GameConfig.blq / 2 + 50), 340, 2, 1, -1));
+				}
+				if (global::UiManager.bne % 15 == 0)
+				{
+					global::ax.a(new Effect(18, global::Logger.q(global::GameConfig.blq / 2 - 5, global::GameConfig.blq / 2 + 5), global::Logger.q(300, 320), 2, 1, -1));
+				}
+				if (tMabuEff == 100)
+				{
+					this.bh(global::GameConfig.blq / 2, 300);
+				}
+				if (tMabuEff == 110)
+				{
+					tMabuEff = 0;
+					mabuEff = false;
+				}
+			}
+		}
+		global::au.g(a);
+		bool flag = true;
+		for (int y = 0; y < global::au.agm.c(); y++)
+		{
+			if (((au)global::au.agm.d(y)).typeEff == 0)
+			{
+				flag = false;
+				break;
+			}
+		}
+		if (global::Canvas.afd <= 1 || Main.abu || Main.abv)
+		{
+			flag = false;
+		}
+		if (flag && !isRongThanXuatHien)
+		{
+			int num = global::GameConfig.blq / (global::Canvas.ap(global::GameConfig.cn) + 50);
+			if (num <= 0)
+			{
+				num = 1;
+			}
+			if (global::GameConfig.bls != 28)
+			{
+				for (int z = 0; z < num; z++)
+				{
+					int num2 = 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2;
+					int num3 = -20;
+					int num4 = global::Canvas.ap(global::GameConfig.cn);
+					if (num2 + num4 >= WorldScene.CameraX && num2 <= WorldScene.CameraX + global::UiManager.bnk && num3 + global::Canvas.aq(global::GameConfig.cn) >= WorldScene.CameraY && num3 <= WorldScene.CameraY + global::UiManager.bnl)
+					{
+						a.af(global::GameConfig.cn, 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2, num3, 0);
+					}
+				}
+			}
+		}
+		global::Clock.aa(a);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58662), 1);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 63537), 1);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59189), 1);
+		this.DrawOffscreenArrow(a);
+		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 57796), 1);
+		if (!WorldScene.HideHud && WorldScene.kl == 1 && !global::UiManager.bny.isShow)
+		{
+			this.de(a);
+		}
+		ResetDrawOffset(a);
+		if (!WorldScene.HideHud)
+		{
+			global::AutomationController.DrawInfoOverlay(a);
+			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58016), 1);
+			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61376), 1);
+			a.b(-a.d(), -a.e());
+			if (global::GameConfig.ba == 128 || global::GameConfig.ba == 127)
+			{
+				if (WorldScene.ow != 0)
+				{
+					int num5 = 30;
+					int num6 = 200;
+					a.q(0);
+					a.p(num5 - 27, num6 - 112, 54, 8);
+					a.q(16711680);
+					a.f(num5 - 25, num6 - 110, WorldScene.ow, 4);
+					a.p(num5 - 25, num6 - 110, 50, 4);
+					a.f(0, 0, 3000, 3000);
+					global::ColorCodes.aej.l(a, global::StringDecoder.DecodeWithExpiry(string.Empty, 63358), num5, num6 - 112 + 10, 2, global::ColorCodes.aa);
+				}
+			}
+			if (global::PlayerCharacter.k().isFusion)
+			{
+				global::PlayerCharacter.k().tFusion++;
+				if (global::UiManager.bne % 3 == 0)
+				{
+					a.q(16777215);
+					a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+				}
+				if (global::PlayerCharacter.k().tFusion >= 100)
+				{
+					global::PlayerCharacter.k().ClearFusion();
+				}
+			}
+			for (int aa = 0; aa < WorldScene.CharacterList.c(); aa++)
+			{
+				PlayerCharacter character = null;
+				try
+				{
+					character = (PlayerCharacter)WorldScene.CharacterList.d(aa);
+				}
+				catch (Exception)
+				{
+				}
+				if (character != null && character.isFusion && global::PlayerCharacter.db(character))
+				{
+					character.tFusion++;
+					if (global::UiManager.bne % 3 == 0)
+					{
+						a.q(16777215);
+						a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+					}
+					if (character.tFusion >= 100)
+					{
+						character.ClearFusion();
+					}
+				}
+			}
+			global::UiManager.boi.j(a);
+			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61633), 1);
+			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 57597), 1);
+			ResetDrawOffset(a);
+			this.dg(a);
+			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 63242), 1);
+			ResetDrawOffset(a);
+			if (global::UiManager.bmh && global::UiManager.bmi)
+			{
+				this.DrawMenuButton(a);
+			}
+			ResetDrawOffset(a);
+			this.et(a);
+			if (!global::UiManager.bny.isShow && global::UiManager.boc == null && global::DetailPanel.ahq == null && global::DetailPanel.ahr == null && global::UiManager.bnw.Equals(WorldScene.Instance))
+			{
+				base.ff(a);
+				if (global::SceneBase.tb == 1 && this.cmdMenu != null)
+				{
+					a.af(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, 3);
+				}
+			}
+			ResetDrawOffset(a);
+			int start = 100 + ((global::PlayerCharacter.aue.c() == 0) ? 0 : WorldScene.StatusIcons.c() * 12);
+			if (global::PlayerCharacter.k().clan != null)
+			{
+				int num7 = 0;
+				int num8 = 0;
+				int num9 = (global::UiManager.bnl - 100 - 60) / 12;
+				for (int i2 = 0; i2 < WorldScene.CharacterList.c(); i2++)
+				{
+					PlayerCharacter member = (PlayerCharacter)WorldScene.CharacterList.d(i2);
+					if (member.clanID != -1 && member.clanID == global::PlayerCharacter.k().clan.ID)
+					{
+						if (member.bz() && member.ScreenX < global::PlayerCharacter.k().ScreenX)
+						{
+							int num10 = num9;
+							if (global::PlayerCharacter.aue.c() != 0)
+							{
+								num10 -= WorldScene.StatusIcons.c();
+							}
+							if (num7 <= num10)
+							{
+								global::ColorCodes.an.l(a, member.cName, 20, start - 12 + num7 * 12, global::ColorCodes.adk, global::ColorCodes.ak);
+								member.ch(a, 10, start + num7 * 12 - 5);
+								num7++;
+							}
+						}
+						else if (member.bz() && member.ScreenX > global::PlayerCharacter.k().ScreenX && num8 <= num9)
+						{
+							global::ColorCodes.an.l(a, member.cName, global::UiManager.bnk - 25, start - 12 + num8 * 12, global::ColorCodes.adl, global::ColorCodes.ak);
+							member.ch(a, global::UiManager.bnk - 15, start + num8 * 12 - 5);
+							num8++;
+						}
+					}
+				}
+			}
+			global::ChatField.d().k(a);
+			if (WorldScene.jm && !global::UiManager.bny.isShow && global::UiManager.bne % 4 == 0)
+			{
+				a.af(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.aes | global::Canvas.aen);
+			}
+			if (this.isSuperPower)
+			{
+				this.dxPower += 5;
+				if (this.tPower >= 0)
+				{
+					this.tPower += this.dxPower;
+				}
+				global::Logger.h(global::StringDecoder.DecodeWithExpiry(string.Empty, 59176) + this.xPower);
+				if (this.tPower < 0)
+				{
+					this.tPower--;
+					if (this.tPower == -20)
+					{
+						this.isSuperPower = false;
+						this.tPower = 0;
+						this.dxPower = 0;
+					}
+				}
+				else
+				{
+					if ((this.xPower - this.tPower > 0 || this.tPower < global::GameConfig.blq) && this.tPower > 0)
+					{
+						a.q(16777215);
+						if (!global::UiManager.bme)
+						{
+							a.az(0, 0, global::UiManager.bnk, global::UiManager.bnl, 0, 0);
+						}
+						else
+						{
+							a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+						}
+					}
+					else
+					{
+						this.tPower = -1;
+					}
+				}
+			}
+			for (int i3 = 0; i3 < global::PlayerCharacter.aue.c(); i3++)
+			{
+				((cp)global::PlayerCharacter.aue.d(i3)).h(a, this.cmdMenu.x + 32 + i3 * 24, 55);
+			}
+			for (int i4 = 0; i4 < WorldScene.StatusIcons.c(); i4++)
+			{
+				((cp)WorldScene.StatusIcons.d(i4)).i(a, this.cmdMenu.x + ((global::PlayerCharacter.aue.c() == 0) ? 25 : 5), ((global::PlayerCharacter.aue.c() == 0) ? 45 : 90) + i4 * 12);
+			}
+			this.DrawWinNumbers(a);
+			if (global::AppSettings.CurrentMode == 1)
+			{
+				long totalSeconds = global::Clock.m() + iy;
+				global::ColorCodes.aej.l(a, global::Format.i(totalSeconds), 10, global::UiManager.bnl - 65, 0, global::ColorCodes.aa);
+			}
+			if (!this.oy.Equals(string.Empty))
+			{
+				for (int i5 = 0; i5 < this.bbe.Length; i5++)
+				{
+					global::ColorCodes.aej.l(a, this.bbe[i5], 5, 85 + i5 * 18, 0, global::ColorCodes.aa);
+				}
+			}
+		}
+	}
+	private void DrawWinNumbers(Canvas a)
+	{
+		if (this.@or == 0)
+		{
+			return;
+		}
+		string text = string.Empty;
+		for (int i = 0; i < this.winnumber.Length; i++)
+		{
+			text = text + this.randomNumber[i] + global::StringDecoder.DecodeWithExpiry(string.Empty, 62350);
+		}
+		global::df.g(a, 20, 45, 95, 35, 16777215, false);
+		global::ColorCodes.aa.h(a, global::AppSettings.j, 68, 50, 2);
+		global::ColorCodes.aa.h(a, text + string.Empty, 68, 65, 2);
+	}
+	private void HandleFocusClick(ICounter a)
+	{
+		if (a == null)
+		{
+			return;
+		}
+		if (this.ku <= 0)
+		{
+			this.ku = 10;
+			int num = a.GetFirst();
+			int num2 = global::Logger.w(global::PlayerCharacter.k().ScreenX - num);
+			int num3;
+			if (num2 <= 80)
+			{
+				num3 = 1;
+			}
+			else if (num2 > 80 && num2 <= 200)
+			{
+				num3 = 2;
+			}
+			else if (num2 > 200 && num2 <= 400)
+			{
+				num3 = 3;
+			}
+			else
+			{
+				num3 = 4;
+			}
+			global::Logger.h(global::StringDecoder.DecodeWithExpiry(string.Empty, 59797) + num3);
+			if (a.Equals(global::PlayerCharacter.k().mobFocus) || (a.Equals(global::PlayerCharacter.k().charFocus) && global::PlayerCharacter.k().CanAttack(global::PlayerCharacter.k().charFocus)))
+			{
+				global::PacketSender.a(135, a.GetFirst(), a.GetSecond(), num3);
+			}
+			else if (a.Equals(global::PlayerCharacter.k().npcFocus) || a.Equals(global::PlayerCharacter.k().itemFocus) || a.Equals(global::PlayerCharacter.k().charFocus))
+			{
+				global::PacketSender.a(136, a.GetFirst(), a.GetSecond(), num3);
+			}
+		}
+	}
+	private void ProcessClickMove()
+	{
+		if (this.ku > 0)
+		{
+			this.ku--;
+		}
+		if (this.clickMoving)
+		{
+			this.clickMoving = false;
+			ICounter target = this.av(this.clickX, this.clickY);
+			if (target == null || (target.Equals(global::PlayerCharacter.k().npcFocus) && global::GameConfig.ba == 51))
+			{
+				global::PacketSender.a(134, this.clickX, this.clickY + global::UiManager.dj / 2, 3);
+			}
+		}
+	}
+	private void DrawTaskArrows(Canvas a)
+	{
+		TaskData taskMaint = global::PlayerCharacter.k().taskMaint;
+		if (taskMaint != null && taskMaint.taskId == 0 && ((taskMaint.index != 1 && taskMaint.index < 6) || taskMaint.index == 0))
+		{
+			return;
+		}
+		for (int i = 0; i < global::GameConfig.bk.c(); i++)
+		{
+			TownPortal portal = (TownPortal)global::GameConfig.bk.d(i);
+			if (portal.minY == 0 || portal.maxY >= global::GameConfig.blr - 24)
+			{
+				if (portal.maxY <= global::GameConfig.blr / 2)
+				{
+					int num = portal.minX + (portal.maxX - portal.minX) / 2;
+					int num2 = portal.minY + (portal.maxY - portal.minY) / 2 + this.runArrow;
+					if (global::UiManager.bmh)
+					{
+						num2 = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
+					}
+					a.x(WorldScene.kv, 0, 0, 13, 16, 6, num, num2, global::fx.g);
+				}
+				else
+				{
+					if (portal.minY >= global::GameConfig.blr / 2)
+					{
+						a.x(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::fx.g);
+					}
+				}
+			}
+			else
+			{
+				if (portal.minX >= 0 && portal.minX < 24)
+				{
+					if (!global::UiManager.bmh)
+					{
+						a.x(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::fx.g);
+					}
+					else
+					{
+						a.x(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::fx.g);
+					}
+				}
+				else
+				{
+					if (portal.minX <= global::GameConfig.blo * 24 && portal.minX >= global::GameConfig.blo * 24 - 48)
+					{
+						if (!global::UiManager.bmh)
+						{
+							a.x(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::fx.g);
+						}
+						else
+						{
+							a.x(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::fx.g);
+						}
+					}
+					else
+					{
+						a.x(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::fx.g);
+					}
+				}
+			}
+		}
+	}
+	public static Npc FindNpcByTemplate(short a)
+	{
+		for (int i = 0; i < WorldScene.NpcList.c(); i++)
+		{
+			Npc npc = (Npc)WorldScene.NpcList.d(i);
+			if (npc.template.npcTemplateId == a)
+			{
+				return npc;
+			}
+		}
+		return null;
+	}
+	public static PlayerCharacter FindCharacterById(int a)
+	{
+		for (int i = 0; i < WorldScene.CharacterList.c(); i++)
+		{
+			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.d(i);
+			if (character.charID == a)
+			{
+				return character;
+			}
+		}
+		return null;
+	}
+	public static Mob GetMobByIndex(sbyte a)
+	{
+		return (Mob)WorldScene.MobList.d(a);
+	}
+	public static Mob FindMobById(int a)
+	{
+		for (int i = 0; i < WorldScene.MobList.c(); i++)
+		{
+			Mob mob = (Mob)WorldScene.MobList.d(i);
+			if (mob.mobId == a)
+			{
+				return mob;
+			}
+		}
+		return null;
+	}
+	public static Npc FindNpcOfCurrentType()
+	{
+		for (int i = 0; i < WorldScene.NpcList.c(); i++)
+		{
+			Npc npc = (Npc)WorldScene.NpcList.d(i);
+			if (npc.template.npcTemplateId == global::WorldScene.ea())
+			{
+				return npc;
+			}
+		}
+		return null;
+	}
+	private void DrawOffscreenArrow(Canvas a)
+	{
+		try
+		{
+			DetailPanel panel = global::DetailPanel.ahq;
+			if (panel == null)
+			{
+				sbyte b = global::WorldScene.ea();
+				int num = b;
+				int num2 = -1;
+				if (num != num2)
+				{
+					Npc closest = null;
+					for (int i = 0; i < global::WorldScene.NpcList.c(); i++)
+					{
+						Npc npc = (Npc)global::WorldScene.NpcList.d(i);
+						if (npc.template.npcTemplateId == num)
+						{
+							if (closest == null)
+							{
+								closest = npc;
+							}
+							else
+							{
+								if (global::Logger.w(npc.ScreenX - global::PlayerCharacter.k().ScreenX) < global::Logger.w(closest.ScreenX - global::PlayerCharacter.k().ScreenX))
+								{
+									closest = npc;
+								}
+							}
+						}
+					}
+					if (closest != null)
+					{
+						if (closest.statusMe != 15 && (closest.ScreenX <= global::WorldScene.CameraX || closest.ScreenX >= global::WorldScene.CameraX + global::WorldScene.ViewWidth || closest.ScreenY <= global::WorldScene.CameraY || closest.ScreenY >= global::WorldScene.CameraY + global::WorldScene.ViewHeight) && global::UiManager.bne % 10 >= 5)
+						{
+							int num3 = closest.ScreenX - global::PlayerCharacter.k().ScreenX;
+							int num4 = closest.ScreenY - global::PlayerCharacter.k().ScreenY;
+							int num5 = 0;
+							int num6 = 0;
+							int num7 = 0;
+							if (num3 > 0 && num4 >= 0)
+							{
+								if (global::Logger.w(num3) >= global::Logger.w(num4))
+								{
+									num5 = global::WorldScene.ViewWidth - 10;
+									num6 = global::WorldScene.ViewHeight / 2 + 30;
+									if (global::UiManager.bmh)
+									{
+										num6 = global::WorldScene.ViewHeight / 2 + 10;
+									}
+									num7 = 0;
+								}
+								else
+								{
+									num5 = global::WorldScene.ViewWidth / 2;
+									num6 = global::WorldScene.ViewHeight - 10;
+									num7 = 5;
+								}
+							}
+							else
+							{
+								if (num3 >= 0 && num4 < 0)
+								{
+									if (global::Logger.w(num3) >= global::Logger.w(num4))
+									{
+										num5 = global::WorldScene.ViewWidth - 10;
+										num6 = global::WorldScene.ViewHeight / 2 + 30;
+										if (global::UiManager.bmh)
+										{
+											num6 = global::WorldScene.ViewHeight / 2 + 10;
+										}
+										num7 = 0;
+									}
+									else
+									{
+										num5 = global::WorldScene.ViewWidth / 2;
+										num6 = 10;
+										num7 = 6;
+									}
+								}
+							}
+							if (num3 < 0 && num4 >= 0)
+							{
+								if (global::Logger.w(num3) >= global::Logger.w(num4))
+								{
+									num5 = 10;
+									num6 = global::WorldScene.ViewHeight / 2 + 30;
+									if (global::UiManager.bmh)
+									{
+										num6 = global::WorldScene.ViewHeight / 2 + 10;
+									}
+									num7 = 3;
+								}
+								else
+								{
+									num5 = global::WorldScene.ViewWidth / 2;
+									num6 = global::WorldScene.ViewHeight - 10;
+									num7 = 5;
+								}
+							}
+							else
+							{
+								if (num3 <= 0 && num4 < 0)
+								{
+									if (global::Logger.w(num3) >= global::Logger.w(num4))
+									{
+										num5 = 10;
+										num6 = global::WorldScene.ViewHeight / 2 + 30;
+										if (global::UiManager.bmh)
+										{
+											num6 = global::WorldScene.ViewHeight / 2 + 10;
+										}
+										num7 = 3;
+									}
+									else
+									{
+										num5 = global::WorldScene.ViewWidth / 2;
+										num6 = 10;
+										num7 = 6;
+									}
+								}
+							}
+							ResetDrawOffset(a);
+							a.x(global::WorldScene.kv, 0, 0, 13, 16, num7, num5, num6, global::fx.g);
+						}
+					}
+				}
+			}
+		}
+		catch (Exception ex)
+		{
+			global::ErrorLog.c(global::StringDecoder.DecodeWithExpiry(string.Empty, 60676) + ex.ToString());
+		}
+	}
+	public static void ResetDrawOffset(Canvas a)
+	{
+		a.b(-a.d(), -a.e());
+		a.f(0, -200, global::UiManager.bnk, 200 + global::UiManager.bnl);
+	}
+	private void DrawMenuButton(Canvas a)
+	{
+		if (this.dt())
+		{
+			return;
+		}
+		ResetDrawOffset(a);
+		if (global::GameConfig.d() || this.df())
+		{
+			return;
+		}
+		if (global::SceneBase.ta == 15 || global::SceneBase.tb == 15)
+		{
+			a.af((!Main.abw) ? WorldScene.hk : WorldScene.ir, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
+		}
+		else
+		{
+			a.af((!Main.abw) ? WorldScene.hj : WorldScene.iq, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
+		}
+	}
+}

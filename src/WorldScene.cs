@@ -1,0 +1,519 @@
+using System;
+
+public partial class WorldScene : SceneBase, IStringSink {
+
+    private void HandleTouch() {
+		if (dt()) {
+            return;
+        }
+		global::SceneBase.ta = -1;
+		if (global::UiManager.bmi) {
+			if (global::UiManager.ap(0, 0, 60, 50) && global::UiManager.bms && global::UiManager.bmt) {
+				if (global::PlayerCharacter.k().cmdMenu != null) {
+					global::PlayerCharacter.k().cmdMenu.b();
+				}
+				global::PlayerCharacter.k().currentMovePoint = null;
+				global::UiManager.bz();
+				flareFindFocus = true;
+				kd = 5;
+				return;
+			}
+			if (Main.abw) {
+				by();
+			}
+			if (!global::GameConfig.d() && global::UiManager.ap(kx, ky, 34, 34)) {
+				global::SceneBase.ta = 15;
+				global::UiManager.ef = false;
+				isPointerDowning = false;
+				if (global::UiManager.bms && global::UiManager.bmt) {
+					global::ChatField.d().strChat = global::StringDecoder.DecodeWithExpiry("", 57560);
+					global::ChatField.d().tfChat.name = global::StringDecoder.DecodeWithExpiry("", 58465);
+					global::ChatField.d().f(this, string.Empty);
+					global::EffectPlayer.b().af();
+					global::PlayerCharacter.k().currentMovePoint = null;
+					global::UiManager.bz();
+					return;
+				}
+			}
+			if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.ap(global::PlayerCharacter.k().cmdMenu.x - 17, global::PlayerCharacter.k().cmdMenu.y - 17, 34, 34)) {
+				global::SceneBase.ta = 20;
+				global::UiManager.ef = false;
+				isPointerDowning = false;
+				if (global::UiManager.bms && global::UiManager.bmt) {
+					global::UiManager.bz();
+					global::PlayerCharacter.k().cmdMenu.b();
+					return;
+				}
+			}
+			eo();
+			if ((@is != 0 ? global::UiManager.ap(lf, lg, 34, 34) : global::UiManager.ap(lf, lg, 40, 40)) && global::PlayerCharacter.k().statusMe != 14 && mobCapcha == null) {
+				global::SceneBase.ta = 10;
+				global::UiManager.ef = false;
+				isPointerDowning = false;
+				if (global::UiManager.bms && global::UiManager.bmt) {
+					global::UiManager.bmo[10] = true;
+					bool released = false;
+					global::UiManager.bmt = released;
+					global::UiManager.ef = released;
+					global::UiManager.bms = released;
+				}
+			}
+		}
+		if (mobCapcha != null) {
+			bw();
+		} else if (bar) {
+			if (br()) {
+				return;
+			}
+            keyTouchSkill = -1;
+            if (global::UiManager.ap(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, iv.Length * ix, ix) || !global::UiManager.bmi && global::UiManager.ap(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, ix, iv.Length * ix)) {
+                global::UiManager.ef = false;
+                isPointerDowning = false;
+				int slot = (global::UiManager.bmz - (bbc + lj[0] - ix / 2 + 12)) / ix;
+                keyTouchSkill = slot;
+				if (global::UiManager.bms && global::UiManager.bmt) {
+					bool released = false;
+					global::UiManager.bmt = released;
+					global::UiManager.ef = released;
+					global::UiManager.bms = released;
+					jy = slot;
+					if (azv < 0) {
+						azv = 0;
+					}
+					if (!Main.abw) {
+						if (jy > iv.Length - 1) {
+							jy = iv.Length - 1;
+						}
+                    } else if (jy > iu.Length - 1) {
+						jy = iu.Length - 1;
+					}
+                    Skill skill;
+                    if (!Main.abw) {
+                        skill = iv[jy];
+                    } else {
+                        skill = iu[jy];
+                    }
+					if (skill != null) {
+						this.bs(skill, true);
+					}
+                }
+            }
+        }
+        if (global::UiManager.bmt) {
+            if (global::UiManager.bmq[1] || global::UiManager.bmq[(!Main.abw ? 2 : 21)] || global::UiManager.bmq[3] || global::UiManager.bmq[(!Main.abw ? 4 : 23)] || global::UiManager.bmq[(!Main.abw ? 6 : 24)]) {
+				global::UiManager.bmt = false;
+            }
+            global::UiManager.bmq[1] = false;
+            global::UiManager.bmq[(!Main.abw ? 2 : 21)] = false;
+            global::UiManager.bmq[3] = false;
+            global::UiManager.bmq[(!Main.abw ? 4 : 23)] = false;
+			global::UiManager.bmq[(!Main.abw ? 6 : 24)] = false;
+		}
+    }
+
+	public void Jump() {
+        PlayerCharacter player = global::PlayerCharacter.k();
+        player.cvy = -10;
+        global::PlayerCharacter.k().statusMe = 3;
+        global::PlayerCharacter.k().SkillCharge = 0;
+    }
+
+    public void JumpSideways(int speedX) {
+        if (global::PlayerCharacter.k().ScreenX - global::PlayerCharacter.k().cxSend == 0 && global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().cySend == 0) {
+            global::PlayerCharacter.k().cvy = -10;
+        } else {
+            global::Network.a().au();
+            global::PlayerCharacter.k().cvy = -10;
+        }
+
+        global::PlayerCharacter.k().cvx = speedX;
+        global::PlayerCharacter.k().statusMe = 3;
+        global::PlayerCharacter.k().SkillCharge = 0;
+    }
+
+    public void UpdateCinemaBars() {
+        if (!this.azf) {
+            return;
+        }
+        if (this.azc > -3) {
+            this.azc -= 4;
+        } else {
+            this.azc = -2;
+        }
+
+        if (this.azd < global::UiManager.bnl + 3) {
+            this.azd += 4;
+        } else {
+            this.azd = global::UiManager.bnl + 2;
+        }
+
+        if (this.azc <= -2 && this.azd >= global::UiManager.bnl + 2) {
+            this.azf = false;
+        }
+    }
+
+	public void Prepare() {
+	}
+
+	public void PreUpdate() {
+	}
+
+    public void UpdateNumberRoll() {
+        if (@or == 0) {
+            return;
+        }
+        kj = global::Clock.m();
+        if (kj - ki > 1000L) {
+            ki = global::Clock.m();
+            ++kk;
+        }
+
+        int i;
+        if (kk > 20) {
+            for (i = 0; i < this.winnumber.Length; ++i) {
+                this.randomNumber[i] = this.winnumber[i];
+            }
+
+            --this.@or;
+            if (this.@or == 0) {
+                this.oy = string.Empty;
+                ie.i(this.oq, 0);
+                kk = 0;
+            }
+
+            return;
+        }
+
+        if (this.moveIndex > this.winnumber.Length - 1) {
+            --this.@or;
+            if (this.@or == 0) {
+                this.oy = string.Empty;
+                ie.i(this.oq, 0);
+            }
+
+            return;
+        }
+
+        if (this.moveIndex < this.randomNumber.Length) {
+            if (this.tMove[this.moveIndex] == 15) {
+                if (this.randomNumber[this.moveIndex] == this.winnumber[this.moveIndex] - 1) {
+                    this.delayMove[this.moveIndex] = 10;
+                }
+
+                if (this.randomNumber[this.moveIndex] == this.winnumber[this.moveIndex]) {
+                    this.tMove[this.moveIndex] = -1;
+                    ++this.moveIndex;
+                }
+            } else if (global::UiManager.bne % 5 == 0) {
+                ++this.tMove[this.moveIndex];
+            }
+        }
+
+        for (i = 0; i < this.winnumber.Length; ++i) {
+            if (this.tMove[i] != -1) {
+                ++this.moveCount[i];
+                if (this.moveCount[i] > this.tMove[i] + this.delayMove[i]) {
+                    this.moveCount[i] = 0;
+                    ++this.randomNumber[i];
+                    if (this.randomNumber[i] >= 10) {
+                        this.randomNumber[i] = 0;
+                    }
+                }
+            }
+        }
+    }
+
+    public override void fe() {
+        if (global::UiManager.bmo[16]) {
+            global::UiManager.bmo[16] = false;
+            global::PlayerCharacter.k().df();
+        }
+
+        if (global::UiManager.bmo[13] && !global::UiManager.bny.isShow) {
+            global::UiManager.bmo[13] = false;
+            global::PlayerCharacter.k().df();
+        }
+
+        if (global::UiManager.bmo[17]) {
+            global::UiManager.bmo[17] = false;
+            global::PlayerCharacter.k().cy();
+            if (global::PlayerCharacter.k().itemFocus != null) {
+                this.bq();
+            }
+        }
+
+
+		if (global::UiManager.bne % 100 == 0 && global::GameConfig.ba == 137) {
+			kr = 30;
+		}
+
+		UpdateNumberRoll();
+		global::Clock.i();
+		global::dt.k();
+
+        try {
+            if (global::NetworkState.oz) {
+                global::NetworkState.oz = false;
+            }
+
+            if (baj == 1) {
+                kf = global::Clock.m();
+            }
+
+            if (baj == 100) {
+                baj = 0;
+                kg = global::Clock.m();
+                int seconds = (int)(kg - kf) / 1000;
+                global::Network.a().at(seconds);
+            }
+
+            if (azb > 0) {
+                --azb;
+                if (azb == 0) {
+                    global::CharacterPacketHandler.apv = false;
+                }
+            }
+
+            this.PreUpdate();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 60001), 0);
+            this.aj();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 61758), 0);
+            global::ChatField.d().i();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59269), 0);
+
+            int i;
+            for (i = 0; i < CharacterList.c(); ++i) {
+                ((PlayerCharacter)CharacterList.d(i)).fe();
+            }
+
+            for (i = 0; i < global::Teleporter.Pool.c(); ++i) {
+                ((Teleporter)global::Teleporter.Pool.d(i)).Update();
+            }
+
+            global::PlayerCharacter.k().fe();
+            if (popUpYesNo != null) {
+                popUpYesNo.c();
+            }
+
+            global::ax.i();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
+
+            for (i = 0; i < MobList.c(); ++i) {
+                ((Mob)MobList.d(i)).fe();
+            }
+
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62515), 0);
+
+            for (i = 0; i < NpcList.c(); ++i) {
+                ((Npc)NpcList.d(i)).fe();
+            }
+
+            this.jx = iv.Length;
+
+            for (i = iv.Length - 1; i >= 0; --i) {
+                if (iv[i] != null) {
+                    this.jx = i + 1;
+                    break;
+                }
+
+                --this.jx;
+            }
+
+            if (this.jx == 1 && global::UiManager.bmh) {
+                bbc = -200;
+            } else if (bbc < 0) {
+                ai();
+            }
+
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 58134), 0);
+            global::UiManager.c().bs();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
+            dj();
+            global::df.l();
+            dm();
+            dq();
+            global::UiManager.u();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 58566), 0);
+            ProcessClickMove();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59735), 0);
+
+            for (i = 0; i < ItemList.c(); ++i) {
+                ((ItemDrop)ItemList.d(i)).b();
+            }
+
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
+
+            for (i = global::az.q.c() - 1; i >= 0; --i) {
+                global::az.p.i(global::az.q.d(i));
+                global::az.q.h(i);
+            }
+
+            for (i = 0; i < global::az.p.c(); ++i) {
+                ((global::az)global::az.p.d(i)).fe();
+            }
+
+            for (i = 0; i < global::az.r.c(); ++i) {
+                ((global::az)global::az.r.d(i)).fe();
+            }
+
+            for (i = 0; i < global::az.s.c(); ++i) {
+                ((global::az)global::az.s.d(i)).fe();
+            }
+
+            for (i = 0; i < global::az.t.c(); ++i) {
+                ((global::az)global::az.t.d(i)).fe();
+            }
+
+            for (i = 0; i < global::az.o.c(); ++i) {
+                ((global::az)global::az.o.d(i)).fe();
+            }
+
+            global::au.x();
+            ie.g();
+            ig.g();
+            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
+            if (gd != null && !gd.Equals(global::PlayerCharacter.k())) {
+                gd.fe();
+            }
+
+            ++this.runArrow;
+            if (this.runArrow > 3) {
+                this.runArrow = 0;
+            }
+
+            int step;
+            if (this.isInjureHp) {
+                ++this.twHp;
+                if (this.twHp == 20) {
+                    this.twHp = 0;
+                    this.isInjureHp = false;
+                }
+            } else if (this.dHP > global::PlayerCharacter.k().Hp) {
+                step = (this.dHP - global::PlayerCharacter.k().Hp) >> 1;
+                if (step < 1) {
+                    step = 1;
+                }
+
+                this.dHP -= step;
+            } else {
+                this.dHP = global::PlayerCharacter.k().Hp;
+            }
+
+            if (this.isInjureMp) {
+                ++this.twMp;
+                if (this.twMp == 20) {
+                    this.twMp = 0;
+                    this.isInjureMp = false;
+                }
+            } else if (this.dMP > global::PlayerCharacter.k().Mp) {
+                step = (this.dMP - global::PlayerCharacter.k().Mp) >> 1;
+                if (step < 1) {
+                    step = 1;
+                }
+
+                this.dMP -= step;
+            } else {
+                this.dMP = global::PlayerCharacter.k().Mp;
+            }
+
+            if (this.tMenuDelay > 0) {
+                --this.tMenuDelay;
+            }
+
+            if (this.IsSummoningDragon()) {
+                int offset = 100;
+                for (; this.yR - offset < CameraY; --CameraY) ;
+            }
+
+            for (i = 0; i < global::PlayerCharacter.aue.c(); ++i) {
+                ((cp)global::PlayerCharacter.aue.d(i)).j();
+            }
+            for (i = 0; i < StatusIcons.c(); ++i) {
+                ((cp)StatusIcons.d(i)).j();
+            }
+
+            eu();
+        } catch (Exception) {
+        }
+
+        if (global::UiManager.bne % 4000 == 1000) {
+            bbf();
+        }
+	}
+
+	public void Cleanup() {
+	}
+
+    public bool IsSummoningDragon() {
+        return this.isMeCallRongThan;
+    }
+
+    public void DrawOverlays(Canvas canvas) {
+        int i;
+        for (i = 0; i < global::az.p.c(); ++i) {
+            az overlay = (az)global::az.p.d(i);
+            if (!(overlay is global::DetailPanel)) {
+                overlay.ff(canvas);
+            }
+        }
+
+        if (!global::UiManager.bme) {
+            for (int j = 0; j < global::az.s.c(); ++j) {
+                ((global::az)global::az.s.d(j)).ff(canvas);
+            }
+        }
+
+        for (i = 0; i < global::az.r.c(); ++i) {
+            ((global::az)global::az.r.d(i)).ff(canvas);
+        }
+    }
+
+    public void DrawBackgroundLayer(Canvas canvas, int layer) {
+        for (int i = 0; i < global::GameConfig.bm.c(); i++) {
+            bs tile = (bs)global::GameConfig.bm.d(i);
+            if (tile.idImage != -1 && tile.layer == layer) {
+                tile.g(canvas);
+            }
+        }
+
+        if (global::GameConfig.ba == 48 && layer == 3 && !global::UiManager.bme && global::UiManager.boo != null && global::UiManager.boo[0] != 0) {
+            for (int x = 0; x < (global::GameConfig.blq / global::UiManager.boo[0]) + 1; x++) {
+                canvas.af(global::UiManager.bok[0], x * global::UiManager.boo[0], (global::GameConfig.blr - global::UiManager.bop[0]) - 70, 0);
+            }
+        }
+    }
+
+	public void DrawFullscreenImage(Canvas canvas) {
+		if (global::UiManager.bme) {
+			return;
+		}
+		canvas.au(jr, 0, 0, global::UiManager.bnk, global::UiManager.bnl);
+    }
+
+    public void DrawCaptcha(Canvas canvas) {
+        global::ct.b(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
+        canvas.b(-canvas.d(), -canvas.e());
+        if (global::UiManager.bnx.showMenu) {
+            return;
+        }
+        if (global::UiManager.bny.isShow) {
+            return;
+        }
+        if (global::DetailPanel.ahq != null) {
+            return;
+        }
+        if (global::UiManager.bmh) {
+            for (int i = 0; i < strCapcha.Length; i++) {
+                int x = (global::UiManager.bnk - (strCapcha.Length * kp)) / 2 + (i * kp) + (kp / 2);
+                if (keyCapcha[i] == -1) {
+                    canvas.af(km, x, global::UiManager.bnl - 25, 3);
+                    global::ColorCodes.aa.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.bnl - 30, 2);
+                } else {
+                    canvas.af(kn, x, global::UiManager.bnl - 25, 3);
+                    global::ColorCodes.ab.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.bnl - 30, 2);
+                }
+            }
+        }
+    }
+}
