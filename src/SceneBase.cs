@@ -1,0 +1,10 @@
+public class SceneBase
+{
+	public virtual void fe()
+	{
+	}
+
+	public virtual void ff(Canvas a)
+	{
+	}
+}

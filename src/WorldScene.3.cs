@@ -1,0 +1,10 @@
+public partial class WorldScene
+{
+	public void Write(string key, string value)
+	{
+	}
+
+	public void Flush()
+	{
+	}
+}
