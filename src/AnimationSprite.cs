@@ -1,3 +1,20 @@
 public class AnimationSprite
 {
+	public ByteBlock imgFrame;
+
+	public int nFrame;
+
+	public int frameHeight;
+
+	public AnimationSprite(ByteBlock img, int nFrame, int frameHeight)
+	{
+		this.imgFrame = img;
+		this.nFrame = nFrame;
+		this.frameHeight = frameHeight;
+	}
+
+	public void a(int frame, int x, int y, int trans, int anchor, Canvas canvas)
+	{
+		canvas.x(this.imgFrame, 0, frame * this.frameHeight, Canvas.ap(this.imgFrame), this.frameHeight, trans, x, y, anchor);
+	}
 }

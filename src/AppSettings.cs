@@ -441,6 +441,7 @@ public class AppSettings
 	public static string Text402;
 	public static string Text403;
 	public static string Text404;
+	public static string apk;
 
 	public static void Start()
 	{

@@ -67,7 +67,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte type = msg.b().c();
                 UiManager.bnx.showMenu = false;
                 if (type == 0) {
-                    UiManager.be(msg.b().o(), new MenuItem(AppSettings.ef, (IValueSink)UiManager.bmm, 888397, msg.b().o()), new MenuItem(AppSettings.apk, (IValueSink)UiManager.bmm, 888396, null));
+                    UiManager.be(msg.b().o(), new MenuItem(AppSettings.Text120, (IValueSink)UiManager.bmm, 888397, msg.b().o()), new MenuItem(AppSettings.apk, (IValueSink)UiManager.bmm, 888396, null));
                 }
                 break;
             }
@@ -231,7 +231,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             if (damage == 0) {
                                 mob.bcr = mob.xFirst;
                                 mob.bcs = mob.yFirst;
-                                WorldScene.di(AppSettings.hv, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
+                                WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
                             } else {
                                 WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.ads);
                             }
@@ -269,7 +269,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (damage == 0) {
                         target.bcr = target.xFirst;
                         target.bcs = target.yFirst;
-                        WorldScene.di(AppSettings.hv, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.adr);
+                        WorldScene.di(AppSettings.Text207, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.adr);
                     } else {
                         WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.ads);
                     }
@@ -313,7 +313,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 StringUtil.n();
                 StringUtil.j(StringDecoder.DecodeWithExpiry("", 61877), Main.r);
                 StringUtil.j(StringDecoder.DecodeWithExpiry("", 59893), Canvas.afd);
-                UiManager.bc(AppSettings.ic, 8885, null);
+                UiManager.bc(AppSettings.Text214, 8885, null);
                 break;
             }
             case -91: {
@@ -390,7 +390,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -87: {
                 Logger.h(StringDecoder.DecodeWithExpiry("", 61653) + msg.b().s() + StringDecoder.DecodeWithExpiry("", 57522));
                 msg.b().d(100000);
-                this.g(msg.b(), true);
+                this.ReadResourceData(msg.b(), true);
                 msg.b().e();
                 sbyte[] data = new sbyte[msg.b().s()];
                 msg.b().r(ref data);
@@ -679,7 +679,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         friendChar.BagId = msg.b().f();
                         friendChar.cName = msg.b().o();
                         bool online = msg.b().l();
-                        fb friend = new fb(AppSettings.ir + StringDecoder.DecodeWithExpiry("", 57606) + msg.b().o());
+                        fb friend = new fb(AppSettings.Text229 + StringDecoder.DecodeWithExpiry("", 57606) + msg.b().o());
                         friend.charInfo = friendChar;
                         friend.isOnline = online;
                         UiManager.bny.vFriend.a(friend);
@@ -832,14 +832,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 1) {
-                    fu.ug = AppSettings.ci;
+                    fu.ug = AppSettings.Text85;
                     short total = msg.b().g();
                     fu.uh = total;
                     Network.a().dy(2, null);
                 }
                 if (action == 2) {
                     try {
-                        apn = true;
+                        IsAutoSync = true;
                         UiManager.aw();
                         fu.uj++;
                         fu.uf = fu.uj * 100 / fu.uh;
@@ -854,11 +854,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                             StringUtil.a(fileName, data);
                         }
                     } catch (Exception) {
-                        UiManager.bc(AppSettings.ck, 8885, null);
+                        UiManager.bc(AppSettings.Text87, 8885, null);
                     }
                 }
                 if (action == 3) {
-                    apn = false;
+                    IsAutoSync = false;
                     int version = msg.b().i();
                     Logger.h(StringDecoder.DecodeWithExpiry("", 61671) + version);
                     StringUtil.e(StringDecoder.DecodeWithExpiry("", 58563), version + string.Empty);
@@ -913,7 +913,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte type = msg.b().c();
                 if (type != 0) {
                     if (PlayerCharacter.k().charID == charId) {
-                        apv = true;
+                        IsReady = true;
                         WorldScene.azb = 500;
                         WorldScene.ac().center = null;
                         if (type == 0 || type == 1 || type == 3) {
@@ -976,7 +976,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -51: {
                 MenuUI.f();
-                this.j(msg, 0);
+                this.ReadChatEntry(msg, 0);
                 if (UiManager.bny.isMessage && UiManager.bny.type == 5) {
                     UiManager.bny.bv();
                 }
@@ -1035,7 +1035,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 int messageCount = msg.b().f();
                 for (int i = 0; i < messageCount; i++) {
-                    this.j(msg, -1);
+                    this.ReadChatEntry(msg, -1);
                 }
                 if (UiManager.bny.isSearchClan || UiManager.bny.isViewMember || UiManager.bny.isMessage) {
                     UiManager.bny.bw();
@@ -1126,7 +1126,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte count = msg.b().c();
                 Logger.h(StringDecoder.DecodeWithExpiry("", 63664) + count);
                 if (count == 0) {
-                    UiManager.bny.clanReport = AppSettings.kc;
+                    UiManager.bny.clanReport = AppSettings.Text257;
                     UiManager.bny.clans = null;
                 } else {
                     UiManager.bny.clans = new ao[count];
@@ -1322,7 +1322,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.bny.ai();
                         UiManager.bny.at();
                     } else {
-                        UiManager.bny.tabName[21] = AppSettings.cz;
+                        UiManager.bny.tabName[21] = AppSettings.TextTable3;
                         UiManager.bny.ai();
                         UiManager.bny.at();
                     }
@@ -1609,7 +1609,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.currPageShop = new int[tabCount];
                 }
                 if (!isWide) {
-                    UiManager.bny.shopTabName[tabCount] = AppSettings.gm;
+                    UiManager.bny.shopTabName[tabCount] = AppSettings.TextList15;
                 }
                 for (int tab = 0; tab < tabCount; tab++) {
                     string[] parts = Logger.y(msg.b().o(), StringDecoder.DecodeWithExpiry("", 58234), 0);
@@ -1625,9 +1625,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     int itemCount = msg.b().f();
                     PlayerCharacter.k().arrItemShop[tab] = new ItemSlot[itemCount];
-                    PanelWindow.bin = AppSettings.ly;
+                    PanelWindow.bin = AppSettings.Text305;
                     if (shopType == 1) {
-                        PanelWindow.bin = AppSettings.lz;
+                        PanelWindow.bin = AppSettings.Text306;
                     }
                     for (int k = 0; k < itemCount; k++) {
                         short templateId = msg.b().g();
@@ -1800,7 +1800,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -67: {
                 Logger.h(StringDecoder.DecodeWithExpiry("", 60540));
-                aps++;
+                retryDelay++;
                 int imageId = msg.b().i();
                 sbyte[] data = null;
                 try {
@@ -1809,7 +1809,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (imageId == 3896) {
                         Logger.h(StringDecoder.DecodeWithExpiry("", 58054) + data.Length);
                     }
-                    dt.ang[imageId].img = this.h(data);
+                    dt.ang[imageId].img = this.CreateImage(data);
                 } catch (Exception) {
                     data = null;
                     dt.ang[imageId].img = ByteBlock.j(new int[1], 1, 1, true);
@@ -1967,7 +1967,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     if (PlayerCharacter.k().cTypePk != 4) {
                         if (damage == 0) {
-                            WorldScene.di(AppSettings.hv, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adu);
+                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adu);
                         } else {
                             WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.adq : ColorCodes.adn);
                         }
@@ -1994,7 +1994,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     if (character.cTypePk != 4) {
                         if (damage == 0) {
-                            WorldScene.di(AppSettings.hv, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adr);
+                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adr);
                         } else {
                             WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.adq : ColorCodes.ads);
                         }
@@ -2067,7 +2067,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     PlayerCharacter.k().itemFocus = null;
                     PlayerCharacter.k().charFocus = character;
                     PlayerCharacter.ForceRefresh = true;
-                    WorldScene.ie.i(character.cName + AppSettings.fe, 0);
+                    WorldScene.ie.i(character.cName + AppSettings.Text145, 0);
                 }
                 break;
             }
@@ -2156,7 +2156,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 88: {
                 string text = msg.b().o();
                 short value = msg.b().g();
-                UiManager.boe.a(text, new MenuItem(AppSettings.eo, (IValueSink)UiManager.bmm, 88818, value), ChatInputField.zy);
+                UiManager.boe.a(text, new MenuItem(AppSettings.Text129, (IValueSink)UiManager.bmm, 88818, value), ChatInputField.zy);
                 break;
             }
             case 27: {
@@ -2272,7 +2272,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 90: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58470), 2);
-                this.c(msg);
+                this.ReadItems(msg);
                 break;
             }
             case 29: {
@@ -2326,7 +2326,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adn);
                                 EffectPlayer.b().l();
                             } else {
-                                WorldScene.ie.i(AppSettings.fg + StringDecoder.DecodeWithExpiry("", 62121) + (amount <= 0 ? string.Empty : amount + StringDecoder.DecodeWithExpiry("", 62121)) + drop.template.name, 0);
+                                WorldScene.ie.i(AppSettings.Text147 + StringDecoder.DecodeWithExpiry("", 62121) + (amount <= 0 ? string.Empty : amount + StringDecoder.DecodeWithExpiry("", 62121)) + drop.template.name, 0);
                                 EffectPlayer.b().l();
                             }
                             if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 4683) {
@@ -2429,7 +2429,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 DetailPanel.b(text, 100000, npc);
                 sbyte type = msg.b().c();
                 if (type == 0) {
-                    DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.dv, (IValueSink)DetailPanel.ahr, 1001, null);
+                    DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.Text110, (IValueSink)DetailPanel.ahr, 1001, null);
                     DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 35;
                     DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
                 }
@@ -2439,7 +2439,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     DetailPanel.ahr.cmdMsg1 = new MenuItem(caption, (IValueSink)DetailPanel.ahr, 1000, action);
                     DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 75;
                     DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
-                    DetailPanel.ahr.cmdMsg2 = new MenuItem(AppSettings.dv, (IValueSink)DetailPanel.ahr, 1001, null);
+                    DetailPanel.ahr.cmdMsg2 = new MenuItem(AppSettings.Text110, (IValueSink)DetailPanel.ahr, 1001, null);
                     DetailPanel.ahr.cmdMsg2.x = UiManager.bnk / 2 + 11;
                     DetailPanel.ahr.cmdMsg2.y = UiManager.bnl - 35;
                 }
@@ -2569,7 +2569,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     messWait = msg;
                     return;
                 }
-                this.l(msg);
+                this.ReadMapData(msg);
                 try {
                     sbyte flag = msg.b().c();
                     GameConfig.ax = flag != 0;
@@ -2966,7 +2966,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         continue;
                     }
                     UiManager.q(StringDecoder.DecodeWithExpiry("", 61986) + i, 2);
-                    character.cv(msg.b().g(), msg.b().g(), 0);
+                    character.SetMoveState(msg.b().g(), msg.b().g(), 0);
                     character.lastUpdateTime = Clock.m();
                     break;
                 }
@@ -3040,7 +3040,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     } else if (damage == 0) {
                         mob.bcr = mob.xFirst;
                         mob.bcs = mob.yFirst;
-                        WorldScene.di(AppSettings.hv, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.adr);
+                        WorldScene.di(AppSettings.Text207, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.adr);
                     } else {
                         WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.ads);
                     }
@@ -3219,7 +3219,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (mob != null) {
                     mob.hp = msg.b().i();
-                    WorldScene.di(AppSettings.hv, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
+                    WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
                 }
                 break;
             }

@@ -178,7 +178,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (entry.playerId != PlayerCharacter.k().charID) {
                     if (entry.recieve < entry.maxCap) {
                         entry.option = new string[1];
-                        entry.option[0] = AppSettings.hw;
+                        entry.option[0] = AppSettings.Text208;
                     } else {
                         entry.option = null;
                     }
@@ -190,8 +190,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 WorldScene.jm = true;
                 entry.option = new string[]
                 {
-                    AppSettings.ep,
-                    AppSettings.hx
+                    AppSettings.Text130,
+                    AppSettings.Text209
                 };
             }
             if (UiManager.bnw != WorldScene.Instance) {
@@ -272,7 +272,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
         }
         MenuUI.f();
-        MenuUI.a(GameConfig.ay, AppSettings.gs + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
+        MenuUI.a(GameConfig.ay, AppSettings.Text178 + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
         UiManager.aw();
         UiManager.bmg = false;
         ce.e();

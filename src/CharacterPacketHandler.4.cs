@@ -17,8 +17,8 @@ public partial class CharacterPacketHandler : IFlagSink
             {
                 case 16: fl.a().fa(); break;
                 case 17: UiManager.q(StringDecoder.DecodeWithExpiry("", 61051), 2); PlayerCharacter.k().DropTaskItems(); break;
-                case 18: { UiManager.bmg = false; UiManager.aw(); int xVal = a.b().i(); UiManager.boe.a(AppSettings.by, new MenuItem(AppSettings.ek, UiManager.bmm, 88829, xVal), ChatInputField.zy); } break;
-                case 20: PlayerCharacter.k().cPk = a.b().c(); WorldScene.ie.i(AppSettings.fd + StringDecoder.DecodeWithExpiry("", 61218) + PlayerCharacter.k().cPk, 0); break;
+                case 18: { UiManager.bmg = false; UiManager.aw(); int xVal = a.b().i(); UiManager.boe.a(AppSettings.Text75, new MenuItem(AppSettings.Text125, UiManager.bmm, 88829, xVal), ChatInputField.zy); } break;
+                case 20: PlayerCharacter.k().cPk = a.b().c(); WorldScene.ie.i(AppSettings.Text144 + StringDecoder.DecodeWithExpiry("", 61218) + PlayerCharacter.k().cPk, 0); break;
                 case 33: break;
                 case 35: UiManager.aw(); WorldScene.ac().ar(); WorldScene.ie.i(a.b().o(), 0); break;
                 case 36: WorldScene.id = a.b().c(); Logger.h(StringDecoder.DecodeWithExpiry("", 61870) + WorldScene.id); break;
@@ -31,9 +31,9 @@ public partial class CharacterPacketHandler : IFlagSink
                         if (WorldScene.hc != WorldScene.gy) { WorldScene.axo = false; Network.a().ce(); }
                         else { try { NetworkState.pf = false; } catch (Exception) { WorldScene.gy = -1; Network.a().ce(); } }
                         if (WorldScene.hd != WorldScene.bba) { WorldScene.axo = false; Network.a().cf(); }
-                        else { try { if (!WorldScene.axo) { DataBlock e = new DataBlock(StringUtil.b(StringDecoder.DecodeWithExpiry("", 61731))); this.f(e.wf); } NetworkState.pg = false; } catch (Exception) { WorldScene.bba = -1; Network.a().cf(); } }
+                        else { try { if (!WorldScene.axo) { DataBlock e = new DataBlock(StringUtil.b(StringDecoder.DecodeWithExpiry("", 61731))); this.ReadNpcAndMobTemplates(e.wf); } NetworkState.pg = false; } catch (Exception) { WorldScene.bba = -1; Network.a().cf(); } }
                         if (WorldScene.he != WorldScene.bbb) { WorldScene.axo = false; Network.a().cg(); }
-                        else { try { if (!WorldScene.axo) { DataBlock e2 = new DataBlock(StringUtil.b(StringDecoder.DecodeWithExpiry("", 63324))); this.e(e2.wf); } NetworkState.ph = false; } catch (Exception) { WorldScene.bbb = -1; Network.a().cg(); } }
+                        else { try { if (!WorldScene.axo) { DataBlock e2 = new DataBlock(StringUtil.b(StringDecoder.DecodeWithExpiry("", 63324))); this.ReadSkillTemplates(e2.wf); } NetworkState.ph = false; } catch (Exception) { WorldScene.bbb = -1; Network.a().cg(); } }
                         if (WorldScene.hf != WorldScene.hb) { WorldScene.axo = false; Network.a().ch(); }
                         else
                         {
@@ -52,7 +52,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 6:
                     {
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 58730) + a.b().s() + StringDecoder.DecodeWithExpiry("", 59018)); a.b().d(100000); this.f(a.b()); a.b().e();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 58730) + a.b().s() + StringDecoder.DecodeWithExpiry("", 59018)); a.b().d(100000); this.ReadNpcAndMobTemplates(a.b()); a.b().e();
                         sbyte[] xVal = new sbyte[a.b().s()]; a.b().r(ref xVal); StringUtil.a(StringDecoder.DecodeWithExpiry("", 61731), xVal);
                         sbyte[] a6 = new sbyte[] { WorldScene.bba }; StringUtil.a(StringDecoder.DecodeWithExpiry("", 61629), a6); NetworkState.pg = false;
                         if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) { WorldScene.ac().aa(); WorldScene.ac().y(); WorldScene.ac().z(); WorldScene.ac().ab(); Network.a().ci(); }
@@ -60,7 +60,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 7:
                     {
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 62170) + a.b().s() + StringDecoder.DecodeWithExpiry("", 59018)); a.b().d(100000); this.e(a.b()); a.b().e();
+                        Logger.h(StringDecoder.DecodeWithExpiry("", 62170) + a.b().s() + StringDecoder.DecodeWithExpiry("", 59018)); a.b().d(100000); this.ReadSkillTemplates(a.b()); a.b().e();
                         sbyte[] xVal = new sbyte[a.b().s()]; a.b().r(ref xVal); StringUtil.a(StringDecoder.DecodeWithExpiry("", 63324), xVal);
                         sbyte[] a7 = new sbyte[] { WorldScene.bbb }; StringUtil.a(StringDecoder.DecodeWithExpiry("", 58843), a7); NetworkState.ph = false;
                         if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) { WorldScene.ac().aa(); WorldScene.ac().y(); WorldScene.ac().z(); WorldScene.ac().ab(); Network.a().ci(); }
@@ -75,7 +75,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             GameConfig.blo = a.b().c(); GameConfig.blp = a.b().c(); GameConfig.blu = new int[GameConfig.blo * GameConfig.blp];
                             Logger.h(StringDecoder.DecodeWithExpiry("", 60775) + (GameConfig.blo * GameConfig.blp));
                             for (int i = 0; i < GameConfig.blu.Length; i++) { int r = (int)a.b().c(); if (r < 0) { r += 256; } GameConfig.blu[i] = (ushort)r; }
-                            GameConfig.blv = new int[GameConfig.blu.Length]; a = messWait; this.l(a);
+                            GameConfig.blv = new int[GameConfig.blu.Length]; a = messWait; this.ReadMapData(a);
                             try { sbyte s = a.b().c(); GameConfig.ax = ((s == 0) ? 0 : 1) != 0; } catch (Exception) { }
                         }
                         catch (Exception e) { ErrorLog.c(StringDecoder.DecodeWithExpiry("", 60782) + e.ToString()); }

@@ -294,7 +294,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().Hp = varg.d();
                         if (PlayerCharacter.k().Hp > hp2 && PlayerCharacter.k().cTypePk != 4)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nc, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
                             EffectPlayer.b().f();
                             if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5003)
                             {
@@ -303,7 +303,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         if (PlayerCharacter.k().Hp < hp2)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (hp2 - PlayerCharacter.k().Hp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nc, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (hp2 - PlayerCharacter.k().Hp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
                         }
                         WorldScene.ac().dHP = PlayerCharacter.k().Hp;
                         break;
@@ -319,7 +319,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().Mp = varg.d();
                         if (PlayerCharacter.k().Mp > mpme)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nd, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
                             EffectPlayer.b().f();
                             if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5001)
                             {
@@ -328,7 +328,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         if (PlayerCharacter.k().Mp < mpme)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.nd, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
                         }
                         Logger.h(StringDecoder.DecodeWithExpiry("", 59211) + PlayerCharacter.k().Mp);
                         WorldScene.ac().dMP = PlayerCharacter.k().Mp;
@@ -395,8 +395,8 @@ public partial class CharacterPacketHandler : IFlagSink
                         charInMap.cHPFull = varg.d();
                         charInMap.eff5BuffHp = varg.b().g();
                         charInMap.eff5BuffMp = varg.b().g();
-                        charInMap.wp = varg.b().g();
-                        if (charInMap.wp == -1)
+                        charInMap.head = varg.b().g();
+                        if (charInMap.head == -1)
                         {
                             charInMap.bl();
                         }
@@ -497,7 +497,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         charInMap.ScreenX = varg.b().g();
                         charInMap.ScreenY = varg.b().g();
                         charInMap.statusMe = 1;
-                        charInMap.PosY = 3;
+                        charInMap.cvy = 3;
                         PacketSender.d(109, charInMap, 2);
                         break;
                     }
@@ -599,7 +599,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 break;
                             default:
                                 {
-                                    WorldScene.ie.i(AppSettings.fn + StringDecoder.DecodeWithExpiry("", 60860) + skill2.template.name, 0);
+                                    WorldScene.ie.i(AppSettings.Text154 + StringDecoder.DecodeWithExpiry("", 60860) + skill2.template.name, 0);
                                     break;
                                 }
                         }
@@ -648,7 +648,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             PlayerCharacter.k().myskill = skill3;
                         }
-                        WorldScene.ie.i(AppSettings.mj + skill3.template.name + AppSettings.mk + skill3.point, 0);
+                        WorldScene.ie.i(AppSettings.Text316 + skill3.template.name + AppSettings.Text317 + skill3.point, 0);
                         break;
                     }
             }
@@ -714,7 +714,7 @@ public partial class CharacterPacketHandler : IFlagSink
 
             sbyte petStatus = varg.b().c();
 
-            if (charInMap.wp == -1)
+            if (charInMap.head == -1)
             {
                 charInMap.bl();
             }
@@ -758,7 +758,7 @@ public partial class CharacterPacketHandler : IFlagSink
             string Title = varg.b().o();
             sbyte actionMAX = varg.b().c();
             sbyte[] data = Format.d(varg);
-            ByteBlock item = this.h(data);
+            ByteBlock item = this.CreateImage(data);
             FileStore.a(Title, item, actionMAX);
             if (data != null)
             {

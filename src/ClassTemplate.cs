@@ -1,3 +1,8 @@
 public class ClassTemplate
 {
+	public int classId;
+
+	public string name;
+
+	public SkillTemplate[] skillTemplates;
 }

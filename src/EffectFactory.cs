@@ -1,3 +1,7 @@
 public class EffectFactory
 {
+	public static void b(int x, int y, bool fly, int targetX, int targetY, PlayerCharacter target, int id)
+	{
+		az.p.a(new az(id, x, y, 1, 0, target, fly));
+	}
 }

@@ -8,6 +8,10 @@ public class EffectList
 	{
 	}
 
+	public EffectList(string name)
+	{
+	}
+
 	public void a(object o)
 	{
 		items.Add(o);
@@ -23,6 +27,11 @@ public class EffectList
 		return items[index];
 	}
 
+	public void f(object o, int index)
+	{
+		items[index] = o;
+	}
+
 	public void h(int index)
 	{
 		items.RemoveAt(index);
@@ -36,5 +45,10 @@ public class EffectList
 	public void j()
 	{
 		items.Clear();
+	}
+
+	public void k(object o, int index)
+	{
+		items.Insert(index, o);
 	}
 }

@@ -1,3 +1,15 @@
-public class GameState
+public class GameState : SceneBase
 {
+	public static EffectList sd;
+
+	private static GameState instance;
+
+	public static GameState a()
+	{
+		if (instance == null)
+		{
+			instance = new GameState();
+		}
+		return instance;
+	}
 }

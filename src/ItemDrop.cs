@@ -1,3 +1,69 @@
 public class ItemDrop
 {
+	public static ByteBlock aku;
+
+	public int itemMapID;
+
+	public int playerId;
+
+	public ItemTemplate template;
+
+	public int x;
+
+	public int y;
+
+	private int xTo;
+
+	private int yTo;
+
+	private bool picked;
+
+	public ItemDrop(int playerId, short itemMapID, short templateId, int x, int y, short extra)
+	{
+		this.playerId = playerId;
+		this.itemMapID = itemMapID;
+		this.template = ItemTable.b(templateId);
+		this.x = this.xTo = x;
+		this.y = this.yTo = y;
+	}
+
+	public ItemDrop(short itemMapID, short templateId, int xStart, int yStart, int xEnd, int yEnd)
+	{
+		this.itemMapID = itemMapID;
+		this.template = ItemTable.b(templateId);
+		this.x = xStart;
+		this.y = yStart;
+		this.xTo = xEnd;
+		this.yTo = yEnd;
+	}
+
+	public void a(int x, int y)
+	{
+		this.xTo = x;
+		this.yTo = y;
+		this.picked = true;
+	}
+
+	public void b()
+	{
+		this.x += (this.xTo - this.x) / 2;
+		this.y += (this.yTo - this.y) / 2;
+		if (Logger.w(this.xTo - this.x) <= 1 && Logger.w(this.yTo - this.y) <= 1)
+		{
+			this.x = this.xTo;
+			this.y = this.yTo;
+			if (this.picked)
+			{
+				WorldScene.ItemList.i(this);
+			}
+		}
+	}
+
+	public void c(Canvas a)
+	{
+		if (this.template != null)
+		{
+			dt.i(a, this.template.iconID, this.x, this.y, 0, fx.d);
+		}
+	}
 }

@@ -1,3 +1,59 @@
-public class Main
+using System;
+using System.IO;
+using UnityEngine;
+
+public class Main : MonoBehaviour
 {
+	public static bool abu;
+
+	public static bool abv;
+
+	public static bool abw;
+
+	public static bool l;
+
+	public static sbyte r;
+
+	public Session session;
+
+	public void Start()
+	{
+		AppSettings.Start();
+		this.Open();
+	}
+
+	public void Open()
+	{
+		new UiManager();
+		string[] server = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "server.txt"));
+		this.session = new Session(CharacterPacketHandler.GetFirstInstance());
+		this.session.Connect(server[0].Trim(), int.Parse(server[1].Trim()));
+	}
+
+	public void Update()
+	{
+		this.session.Update();
+		UiManager.bz();
+		int kind, a, b;
+		while (Input.Next(out kind, out a, out b))
+		{
+			if (kind == 0)
+			{
+				UiManager.Tap(a, b);
+			}
+			else if (a >= 0 && a < UiManager.bmo.Length)
+			{
+				UiManager.bmo[a] = UiManager.bmq[a] = true;
+			}
+		}
+		UiManager.bne++;
+		UiManager.bmc = Environment.TickCount64;
+		UiManager.bnx.Update();
+		UiManager.bnw.fe();
+	}
+
+	public void OnGUI()
+	{
+		UiManager.bnw.ff(new Canvas());
+	}
 }

@@ -1,3 +1,80 @@
 public class MenuUI
 {
+	public bool showMenu;
+
+	public EffectList menuItems;
+
+	public int menuX;
+
+	public int menuY;
+
+	public static string mapName;
+
+	public static string zoneName;
+
+	public static int nameTime;
+
+	public const int ITEM_W = 70;
+
+	public const int ITEM_H = 30;
+
+	public void c(EffectList menu, int x, int y)
+	{
+		this.menuItems = menu;
+		this.menuX = x;
+		this.menuY = y;
+		this.showMenu = menu.c() > 0;
+	}
+
+	public void d(EffectList menu, int pos)
+	{
+		this.c(menu, (UiManager.bnk - ITEM_W) / 2, (UiManager.bnl - menu.c() * ITEM_H) / 2);
+	}
+
+	public void b(EffectList menu, int pos)
+	{
+		this.c(menu, (UiManager.bnk - ITEM_W) / 2, UiManager.bnl - menu.c() * ITEM_H);
+	}
+
+	public void Update()
+	{
+		if (!this.showMenu)
+		{
+			return;
+		}
+		if (!UiManager.bms || !UiManager.bmt)
+		{
+			return;
+		}
+		for (int i = 0; i < this.menuItems.c(); i++)
+		{
+			if (UiManager.ap(this.menuX, this.menuY + i * ITEM_H, ITEM_W, ITEM_H))
+			{
+				UiManager.bms = (UiManager.bmt = false);
+				MenuItem item = (MenuItem)this.menuItems.d(i);
+				MenuUI.b();
+				item.b();
+				return;
+			}
+		}
+		MenuUI.f();
+	}
+
+	public static void f()
+	{
+		UiManager.bnx.showMenu = false;
+	}
+
+	public static void b()
+	{
+		MenuUI.f();
+		UiManager.bnx.menuItems = null;
+	}
+
+	public static void a(string map, string zone, int time)
+	{
+		MenuUI.mapName = map;
+		MenuUI.zoneName = zone;
+		MenuUI.nameTime = time;
+	}
 }

@@ -1,3 +1,32 @@
-public class NetworkState
+// The login screen (UiManager.boa) and the flags of the data the server sends after the login.
+public class NetworkState : SceneBase
 {
+	public static bool oz;
+
+	public static bool pe;
+
+	public static bool pf;
+
+	public static bool pg;
+
+	public static bool ph;
+
+	public static bool pi;
+
+	public static bool qh;
+
+	public static ByteBlock pk;
+
+	public bool isLogin2;
+
+	// After a registration the login screen shows again.
+	public void k()
+	{
+		this.fa();
+	}
+
+	// The login was accepted: this screen, which draws nothing here, has nothing to change.
+	public void l()
+	{
+	}
 }

@@ -1,3 +1,8 @@
 public class OptionTemplate
 {
+	public int id;
+
+	public string name;
+
+	public int type;
 }

@@ -1,14 +1,651 @@
+using System;
+
 public partial class PanelWindow
 {
+	public static int bge = 170;
+
+	public static string bef;
+
+	public static short beg;
+
+	public static int bfb;
+
+	public static bool bgd;
+
+	public static string bin;
+
+	public static EffectList MailList = new EffectList();
+
+	public static ByteBlock SharedBackground;
+
+	public int type;
+
+	public bool isShow;
+
+	public bool isClose;
+
+	public bool isAccept;
+
+	public bool isLock;
+
+	public bool isFriendLock;
+
+	public bool isMessage;
+
+	public bool isSearchClan;
+
+	public bool isViewMember;
+
+	public bool isBoxClan;
+
+	public bool bgm;
+
+	public bool bhq;
+
+	public bool bja;
+
+	public bool bjb;
+
+	public bool bjc;
+
+	public bool bif;
+
+	public bool bgg;
+
+	public int bgi;
+
+	public int bhn;
+
+	public int bho;
+
+	public int bht;
+
+	public int bjd;
+
+	public int biw;
+
+	public int bhx;
+
+	public int bgf;
+
+	public int[] bfq = new int[10];
+
+	public int ContentOffsetX;
+
+	public int ContentTargetX;
+
+	public int ContentOffsetY;
+
+	public int OriginX;
+
+	public int ITEM_HEIGHT = 30;
+
+	public int xScroll;
+
+	public int yScroll = 50;
+
+	public int wScroll;
+
+	public int currentListLength;
+
+	public int currentTabIndex;
+
+	public int selected = -1;
+
+	public string[][] currentTabName;
+
+	public string[][][] tabName = new string[26][][];
+
+	public string[][] speacialTabName;
+
+	public string[][] shopTabName;
+
+	public int typeShop;
+
+	public int[] maxPageShop;
+
+	public int[] currPageShop;
+
+	public ItemSlot currItem;
+
+	public object DetailView;
+
+	public object bgh;
+
+	public ChatField chatTField;
+
+	public PanelWindow tabIcon;
+
+	public EffectPlayer bic;
+
+	public string topName;
+
+	public EffectList vTop = new EffectList();
+
+	public EffectList vFriend = new EffectList();
+
+	public EffectList vEnemy = new EffectList();
+
+	public EffectList vFriendGD = new EffectList();
+
+	public EffectList vItemCombine = new EffectList();
+
+	public EffectList MyGoodsList = new EffectList();
+
+	public EffectList vPlayerMenu = new EffectList();
+
+	public EffectList member;
+
+	public EffectList myMember;
+
+	public ao[] clans;
+
+	public string clanReport;
+
+	public string[] mapNames;
+
+	public string[] planetNames;
+
+	public string[] combineInfo;
+
+	public string[] combineTopInfo;
+
+	public int combineSuccess;
+
+	public short iconID1;
+
+	public short iconID3;
+
+	public int idNPC;
+
+	public int xS;
+
+	public int yS;
+
+	public int friendMoneyGD;
+
+	public int hasUse;
+
+	public PlayerCharacter charMenu;
+
 	public void SetValue(int key, object value)
 	{
+		ItemSlot item = value as ItemSlot;
+		switch (key)
+		{
+		case 2000:
+		case 2001:
+			Network.a().v(0, 1, item.indexUI, item.template.id);
+			break;
+		case 2002:
+			Network.a().v(0, 0, item.indexUI, item.template.id);
+			break;
+		case 2003:
+			Network.a().v(1, this.selected < PlayerCharacter.k().arrItemBody.Length ? 0 : 1, item.indexUI, item.template.id);
+			break;
+		case 2005:
+			Network.a().v(0, 2, item.indexUI, item.template.id);
+			break;
+		case 2006:
+			Network.a().v(1, 2, item.indexUI, item.template.id);
+			break;
+		case 4005:
+			this.isAccept = false;
+			break;
+		case 6000:
+			if (!item.isSelect)
+			{
+				item.isSelect = true;
+				this.vItemCombine.a(item);
+			}
+			this.af();
+			break;
+		case 6001:
+			item.isSelect = false;
+			this.vItemCombine.i(item);
+			this.af();
+			break;
+		case 7000:
+			if (item.quantity > 1)
+			{
+				this.chatTField = new ChatField();
+				this.bjc = true;
+			}
+			else
+			{
+				this.MyGoodsList.a(item);
+				Network.a().h(2, -1, item.indexUI, 1);
+			}
+			break;
+		case 7002:
+			this.isAccept = true;
+			Network.a().h(7, -1, -1, -1);
+			break;
+		case 8000:
+			this.DetailView = null;
+			break;
+		case 9999:
+			PlayerProfile profile = (PlayerProfile)value;
+			this.charMenu = new PlayerCharacter();
+			this.charMenu.charID = profile.pId;
+			this.charMenu.cName = profile.name;
+			Network.a().q(profile.pId);
+			break;
+		case 10018:
+			this.RequestListAndOpen();
+			break;
+		}
 	}
 
 	public void Write(string key, string value)
 	{
+		int amount;
+		try
+		{
+			amount = Int32.Parse(this.chatTField.tfChat.y());
+		}
+		catch
+		{
+			WorldScene.ie.i(StringDecoder.DecodeWithExpiry("", 63509), 0);
+			return;
+		}
+		this.chatTField.isShow = false;
+		if (this.currItem == null)
+		{
+			Network.a().h(2, -1, -1, amount);
+			return;
+		}
+		if (amount < 1 || amount > this.currItem.quantity)
+		{
+			WorldScene.ie.i(StringDecoder.DecodeWithExpiry("", 63509), 0);
+			return;
+		}
+		this.MyGoodsList.a(this.currItem);
+		Network.a().h(2, -1, this.currItem.indexUI, amount);
 	}
 
 	public void Flush()
 	{
+		this.chatTField = null;
+	}
+
+	private void Open(int type)
+	{
+		this.type = type;
+		this.currentTabName = this.tabName[type];
+		this.currentTabIndex = 0;
+		this.ContentOffsetX = (this.ContentTargetX = (this.ContentOffsetY = 0));
+		this.bht = 0;
+		this.currItem = null;
+		this.DetailView = null;
+		this.be(true);
+	}
+
+	public void at()
+	{
+		this.OriginX = (this == UiManager.bnz) ? UiManager.bnk - PanelWindow.bge : 0;
+		this.xScroll = this.OriginX;
+		this.wScroll = PanelWindow.bge;
+		this.isClose = false;
+		this.isShow = true;
+	}
+
+	public void be(bool reset)
+	{
+		if (reset)
+		{
+			this.selected = -1;
+		}
+		this.currentListLength = this.ListLength();
+	}
+
+	private int ListLength()
+	{
+		PlayerCharacter me = PlayerCharacter.k();
+		switch (this.type)
+		{
+		case 1:
+			return (this.currentTabIndex < me.arrItemShop.Length) ? me.arrItemShop[this.currentTabIndex].Length : me.arrItemBody.Length + me.arrItemBag.Length;
+		case 17:
+			return me.arrItemShop[4].Length;
+		case 2:
+			return me.arrItemBox.Length;
+		case 7:
+			return me.arrItemBody.Length + me.arrItemBag.Length;
+		case 9:
+			return me.arrArchive == null ? 0 : me.arrArchive.Length;
+		case 10:
+			return this.mapNames.Length;
+		case 11:
+			return this.vFriend.c();
+		case 12:
+			return (this.currentTabIndex == 0) ? this.vItemCombine.c() + 1 : me.arrItemBody.Length + me.arrItemBag.Length;
+		case 13:
+			if (this.currentTabIndex == 1)
+			{
+				return this.MyGoodsList.c() + 3;
+			}
+			return (this.currentTabIndex == 2 || this != UiManager.bny) ? this.vFriendGD.c() : me.arrItemBody.Length + me.arrItemBag.Length;
+		case 15:
+			return this.vTop.c();
+		case 16:
+			return this.vEnemy.c();
+		case 21:
+			return (this.currentTabIndex == 0) ? PlayerCharacter.l().arrItemBody.Length : 6;
+		case 23:
+			return PanelWindow.MailList.c();
+		case 5:
+			return this.isViewMember ? this.member.c() + 2 : (this.isSearchClan ? (this.clans == null ? 0 : this.clans.Length) : (this.myMember == null ? 0 : this.myMember.c()));
+		}
+		return this.currentListLength;
+	}
+
+	private void ci()
+	{
+		if (!UiManager.bms || !UiManager.bmt)
+		{
+			return;
+		}
+		for (int i = 0; i < this.currentListLength; i++)
+		{
+			if (UiManager.ap(this.xScroll, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY, this.wScroll, this.ITEM_HEIGHT))
+			{
+				UiManager.bms = (UiManager.bmt = false);
+				this.selected = i;
+				this.bht = 2;
+				return;
+			}
+		}
+	}
+
+	private void gg()
+	{
+		this.ContentOffsetX += (this.ContentTargetX - this.ContentOffsetX) / 2;
+	}
+
+	public bool gw()
+	{
+		return this.currItem != null && (this.type == 1 || this.type == 7 || this.type == 17);
+	}
+
+	private void aj()
+	{
+		this.Open(0);
+	}
+
+	private void gp()
+	{
+		this.Open(0);
+		this.currentTabIndex = 2;
+	}
+
+	private void ff()
+	{
+		this.isClose = true;
+	}
+
+	private void al(ItemSlot item)
+	{
+		this.DetailView = item;
+	}
+
+	private void ap(PlayerProfile profile)
+	{
+		this.DetailView = profile;
+	}
+
+	public void gb(int recieve, int maxCap)
+	{
+		this.DetailView = new int[] { recieve, maxCap };
+	}
+
+	private void fe()
+	{
+		this.DetailView = PanelWindow.MailList.d(this.biw);
+	}
+
+	private void fk()
+	{
+		this.currItem = null;
+		this.chatTField = new ChatField();
+		this.bjb = true;
+	}
+
+	private void SelectListEntry(EffectList list)
+	{
+		if (this.selected < 0 || this.selected >= list.c())
+		{
+			return;
+		}
+		fb entry = (fb)list.d(this.selected);
+		this.charMenu = entry.charInfo;
+		this.DetailView = entry;
+	}
+
+	private void SelectItem(ItemSlot[] items)
+	{
+		if (this.selected < 0 || this.selected >= items.Length)
+		{
+			return;
+		}
+		this.currItem = items[this.selected];
+		if (this.currItem != null)
+		{
+			this.al(this.currItem);
+		}
+	}
+
+	private void fu()
+	{
+		this.SelectInventoryItem();
+	}
+
+	private void gc()
+	{
+		this.SelectItem(PlayerCharacter.k().arrItemBox);
+	}
+
+	private void ga()
+	{
+		this.SelectItem(PlayerCharacter.k().arrItemBody);
+	}
+
+	private void fz()
+	{
+		this.SelectItem(PlayerCharacter.k().arrItemBag);
+	}
+
+	private void fs()
+	{
+		this.SelectListEntry(this.vFriend);
+	}
+
+	private void fq()
+	{
+		this.SelectListEntry(this.vFriend);
+	}
+
+	private void fp()
+	{
+		this.SelectListEntry(this.vEnemy);
+	}
+
+	private void fr()
+	{
+		this.SelectPetItem();
+	}
+
+	private void go()
+	{
+		this.SelectPetStatus();
+	}
+
+	private void gs()
+	{
+		this.SelectItem(PlayerCharacter.l().arrItemBody);
+	}
+
+	public void gu()
+	{
+		this.Open(25);
+	}
+
+	public void w(sbyte topType)
+	{
+		this.bgg = topType != 0;
+		this.Open(15);
+	}
+
+	public void h()
+	{
+		this.Open(10);
+	}
+
+	public void bf(PlayerCharacter partner)
+	{
+		this.charMenu = partner;
+		this.MyGoodsList.j();
+		this.vFriendGD.j();
+		this.isLock = (this.isAccept = (this.isFriendLock = false));
+		this.friendMoneyGD = 0;
+		this.Open(13);
+	}
+
+	public int dw(ItemSlot item)
+	{
+		int diff = 0;
+		ItemSlot[] body = PlayerCharacter.k().arrItemBody;
+		for (int i = 0; body != null && i < body.Length; i++)
+		{
+			if (body[i] != null && body[i].template.type == item.template.type && body[i].itemOption != null)
+			{
+				foreach (ItemOption option in body[i].itemOption)
+				{
+					diff -= (option == null) ? 0 : option.param;
+				}
+			}
+		}
+		foreach (ItemOption option in item.itemOption)
+		{
+			diff += (option == null) ? 0 : option.param;
+		}
+		return diff;
+	}
+
+	public void ae()
+	{
+		this.Open(12);
+	}
+
+	public void af()
+	{
+		this.be(false);
+	}
+
+	public void gf(int state)
+	{
+		this.bhx = state;
+	}
+
+	public void u()
+	{
+		this.Open(11);
+	}
+
+	public void y()
+	{
+		this.be(false);
+	}
+
+	public void v()
+	{
+		this.Open(16);
+	}
+
+	public void k()
+	{
+		this.Open(9);
+	}
+
+	public void gd(sbyte type, string text, sbyte first, sbyte second)
+	{
+		this.DetailView = text;
+	}
+
+	public void bv()
+	{
+		this.be(false);
+	}
+
+	public void bw()
+	{
+		this.isViewMember = (this.isSearchClan = (this.isMessage = false));
+		this.be(true);
+	}
+
+	public void fn()
+	{
+		this.be(false);
+	}
+
+	public void n()
+	{
+		this.Open(7);
+	}
+
+	public void l()
+	{
+		this.Open(17);
+	}
+
+	public void ai()
+	{
+		this.Open(21);
+	}
+
+	public void ad()
+	{
+		this.Open(2);
+	}
+
+	public void ac(sbyte shopType)
+	{
+		this.typeShop = shopType;
+		this.Open(1);
+	}
+
+	public void bx()
+	{
+		this.be(false);
+	}
+
+	public void ge(sbyte type, string text, short iconId)
+	{
+		this.iconID1 = iconId;
+		this.DetailView = text;
+	}
+
+	public void q()
+	{
+		EffectList menu = new EffectList();
+		for (int i = 0; i < this.vPlayerMenu.c(); i++)
+		{
+			menu.a(this.vPlayerMenu.d(i));
+		}
+		this.vPlayerMenu.j();
+		UiManager.bnx.d(menu, 3);
+	}
+
+	public void em()
+	{
+		if (this.isShow)
+		{
+			this.CloseForType();
+		}
+	}
+
+	public void en()
+	{
+		this.be(false);
 	}
 }

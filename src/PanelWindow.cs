@@ -42,7 +42,7 @@ public partial class PanelWindow : IValueSink, IStringSink
         {
             if (PlayerCharacter.k().meDead)
             {
-                MenuItem center = new MenuItem(AppSettings.dh[0], 11038, WorldScene.ac());
+                MenuItem center = new MenuItem(AppSettings.TextList10[0], 11038, WorldScene.ac());
                 WorldScene.ac().center = center;
                 PlayerCharacter.k().Hp = 0;
             }
@@ -136,7 +136,7 @@ public partial class PanelWindow : IValueSink, IStringSink
         {
             if (PlayerCharacter.k().meDead)
             {
-                MenuItem center = new MenuItem(AppSettings.dh[0], 11038, WorldScene.ac());
+                MenuItem center = new MenuItem(AppSettings.TextList10[0], 11038, WorldScene.ac());
                 WorldScene.ac().center = center;
                 PlayerCharacter.k().Hp = 0;
             }
@@ -157,8 +157,8 @@ public partial class PanelWindow : IValueSink, IStringSink
                 this.bjd = 0;
                 this.bjb = false;
                 this.chatTField.tfChat.aa(string.Empty);
-                this.chatTField.strChat = AppSettings.@or + StringDecoder.DecodeWithExpiry("", 61177);
-                this.chatTField.tfChat.name = AppSettings.lh;
+                this.chatTField.strChat = AppSettings.Text371 + StringDecoder.DecodeWithExpiry("", 61177);
+                this.chatTField.tfChat.name = AppSettings.Text288;
                 this.chatTField.to = string.Empty;
                 this.chatTField.isShow = true;
                 this.chatTField.tfChat.af(ChatInputField.zz);
@@ -186,8 +186,8 @@ public partial class PanelWindow : IValueSink, IStringSink
                 this.bjd = 0;
                 this.bjc = false;
                 this.chatTField.tfChat.aa(string.Empty);
-                this.chatTField.strChat = AppSettings.os + StringDecoder.DecodeWithExpiry("", 59709);
-                this.chatTField.tfChat.name = AppSettings.lh;
+                this.chatTField.strChat = AppSettings.Text372 + StringDecoder.DecodeWithExpiry("", 59709);
+                this.chatTField.tfChat.name = AppSettings.Text288;
                 this.chatTField.to = string.Empty;
                 this.chatTField.isShow = true;
                 this.chatTField.tfChat.af(ChatInputField.zz);
@@ -340,7 +340,7 @@ switch (this.type)
             this.currItem = bodyItem;
             if (this.currItem != null)
             {
-                menu.a(new MenuItem(AppSettings.kv, this, 2006, this.currItem));
+                menu.a(new MenuItem(AppSettings.Text276, this, 2006, this.currItem));
                 UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
                 this.al(this.currItem);
             }
@@ -366,7 +366,7 @@ switch (this.type)
         }
         if (this.selected == 5)
         {
-            UiManager.be(AppSettings.pw, new MenuItem(AppSettings.ef, 888351), new MenuItem(AppSettings.apk, 2001));
+            UiManager.be(AppSettings.Text402, new MenuItem(AppSettings.Text120, 888351), new MenuItem(AppSettings.apk, 2001));
             return;
         }
         Network.a().eg((sbyte)this.selected);
@@ -387,7 +387,7 @@ switch (this.type)
             return;
         }
         EffectList menu = new EffectList(string.Empty);
-        menu.a(new MenuItem(AppSettings.cw[0], this, 9999, this.vTop.d(this.selected)));
+        menu.a(new MenuItem(AppSettings.TextList6[0], this, 9999, this.vTop.d(this.selected)));
         UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
         this.ap((PlayerProfile)this.vTop.d(this.selected));
     }
@@ -414,7 +414,7 @@ switch (this.type)
             }
             Logger.i(StringDecoder.DecodeWithExpiry("", 60850) + this.selected);
             EffectList menu = new EffectList();
-            menu.a(new MenuItem(AppSettings.dv, this, 8000, this.currItem));
+            menu.a(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
             if (this.currItem != null)
             {
                 UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
@@ -460,7 +460,7 @@ switch (this.type)
             {
                 if (this.isLock && !this.isAccept && this.isFriendLock)
                 {
-                    UiManager.be(AppSettings.ma, new MenuItem(AppSettings.ef, this, 7002, null), new MenuItem(AppSettings.apk, this, 4005, null));
+                    UiManager.be(AppSettings.Text307, new MenuItem(AppSettings.Text120, this, 7002, null), new MenuItem(AppSettings.apk, this, 4005, null));
                 }
             }
             else
@@ -471,7 +471,7 @@ switch (this.type)
                 }
                 this.currItem = (ItemSlot)UiManager.bny.MyGoodsList.d(this.selected);
                 EffectList myMenu = new EffectList();
-                myMenu.a(new MenuItem(AppSettings.dv, this, 8000, this.currItem));
+                myMenu.a(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
                 if (this.currItem != null)
                 {
                     UiManager.bnx.c(myMenu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
@@ -514,7 +514,7 @@ switch (this.type)
             }
             this.currItem = (ItemSlot)UiManager.bny.vItemCombine.d(this.selected);
             EffectList menu = new EffectList();
-            menu.a(new MenuItem(AppSettings.ku, this, 6001, this.currItem));
+            menu.a(new MenuItem(AppSettings.Text275, this, 6001, this.currItem));
             if (this.currItem != null)
             {
                 UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
@@ -556,24 +556,24 @@ switch (this.type)
                 {
                     if (this.currItem.buySpec > 0)
                     {
-                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buySpec), this, 3005, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buySpec), this, 3005, this.currItem));
                     }
                 }
                 else if (this.typeShop == 4)
                 {
-                    menu.a(new MenuItem(AppSettings.gx, this, 30001, this.currItem));
-                    menu.a(new MenuItem(AppSettings.dz, this, 30002, this.currItem));
-                    menu.a(new MenuItem(AppSettings.gy, this, 30003, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text183, this, 30001, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text114, this, 30002, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text184, this, 30003, this.currItem));
                 }
                 else if (this.currItem.buyCoin == 0 && this.currItem.buyGold == 0)
                 {
                     if (this.currItem.powerRequire != 0L)
                     {
-                        menu.a(new MenuItem(AppSettings.mb + StringDecoder.DecodeWithExpiry("", 63543) + Logger.z(this.currItem.powerRequire) + StringDecoder.DecodeWithExpiry("", 60264) + AppSettings.no, this, 3004, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text308 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.z(this.currItem.powerRequire) + StringDecoder.DecodeWithExpiry("", 60264) + AppSettings.Text347, this, 3004, this.currItem));
                     }
                     else
                     {
-                        menu.a(new MenuItem(AppSettings.gx + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.ls, this, 3000, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text183 + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text299, this, 3000, this.currItem));
                         menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61220), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, true, false)));
                     }
                 }
@@ -581,12 +581,12 @@ switch (this.type)
                 {
                     if (this.currItem.buyCoin > 0)
                     {
-                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fa, this, 3000, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text141, this, 3000, this.currItem));
                         menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 60803), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, true, false)));
                     }
                     if (this.currItem.buyGold > 0)
                     {
-                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fb, this, 3001, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text142, this, 3001, this.currItem));
                         menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 60977), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, false, false)));
                     }
                 }
@@ -594,11 +594,11 @@ switch (this.type)
                 {
                     if (this.currItem.buyCoin != -1)
                     {
-                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fa, this, 10016, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text141, this, 10016, this.currItem));
                     }
                     if (this.currItem.buyGold != -1)
                     {
-                        menu.a(new MenuItem(AppSettings.mc + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.fb, this, 10017, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text142, this, 10017, this.currItem));
                     }
                 }
             }
@@ -629,7 +629,7 @@ switch (this.type)
             }
             if (this.currItem != null)
             {
-                menu.a(new MenuItem(AppSettings.lb, this, 3002, this.currItem));
+                menu.a(new MenuItem(AppSettings.Text282, this, 3002, this.currItem));
             }
         }
         else
@@ -646,21 +646,21 @@ switch (this.type)
             {
                 if (this.currItem.f(87))
                 {
-                    menu.a(new MenuItem(AppSettings.oq, this, 10013, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text370, this, 10013, this.currItem));
                 }
                 else
                 {
-                    menu.a(new MenuItem(AppSettings.op, this, 10012, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text369, this, 10012, this.currItem));
                 }
             }
             else if (this.currItem.buyType == 1)
             {
-                menu.a(new MenuItem(AppSettings.ot, this, 10014, this.currItem));
-                menu.a(new MenuItem(AppSettings.oy, this, 10018, this.currItem));
+                menu.a(new MenuItem(AppSettings.Text373, this, 10014, this.currItem));
+                menu.a(new MenuItem(AppSettings.Text378, this, 10018, this.currItem));
             }
             else if (this.currItem.buyType == 2)
             {
-                menu.a(new MenuItem(AppSettings.ou, this, 10015, this.currItem));
+                menu.a(new MenuItem(AppSettings.Text374, this, 10015, this.currItem));
             }
         }
         if (this.currItem != null)
@@ -709,17 +709,17 @@ switch (this.type)
                 this.currItem = bagItem;
                 if (UiManager.bny.type == 12)
                 {
-                    menu.a(new MenuItem(AppSettings.me, this, 6000, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text311, this, 6000, this.currItem));
                 }
                 else if (UiManager.bny.type == 13)
                 {
-                    menu.a(new MenuItem(AppSettings.mf, this, 7000, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text312, this, 7000, this.currItem));
                 }
                 else
                 {
                     if (bagItem.h())
                     {
-                        menu.a(new MenuItem(AppSettings.ed, this, 2000, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text118, this, 2000, this.currItem));
                         if (this.Equals(UiManager.bny))
                         {
                             bool inPrimary = AutoItemManager.PrimaryNames.Contains(bagItem.u());
@@ -747,12 +747,12 @@ switch (this.type)
                         }
                         if (PlayerCharacter.k().havePet)
                         {
-                            menu.a(new MenuItem(AppSettings.kw, this, 2005, this.currItem));
+                            menu.a(new MenuItem(AppSettings.Text277, this, 2005, this.currItem));
                         }
                     }
                     else
                     {
-                        menu.a(new MenuItem(AppSettings.ed, this, 2001, this.currItem));
+                        menu.a(new MenuItem(AppSettings.Text118, this, 2001, this.currItem));
                         if (bagItem.template.id != 457)
                         {
                             if (AutoItemManager.ContainsItemId(bagItem.template.id))
@@ -774,7 +774,7 @@ switch (this.type)
             if (bodyItem != null)
             {
                 this.currItem = bodyItem;
-                menu.a(new MenuItem(AppSettings.ku, this, 2002, this.currItem));
+                menu.a(new MenuItem(AppSettings.Text275, this, 2002, this.currItem));
                 if (this.Equals(UiManager.bny))
                 {
                     bool inPrimary = AutoItemManager.PrimaryNames.Contains(bodyItem.u());
@@ -809,11 +809,11 @@ switch (this.type)
             {
                 if (this.bgf == 0)
                 {
-                    menu.a(new MenuItem(AppSettings.kv, this, 2003, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text276, this, 2003, this.currItem));
                 }
                 if (this.bgf == 1)
                 {
-                    menu.a(new MenuItem(AppSettings.lb, this, 3002, this.currItem));
+                    menu.a(new MenuItem(AppSettings.Text282, this, 3002, this.currItem));
                 }
                 if (this.currItem.template.id == 457 && this.currItem.quantity > 1)
                 {

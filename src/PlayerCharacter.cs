@@ -25,8 +25,8 @@ public partial class PlayerCharacter : ICounter
 			}
 		}
 		this.statusMe = 5;
-		this.PosX = x;
-		this.PosY = y;
+		this.cvx = x;
+		this.cvy = y;
 		this.SkillCharge = 0;
 		this.Hp = 0;
 		this.testCharId = -9999;
@@ -47,8 +47,8 @@ public partial class PlayerCharacter : ICounter
 	public void Respawn()
 	{
 		this.Mp = this.cMPFull;
-		this.PosY = 0;
-		this.PosX = 0;
+		this.cvy = 0;
+		this.cvx = 0;
 		this.SkillCharge = 0;
 		this.Hp = this.cHPFull;
 		this.statusMe = 1;

@@ -311,7 +311,7 @@ public class Teleporter
                 {
                     if (this.isMe && this.type == 0)
                     {
-                        CharacterPacketHandler.apv = false;
+                        CharacterPacketHandler.IsReady = false;
                         PlayerCharacter.avb = true;
                     }
 

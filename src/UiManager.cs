@@ -1,3 +1,183 @@
-public class UiManager
+using System.Diagnostics;
+
+public class UiManager : IValueSink
 {
+	public static UiManager bmm;
+
+	public static long bmc;
+
+	public static bool bme;
+
+	public static bool bmg;
+
+	public static bool bmh = true;
+
+	public static bool bmi = true;
+
+	public static bool[] bmo = new bool[30];
+
+	public static bool[] bmq = new bool[30];
+
+	public static bool bms;
+
+	public static bool bmt;
+
+	public static bool ef;
+
+	public static int bmv;
+
+	public static int bmz;
+
+	private static int pointerY;
+
+	public static int bne;
+
+	public static int bnf;
+
+	public static int bnk = 800;
+
+	public static int bnl = 480;
+
+	public static int dj;
+
+	public static SceneBase bnw = new SceneBase();
+
+	public static MenuUI bnx;
+
+	public static PanelWindow bny;
+
+	public static PanelWindow bnz;
+
+	public static NetworkState boa;
+
+	public static MenuItem[] boc;
+
+	public static ChatField boe;
+
+	public static ChatField boi;
+
+	public static fu fi;
+
+	public static EffectList cc = new EffectList();
+
+	public static ByteBlock[] bok;
+
+	public static int[] boo;
+
+	public static int[] bop;
+
+	public UiManager()
+	{
+		bmm = this;
+		bnx = new MenuUI();
+		bny = new PanelWindow();
+		fi = new fu();
+		boe = boi = new ChatField();
+	}
+
+	public void SetValue(int key, object value)
+	{
+		aw();
+	}
+
+	public static void Tap(int x, int y)
+	{
+		bmv = bmz = x;
+		pointerY = y;
+		bms = bmt = ef = true;
+	}
+
+	public static bool ap(int x, int y, int w, int h)
+	{
+		return bmz >= x && bmz < x + w && pointerY >= y && pointerY < y + h;
+	}
+
+	public static void ar()
+	{
+		bms = bmt = ef = false;
+	}
+
+	public static void @as()
+	{
+		System.Array.Clear(bmo);
+		System.Array.Clear(bmq);
+	}
+
+	public static void bz()
+	{
+		@as();
+		ar();
+	}
+
+	public static void ab()
+	{
+		bnx.showMenu = false;
+		aw();
+		bz();
+	}
+
+	public static void be(string text, MenuItem yes, MenuItem no)
+	{
+		boc = new MenuItem[] { yes, no };
+	}
+
+	public static void bc(string text, int action, object value)
+	{
+		boc = new MenuItem[] { new MenuItem(AppSettings.Text120, bmm, action, value) };
+	}
+
+	public static void ax(string text)
+	{
+		bc(text, 0, null);
+	}
+
+	public static void aw()
+	{
+		boc = null;
+	}
+
+	public static bool bj()
+	{
+		return !bme;
+	}
+
+	public static ByteBlock bl(string name)
+	{
+		return ByteBlock.j(new int[1], 1, 1, true);
+	}
+
+	public static void ad(int bg)
+	{
+		bok = new ByteBlock[] { bl("bg" + bg) };
+		boo = new int[] { Canvas.ap(bok[0]) };
+		bop = new int[] { Canvas.aq(bok[0]) };
+	}
+
+	public static void aa(Canvas a)
+	{
+		a.p(0, 0, bnk, bnl);
+	}
+
+	public static void l(Canvas a)
+	{
+		a.f(-a.d(), -a.e(), bnk, bnl);
+	}
+
+	public static EffectPlayer c()
+	{
+		return EffectPlayer.b();
+	}
+
+	public static void u()
+	{
+		if (bnf > 0)
+		{
+			bnf--;
+		}
+	}
+
+	public static void q(string text, int level)
+	{
+		Debug.WriteLine(text, level.ToString());
+	}
 }

@@ -50,7 +50,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			if (global::GameConfig.bd != 3)
 			{
-				this.ck(a);
+				this.DrawFullscreenImage(a);
 			}
 		}
 		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 57636), 1);
@@ -84,7 +84,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			global::PlayerCharacter.k().cr(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY, 0);
 		}
-		this.cj(a, 2);
+		this.DrawBackgroundLayer(a, 2);
 		if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.bmh)
 		{
 			if (global::SceneBase.ta == 20)
@@ -207,12 +207,12 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		a.b(0, -global::UiManager.dj);
 		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
-		dn(a);
+		this.DrawTaskArrows(a);
 		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61047), 1);
 		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61568), 1);
 		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60885), 1);
-		this.ci(a);
-		this.cj(a, 3);
+		this.DrawOverlays(a);
+		this.DrawBackgroundLayer(a, 3);
 		for (int u = 0; u < WorldScene.NpcList.c(); u++)
 		{
 			((Npc)WorldScene.NpcList.d(u)).d(a);
@@ -525,7 +525,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			text = text + this.randomNumber[i] + global::StringDecoder.DecodeWithExpiry(string.Empty, 62350);
 		}
 		global::df.g(a, 20, 45, 95, 35, 16777215, false);
-		global::ColorCodes.aa.h(a, global::AppSettings.j, 68, 50, 2);
+		global::ColorCodes.aa.h(a, global::AppSettings.Text10, 68, 50, 2);
 		global::ColorCodes.aa.h(a, text + string.Empty, 68, 65, 2);
 	}
 	private void HandleFocusClick(ICounter a)
@@ -580,6 +580,10 @@ public partial class WorldScene : SceneBase, IStringSink
 			if (target == null || (target.Equals(global::PlayerCharacter.k().npcFocus) && global::GameConfig.ba == 51))
 			{
 				global::PacketSender.a(134, this.clickX, this.clickY + global::UiManager.dj / 2, 3);
+			}
+			else
+			{
+				this.HandleFocusClick(target);
 			}
 		}
 	}

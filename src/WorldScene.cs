@@ -270,13 +270,13 @@ public partial class WorldScene : SceneBase, IStringSink {
             if (azb > 0) {
                 --azb;
                 if (azb == 0) {
-                    global::CharacterPacketHandler.apv = false;
+                    global::CharacterPacketHandler.IsReady = false;
                 }
             }
 
             this.PreUpdate();
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 60001), 0);
-            this.aj();
+            this.HandleTouch();
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 61758), 0);
             global::ChatField.d().i();
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59269), 0);

@@ -1,3 +1,4 @@
 public class ZoneInfo
 {
+	public int cflag;
 }

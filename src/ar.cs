@@ -1,3 +1,15 @@
+// A clan panel entry that stays for a while: each frame step counts it down and the last one takes it off the list.
 public class ar
 {
+	public static EffectList agl = new EffectList();
+
+	private int frames = 100;
+
+	public void c()
+	{
+		if (--this.frames <= 0)
+		{
+			ar.agl.i(this);
+		}
+	}
 }

@@ -1,3 +1,71 @@
 public class az
 {
+	public static EffectList o = new EffectList();
+
+	public static EffectList p = new EffectList();
+
+	public static EffectList q = new EffectList();
+
+	public static EffectList r = new EffectList();
+
+	public static EffectList s = new EffectList();
+
+	public static EffectList t = new EffectList();
+
+	private readonly int id;
+
+	private int x;
+
+	private int y;
+
+	private int loop;
+
+	private readonly int dir;
+
+	private readonly PlayerCharacter target;
+
+	private readonly bool fly;
+
+	public az(int id, int x, int y, int loop, int dir, PlayerCharacter target, bool fly)
+	{
+		this.id = id;
+		this.x = x;
+		this.y = y;
+		this.loop = loop;
+		this.dir = dir;
+		this.target = target;
+		this.fly = fly;
+	}
+
+	public void fe()
+	{
+		if (this.fly)
+		{
+			this.x = (this.x + this.target.ScreenX) / 2;
+			this.y = (this.y + this.target.ScreenY) / 2;
+			if (System.Math.Abs(this.x - this.target.ScreenX) <= 1 && System.Math.Abs(this.y - this.target.ScreenY) <= 1)
+			{
+				az.q.a(this);
+			}
+			return;
+		}
+		if (this.target != null)
+		{
+			this.x = this.target.ScreenX;
+			this.y = this.target.ScreenY;
+		}
+		if (--this.loop == 0)
+		{
+			az.q.a(this);
+		}
+	}
+
+	public void ff(Canvas g)
+	{
+		ByteBlock img = Effect.c(this.id).img;
+		if (img != null)
+		{
+			g.x(img, 0, 0, Canvas.ap(img), Canvas.aq(img), this.dir, this.x, this.y, Canvas.aen | Canvas.aeo);
+		}
+	}
 }

@@ -1,3 +1,33 @@
+using System;
+
 public class ba
 {
+	public ByteBlock img;
+
+	public int width;
+
+	public int height;
+
+	// Frame data: a count (unsigned byte), then for each frame image its id (byte) and x, y, width, height (shorts).
+	public void f(sbyte[] data)
+	{
+		NetworkPacket packet = new NetworkPacket(data);
+		this.width = this.height = 0;
+		for (int n = packet.f(); n > 0; n--)
+		{
+			packet.c();
+			packet.g();
+			packet.g();
+			this.width = Math.Max(this.width, (int)packet.g());
+			this.height = Math.Max(this.height, (int)packet.g());
+		}
+	}
+
+	// The same, made for another zoom level.
+	public void g(sbyte[] data, sbyte zoom)
+	{
+		this.f(data);
+		this.width = this.width * Canvas.afd / zoom;
+		this.height = this.height * Canvas.afd / zoom;
+	}
 }

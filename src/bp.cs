@@ -1,3 +1,12 @@
 public class bp
 {
+	public string info1;
+
+	public string info2;
+
+	public short money;
+
+	public bool isFinish;
+
+	public bool isRecieve;
 }

@@ -1,3 +1,10 @@
+// The background images the server sent in this run, by id.
 public class bt
 {
+	private static readonly PacketSender2 images = new PacketSender2();
+
+	public static void c(int id, ByteBlock image)
+	{
+		bt.images.e(id + string.Empty, image);
+	}
 }

@@ -1,3 +1,63 @@
+// A status icon: its small image, its text and the seconds it has left (none when its time is 0 or less).
 public class cp
 {
+	private sbyte id;
+
+	private string info;
+
+	private short time;
+
+	private long start;
+
+	private int left;
+
+	public static bool e(sbyte id)
+	{
+		return cp.d(id) != null;
+	}
+
+	public static cp d(sbyte id)
+	{
+		for (int i = 0; i < WorldScene.StatusIcons.c(); i++)
+		{
+			cp icon = (cp)WorldScene.StatusIcons.d(i);
+			if (icon.id == id)
+			{
+				return icon;
+			}
+		}
+		return null;
+	}
+
+	public void a(sbyte id, string info, short time)
+	{
+		this.id = id;
+		this.info = info;
+		this.time = time;
+		this.left = time;
+		this.start = Clock.m();
+	}
+
+	public void j()
+	{
+		if (this.time <= 0)
+		{
+			return;
+		}
+		this.left = this.time - (int)((Clock.m() - this.start) / 1000L);
+		if (this.left <= 0)
+		{
+			WorldScene.StatusIcons.i(this);
+		}
+	}
+
+	public void h(Canvas a, int x, int y)
+	{
+		dt.i(a, this.id, x, y, 0, Canvas.aen | Canvas.aeo);
+	}
+
+	public void i(Canvas a, int x, int y)
+	{
+		ColorCodes.aej.l(a, this.time > 0 ? this.info + " " + this.left : this.info, x, y, 0, ColorCodes.aa);
+	}
 }

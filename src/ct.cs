@@ -1,3 +1,15 @@
+// The captcha's state: s and m are set as the server answers; b shows its image over the player.
 public class ct
 {
+	public static bool s;
+
+	public static bool m;
+
+	public static void b(Canvas a, int x, int y)
+	{
+		if (WorldScene.ko != null)
+		{
+			a.af(WorldScene.ko, x, y - 60, Canvas.aen | Canvas.aes);
+		}
+	}
 }

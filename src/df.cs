@@ -1,3 +1,67 @@
 public class df
 {
+	public static EffectList amj = new EffectList();
+
+	public const int W = 60;
+
+	public const int H = 24;
+
+	public string text;
+
+	public int x;
+
+	public int y;
+
+	public MenuItem command;
+
+	public bool isWayPoint;
+
+	public bool isPaint;
+
+	public df(string text, int x, int y)
+	{
+		this.text = text;
+		this.x = x;
+		this.y = y;
+	}
+
+	public static void d(df popup)
+	{
+		df.amj.a(popup);
+	}
+
+	public static void l()
+	{
+		for (int i = 0; i < df.amj.c(); i++)
+		{
+			((df)df.amj.d(i)).c();
+		}
+	}
+
+	public void c()
+	{
+		if (this.command != null && UiManager.bms && UiManager.bmt && UiManager.ap(this.x - W / 2 - WorldScene.CameraX, this.y - H - WorldScene.CameraY, W, H))
+		{
+			UiManager.bms = (UiManager.bmt = false);
+			this.command.b();
+		}
+	}
+
+	public static void k(Canvas a)
+	{
+		for (int i = 0; i < df.amj.c(); i++)
+		{
+			df popup = (df)df.amj.d(i);
+			if (popup.isPaint)
+			{
+				df.g(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
+			}
+		}
+	}
+
+	public static void g(Canvas a, int x, int y, int w, int h, int color, bool wayPoint)
+	{
+		a.q(color);
+		a.p(x, y, w, h);
+	}
 }

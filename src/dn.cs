@@ -1,3 +1,6 @@
 public class dn
 {
+	public int id;
+
+	public string name;
 }

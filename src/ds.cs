@@ -1,3 +1,4 @@
 public class ds
 {
+	public ByteBlock img;
 }

@@ -1,3 +1,7 @@
 public class dw
 {
+	public static void a()
+	{
+		// The texts of this mode are hidden, so none is set here.
+	}
 }

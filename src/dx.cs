@@ -1,3 +1,7 @@
 public class dx
 {
+	public static void a()
+	{
+		// The texts of this mode are hidden, so none is set here.
+	}
 }

@@ -1,3 +1,7 @@
 public class ei
 {
+	public static void a(ItemInfo msg)
+	{
+		Logger.h(msg.command + string.Empty);
+	}
 }

@@ -1,3 +1,17 @@
-public class et
+public class et : SceneBase
 {
+	public static bool ba;
+
+	public static object axl;
+
+	private static et instance;
+
+	public static et a()
+	{
+		if (instance == null)
+		{
+			instance = new et();
+		}
+		return instance;
+	}
 }

@@ -1,3 +1,3 @@
-public class fi
+public class fi : PlayerCharacter
 {
 }

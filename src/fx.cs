@@ -1,3 +1,8 @@
 public class fx
 {
+	public const int a = 20;
+
+	public const int d = 33;
+
+	public const int g = 3;
 }
