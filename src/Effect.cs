@@ -10,13 +10,13 @@ public class Effect
 
 	public int effId;
 
-	public int x;
+	private int x;
 
-	public int y;
+	private int y;
 
 	public int layer;
 
-	public int loop;
+	private int loop;
 
 	public int isStand;
 

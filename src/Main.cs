@@ -41,14 +41,24 @@ public class Main : MonoBehaviour
 			{
 				UiManager.Tap(a, b);
 			}
-			else if (a >= 0 && a < UiManager.bmo.Length)
+			else
 			{
-				UiManager.bmo[a] = UiManager.bmq[a] = true;
+				ChatInputField.a(a);
+				if (a >= 0 && a < UiManager.bmo.Length)
+				{
+					UiManager.bmo[a] = UiManager.bmq[a] = true;
+				}
 			}
 		}
+		ChatField.d().i();
+		UiManager.boe.i();
 		UiManager.bne++;
 		UiManager.bmc = Environment.TickCount64;
 		UiManager.bnx.Update();
+		if (UiManager.bny.isShow)
+		{
+			UiManager.bny.TickUpdate();
+		}
 		UiManager.bnw.fe();
 	}
 

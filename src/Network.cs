@@ -219,4 +219,11 @@ public class Network
 		msg.b().g((short)templateId);
 		Network.Send(msg);
 	}
+
+	public void Chat(string text)
+	{
+		ItemInfo msg = new ItemInfo(23);
+		msg.b().o(text);
+		Network.Send(msg);
+	}
 }

@@ -71,6 +71,7 @@ public class UiManager : IValueSink
 		bmm = this;
 		bnx = new MenuUI();
 		bny = new PanelWindow();
+		boa = new NetworkState();
 		fi = new fu();
 		boe = boi = new ChatField();
 	}

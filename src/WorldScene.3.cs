@@ -361,6 +361,10 @@ public partial class WorldScene
 	public void Write(string text, string to)
 	{
 		ChatField.d().isShow = false;
+		if (text.Length > 0)
+		{
+			Network.a().Chat(text);
+		}
 	}
 
 	public void Flush()
