@@ -540,7 +540,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         for (int i3 = 0; i3 < WorldScene.CharacterList.c(); i3++)
                         {
-                            PlayerCharacter onScreen = WorldScene.FindCharacterById(i3);
+                            PlayerCharacter onScreen = (PlayerCharacter)WorldScene.CharacterList.d(i3);
                             if (onScreen != null && onScreen.cTypePk != 0 && onScreen.cTypePk == PlayerCharacter.k().cTypePk)
                             {
                                 if (PlayerCharacter.k().mobFocus != null && !PlayerCharacter.k().mobFocus.isMobMe)

@@ -377,7 +377,7 @@ switch (this.type)
     }
     private void SelectTopEntry()
     {
-        if (this.selected < -1)
+        if (this.selected < 0)
         {
             return;
         }

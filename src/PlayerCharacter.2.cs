@@ -672,6 +672,9 @@ public partial class PlayerCharacter
 		if (this.currentMovePoint != null && this.MoveToward(this.currentMovePoint.xEnd, this.currentMovePoint.yEnd))
 		{
 			this.currentMovePoint = null;
+			MenuItem arrived = this.endMovePointCommand;
+			this.endMovePointCommand = null;
+			arrived?.b();
 		}
 		if (this.statusMe == 3 || this.statusMe == 4 || this.statusMe == 5 || this.cvx != 0 || this.cvy != 0)
 		{

@@ -662,6 +662,7 @@ public partial class WorldScene
 		{
 			auto = 0;
 			me.currentMovePoint = new cv(clickX, clickY);
+			me.endMovePointCommand = null;
 			me.cdir = me.ScreenX - clickX <= 0 ? 1 : -1;
 		}
 	}

@@ -1,0 +1,230 @@
+using Xunit;
+
+// The player's own state as the handler's messages set it, and the rules of PlayerCharacter that rest on it.
+public class CharacterTests
+{
+	private static PlayerCharacter Me()
+	{
+		TestWire.Start();
+		WorldScene.h();
+		ItemTable.a(new ItemTemplate(1, 6, 0, "Potion", "", 0, 0, 0, -1, false));
+		ItemTable.a(new ItemTemplate(2, 0, 0, "Shirt", "", 0, 0, 0, 33, false));
+		ItemTable.a(new ItemTemplate(3, 1, 0, "Pants", "", 0, 0, 0, 44, false));
+		ItemTable.a(new ItemTemplate(4, 8, 0, "Letter", "", 0, 0, 0, -1, false));
+		PlayerCharacter me = PlayerCharacter.k();
+		me.charID = 1;
+		me.IsDead = false;
+		me.statusMe = 1;
+		return me;
+	}
+
+	private static ItemSlot Slot(short templateId)
+	{
+		return new ItemSlot { template = ItemTable.b(templateId), quantity = 1 };
+	}
+
+	private static Skill Attack(short id, sbyte type, sbyte maxPoint, sbyte point)
+	{
+		Skill skill = new Skill { skillId = id, point = point, coolDown = 5000, template = new SkillTemplate { id = (sbyte)id, type = type, maxPoint = maxPoint } };
+		SkillDatabase.a(skill);
+		return skill;
+	}
+
+	[Fact]
+	public void StatsMessageSetsThePlayersStats()
+	{
+		PlayerCharacter me = Me();
+		TestWire.Hand(-42, w =>
+		{
+			w.i(100); w.i(90); w.i(10); w.i(400); w.i(300); w.i(350); w.i(250);
+			w.c(5); w.c(1); w.c(2); w.c(3); w.i(12); w.i(4); w.c(6);
+			w.i(1); w.i(2); w.g(7); w.g(8); w.c(9);
+		});
+		Assert.Equal((100, 90, 10, 400, 300), (me.cHPGoc, me.cMPGoc, me.cDamGoc, me.cHPFull, me.cMPFull));
+		Assert.Equal((350, 250, 5, 3), (me.Hp, me.Mp, me.cspeed, me.damFrom1000TiemNang));
+		Assert.Equal((12, 4, 6), (me.cDamFull, me.cDefull, me.cCriticalFull));
+		Assert.Equal(4294967298L, me.cTiemNang);
+		Assert.Equal((7, 8, 9), (me.expForOneAdd, me.cDefGoc, me.cCriticalGoc));
+	}
+
+	[Fact]
+	public void BagBodyAndBoxMessagesFillTheSlots()
+	{
+		PlayerCharacter me = Me();
+		TestWire.Hand(-37, w => { w.c(0); w.g(5); w.c(2); w.g(2); w.i(1); w.o("i"); w.o("c"); w.c(0); w.g(3); w.i(1); w.o(""); w.o(""); w.c(1); w.c(2); w.g(30); });
+		Assert.Equal((5, 33, 44), (me.head, me.body, me.LegId));
+		Assert.Equal(30, me.arrItemBody[1].itemOption[0].param);
+
+		TestWire.Hand(-36, w => { w.c(0); w.c(3); w.g(1); w.i(5); w.o(""); w.o(""); w.c(0); w.g(-1); w.g(3); w.i(1); w.o(""); w.o(""); w.c(1); w.c(2); w.g(50); });
+		Assert.Equal(3, me.arrItemBag.Length);
+		Assert.Null(me.arrItemBag[1]);
+		Assert.Equal(2, me.arrItemBag[2].indexUI);
+		Assert.Equal(20, me.arrItemBag[2].compare);
+		Assert.Equal(5, WorldScene.ayv);
+
+		// Using potions lowers the potion count; a slot at zero is emptied.
+		TestWire.Hand(-36, w => { w.c(2); w.c(0); w.c(2); });
+		Assert.Equal(2, WorldScene.ayv);
+		TestWire.Hand(-36, w => { w.c(2); w.c(0); w.c(0); });
+		Assert.Null(me.arrItemBag[0]);
+		Assert.Equal(0, WorldScene.ayv);
+
+		TestWire.Hand(-35, w => { w.c(0); w.c(2); w.g(-1); w.g(4); w.i(3); w.o(""); w.o(""); w.c(0); });
+		Assert.Equal(3, me.arrItemBox[1].quantity);
+		Assert.Equal(1, UiManager.bny.hasUse);
+	}
+
+	[Fact]
+	public void GoldMovesBetweenPurseAndBox()
+	{
+		PlayerCharacter me = Me();
+		TestWire.Hand(-30, w => { w.c(4); w.i(1000); w.i(20); w.i(77); w.i(66); w.i(5); });
+		Assert.Equal((1000, 20, 77, 66, 5), (me.xu, me.luong, me.Hp, me.Mp, me.luongKhoa));
+		me.xuInBox = 0;
+		TestWire.Hand(-30, w => { w.c(20); w.i(300); });
+		Assert.Equal((700, 300), (me.xu, me.xuInBox));
+		TestWire.Hand(-30, w => { w.c(21); w.i(100); });
+		Assert.Equal((800, 200), (me.xu, me.xuInBox));
+	}
+
+	[Fact]
+	public void SkillListKeepsOnlyUsableAttacksAndCooldownsResume()
+	{
+		PlayerCharacter me = Me();
+		me.myskill = null;
+		me.cHPFull = 400;
+		me.Hp = 10;
+		WorldScene.dx();
+		Skill punch = Attack(41, 1, 0, 0);
+		Attack(42, 0, 5, 1);
+		Attack(43, 1, 5, 0);
+		Skill kick = Attack(44, 4, 5, 2);
+		TestWire.Hand(-30, w => { w.c(2); w.c(4); w.g(41); w.g(42); w.g(43); w.g(44); });
+		Assert.Equal(400, me.Hp);
+		Assert.Same(punch, me.myskill);
+		Assert.Equal(4, me.vSkill.c());
+		Assert.Equal(2, me.vSkillFight.c());
+		Assert.Same(kick, me.vSkillFight.d(1));
+		Assert.Same(punch, WorldScene.iv[0]);
+
+		long before = Clock.m();
+		kick.lastTimeUseThisSkill = 0;
+		punch.lastTimeUseThisSkill = 0;
+		TestWire.Hand(-94, w => { w.g(44); w.i(2000); w.g(41); w.i(9000); });
+		Assert.InRange(kick.lastTimeUseThisSkill, before - 3000, Clock.m() - 3000);
+		Assert.Equal(0, punch.lastTimeUseThisSkill);
+	}
+
+	[Fact]
+	public void TaskMessagesSetAndAdvanceTheTask()
+	{
+		PlayerCharacter me = Me();
+		TestWire.Hand(40, w => { w.g(10); w.c(0); w.o("Explore"); w.o("Walk"); w.c(1); w.o("Find"); w.c(0); w.g(-1); w.o(""); w.g(2); w.g(1); });
+		Assert.Equal(10, me.taskMaint.taskId);
+		Assert.Equal(2, me.taskMaint.count);
+		Assert.Equal("Find", me.taskMaint.subNames[0]);
+		Assert.Equal(1, me.taskMaint.counts[0]);
+		TestWire.Hand(41);
+		Assert.Equal((1, 0), (me.taskMaint.index, (int)me.taskMaint.count));
+	}
+
+	[Fact]
+	public void CanAttackFollowsPkTypesAndFlags()
+	{
+		PlayerCharacter me = Me();
+		me.myskill = Attack(41, 1, 0, 0);
+		me.testCharId = me.killCharId = -9999;
+		PlayerCharacter them = new PlayerCharacter { charID = 2 };
+		bool Can(int myPk, int theirPk, int myFlag, int theirFlag)
+		{
+			me.cTypePk = myPk;
+			them.cTypePk = theirPk;
+			me.cFlag = myFlag;
+			them.cFlag = theirFlag;
+			return me.CanAttack(them);
+		}
+		Assert.True(Can(3, 3, 0, 0));
+		Assert.True(Can(5, 0, 0, 0));
+		Assert.True(Can(0, 5, 0, 0));
+		Assert.True(Can(1, 1, 0, 0));
+		Assert.True(Can(4, 4, 0, 0));
+		Assert.False(Can(1, 0, 0, 0));
+		Assert.False(Can(3, 1, 0, 0));
+		Assert.True(Can(0, 0, 8, 2));
+		Assert.True(Can(0, 0, 2, 3));
+		Assert.False(Can(0, 0, 2, 2));
+		Assert.False(Can(0, 0, 0, 3));
+
+		me.testCharId = 2;
+		Assert.True(Can(0, 0, 0, 0));
+		them.statusMe = 14;
+		Assert.False(Can(5, 5, 0, 0));
+		them.statusMe = 1;
+		me.myskill = Attack(46, 2, 0, 0);
+		Assert.False(Can(5, 5, 0, 0));
+		Assert.False(me.CanAttack(null));
+	}
+
+	[Fact]
+	public void DeathAndRespawnMessagesSetTheirStates()
+	{
+		PlayerCharacter me = Me();
+		PlayerCharacter other = new PlayerCharacter { charID = 2, killCharId = 1 };
+		WorldScene.CharacterList.a(other);
+		UiManager.bny.bgh = "trade";
+		me.cTypePk = 3;
+		me.Hp = 90;
+		TestWire.Hand(-17, w => { w.c(2); w.g(3); w.g(-6); w.i(0); w.i(0); });
+		Assert.True(me.meDead);
+		Assert.Equal((5, 3, -6, 0, 0, 2), (me.statusMe, me.cvx, me.cvy, me.Hp, me.cTypePk, me.cPk));
+		Assert.Equal(-9999, other.killCharId);
+		Assert.Null(UiManager.bny.bgh);
+		Assert.True(me.isLockMove);
+
+		me.cHPFull = 400;
+		me.cMPFull = 200;
+		me.SetWalkDestination(60, 216);
+		WorldScene.bar = false;
+		az.p.j();
+		TestWire.Hand(-16);
+		Assert.Equal((1, 400, 200, 60, 216), (me.statusMe, me.Hp, me.Mp, me.ScreenX, me.ScreenY));
+		Assert.Equal((0, 0), (me.WalkDestX, me.WalkDestY));
+		Assert.False(me.meDead || me.isLockMove);
+		Assert.True(WorldScene.bar);
+		Assert.Equal(1, az.p.c());
+
+		// A player the server already marked dead is not struck down twice.
+		me.IsDead = true;
+		me.Revive(9, 9);
+		Assert.Equal(1, me.statusMe);
+	}
+
+	[Fact]
+	public void HealingItemRequestNamesTheFirstPotionInTheBag()
+	{
+		PlayerCharacter me = Me();
+		using (Peer peer = new Peer())
+		{
+			me.arrItemBag = new ItemSlot[] { Slot(2), null, Slot(4) };
+			Assert.False(me.UseHealingItem());
+			Assert.True(peer.Quiet());
+
+			me.arrItemBag = new ItemSlot[] { Slot(2), null, Slot(1) };
+			Assert.True(me.UseHealingItem());
+			var (command, body) = peer.Next();
+			Assert.Equal(22, command);
+			Assert.Equal((0, 1, -1, 1), ((int)body.c(), (int)body.c(), (int)body.c(), (int)body.g()));
+		}
+	}
+
+	[Fact]
+	public void DropTaskItemsClearsTheTaskAndItsItems()
+	{
+		PlayerCharacter me = Me();
+		me.taskMaint = new TaskData(10, 0, "", "", new string[0], new short[0], 0, new string[0]);
+		me.arrItemBag = new ItemSlot[] { Slot(4), Slot(1), null, Slot(4) };
+		me.DropTaskItems();
+		Assert.Null(me.taskMaint);
+		Assert.Equal(new[] { false, true, false, false }, System.Array.ConvertAll(me.arrItemBag, s => s != null));
+	}
+}

@@ -1,0 +1,159 @@
+using Xunit;
+
+// Typed stat upgrades (ChatCommands): the menus, the number typed in the chat line, the automatic upgrade.
+// The command texts are hidden strings (empty), so every typed line is taken as an upgrade amount.
+public class ChatCommandsTests
+{
+	private static PlayerCharacter Setup()
+	{
+		TestWire.Start();
+		ChatCommands.autoModeEnabled = false;
+		ChatField.d().isShow = false;
+		ChatField.d().tfChat.aa(string.Empty);
+		UiManager.bne = 0;
+		WorldScene.CharacterList.j();
+		WorldScene.MobList.j();
+		WorldScene.NpcList.j();
+		WorldScene.ItemList.j();
+		Teleporter.Pool.j();
+		PlayerCharacter me = PlayerCharacter.k();
+		me.cDamGoc = me.cHPGoc = me.cMPGoc = 0;
+		me.cTiemNang = 0;
+		return me;
+	}
+
+	private static void Pick(int index)
+	{
+		((MenuItem)UiManager.bnx.menuItems.d(index)).b();
+	}
+
+	// Types the text into the chat line, presses Enter and runs one tick of the world screen.
+	private static void Type(string text)
+	{
+		foreach (char ch in text)
+		{
+			ChatInputField.a(ch);
+		}
+		ChatInputField.a(13);
+		WorldScene.ac().fe();
+	}
+
+	[Fact]
+	public void TypedUpgradeSendsAmountInSteps()
+	{
+		Setup();
+		using (Peer peer = new Peer())
+		{
+			ChatCommands.ShowUpgradeMenu();
+			Pick(1);   // MP
+			Pick(0);   // add an amount
+			Assert.True(ChatField.d().isShow);
+			Type("60");
+			var (command, body) = peer.Next();
+			Assert.Equal(12, command);
+			Assert.Equal(1, body.a());
+			Assert.Equal(3, body.i());
+			Assert.False(ChatField.d().isShow);
+		}
+	}
+
+	[Fact]
+	public void StatusMenuTurnsOnAutomaticUpgradeThatWorldUpdateAsksFor()
+	{
+		PlayerCharacter me = Setup();
+		using (Peer peer = new Peer())
+		{
+			ChatCommands.damageThreshold = 1500;
+			me.cDamGoc = 5;
+			me.cTiemNang = 501;
+			ChatCommands.ShowMainMenu();
+			Pick(0);   // status
+			Assert.Equal("1,500", ((MenuItem)UiManager.bnx.menuItems.d(1)).caption);
+			Pick(0);   // automatic mode on
+			Assert.True(ChatCommands.autoModeEnabled);
+			WorldScene.ac().fe();
+			var (command, body) = peer.Next();
+			Assert.Equal(12, command);
+			Assert.Equal(2, body.a());
+			Assert.Equal(1, body.i());
+		}
+	}
+
+	private static void Open(int kind)
+	{
+		ChatCommands.ShowUpgradeConfirm(kind);
+		Pick(0);
+		ChatField.d().tfChat.aa(string.Empty);
+	}
+
+	[Fact]
+	public void TypedAmountRules()
+	{
+		Setup();
+		using (Peer peer = new Peer())
+		{
+			Open(0);
+			Type("30");   // HP goes in steps of 20: refused, the line stays open
+			Assert.True(peer.Quiet());
+			Assert.True(ChatField.d().isShow);
+			Open(2);
+			Type("7");   // damage is sent as typed
+			var (command, body) = peer.Next();
+			Assert.Equal(12, command);
+			Assert.Equal(2, body.a());
+			Assert.Equal(7, body.i());
+			Open(3);
+			Type("x1");
+			Assert.True(peer.Quiet());
+			Assert.False(ChatField.d().isShow);
+			Open(4);
+			Type(string.Empty);
+			Assert.True(peer.Quiet());
+			Assert.False(ChatField.d().isShow);
+		}
+	}
+
+	[Fact]
+	public void AutomaticUpgradeOrderAndConditions()
+	{
+		PlayerCharacter me = Setup();
+		using (Peer peer = new Peer())
+		{
+			ChatCommands.damageThreshold = 10;
+			ChatCommands.hpThreshold = 5000;
+			ChatCommands.mpThreshold = 5000;
+			me.cDamGoc = 5;
+			me.cHPGoc = 100;
+			me.cMPGoc = 100;
+			me.cTiemNang = 501;
+			ChatCommands.UpdateIfEnabled();   // off
+			Assert.True(peer.Quiet());
+			ChatCommands.autoModeEnabled = true;
+			me.cTiemNang = 500;
+			ChatCommands.UpdateIfEnabled();   // damage comes first, and 500 points are not enough for it
+			Assert.True(peer.Quiet());
+			me.cDamGoc = 10;
+			me.cTiemNang = 1101;
+			UiManager.bne = 7;
+			ChatCommands.UpdateIfEnabled();   // only every 20th tick
+			Assert.True(peer.Quiet());
+			UiManager.bne = 40;
+			ChatCommands.UpdateIfEnabled();
+			var (command, body) = peer.Next();
+			Assert.Equal(12, command);
+			Assert.Equal(0, body.a());
+			Assert.Equal(1, body.i());
+			me.cHPGoc = 5000;
+			me.cMPGoc = 101;   // MP needs more than 1000 points past it
+			ChatCommands.UpdateIfEnabled();
+			Assert.True(peer.Quiet());
+			me.cMPGoc = 100;
+			ChatCommands.UpdateIfEnabled();
+			(command, body) = peer.Next();
+			Assert.Equal(1, body.a());
+			me.cMPGoc = 5000;
+			ChatCommands.UpdateIfEnabled();
+			Assert.True(peer.Quiet());
+		}
+	}
+}

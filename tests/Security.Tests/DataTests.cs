@@ -1,0 +1,160 @@
+using System;
+using System.IO;
+using Xunit;
+
+// The game's data the server sends after the login: read by the handler and kept by version in storage.
+public class DataTests
+{
+	private static void Versions(sbyte v)
+	{
+		WorldScene.hc = WorldScene.gy = WorldScene.hd = WorldScene.bba = WorldScene.he = WorldScene.bbb = WorldScene.hf = WorldScene.hb = v;
+	}
+
+	[Fact]
+	public void NpcAndMobTemplatesAreReadAndStoredByVersion()
+	{
+		TestWire.Start();
+		Versions(0);
+		WorldScene.hd = 5;
+		TestWire.Hand(-28, w =>
+		{
+			w.c(6); w.c(5);
+			w.c(1); w.o("ground");
+			w.c(1); w.o("Elder"); w.g(10); w.g(11); w.g(12);
+			w.c(1); w.c(2); w.o("Talk"); w.o("Shop");
+			w.c(2);
+			w.c(0); w.o("Wolf"); w.i(300); w.c(1); w.c(2); w.c(3);
+			w.c(4); w.o("Bat"); w.i(70000); w.c(5); w.c(6); w.c(7);
+		});
+		Assert.Equal(5, WorldScene.bba);
+		Assert.Equal(new[] { "ground" }, GameConfig.bn);
+		NpcTemplate npc = Assert.Single(Npc.o);
+		Assert.Equal(("Elder", 10, 11, 12), (npc.name, npc.headId, npc.bodyId, npc.legId));
+		Assert.Equal(new[] { "Talk", "Shop" }, Assert.Single(npc.menu));
+		Assert.Equal(2, Mob.bco.Length);
+		MobTemplate bat = Mob.bco[1];
+		Assert.Equal((1, 4, "Bat", 70000, 5, 6), (bat.mobTemplateId, bat.type, bat.name, bat.hp, bat.rangeMove, bat.speed));
+		Assert.Equal(new sbyte[] { 5 }, StringUtil.b(StringDecoder.DecodeWithExpiry("", 61629)));
+		Assert.False(NetworkState.pg);
+	}
+
+	[Fact]
+	public void SkillTemplatesAreReadIndexedAndStoredByVersion()
+	{
+		TestWire.Start();
+		Versions(0);
+		WorldScene.he = 3;
+		TestWire.Hand(-28, w =>
+		{
+			w.c(7); w.c(3);
+			w.c(1); w.o("damage");
+			w.c(1); w.o("Fighter");
+			w.c(1); w.c(2); w.o("Punch"); w.c(7); w.c(0); w.c(1); w.g(500); w.o("x1"); w.o("Hits once");
+			w.c(1); w.g(901); w.c(1); w.i(0); w.i(5000); w.g(4); w.i(800); w.g(30); w.g(20); w.c(1); w.g(120); w.g(9); w.o("more");
+		});
+		Assert.Equal(3, WorldScene.bbb);
+		Assert.Equal("damage", Assert.Single(WorldScene.ac().sOptionTemplates).name);
+		SkillTemplate punch = Assert.Single(Assert.Single(WorldScene.azs).skillTemplates);
+		Assert.Equal(("Punch", 7, (short)500), (punch.name, punch.maxPoint, punch.iconId));
+		Skill skill = SkillDatabase.b(901);
+		Assert.Same(punch.skills[0], skill);
+		Assert.Equal((5000L, 800, (short)120, "more"), (skill.powRequire, skill.coolDown, skill.damage, skill.moreInfo));
+		Assert.Equal(new sbyte[] { 3 }, StringUtil.b(StringDecoder.DecodeWithExpiry("", 58843)));
+	}
+
+	// -74: the resource files; the version stored when they are all in (action 3) decides at the next
+	// check (action 0) whether they are fetched again.
+	[Fact]
+	public void ResourcesAreKeptByVersion()
+	{
+		TestWire.Start();
+		fu.tx = false;
+		UiManager.bme = false;
+		using (Peer peer = new Peer())
+		{
+			TestWire.Hand(-74, w => { w.c(3); w.i(41); });
+			var (command, body) = peer.Next();
+			Assert.Equal((-74, 3), ((int)command, (int)body.c()));
+			Assert.True(fu.ue);
+
+			fu.up = false;
+			TestWire.Hand(-74, w => { w.c(0); w.i(41); });
+			Assert.True(fu.up);
+			Assert.True(peer.Quiet());
+
+			TestWire.Hand(-74, w => { w.c(0); w.i(42); });
+			Assert.False(fu.up);
+			Assert.Same(UiManager.fi, UiManager.bnw);
+			(command, body) = peer.Next();
+			Assert.Equal((-74, 1), ((int)command, (int)body.c()));
+		}
+	}
+
+	// -77 lists the small images with a check value each; -67 sends one that is drawn, and keeps it. At the
+	// next list, a check that still matches the kept image lets it load from storage when drawn.
+	[Fact]
+	public void SmallImagesAreKeptWhileTheirCheckMatches()
+	{
+		TestWire.Start();
+		Canvas.afd = 2;
+		try
+		{
+			byte[] png = new byte[24];
+			new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 3, 0, 0, 0, 2 }.CopyTo(png, 0);
+			foreach (sbyte check in new sbyte[] { 24, 25 })
+			{
+				TestWire.Hand(-77, w => { w.g(4); w.c(0); w.c(0); w.c(0); w.c(0); });
+				dt.i(new Canvas(), 3, 0, 0, 0, 0);
+				StringUtil.a(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + 3, new sbyte[0]);
+				TestWire.Hand(-67, w => { w.i(3); w.i(png.Length); foreach (byte b in png) w.c((sbyte)b); });
+				Assert.Equal(3, Canvas.ap(dt.ang[3].img));
+				TestWire.Hand(-77, w => { w.g(4); w.c(0); w.c(0); w.c(0); w.c(check); });
+				Assert.Null(dt.ang[3]);
+				dt.i(new Canvas(), 3, 0, 0, 0, 0);
+				dt.k();
+				Assert.Equal(check == 24 ? 3 : 1, Canvas.ap(dt.ang[3].img));
+			}
+		}
+		finally
+		{
+			Canvas.afd = 1;
+		}
+	}
+
+	// The next login (-28 / 4) reads the data it holds the server's version of from storage; what cannot
+	// be read there is asked for again.
+	[Fact]
+	public void UnreadableStoredDataIsAskedForAgain()
+	{
+		TestWire.Start();
+		Versions(2);
+		WorldScene.axo = false;
+		using (Peer peer = new Peer())
+		{
+			TestWire.Hand(-28, w => { w.c(4); w.c(2); w.c(2); w.c(2); w.c(2); w.c(0); w.c(1); w.i(0); w.i(9); });
+			Assert.Equal(new long[] { 9 }, WorldScene.ge);
+			Assert.Equal(-1, WorldScene.bba);
+			for (int sub = 6; sub <= 7; sub++)
+			{
+				var (command, body) = peer.Next();
+				Assert.Equal((-28, sub), ((int)command, (int)body.c()));
+			}
+			Assert.True(peer.Quiet());
+		}
+	}
+
+	// The options of a worn item are read until the payload ends: the reader must stop exactly there.
+	[Fact]
+	public void ReadingPastTheEndEndsTheOptionList()
+	{
+		TestWire.Start();
+		WorldScene.gd = PlayerCharacter.k();
+		PlayerCharacter.k().arrItemBody = new ItemSlot[] { new ItemSlot(), new ItemSlot() };
+		TestWire.Hand(90, w => { w.c(1); w.i(77); w.c(2); w.c(5); w.g(100); w.c(-56); w.g(-1); });
+		ItemSlot slot = PlayerCharacter.k().arrItemBody[1];
+		Assert.Equal((77, 2, 2), (slot.saleCoinLock, slot.sys, slot.options.c()));
+		ItemOption second = (ItemOption)slot.options.d(1);
+		Assert.Equal((200, 65535), (second.id, second.param));
+		Assert.Throws<EndOfStreamException>(() => new NetworkPacket(new sbyte[] { 1 }).g());
+	}
+}

@@ -1,0 +1,177 @@
+using Xunit;
+
+// Mobs and fights: the handler's messages as the server sends them, and the world screen's update that plays them out.
+public class FightTests
+{
+	private static Mob Slime(int hp)
+	{
+		TestWire.Start();
+		WorldScene.h();
+		Mob.ap.j();
+		ax.aht.j();
+		Mob mob = new Mob(0, false, false, false, false, false, 0, 0, hp, 1, hp, 200, 216, 5, 0);
+		WorldScene.MobList.a(mob);
+		return mob;
+	}
+
+	private static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			WorldScene.ac().fe();
+		}
+	}
+
+	[Fact]
+	public void MobTakesTheDamageTheServerReports()
+	{
+		Mob mob = Slime(100);
+		TestWire.Hand(-9, w => { w.c(0); w.i(60); w.i(40); w.c(0); w.c(7); });
+		Assert.Equal(60, mob.hp);
+		Assert.Equal(1, ax.aht.c());
+		Assert.Equal(7, ((Effect)ax.aht.d(0)).effId);
+
+		// A miss sends the mob home before the "miss" text (which reads AppSettings and stops there).
+		mob.bcr = 260;
+		TestWire.Hand(-9, w => { w.c(0); w.i(55); w.i(0); w.c(0); w.c(-1); });
+		Assert.Equal(55, mob.hp);
+		Assert.Equal(200, mob.bcr);
+
+		// An index with no mob is dropped.
+		TestWire.Hand(-9, w => { w.c(3); w.i(1); w.i(9); w.c(0); w.c(-1); });
+		Assert.Equal(55, mob.hp);
+	}
+
+	[Fact]
+	public void MobDiesFallsAndDropsItsLoot()
+	{
+		Mob mob = Slime(100);
+		TestWire.Hand(-12, w => { w.c(0); w.i(100); w.c(0); w.c(1); w.g(5); w.g(0); w.g(210); w.g(216); w.i(1); });
+		Assert.Equal(0, mob.hp);
+		Assert.True(mob.injureThenDie);
+		Assert.Equal(1, WorldScene.ItemList.c());
+		ItemDrop drop = (ItemDrop)WorldScene.ItemList.d(0);
+		Assert.Equal(5, drop.itemMapID);
+		Assert.Equal(1, drop.playerId);
+
+		Frames(12);
+		Assert.Equal(0, mob.status);
+		Assert.True(mob.IsEmpty());
+		Assert.Equal(210, drop.x);
+	}
+
+	[Fact]
+	public void PlayerHitByMobLosesHpWhenTheMobReachesHim()
+	{
+		Mob mob = Slime(100);
+		PlayerCharacter me = PlayerCharacter.k();
+		me.ScreenX = 300;
+		me.ScreenY = 216;
+		me.Hp = 500;
+		me.Mp = 50;
+		TestWire.Hand(-11, w => { w.c(0); w.i(30); w.i(5); });
+		Assert.True(mob.isBusyAttackSomeOne);
+		Assert.Equal(500, me.Hp);
+
+		Frames(25);
+		Assert.Equal(470, me.Hp);
+		Assert.Equal(45, me.Mp);
+		Assert.False(mob.isBusyAttackSomeOne);
+
+		// A mob still busy with its last blow lands this one at once.
+		mob.q(me);
+		TestWire.Hand(-11, w => { w.c(0); w.i(20); w.i(0); });
+		Assert.Equal(450, me.Hp);
+	}
+
+	[Fact]
+	public void MobHitsAnotherPlayerForTheHpHeLost()
+	{
+		Mob mob = Slime(100);
+		PlayerCharacter other = new PlayerCharacter { charID = 7, Hp = 80, ScreenX = 210, ScreenY = 216 };
+		WorldScene.CharacterList.a(other);
+		mob.q(other);
+		TestWire.Hand(-10, w => { w.c(0); w.i(7); w.i(65); w.i(3); });
+		Assert.Equal(15, mob.dame);
+		Assert.Equal(65, other.Hp);
+		Assert.Equal(3, other.Mp);
+	}
+
+	[Fact]
+	public void SkillHitOnThePlayerTakesHisHp()
+	{
+		Slime(100);
+		PlayerCharacter me = PlayerCharacter.k();
+		me.charID = 1;
+		me.ScreenX = 100;
+		me.Hp = 300;
+		PlayerCharacter attacker = new PlayerCharacter { charID = 9, ScreenX = 400, ScreenY = 216 };
+		WorldScene.CharacterList.a(attacker);
+		WorldScene.ayw = new Skill[] { new Skill() };
+		TestWire.Hand(-60, w => { w.i(9); w.c(0); w.c(1); w.i(1); w.c(1); w.c(0); w.i(120); w.c(0); w.c(1); });
+		Assert.Same(me, attacker.charFocus);
+		Assert.Equal(-1, attacker.cdir);
+		Assert.Equal(180, me.Hp);
+		Assert.True(me.isCrit);
+		Assert.False(me.IsDead);
+	}
+
+	[Fact]
+	public void PetIsSummonedFollowsAndIsDismissed()
+	{
+		Slime(100);
+		PlayerCharacter me = PlayerCharacter.k();
+		me.charID = 1;
+		me.cdir = 1;
+		me.ScreenX = 100;
+		me.ScreenY = 216;
+		TestWire.Hand(-95, w => { w.c(0); w.i(1); w.g(0); w.i(40); });
+		Mob pet = me.mobMe;
+		Assert.NotNull(pet);
+		Assert.True(pet.isMobMe);
+		Assert.Equal(140, pet.bcr);
+		Assert.Same(pet, WorldScene.FindMobById(1));
+
+		Frames(1);
+		Assert.True(pet.bcs < 216);
+
+		TestWire.Hand(-95, w => { w.c(7); w.i(1); });
+		Assert.Null(me.mobMe);
+		Assert.Null(WorldScene.FindMobById(1));
+	}
+
+	[Fact]
+	public void MobRevivesAtHomeWithFullHp()
+	{
+		Mob mob = Slime(100);
+		mob.ad();
+		mob.status = 0;
+		mob.bcr = 260;
+		az.p.j();
+		TestWire.Hand(-13, w => { w.c(0); w.c(1); w.c(0); w.i(120); });
+		Assert.Equal(5, mob.status);
+		Assert.Equal(120, mob.hp);
+		Assert.Equal(120, mob.maxHp);
+		Assert.Equal(200, mob.bcr);
+		Assert.False(mob.injureThenDie);
+		Assert.Equal(1, az.p.c());
+	}
+
+	[Fact]
+	public void LeaveEffectAdvancesAndEndsOnTheWorldUpdate()
+	{
+		Slime(100);
+		az.p.j();
+		az.q.j();
+		WorldScene.CharacterList.a(new PlayerCharacter { charID = 4, ScreenX = 120, ScreenY = 216 });
+		TestWire.Hand(-6, w => w.i(4));
+		Assert.Null(WorldScene.FindCharacterById(4));
+		Assert.Equal(1, az.p.c());
+
+		Frames(1);
+		Assert.Equal(1, az.q.c());
+		Frames(1);
+		Assert.Equal(0, az.p.c());
+		Assert.Equal(0, az.q.c());
+	}
+}

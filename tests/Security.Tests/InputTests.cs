@@ -1,0 +1,82 @@
+using UnityEngine;
+using Xunit;
+
+// Engine input (taps and keys) through Main.Update to the world screen's chat line and to the menus.
+public class InputTests
+{
+	private static void Type(Main main, string text)
+	{
+		foreach (char ch in text)
+		{
+			Input.Key(ch);
+		}
+		main.Update();
+	}
+
+	// The chat button opens the chat line for the world screen (its Write sends the chat request).
+	private static void OpenChat(Main main)
+	{
+		Input.Tap(WorldScene.kx + 5, WorldScene.ky + 5);
+		main.Update();
+		Assert.True(ChatField.d().isShow);
+	}
+
+	[Fact]
+	public void ChatLineTextIsSentAsChat()
+	{
+		Main main = World.Enter();
+		using (Peer peer = new Peer())
+		{
+			main.session = peer.Session;
+			OpenChat(main);
+			Type(main, "hx\bi\r");
+			var (command, body) = peer.Next();
+			Assert.Equal(23, command);
+			Assert.Equal("hi", body.o());
+			Assert.False(ChatField.d().isShow);
+			Assert.Null(PlayerCharacter.k().currentMovePoint);
+		}
+	}
+
+	[Fact]
+	public void EmptyChatLineClosesWithoutSending()
+	{
+		Main main = World.Enter();
+		using (Peer peer = new Peer())
+		{
+			main.session = peer.Session;
+			OpenChat(main);
+			Type(main, "\r");
+			Assert.False(ChatField.d().isShow);
+			Assert.True(peer.Quiet());
+		}
+	}
+
+	// A tap on a menu entry reaches its sink (ChatCommands' status menu: the first entry turns automatic mode on);
+	// the world screen does not also take the tap.
+	[Fact]
+	public void MenuEntryTapReachesItsSink()
+	{
+		Main main = World.Enter();
+		ChatCommands.ShowStatusMenu();
+		MenuUI menu = UiManager.bnx;
+		Assert.True(menu.showMenu);
+		Input.Tap(menu.menuX + 5, menu.menuY + 5);
+		main.Update();
+		Assert.True(ChatCommands.autoModeEnabled);
+		Assert.False(menu.showMenu);
+		Assert.Null(PlayerCharacter.k().currentMovePoint);
+		ChatCommands.autoModeEnabled = false;
+	}
+
+	[Fact]
+	public void TapOutsideTheMenuClosesItWithoutChoosing()
+	{
+		Main main = World.Enter();
+		ChatCommands.ShowStatusMenu();
+		Input.Tap(UiManager.bnx.menuX - 20, UiManager.bnx.menuY + 5);
+		main.Update();
+		Assert.False(UiManager.bnx.showMenu);
+		Assert.False(ChatCommands.autoModeEnabled);
+	}
+}

@@ -1,0 +1,222 @@
+using System;
+using Xunit;
+
+// Entering a map, other players, map exits and the landing ship, through the handler's messages.
+public class MapTests
+{
+	private const int MapId = 101;
+
+	// The data a map needs before it is entered: ground tiles (value 1 is type 2 in tile set 0), one NPC and one mob
+	// template, and a task (the NPC filter reads it).
+	private static void Setup()
+	{
+		TestWire.Start();
+		TestWire.Hand(-82, w => { w.c(1); w.c(1); w.i(2); w.c(1); w.c(1); });
+		TestWire.Hand(-28, w => { w.c(6); w.c(1); w.c(1); w.o("Village"); w.c(1); w.o("Elder"); w.g(1); w.g(2); w.g(3); w.c(1); w.c(1); w.o("Talk"); w.c(1); w.c(0); w.o("Slime"); w.i(100); w.c(10); w.c(2); w.c(0); });
+		TestWire.Hand(40, w => { w.g(10); w.c(0); w.o("Explore"); w.o("Walk"); w.c(0); w.g(-1); });
+		UiManager.bnw = new SceneBase();
+		Teleporter.Pool.j();
+		PlayerCharacter.k().charID = 1;
+		PlayerCharacter.k().cTypePk = 0;
+	}
+
+	private static void Enter(short x, short y, sbyte mode, params (short, short, short, short, bool, bool)[] exits)
+	{
+		Setup();
+		TestWire.Hand(EnterMap(x, y, mode, null, exits));
+		TestWire.Hand(Tiles());
+	}
+
+	// -5: another player appears at (x, y); teleport type 1 brings it by ship when y <= 10.
+	private static void Appear(int id, short x, short y, sbyte teleportType)
+	{
+		TestWire.Hand(-5, w =>
+		{
+			w.i(id); w.i(0);
+			w.c(1); w.c(0); w.c(0); w.c(0); w.c(0); w.g(1); w.o("Other"); w.i(100); w.i(100); w.g(2); w.g(3); w.c(0); w.c(0);
+			w.g(x); w.g(y); w.g(0); w.g(0); w.c(0);
+			w.c(teleportType); w.c(0); w.g(-1); w.c(0); w.c(0); w.g(-1);
+		});
+	}
+
+	private static void Tick(int n, Func<bool> until = null)
+	{
+		for (int i = 0; i < n && (until == null || !until()); i++)
+		{
+			WorldScene.ac().fe();
+		}
+	}
+
+	// -24: the map's info, the player at (x, y), the exits, one mob, the NPCs (types; one of type 0 if null), one item.
+	private static ItemInfo EnterMap(short x, short y, sbyte mode, sbyte[] npcs, params (short minX, short minY, short maxX, short maxY, bool enter, bool offline)[] exits)
+	{
+		return TestWire.Msg(-24, w =>
+		{
+			w.c((sbyte)MapId); w.c(0); w.c(0); w.c(0); w.c(0); w.o("Village"); w.c(0);
+			w.g(x); w.g(y);
+			w.c((sbyte)exits.Length);
+			foreach (var e in exits)
+			{
+				w.g(e.minX); w.g(e.minY); w.g(e.maxX); w.g(e.maxY); w.c(e.enter ? (sbyte)1 : (sbyte)0); w.c(e.offline ? (sbyte)1 : (sbyte)0); w.o("Exit");
+			}
+			w.c(1); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.i(100); w.c(1); w.i(100); w.g(200); w.g(216); w.c(5); w.c(0); w.c(0);
+			w.c(0);
+			npcs = npcs ?? new sbyte[] { 0 };
+			w.c((sbyte)npcs.Length);
+			foreach (sbyte type in npcs)
+			{
+				w.c(0); w.g(50); w.g(216); w.c(type); w.g(0);
+			}
+			w.c(1); w.g(1); w.g(0); w.g(150); w.g(216); w.i(-1);
+			w.g(0); w.g(0);
+			w.c(0); w.c(mode);
+		});
+	}
+
+	// -28 case 10: the map's 16 x 10 tiles, ground (1) on the bottom row.
+	private static ItemInfo Tiles()
+	{
+		return TestWire.Msg(-28, w =>
+		{
+			w.c(10); w.c(16); w.c(10);
+			for (int i = 0; i < 160; i++)
+			{
+				w.c(i >= 144 ? (sbyte)1 : (sbyte)0);
+			}
+		});
+	}
+
+	[Fact]
+	public void EnteringAMapLoadsItAndShowsTheWorld()
+	{
+		Setup();
+		using (Peer peer = new Peer())
+		{
+			TestWire.Hand(EnterMap(100, 216, 0, null));
+			var (command, body) = peer.Next();
+			Assert.Equal(-28, command);
+			Assert.Equal(10, body.c());
+			Assert.Equal(MapId, body.c());
+			Assert.NotNull(CharacterPacketHandler.GetFirstInstance().messWait);
+
+			TestWire.Hand(Tiles());
+		}
+		Assert.Null(CharacterPacketHandler.GetFirstInstance().messWait);
+		Assert.Same(WorldScene.Instance, UiManager.bnw);
+		Assert.Equal(1, WorldScene.MobList.c());
+		Assert.Equal(1, WorldScene.NpcList.c());
+		Assert.Equal(1, WorldScene.ItemList.c());
+		Assert.Equal(216, PlayerCharacter.k().ScreenY);
+		Assert.True(GameConfig.z(100, 220, 2));
+		Assert.False(GameConfig.z(100, 200, 2));
+	}
+
+	[Fact]
+	public void OtherPlayersAppearMoveAndLeave()
+	{
+		Enter(100, 216, 0);
+		TestWire.Hand(-28, w => { w.c(7); w.c(1); w.c(0); w.c(1); w.o("Fighter"); w.c(0); });
+		Appear(500, 300, 216, 0);
+		Appear(500, 300, 216, 0);
+		Assert.Equal(1, WorldScene.CharacterList.c());
+		PlayerCharacter other = WorldScene.FindCharacterById(500);
+		Assert.Equal(300, other.ScreenX);
+
+		TestWire.Hand(-7, w => { w.i(500); w.g(340); w.g(216); });
+		Tick(50, () => other.ScreenX == 340);
+		Assert.Equal(340, other.ScreenX);
+
+		TestWire.Hand(-6, w => w.i(500));
+		Assert.Null(WorldScene.FindCharacterById(500));
+	}
+
+	[Fact]
+	public void TappingAnExitWalksThere()
+	{
+		Enter(100, 216, 0, (300, 192, 340, 216, false, false));
+		Assert.Equal(1, GameConfig.bk.c());
+		TownPortal exit = (TownPortal)GameConfig.bk.d(0);
+		using (Peer peer = new Peer())
+		{
+			UiManager.Tap(exit.popup.x - WorldScene.CameraX, exit.popup.y - 12 - WorldScene.CameraY);
+			Tick(1);
+			Assert.Equal(6, peer.Next().command);
+		}
+		Tick(400, () => PlayerCharacter.k().currentMovePoint == null);
+		Assert.Equal(320, PlayerCharacter.k().ScreenX);
+	}
+
+	[Fact]
+	public void TheShipLandsThePlayerAndLeaves()
+	{
+		Enter(100, 5, 1);
+		Assert.Equal(1, Teleporter.Pool.c());
+		Assert.True(PlayerCharacter.k().isTeleport);
+		Tick(200, () => !PlayerCharacter.k().isTeleport);
+		Assert.False(PlayerCharacter.k().isTeleport);
+		Assert.InRange(PlayerCharacter.k().ScreenY, 186, 190);
+		Tick(300, () => Teleporter.Pool.c() == 0);
+		Assert.Equal(0, Teleporter.Pool.c());
+	}
+
+	// -30 case 35: another player's PK type now matches the player's: the player's NPC focus is dropped.
+	[Fact]
+	public void SamePkTypeNearbyDropsTheNpcFocus()
+	{
+		Enter(100, 216, 0);
+		TestWire.Hand(-28, w => { w.c(7); w.c(1); w.c(0); w.c(1); w.o("Fighter"); w.c(0); });
+		Appear(500, 300, 216, 0);
+		PlayerCharacter.k().cTypePk = 3;
+		PlayerCharacter.k().npcFocus = (Npc)WorldScene.NpcList.d(0);
+		TestWire.Hand(-30, w => { w.c(35); w.i(500); w.c(3); });
+		Assert.Equal(3, WorldScene.FindCharacterById(500).cTypePk);
+		Assert.Null(PlayerCharacter.k().npcFocus);
+	}
+
+	// An entrance: the tap walks the player to it, and on arrival the program asks to go through (11).
+	[Fact]
+	public void TappingAnEntranceWalksThereAndEnters()
+	{
+		Enter(100, 216, 0, (300, 192, 340, 216, true, false));
+		TownPortal exit = (TownPortal)GameConfig.bk.d(0);
+		using (Peer peer = new Peer())
+		{
+			UiManager.Tap(exit.popup.x - WorldScene.CameraX, exit.popup.y - 12 - WorldScene.CameraY);
+			Tick(400, () => PlayerCharacter.avb);
+			Assert.Equal(320, PlayerCharacter.k().ScreenX);
+			Assert.Equal(6, peer.Next().command);
+			Assert.Equal(11, peer.Next().command);
+		}
+	}
+
+	// -65 type 1: another player leaves by ship; -6 leaves it to the ship, which takes it off the map as it flies away.
+	[Fact]
+	public void APlayerLeavingByShipGoesWithIt()
+	{
+		Enter(100, 216, 0);
+		TestWire.Hand(-28, w => { w.c(7); w.c(1); w.c(0); w.c(1); w.o("Fighter"); w.c(0); });
+		Appear(500, 300, 216, 0);
+		TestWire.Hand(-65, w => { w.i(500); w.c(1); });
+		TestWire.Hand(-6, w => w.i(500));
+		Assert.NotNull(WorldScene.FindCharacterById(500));
+		Tick(300, () => Teleporter.Pool.c() == 0);
+		Assert.Null(WorldScene.FindCharacterById(500));
+	}
+
+	// NPC type 6 is never shown; 7 to 9 wait for task 7, 16 for task 6.
+	[Fact]
+	public void NpcsShowAsTheTaskAdvances()
+	{
+		sbyte[] npcs = { 0, 6, 7, 16 };
+		Setup();
+		TestWire.Hand(40, w => { w.g(5); w.c(0); w.o("Explore"); w.o("Walk"); w.c(0); w.g(-1); });
+		TestWire.Hand(EnterMap(100, 216, 0, npcs));
+		TestWire.Hand(Tiles());
+		Assert.Equal(1, WorldScene.NpcList.c());
+
+		Setup();
+		TestWire.Hand(EnterMap(100, 216, 0, npcs));
+		TestWire.Hand(Tiles());
+		Assert.Equal(3, WorldScene.NpcList.c());
+	}
+}

@@ -1,0 +1,182 @@
+using Xunit;
+
+// The side panel as the program runs it: opened by the handler, a pointer tap turned into a selection by the
+// panel's tick (Main.Update), and the requests its actions send.
+public class PanelTests
+{
+	// The top list (-96) with two entries; the panel's rows start at y 50 and are 30 high.
+	private static void TopList(sbyte topType)
+	{
+		TestWire.Hand(-96, w =>
+		{
+			w.c(topType);
+			w.o("power");
+			w.c(2);
+			for (int i = 0; i < 2; i++)
+			{
+				w.i(i + 1);
+				w.i(500 + i);
+				w.g(1);
+				w.g(2);
+				w.g(3);
+				w.o("p" + i);
+				w.o("info" + i);
+				w.o("more" + i);
+			}
+		});
+	}
+
+	private static Main Start(Peer peer)
+	{
+		TestWire.Start();
+		new SceneBase().fa();
+		return new Main { session = peer.Session };
+	}
+
+	[Fact]
+	public void TopListTapOnAnEntrySendsItsRequest()
+	{
+		using (Peer peer = new Peer())
+		{
+			Main main = Start(peer);
+			TopList(1);
+			PanelWindow panel = UiManager.bny;
+			Assert.True(panel.isShow);
+			Assert.Equal(15, panel.type);
+			Assert.Equal(2, panel.currentListLength);
+			PlayerProfile second = (PlayerProfile)panel.vTop.d(1);
+			Assert.Equal(2, second.rank);
+			Assert.Equal(501, second.pId);
+			Assert.Equal("p1", second.name);
+			Assert.Equal("more1", second.info2);
+
+			UnityEngine.Input.Tap(10, 85);
+			main.Update();
+			Assert.Equal(1, panel.selected);
+			main.Update();
+			var (command, body) = peer.Next();
+			Assert.Equal(13, command);
+			Assert.Equal("power", body.o());
+			Assert.Equal(1, body.c());
+			main.Update();
+			Assert.True(peer.Quiet());
+		}
+	}
+
+	[Fact]
+	public void TopEntryMenuAsksForThePlayerAndTakesTheReply()
+	{
+		using (Peer peer = new Peer())
+		{
+			Main main = Start(peer);
+			TopList(0);
+			PanelWindow panel = UiManager.bny;
+			UnityEngine.Input.Tap(10, 55);
+			main.Update();
+			Assert.Equal(0, panel.selected);
+			Assert.True(peer.Quiet());
+
+			panel.SetValue(9999, panel.vTop.d(1));
+			var (command, body) = peer.Next();
+			Assert.Equal(21, command);
+			Assert.Equal(501, body.i());
+			Assert.Equal(501, panel.charMenu.charID);
+			Assert.Equal("p1", panel.charMenu.cName);
+			TestWire.Hand(-79, w => { w.i(501); w.i(0); w.i(123456); w.o("master"); });
+			Assert.Equal(123456L, panel.charMenu.cPower);
+			Assert.Equal("master", panel.charMenu.currStrLevel);
+		}
+	}
+
+	[Fact]
+	public void TopListTickSendsNothingWhenTheSelectionWasCleared()
+	{
+		using (Peer peer = new Peer())
+		{
+			Main main = Start(peer);
+			TopList(1);
+			UnityEngine.Input.Tap(10, 55);
+			main.Update();
+			// Leaving the clan (-53, id -1) in the world resets the panel's selection before the next tick.
+			WorldScene.ac().fa();
+			TestWire.Hand(-53, w => w.i(-1));
+			new SceneBase().fa();
+			Assert.Equal(-1, UiManager.bny.selected);
+			main.Update();
+			Assert.True(peer.Quiet());
+		}
+	}
+
+	private static ItemSlot Item(int index, int quantity)
+	{
+		return new ItemSlot { template = new ItemTemplate(33, 0, 0, "", "", 0, 0, 0, 0, false), indexUI = index, quantity = quantity };
+	}
+
+	[Fact]
+	public void TradeAmountTypedAtThePromptOffersTheItem()
+	{
+		using (Peer peer = new Peer())
+		{
+			Start(peer);
+			PanelWindow panel = UiManager.bny;
+			ItemSlot item = Item(6, 5);
+			panel.currItem = item;
+			panel.chatTField = new ChatField();
+			panel.chatTField.isShow = true;
+			foreach (string typed in new[] { "x", "9", "0" })
+			{
+				panel.chatTField.tfChat.aa(typed);
+				panel.Write(typed, "");
+			}
+			Assert.True(peer.Quiet());
+			Assert.Equal(0, panel.MyGoodsList.c());
+
+			panel.chatTField.tfChat.aa("3");
+			panel.Write("3", "");
+			var (command, body) = peer.Next();
+			Assert.Equal(19, command);
+			Assert.Equal(2, body.c());
+			Assert.Equal(-1, body.i());
+			Assert.Equal(6, body.c());
+			Assert.Equal(3, body.i());
+			Assert.Same(item, panel.MyGoodsList.d(0));
+			Assert.False(panel.chatTField.isShow);
+		}
+	}
+
+	[Fact]
+	public void MenuActionsSendTheirRequests()
+	{
+		using (Peer peer = new Peer())
+		{
+			Start(peer);
+			PanelWindow panel = UiManager.bny;
+			PlayerCharacter.k().arrItemBody = new ItemSlot[4];
+			ItemSlot item = Item(2, 1);
+			// 2001 and 2002 (bag and body), 2003 from a bag row (the selected row is past the body slots)
+			panel.selected = 5;
+			foreach (var (key, type, where) in new[] { (2001, 0, 1), (2002, 0, 0), (2003, 1, 1) })
+			{
+				panel.SetValue(key, item);
+				var (command, body) = peer.Next();
+				Assert.Equal(22, command);
+				Assert.Equal((key, type, where, 2, 33), (key, (int)body.c(), (int)body.c(), (int)body.c(), (int)body.g()));
+			}
+
+			// trade: offering a single item sends it at once; accepting locks the deal
+			panel.SetValue(7000, item);
+			var (offer, offerBody) = peer.Next();
+			Assert.Equal(19, offer);
+			Assert.Equal(2, offerBody.c());
+			Assert.Equal(-1, offerBody.i());
+			Assert.Equal(2, offerBody.c());
+			Assert.Equal(1, offerBody.i());
+			Assert.Same(item, panel.MyGoodsList.d(0));
+			panel.SetValue(7002, null);
+			var (accept, acceptBody) = peer.Next();
+			Assert.Equal(19, accept);
+			Assert.Equal(7, acceptBody.c());
+			Assert.True(panel.isAccept);
+		}
+	}
+}

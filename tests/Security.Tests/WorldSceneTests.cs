@@ -1,0 +1,173 @@
+using Xunit;
+
+// A small map entered through the handler, and the program's tick (Main.Update) with engine input.
+internal static class World
+{
+	// Map 102: 16 x 10 tiles, ground (tile 1, type 2) on row 5; the player at (100, 120), one mob at (200, 120).
+	public static Main Enter()
+	{
+		TestWire.Start();
+		while (UnityEngine.Input.Next(out _, out _, out _))
+		{
+		}
+		Mob.bco = new MobTemplate[] { new MobTemplate() };
+		TestWire.Hand(-82, w => { w.c(1); w.c(1); w.i(2); w.c(1); w.c(1); });
+		TestWire.Hand(-24, w =>
+		{
+			w.c(102); w.c(0); w.c(0); w.c(0); w.c(0); w.o("Field"); w.c(0);
+			w.g(100); w.g(120); w.c(0);
+			w.c(1); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.i(100); w.c(1); w.i(100); w.g(200); w.g(120); w.c(5); w.c(0); w.c(0);
+			w.c(0); w.c(0); w.c(0); w.g(0); w.g(0); w.c(0); w.c(0);
+		});
+		TestWire.Hand(-28, w =>
+		{
+			w.c(10); w.c(16); w.c(10);
+			for (int i = 0; i < 160; i++)
+			{
+				w.c(i / 16 == 5 ? (sbyte)1 : (sbyte)0);
+			}
+		});
+		WorldScene.HideHud = false;
+		WorldScene.kq = true;
+		WorldScene.iv = new Skill[5];
+		ChatCommands.autoModeEnabled = false;
+		ChatField.d().isShow = false;
+		UiManager.bmh = UiManager.bmi = true;
+		Main.abw = false;
+		PlayerCharacter.k().cspeed = 4;
+		Main main = new Main();
+		main.session = new Session(CharacterPacketHandler.GetFirstInstance());
+		Tick(main, 2);
+		return main;
+	}
+
+	public static void Tick(Main main, int n = 1)
+	{
+		for (int i = 0; i < n; i++)
+		{
+			main.Update();
+		}
+	}
+
+	public static void Tap(Main main, int x, int y)
+	{
+		UnityEngine.Input.Tap(x - WorldScene.CameraX, y - WorldScene.CameraY);
+		main.Update();
+	}
+}
+
+public class WorldSceneTests
+{
+	[Fact]
+	public void TappedGroundIsWalkedTo()
+	{
+		Main main = World.Enter();
+		Assert.Same(WorldScene.ac(), UiManager.bnw);
+		PlayerCharacter me = PlayerCharacter.k();
+		Assert.Equal(100, me.ScreenX);
+		World.Tap(main, 300, 120);
+		Assert.Equal(300, WorldScene.ac().clickX);
+		Assert.Equal(120, WorldScene.ac().clickY);
+		Assert.Equal(300, me.currentMovePoint.xEnd);
+		World.Tick(main);
+		Assert.Equal(104, me.ScreenX);
+		Assert.Equal(1, me.cdir);
+		for (int i = 0; i < 100 && me.currentMovePoint != null; i++)
+		{
+			World.Tick(main);
+		}
+		Assert.Null(me.currentMovePoint);
+		Assert.Equal(300, me.ScreenX);
+	}
+
+	// A tap on the mob focuses it and marks it (HandleFocusClick from ProcessClickMove); the mark has a cooldown.
+	[Fact]
+	public void TappedMobIsFocusedAndMarkedOncePerCooldown()
+	{
+		Main main = World.Enter();
+		WorldScene scene = WorldScene.ac();
+		Mob mob = (Mob)WorldScene.MobList.d(0);
+		az.p.j();
+		World.Tap(main, mob.bcr, mob.bcs);
+		Assert.Same(mob, PlayerCharacter.k().mobFocus);
+		Assert.Null(PlayerCharacter.k().currentMovePoint);
+		Assert.Equal(10, scene.ku);
+		Assert.Equal(1, az.p.c());
+		World.Tap(main, mob.bcr, mob.bcs);
+		Assert.Equal(9, scene.ku);
+		World.Tick(main, 9);
+		World.Tap(main, mob.bcr, mob.bcs);
+		Assert.Equal(10, scene.ku);
+	}
+
+	[Fact]
+	public void SkillButtonTapPicksTheSkillAndTellsTheServer()
+	{
+		Main main = World.Enter();
+		WorldScene scene = WorldScene.ac();
+		Skill first = new Skill { template = new SkillTemplate { id = 3 } };
+		Skill second = new Skill { template = new SkillTemplate { id = 4 } };
+		WorldScene.iv[0] = first;
+		WorldScene.iv[1] = second;
+		scene.bbc = 0;
+		using (Peer peer = new Peer())
+		{
+			main.session = peer.Session;
+			int x = scene.bbc + scene.lj[0] - scene.ix / 2 + 12 + 5;
+			int y = scene.lk[0] - scene.ix / 2 + 12 + 5;
+			UnityEngine.Input.Tap(x + scene.ix, y);
+			main.Update();
+			Assert.Same(second, PlayerCharacter.k().myskill);
+			Assert.Equal(4, PlayerCharacter.k().skillTemplateId);
+			var (command, body) = peer.Next();
+			Assert.Equal(7, command);
+			Assert.Equal(4, body.c());
+			Assert.Null(PlayerCharacter.k().currentMovePoint);
+
+			// An empty slot picks nothing.
+			UnityEngine.Input.Tap(x + 3 * scene.ix, y);
+			main.Update();
+			Assert.Same(second, PlayerCharacter.k().myskill);
+			Assert.True(peer.Quiet());
+		}
+	}
+
+	// Jump has no caller in the files (no key or button reaches it): called directly, then ticked.
+	[Fact]
+	public void JumpRisesAndLandsOnTheGround()
+	{
+		Main main = World.Enter();
+		PlayerCharacter me = PlayerCharacter.k();
+		int ground = me.ScreenY;
+		WorldScene.ac().Jump();
+		World.Tick(main);
+		Assert.Equal(ground - 10, me.ScreenY);
+		Assert.Equal(3, me.statusMe);
+		World.Tick(main, 30);
+		Assert.Equal(1, me.statusMe);
+		Assert.InRange(me.ScreenY, ground, ground + 23);
+	}
+
+	// The HUD reads AppSettings (the expiry check): it is hidden here, and the map part is painted.
+	[Fact]
+	public void PaintShakesTheMapOnlyWhileTheWorldIsShown()
+	{
+		Main main = World.Enter();
+		WorldScene.HideHud = true;
+		try
+		{
+			WorldScene.kr = 3;
+			main.OnGUI();
+			Assert.Equal(2, WorldScene.kr);
+			WorldScene.kq = false;
+			main.OnGUI();
+			Assert.Equal(2, WorldScene.kr);
+		}
+		finally
+		{
+			WorldScene.HideHud = false;
+			WorldScene.kq = true;
+			WorldScene.kr = 0;
+		}
+	}
+}
