@@ -57,6 +57,7 @@ public class MenuUI
 				return;
 			}
 		}
+		UiManager.bms = (UiManager.bmt = false);
 		MenuUI.f();
 	}
 

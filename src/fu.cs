@@ -30,6 +30,6 @@ public class fu : SceneBase
 
 	public static void d(string text)
 	{
-		StringUtil.e(StringDecoder.DecodeWithExpiry("", 0), text);
+		UiManager.ax(text);
 	}
 }

@@ -74,9 +74,11 @@ public class InputTests
 	{
 		Main main = World.Enter();
 		ChatCommands.ShowStatusMenu();
+		PlayerCharacter.k().currentMovePoint = null;
 		Input.Tap(UiManager.bnx.menuX - 20, UiManager.bnx.menuY + 5);
 		main.Update();
 		Assert.False(UiManager.bnx.showMenu);
 		Assert.False(ChatCommands.autoModeEnabled);
+		Assert.Null(PlayerCharacter.k().currentMovePoint);
 	}
 }
