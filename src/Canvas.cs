@@ -12,8 +12,6 @@ public class Canvas
 
 	public static int afq;
 
-	private int color;
-
 	private int tx;
 
 	private int ty;
@@ -53,7 +51,6 @@ public class Canvas
 
 	public void q(int rgb)
 	{
-		this.color = rgb;
 	}
 
 	public void p(int x, int y, int w, int h)

@@ -4,31 +4,18 @@ public class DetailPanel : IValueSink
 
 	public static DetailPanel ahr;
 
-	public string text;
-
-	public int time;
-
-	public Npc npc;
-
 	public MenuItem cmdMsg1;
 
 	public MenuItem cmdMsg2;
 
-	public DetailPanel(string text, int time, Npc npc)
-	{
-		this.text = text;
-		this.time = time;
-		this.npc = npc;
-	}
-
 	public static void b(string text, int time, Npc npc)
 	{
-		DetailPanel.ahr = new DetailPanel(text, time, npc);
+		DetailPanel.ahr = new DetailPanel();
 	}
 
 	public static void c(string text, int time, Npc npc)
 	{
-		DetailPanel.ahq = new DetailPanel(text, time, npc);
+		DetailPanel.ahq = new DetailPanel();
 	}
 
 	public static void e(string text, int time, Npc npc)

@@ -55,6 +55,13 @@ public class Main : MonoBehaviour
 		UiManager.bne++;
 		UiManager.bmc = Environment.TickCount64;
 		UiManager.bnx.Update();
+		if (UiManager.boc != null && UiManager.bms && UiManager.bmt && UiManager.ap(0, UiManager.bnl - MenuUI.ITEM_H, UiManager.bnk, MenuUI.ITEM_H))
+		{
+			MenuItem command = UiManager.boc[UiManager.bmz * UiManager.boc.Length / UiManager.bnk];
+			UiManager.aw();
+			UiManager.ar();
+			command.b();
+		}
 		if (UiManager.bny.isShow)
 		{
 			UiManager.bny.TickUpdate();

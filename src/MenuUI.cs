@@ -8,12 +8,6 @@ public class MenuUI
 
 	public int menuY;
 
-	public static string mapName;
-
-	public static string zoneName;
-
-	public static int nameTime;
-
 	public const int ITEM_W = 70;
 
 	public const int ITEM_H = 30;
@@ -74,8 +68,5 @@ public class MenuUI
 
 	public static void a(string map, string zone, int time)
 	{
-		MenuUI.mapName = map;
-		MenuUI.zoneName = zone;
-		MenuUI.nameTime = time;
 	}
 }

@@ -310,6 +310,7 @@ public partial class PanelWindow
 			return me.arrItemShop[4].Length;
 		case 2:
 			return me.arrItemBox.Length;
+		case 0:
 		case 7:
 			return me.arrItemBody.Length + me.arrItemBag.Length;
 		case 9:
@@ -361,6 +362,10 @@ public partial class PanelWindow
 	private void gg()
 	{
 		this.ContentOffsetX += (this.ContentTargetX - this.ContentOffsetX) / 2;
+		if (this.isClose)
+		{
+			this.isShow = false;
+		}
 	}
 
 	public bool gw()

@@ -559,8 +559,11 @@ public partial class WorldScene
 		lg = UiManager.bnl - 50;
 		kx = UiManager.bnk - 40;
 		ky = 10;
-		lj[0] = 10;
-		lk[0] = UiManager.bnl - ix - 10;
+		if (!Main.abw)
+		{
+			lj[0] = 10;
+			lk[0] = UiManager.bnl - ix - 10;
+		}
 	}
 
 	public void by()

@@ -6,8 +6,6 @@ public class df
 
 	public const int H = 24;
 
-	public string text;
-
 	public int x;
 
 	public int y;
@@ -20,7 +18,6 @@ public class df
 
 	public df(string text, int x, int y)
 	{
-		this.text = text;
 		this.x = x;
 		this.y = y;
 	}

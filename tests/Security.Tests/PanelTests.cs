@@ -179,4 +179,41 @@ public class PanelTests
 			Assert.True(panel.isAccept);
 		}
 	}
+
+	[Fact]
+	public void ClosedPanelIsHiddenOnTheNextTick()
+	{
+		using (Peer peer = new Peer())
+		{
+			Main main = Start(peer);
+			TopList(1);
+			TestWire.Hand(-86, w => w.c(7));
+			Assert.Equal(-1, peer.Next().body.c());
+			main.Update();
+			Assert.False(UiManager.bny.isShow);
+		}
+	}
+
+	[Fact]
+	public void TappedDialogButtonRunsItsCommand()
+	{
+		using (Peer peer = new Peer())
+		{
+			Main main = Start(peer);
+			PanelWindow panel = UiManager.bny;
+			panel.isAccept = false;
+			// the trade's yes/no dialog (PanelWindow.cs:463), tapped on its second button
+			UiManager.be("accept?", new MenuItem("yes", panel, 7002, null), new MenuItem("no", panel, 4005, null));
+			UnityEngine.Input.Tap(UiManager.bnk - 10, UiManager.bnl - 5);
+			main.Update();
+			Assert.Null(UiManager.boc);
+			Assert.False(panel.isAccept);
+			Assert.True(peer.Quiet());
+			UiManager.be("accept?", new MenuItem("yes", panel, 7002, null), new MenuItem("no", panel, 4005, null));
+			UnityEngine.Input.Tap(10, UiManager.bnl - 5);
+			main.Update();
+			Assert.Equal(19, peer.Next().command);
+			Assert.True(panel.isAccept);
+		}
+	}
 }
