@@ -34,20 +34,20 @@ public class Main : MonoBehaviour
 	{
 		this.session.Update();
 		UiManager.bz();
-		int kind, a, b;
-		while (Input.Next(out kind, out a, out b))
+		if (Input.GetMouseButtonDown(0))
 		{
-			if (kind == 0)
-			{
-				UiManager.Tap(a, b);
-			}
-			else
+			UiManager.Tap((int)Input.mousePosition.x, Screen.height - (int)Input.mousePosition.y);
+		}
+		bool chat = ChatField.d().isShow || UiManager.boe.isShow || UiManager.bny.chatTField?.isShow == true || UiManager.bnz?.chatTField?.isShow == true;
+		foreach (char a in Input.inputString)
+		{
+			if (chat)
 			{
 				ChatInputField.a(a);
-				if (a >= 0 && a < UiManager.bmo.Length)
-				{
-					UiManager.bmo[a] = UiManager.bmq[a] = true;
-				}
+			}
+			else if (a < UiManager.bmo.Length)
+			{
+				UiManager.bmo[a] = UiManager.bmq[a] = true;
 			}
 		}
 		ChatField.d().i();

@@ -1,33 +1,58 @@
-// Stand-in for the Unity engine's input: the host hands in taps and key presses, and the game reads them once a tick.
+// Stand-in for the Unity engine's input: the pointer and the characters typed, as the game reads them once a frame.
+// The host sets them for the next frame (Tap, Key); a read takes what was set since the read before.
 using System.Collections.Concurrent;
 
 namespace UnityEngine
 {
 	public static class Input
 	{
-		private static readonly ConcurrentQueue<int[]> events = new ConcurrentQueue<int[]>();
+		private static readonly ConcurrentQueue<Vector3> taps = new ConcurrentQueue<Vector3>();
 
-		// A pointer pressed and released at (x, y).
+		private static readonly object sync = new object();
+
+		private static string typed = string.Empty;
+
+		// Where the pointer was pressed, its y counted from the bottom of the screen.
+		public static Vector3 mousePosition { get; private set; }
+
+		// The characters typed this frame.
+		public static string inputString
+		{
+			get
+			{
+				lock (Input.sync)
+				{
+					string s = Input.typed;
+					Input.typed = string.Empty;
+					return s;
+				}
+			}
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			Vector3 p;
+			if (button != 0 || !Input.taps.TryDequeue(out p))
+			{
+				return false;
+			}
+			Input.mousePosition = p;
+			return true;
+		}
+
+		// The host's part: a pointer pressed at (x, y), y counted from the top of the screen.
 		public static void Tap(int x, int y)
 		{
-			events.Enqueue(new int[] { 0, x, y });
+			Input.taps.Enqueue(new Vector3(x, Screen.height - y, 0));
 		}
 
-		// A key pressed and released.
+		// The host's part: a key typed, as its character code.
 		public static void Key(int code)
 		{
-			events.Enqueue(new int[] { 1, code, 0 });
-		}
-
-		// The next event: kind 0 is a tap at (a, b), kind 1 a key with code a.
-		public static bool Next(out int kind, out int a, out int b)
-		{
-			int[] e;
-			bool got = events.TryDequeue(out e);
-			kind = got ? e[0] : -1;
-			a = got ? e[1] : 0;
-			b = got ? e[2] : 0;
-			return got;
+			lock (Input.sync)
+			{
+				Input.typed += (char)code;
+			}
 		}
 	}
 }

@@ -21,6 +21,7 @@ public class InputTests
 		Assert.True(ChatField.d().isShow);
 	}
 
+	// Enter sends the typed line and is not also taken as the world's skill key.
 	[Fact]
 	public void ChatLineTextIsSentAsChat()
 	{
@@ -28,13 +29,17 @@ public class InputTests
 		using (Peer peer = new Peer())
 		{
 			main.session = peer.Session;
+			PlayerCharacter me = PlayerCharacter.k();
+			me.myskill = new Skill { template = new SkillTemplate() };
+			me.mobFocus = (Mob)WorldScene.MobList.d(0);
 			OpenChat(main);
 			Type(main, "hx\bi\r");
 			var (command, body) = peer.Next();
 			Assert.Equal(23, command);
 			Assert.Equal("hi", body.o());
 			Assert.False(ChatField.d().isShow);
-			Assert.Null(PlayerCharacter.k().currentMovePoint);
+			Assert.Null(me.currentMovePoint);
+			Assert.Null(me.skillPaint);
 		}
 	}
 

@@ -7,9 +7,10 @@ internal static class World
 	public static Main Enter()
 	{
 		TestWire.Start();
-		while (UnityEngine.Input.Next(out _, out _, out _))
+		while (UnityEngine.Input.GetMouseButtonDown(0))
 		{
 		}
+		_ = UnityEngine.Input.inputString;
 		Mob.bco = new MobTemplate[] { new MobTemplate() };
 		TestWire.Hand(-82, w => { w.c(1); w.c(1); w.i(2); w.c(1); w.c(1); });
 		TestWire.Hand(-24, w =>
