@@ -253,9 +253,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         return;
                     }
                     if ((GameConfig.y(character.ScreenX, character.ScreenY) & 2) == 2) {
-                        character.br(WorldScene.ayw[skillIndex], 0);
+                        character.br(SkillDatabase.b(skillIndex), 0);
                     } else {
-                        character.br(WorldScene.ayw[skillIndex], 1);
+                        character.br(SkillDatabase.b(skillIndex), 1);
                     }
                     Mob target = WorldScene.FindMobById(mobId);
                     if (character.ScreenX <= target.bcr) {
@@ -1480,9 +1480,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (PlayerCharacter.k().charID != charId) {
                         PlayerCharacter caster = WorldScene.FindCharacterById(charId);
                         if ((GameConfig.y(caster.ScreenX, caster.ScreenY) & 2) == 2) {
-                            caster.br(WorldScene.ayw[skillId], 0);
+                            caster.br(SkillDatabase.b(skillId), 0);
                         } else {
-                            caster.br(WorldScene.ayw[skillId], 1);
+                            caster.br(SkillDatabase.b(skillId), 1);
                             caster.delayFall = 20;
                         }
                     } else {
@@ -1567,9 +1567,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 6) {
                     if (charId == PlayerCharacter.k().charID) {
-                        PlayerCharacter.k().bw(WorldScene.ayw[skillId], 0);
+                        PlayerCharacter.k().bw(SkillDatabase.b(skillId), 0);
                     } else if (WorldScene.FindCharacterById(charId) != null) {
-                        WorldScene.FindCharacterById(charId).bw(WorldScene.ayw[skillId], 0);
+                        WorldScene.FindCharacterById(charId).bw(SkillDatabase.b(skillId), 0);
                         EffectPlayer.b().k();
                     }
                 }
@@ -1587,7 +1587,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 8 && charId != PlayerCharacter.k().charID) {
                     if (WorldScene.FindCharacterById(charId) != null) {
-                        WorldScene.FindCharacterById(charId).bw(WorldScene.ayw[skillId], 0);
+                        WorldScene.FindCharacterById(charId).bw(SkillDatabase.b(skillId), 0);
                     }
                 }
                 break;
@@ -2612,9 +2612,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58005), 2);
                 if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
-                    attacker.br(WorldScene.ayw[msg.b().f()], 0);
+                    attacker.br(SkillDatabase.b(msg.b().f()), 0);
                 } else {
-                    attacker.br(WorldScene.ayw[msg.b().f()], 1);
+                    attacker.br(SkillDatabase.b(msg.b().f()), 1);
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62887), 2);
                 attacker.attMobs = new Mob[msg.b().c()];
@@ -2674,9 +2674,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 int skillIndex = msg.b().f();
                 if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
-                    attacker.br(WorldScene.ayw[skillIndex], 0);
+                    attacker.br(SkillDatabase.b(skillIndex), 0);
                 } else {
-                    attacker.br(WorldScene.ayw[skillIndex], 1);
+                    attacker.br(SkillDatabase.b(skillIndex), 1);
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 57848), 2);
                 Mob[] targets = new Mob[10];
@@ -2727,9 +2727,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     int skillIndex = msg.b().f();
                     Logger.h(StringDecoder.DecodeWithExpiry("", 58266) + skillIndex);
                     if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
-                        attacker.br(WorldScene.ayw[skillIndex], 0);
+                        attacker.br(SkillDatabase.b(skillIndex), 0);
                     } else {
-                        attacker.br(WorldScene.ayw[skillIndex], 1);
+                        attacker.br(SkillDatabase.b(skillIndex), 1);
                     }
                     sbyte targetCount = msg.b().c();
                     Logger.h(StringDecoder.DecodeWithExpiry("", 61614) + targetCount);

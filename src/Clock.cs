@@ -28,9 +28,12 @@ public class Clock
 		}
 	}
 
-	// The clock has nothing of its own to paint over the world.
 	public static void aa(Canvas a)
 	{
+		for (int i = 0; i < WorldScene.DamageTexts.c(); i++)
+		{
+			((WorldScene.DamageText)WorldScene.DamageTexts.d(i)).ff(a);
+		}
 	}
 
 	public static ByteBlock ad(string name)

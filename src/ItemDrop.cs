@@ -1,4 +1,4 @@
-public class ItemDrop
+public class ItemDrop : ICounter
 {
 	public static ByteBlock aku;
 
@@ -65,5 +65,39 @@ public class ItemDrop
 		{
 			dt.i(a, this.template.iconID, this.x, this.y, 0, fx.d);
 		}
+	}
+
+	private ByteBlock Icon()
+	{
+		return (this.template == null || dt.ang == null || this.template.iconID < 0 || this.template.iconID >= dt.ang.Length || dt.ang[this.template.iconID] == null) ? null : dt.ang[this.template.iconID].img;
+	}
+
+	public int GetFirst()
+	{
+		return this.x;
+	}
+
+	public int GetSecond()
+	{
+		return this.y;
+	}
+
+	public int GetThird()
+	{
+		return Canvas.ap(this.Icon());
+	}
+
+	public int GetFourth()
+	{
+		return Canvas.aq(this.Icon());
+	}
+
+	public void Increment()
+	{
+	}
+
+	public bool IsEmpty()
+	{
+		return this.picked;
 	}
 }

@@ -226,4 +226,20 @@ public class Network
 		msg.b().o(text);
 		Network.Send(msg);
 	}
+
+	public void AttackMob(Skill skill, Mob mob)
+	{
+		ItemInfo msg = new ItemInfo(24);
+		msg.b().g(skill.skillId);
+		msg.b().i(mob.mobId);
+		Network.Send(msg);
+	}
+
+	public void AttackChar(Skill skill, PlayerCharacter target)
+	{
+		ItemInfo msg = new ItemInfo(25);
+		msg.b().g(skill.skillId);
+		msg.b().i(target.charID);
+		Network.Send(msg);
+	}
 }

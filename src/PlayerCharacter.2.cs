@@ -108,7 +108,7 @@ public partial class PlayerCharacter
 
 	public int cMPGoc;
 
-	public int cHPNew;
+	public int cHPNew = -1;
 
 	public int cHPShow;
 
@@ -553,9 +553,18 @@ public partial class PlayerCharacter
 
 	public void df()
 	{
-		if (this.myskill != null && this.HasFocus())
+		if (this.myskill != null && this.HasFocus() && Clock.m() - this.myskill.lastTimeUseThisSkill >= this.myskill.coolDown)
 		{
+			this.myskill.lastTimeUseThisSkill = Clock.m();
 			this.br(this.myskill, ((GameConfig.y(this.ScreenX, this.ScreenY) & 2) == 2) ? 0 : 1);
+			if (this.mobFocus != null)
+			{
+				Network.a().AttackMob(this.myskill, this.mobFocus);
+			}
+			else
+			{
+				Network.a().AttackChar(this.myskill, this.charFocus);
+			}
 		}
 	}
 
@@ -569,7 +578,8 @@ public partial class PlayerCharacter
 		this.isCrit = crit;
 		this.isMob = fromMob;
 		this.damHP = damage;
-		this.Hp = Math.Max(0, this.Hp - damage);
+		this.Hp = (this.cHPNew >= 0) ? this.cHPNew : Math.Max(0, this.Hp - damage);
+		this.cHPNew = -1;
 		this.Mp = Math.Max(0, this.Mp - mpDamage);
 		if (damage > 0)
 		{

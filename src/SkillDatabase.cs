@@ -2,14 +2,14 @@ using System.Collections.Generic;
 
 public class SkillDatabase
 {
-	private static readonly Dictionary<short, Skill> skills = new Dictionary<short, Skill>();
+	private static readonly Dictionary<int, Skill> skills = new Dictionary<int, Skill>();
 
 	public static void a(Skill skill)
 	{
 		skills[skill.skillId] = skill;
 	}
 
-	public static Skill b(short skillId)
+	public static Skill b(int skillId)
 	{
 		Skill skill;
 		skills.TryGetValue(skillId, out skill);

@@ -560,6 +560,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			if (a.Equals(global::PlayerCharacter.k().mobFocus) || (a.Equals(global::PlayerCharacter.k().charFocus) && global::PlayerCharacter.k().CanAttack(global::PlayerCharacter.k().charFocus)))
 			{
 				global::PacketSender.a(135, a.GetFirst(), a.GetSecond(), num3);
+				global::PlayerCharacter.k().df();
 			}
 			else if (a.Equals(global::PlayerCharacter.k().npcFocus) || a.Equals(global::PlayerCharacter.k().itemFocus) || a.Equals(global::PlayerCharacter.k().charFocus))
 			{

@@ -43,6 +43,48 @@ public partial class WorldScene
 		}
 	}
 
+	public class DamageText
+	{
+		public string text;
+
+		public int x;
+
+		public int y;
+
+		public int dx;
+
+		public int dy;
+
+		public ColorCodes color;
+
+		private int frames = 20;
+
+		public DamageText(string text, int x, int y, int dx, int dy, ColorCodes color)
+		{
+			this.text = text;
+			this.x = x;
+			this.y = y;
+			this.dx = dx;
+			this.dy = dy;
+			this.color = color;
+		}
+
+		public void fe()
+		{
+			x += dx;
+			y += dy;
+			if (--frames <= 0)
+			{
+				DamageTexts.i(this);
+			}
+		}
+
+		public void ff(Canvas a)
+		{
+			color.h(a, text, x, y, 2);
+		}
+	}
+
 	public static WorldScene Instance;
 
 	public static EffectList CharacterList = new EffectList();
@@ -56,6 +98,8 @@ public partial class WorldScene
 	public static EffectList StatusIcons = new EffectList();
 
 	public static EffectList azr = new EffectList();
+
+	public static EffectList DamageTexts = new EffectList();
 
 	public static int CameraX;
 
@@ -152,8 +196,6 @@ public partial class WorldScene
 	public static Skill[] iu = new Skill[10];
 
 	public static ClassTemplate[] azs;
-
-	public static Skill[] ayw;
 
 	public static db[] ayz;
 
@@ -426,6 +468,7 @@ public partial class WorldScene
 
 	public static void di(string text, int x, int y, int dx, int dy, ColorCodes color)
 	{
+		DamageTexts.a(new DamageText(text, x, y, dx, dy, color));
 	}
 
 	public void ae()
@@ -645,21 +688,9 @@ public partial class WorldScene
 		clickMoving = true;
 		PlayerCharacter me = PlayerCharacter.k();
 		ICounter target = av(clickX, clickY);
-		if (target is Mob)
+		if (target != null)
 		{
-			me.mobFocus = (Mob)target;
-		}
-		else if (target is Npc)
-		{
-			me.npcFocus = (Npc)target;
-		}
-		else if (target is PlayerCharacter)
-		{
-			me.charFocus = (PlayerCharacter)target;
-		}
-		else if (target is ItemDrop)
-		{
-			me.itemFocus = (ItemDrop)target;
+			me.SetFocus(target);
 		}
 		else
 		{

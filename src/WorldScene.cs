@@ -341,6 +341,10 @@ public partial class WorldScene : SceneBase, IStringSink {
                 ((ItemDrop)ItemList.d(i)).b();
             }
 
+            for (i = DamageTexts.c() - 1; i >= 0; --i) {
+                ((DamageText)DamageTexts.d(i)).fe();
+            }
+
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
 

@@ -97,6 +97,28 @@ public class FightTests
 		Assert.Equal(3, other.Mp);
 	}
 
+	// The blow lands when the mob reaches its target and leaves the hp the server sent; its text rises, then goes.
+	[Fact]
+	public void MobBlowLeavesTheHpTheServerSent()
+	{
+		Slime(100);
+		PlayerCharacter.k().charID = 1;
+		WorldScene.DamageTexts.j();
+		PlayerCharacter other = new PlayerCharacter { charID = 7, Hp = 150, ScreenX = 210, ScreenY = 216 };
+		WorldScene.CharacterList.a(other);
+		TestWire.Hand(-95, w => { w.c(2); w.i(0); w.i(7); w.i(20); w.i(110); });
+		Assert.Equal(150, other.Hp);
+		Frames(1);
+		Assert.Equal(110, other.Hp);
+		WorldScene.DamageText text = (WorldScene.DamageText)WorldScene.DamageTexts.d(0);
+		Assert.Equal("-20", text.text);
+		int y = text.y;
+		Frames(1);
+		Assert.Equal(y - 2, text.y);
+		Frames(20);
+		Assert.Equal(0, WorldScene.DamageTexts.c());
+	}
+
 	[Fact]
 	public void SkillHitOnThePlayerTakesHisHp()
 	{
@@ -107,7 +129,6 @@ public class FightTests
 		me.Hp = 300;
 		PlayerCharacter attacker = new PlayerCharacter { charID = 9, ScreenX = 400, ScreenY = 216 };
 		WorldScene.CharacterList.a(attacker);
-		WorldScene.ayw = new Skill[] { new Skill() };
 		TestWire.Hand(-60, w => { w.i(9); w.c(0); w.c(1); w.i(1); w.c(1); w.c(0); w.i(120); w.c(0); w.c(1); });
 		Assert.Same(me, attacker.charFocus);
 		Assert.Equal(-1, attacker.cdir);

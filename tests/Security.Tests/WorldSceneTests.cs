@@ -100,6 +100,37 @@ public class WorldSceneTests
 		Assert.Equal(10, scene.ku);
 	}
 
+	// A tap on the focused mob uses the player's skill on it and names both to the server, once per skill cooldown.
+	[Fact]
+	public void TappedMobIsAttackedOncePerSkillCooldown()
+	{
+		Main main = World.Enter();
+		Mob mob = (Mob)WorldScene.MobList.d(0);
+		Skill skill = new Skill { skillId = 5, coolDown = 60000, template = new SkillTemplate() };
+		PlayerCharacter.k().myskill = skill;
+		using (Peer peer = new Peer())
+		{
+			main.session = peer.Session;
+			World.Tap(main, mob.bcr, mob.bcs);
+			var (command, body) = peer.Next();
+			Assert.Equal(24, command);
+			Assert.Equal(5, body.g());
+			Assert.Equal(mob.mobId, body.i());
+			Assert.Same(skill, PlayerCharacter.k().skillPaint);
+
+			World.Tick(main, 10);
+			World.Tap(main, mob.bcr, mob.bcs);
+			Assert.Equal(10, WorldScene.ac().ku);
+			Assert.True(peer.Quiet());
+
+			skill.lastTimeUseThisSkill -= 60000;
+			World.Tick(main, 10);
+			World.Tap(main, mob.bcr, mob.bcs);
+			Assert.Equal(24, peer.Next().command);
+		}
+		PlayerCharacter.k().myskill = null;
+	}
+
 	[Fact]
 	public void SkillButtonTapPicksTheSkillAndTellsTheServer()
 	{
