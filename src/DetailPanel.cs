@@ -8,14 +8,21 @@ public class DetailPanel : IValueSink
 
 	public MenuItem cmdMsg2;
 
+	public string text;
+
+	public DetailPanel(string text)
+	{
+		this.text = text;
+	}
+
 	public static void b(string text, int time, Npc npc)
 	{
-		DetailPanel.ahr = new DetailPanel();
+		DetailPanel.ahr = new DetailPanel(text);
 	}
 
 	public static void c(string text, int time, Npc npc)
 	{
-		DetailPanel.ahq = new DetailPanel();
+		DetailPanel.ahq = new DetailPanel(text);
 	}
 
 	public static void e(string text, int time, Npc npc)
@@ -28,6 +35,18 @@ public class DetailPanel : IValueSink
 		if (action == 1000 || action == 1001)
 		{
 			DetailPanel.ahr = null;
+		}
+	}
+
+	public void Paint(Canvas a)
+	{
+		UiManager.PaintDialogBox(a, this.text, UiManager.bnl - 35);
+		foreach (MenuItem command in new MenuItem[] { this.cmdMsg1, this.cmdMsg2 })
+		{
+			if (command != null)
+			{
+				ColorCodes.aa.h(a, command.caption, command.x + 32, command.y + 10, 2);
+			}
 		}
 	}
 }

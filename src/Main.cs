@@ -72,5 +72,6 @@ public class Main : MonoBehaviour
 	public void OnGUI()
 	{
 		UiManager.bnw.ff(new Canvas());
+		UiManager.PaintDialog(new Canvas());
 	}
 }

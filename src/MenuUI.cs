@@ -8,6 +8,8 @@ public class MenuUI
 
 	public int menuY;
 
+	public int selected;
+
 	public const int ITEM_W = 70;
 
 	public const int ITEM_H = 30;
@@ -46,6 +48,7 @@ public class MenuUI
 			{
 				UiManager.bms = (UiManager.bmt = false);
 				MenuItem item = (MenuItem)this.menuItems.d(i);
+				this.selected = i;
 				MenuUI.b();
 				item.b();
 				return;

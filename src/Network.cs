@@ -226,4 +226,73 @@ public class Network
 		msg.b().o(text);
 		Network.Send(msg);
 	}
+
+	public void PlayerMenu(int charId, short select, int index)
+	{
+		ItemInfo msg = new ItemInfo(30);
+		msg.b().i(charId);
+		msg.b().g(select);
+		msg.b().c((sbyte)index);
+		Network.Send(msg);
+	}
+
+	public void NpcMenu(int templateId, int index)
+	{
+		ItemInfo msg = new ItemInfo(31);
+		msg.b().g((short)templateId);
+		msg.b().c((sbyte)index);
+		Network.Send(msg);
+	}
+
+	public void ServerMenu(short value)
+	{
+		ItemInfo msg = new ItemInfo(32);
+		msg.b().g(value);
+		Network.Send(msg);
+	}
+
+	public void MagicTree(int index)
+	{
+		Network.Send(33, (sbyte)index);
+	}
+
+	public void Confirm(string text)
+	{
+		ItemInfo msg = new ItemInfo(34);
+		msg.b().o(text);
+		Network.Send(msg);
+	}
+
+	public void ServerPrompt(short value, string text)
+	{
+		ItemInfo msg = new ItemInfo(35);
+		msg.b().g(value);
+		msg.b().o(text);
+		Network.Send(msg);
+	}
+
+	public void Prompt(int value, string text)
+	{
+		ItemInfo msg = new ItemInfo(36);
+		msg.b().i(value);
+		msg.b().o(text);
+		Network.Send(msg);
+	}
+
+	public void MenuEntry()
+	{
+		Network.Send(37);
+	}
+
+	public void Captcha(string keys)
+	{
+		ItemInfo msg = new ItemInfo(38);
+		msg.b().o(keys);
+		Network.Send(msg);
+	}
+
+	public void Popup()
+	{
+		Network.Send(39);
+	}
 }

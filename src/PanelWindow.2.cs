@@ -373,7 +373,7 @@ public partial class PanelWindow
 		return this.currItem != null && (this.type == 1 || this.type == 7 || this.type == 17);
 	}
 
-	private void aj()
+	public void aj()
 	{
 		this.Open(0);
 	}

@@ -52,6 +52,8 @@ public class UiManager : IValueSink
 
 	public static MenuItem[] boc;
 
+	public static string dialogText;
+
 	public static ChatField boe;
 
 	public static ChatField boi;
@@ -79,6 +81,51 @@ public class UiManager : IValueSink
 	public void SetValue(int key, object value)
 	{
 		aw();
+		switch (key)
+		{
+		case 11115:
+			PlayerCharacter character = (PlayerCharacter)value;
+			Network.a().PlayerMenu(character.charID, character.menuSelect, bnx.selected);
+			break;
+		case 88817:
+			Network.a().MenuEntry();
+			break;
+		case 88818:
+			Network.a().ServerPrompt((short)value, boe.tfChat.y());
+			break;
+		case 88819:
+			Network.a().ServerMenu((short)value);
+			break;
+		case 88820:
+		case 88822:
+			Network.a().NpcMenu(PlayerCharacter.k().npcFocus.template.npcTemplateId, bnx.selected);
+			break;
+		case 88829:
+			Network.a().Prompt((int)value, boe.tfChat.y());
+			break;
+		case 88830:
+			bny.aj();
+			bny.at();
+			break;
+		case 88831:
+			Network.a().Popup();
+			break;
+		case 888351:
+			Network.a().eg(5);
+			break;
+		case 888392:
+			Network.a().MagicTree(bnx.selected);
+			break;
+		case 888397:
+			Network.a().Confirm((string)value);
+			break;
+		default:
+			if (value is Npc)
+			{
+				Network.a().NpcMenu(((Npc)value).template.npcTemplateId, key);
+			}
+			break;
+		}
 	}
 
 	public static void Tap(int x, int y)
@@ -119,12 +166,14 @@ public class UiManager : IValueSink
 
 	public static void be(string text, MenuItem yes, MenuItem no)
 	{
+		dialogText = text;
 		boc = new MenuItem[] { yes, no };
 	}
 
 	public static void bc(string text, int action, object value)
 	{
 		boc = new MenuItem[] { new MenuItem(AppSettings.Text120, bmm, action, value) };
+		dialogText = text;
 	}
 
 	public static void ax(string text)
@@ -180,5 +229,37 @@ public class UiManager : IValueSink
 	public static void q(string text, int level)
 	{
 		Debug.WriteLine(text, level.ToString());
+	}
+
+	public static void PaintDialog(Canvas a)
+	{
+		if (DetailPanel.ahq != null)
+		{
+			DetailPanel.ahq.Paint(a);
+		}
+		if (DetailPanel.ahr != null)
+		{
+			DetailPanel.ahr.Paint(a);
+		}
+		if (boc != null)
+		{
+			PaintDialogBox(a, dialogText, bnl - MenuUI.ITEM_H);
+			for (int i = 0; i < boc.Length; i++)
+			{
+				ColorCodes.aa.h(a, boc[i].caption, bnk * (2 * i + 1) / (2 * boc.Length), bnl - MenuUI.ITEM_H + 9, 2);
+			}
+		}
+	}
+
+	public static void PaintDialogBox(Canvas a, string text, int y)
+	{
+		string[] lines = ColorCodes.aa.q(text, bnk - 20);
+		int top = y - lines.Length * 12 - 10;
+		a.q(0);
+		a.p(0, top, bnk, bnl - top);
+		for (int i = 0; i < lines.Length; i++)
+		{
+			ColorCodes.aa.h(a, lines[i], 10, top + 5 + i * 12, 0);
+		}
 	}
 }

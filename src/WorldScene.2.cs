@@ -332,6 +332,10 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			this.de(a);
 		}
+		if (mobCapcha != null)
+		{
+			this.DrawCaptcha(a);
+		}
 		ResetDrawOffset(a);
 		if (!WorldScene.HideHud)
 		{

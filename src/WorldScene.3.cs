@@ -193,7 +193,7 @@ public partial class WorldScene
 
 	public MenuItem cmdFocus;
 
-	public MenuItem cmdMenu = new MenuItem(string.Empty, 0);
+	public MenuItem cmdMenu = new MenuItem(string.Empty, 88830);
 
 	public df popUpYesNo;
 
@@ -559,6 +559,9 @@ public partial class WorldScene
 		lg = UiManager.bnl - 50;
 		kx = UiManager.bnk - 40;
 		ky = 10;
+		cmdMenu.x = 30;
+		cmdMenu.y = 25;
+		PlayerCharacter.k().cmdMenu = cmdMenu;
 		if (!Main.abw)
 		{
 			lj[0] = 10;
@@ -599,6 +602,12 @@ public partial class WorldScene
 
 	public void bw()
 	{
+		if (ct.s || ct.m)
+		{
+			ct.s = ct.m = false;
+			mobCapcha = null;
+			return;
+		}
 		for (int i = 0; i < strCapcha.Length && i < keyCapcha.Length; i++)
 		{
 			int x = (UiManager.bnk - strCapcha.Length * kp) / 2 + i * kp;
@@ -606,6 +615,7 @@ public partial class WorldScene
 			{
 				keyCapcha[i] = -1;
 				keyInput += strCapcha[i];
+				Network.a().Captcha(keyInput);
 				UiManager.bz();
 				return;
 			}
@@ -749,6 +759,9 @@ public partial class WorldScene
 	public void al(string text, int x, int y)
 	{
 		popUpYesNo = new df(text, x, y);
+		popUpYesNo.command = new MenuItem(null, UiManager.bmm, 88831, null);
+		popUpYesNo.isPaint = true;
+		global::df.d(popUpYesNo);
 	}
 
 	public void w(string[] options, Npc npc)

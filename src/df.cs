@@ -6,6 +6,8 @@ public class df
 
 	public const int H = 24;
 
+	public string text;
+
 	public int x;
 
 	public int y;
@@ -18,6 +20,7 @@ public class df
 
 	public df(string text, int x, int y)
 	{
+		this.text = text;
 		this.x = x;
 		this.y = y;
 	}
@@ -52,6 +55,7 @@ public class df
 			if (popup.isPaint)
 			{
 				df.g(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
+				ColorCodes.aa.h(a, popup.text, popup.x, popup.y - H + 6, 2);
 			}
 		}
 	}

@@ -1,0 +1,115 @@
+using Xunit;
+
+// Menus and dialogs in the world: what their entries send back, the texts they keep, the captcha, the menu button.
+public class DialogTests
+{
+	private static void Tap(Main main, int x, int y)
+	{
+		UnityEngine.Input.Tap(x, y);
+		main.Update();
+	}
+
+	[Fact]
+	public void MenuEntriesAndTheYesAnswerTheServer()
+	{
+		Main main = World.Enter();
+		using (Peer peer = new Peer())
+		{
+			main.session = peer.Session;
+			PlayerCharacter.k().charFocus = new PlayerCharacter { charID = 21 };
+			TestWire.Hand(-30, w => { w.c(63); w.c(2); w.o("trade"); w.o("t2"); w.g(5); w.o("duel"); w.o("d2"); w.g(6); });
+			Tap(main, 380, 250);   // the centred menu's second entry
+			var (command, body) = peer.Next();
+			Assert.Equal(30, command);
+			Assert.Equal(21, body.i());
+			Assert.Equal(6, body.g());
+			Assert.Equal(1, body.c());
+			TestWire.Hand(27, w => { w.o("title"); w.c(2); w.o("one"); w.g(7); w.o("two"); w.g(8); });
+			Tap(main, 380, 460);   // the bottom menu's second entry
+			(command, body) = peer.Next();
+			Assert.Equal(32, command);
+			Assert.Equal(8, body.g());
+			TestWire.Hand(-34, w => { w.c(1); w.o("harvest"); w.o("upgrade"); });
+			Tap(main, 380, 220);
+			(command, body) = peer.Next();
+			Assert.Equal(33, command);
+			Assert.Equal(0, body.c());
+			// the -98 question's buttons (their captions are AppSettings texts, behind the expiry check)
+			UiManager.be("sure?", new MenuItem("yes", UiManager.bmm, 888397, "token"), new MenuItem("no", UiManager.bmm, 888396, null));
+			Assert.Equal("sure?", UiManager.dialogText);
+			Tap(main, UiManager.bnk - 10, UiManager.bnl - 5);
+			Assert.True(peer.Quiet());
+			UiManager.be("sure?", new MenuItem("yes", UiManager.bmm, 888397, "token"), new MenuItem("no", UiManager.bmm, 888396, null));
+			Tap(main, 10, UiManager.bnl - 5);
+			(command, body) = peer.Next();
+			Assert.Equal(34, command);
+			Assert.Equal("token", body.o());
+		}
+	}
+
+	[Fact]
+	public void DialogsKeepTheirTextsAndThePopupAnswersItsTap()
+	{
+		Main main = World.Enter();
+		Npc.o = new NpcTemplate[] { new NpcTemplate() };
+		using (Peer peer = new Peer())
+		{
+			main.session = peer.Session;
+			TestWire.Hand(38, w => { w.g(0); w.o("welcome"); });
+			TestWire.Hand(-70, w => { w.g(1); w.o("notice"); w.c(2); });
+			TestWire.Hand(-57, w => { w.o("enter?"); w.i(300); w.i(100); });
+			df popup = WorldScene.ac().popUpYesNo;
+			try
+			{
+				Assert.Equal("welcome", DetailPanel.ahq.text);
+				Assert.Equal("notice", DetailPanel.ahr.text);
+				Assert.Equal("enter?", popup.text);
+				Assert.Same(popup, df.amj.d(0));
+				WorldScene.HideHud = true;
+				main.OnGUI();
+				World.Tap(main, 300, 90);
+				Assert.Equal(39, peer.Next().command);
+			}
+			finally
+			{
+				WorldScene.HideHud = false;
+				DetailPanel.ahq = DetailPanel.ahr = null;
+				WorldScene.ac().popUpYesNo = null;
+			}
+		}
+	}
+
+	[Fact]
+	public void CaptchaKeysAreSentUntilTheServerEndsIt()
+	{
+		Main main = World.Enter();
+		using (Peer peer = new Peer())
+		{
+			main.session = peer.Session;
+			TestWire.Hand(-85, w => { w.c(0); w.g(0); w.o("ab"); });
+			Tap(main, 415, 455);   // key "b" (the keys are centred, 30 px each)
+			Tap(main, 385, 455);
+			Assert.Equal("b", peer.Next().body.o());
+			var (command, body) = peer.Next();
+			Assert.Equal(38, command);
+			Assert.Equal("ba", body.o());
+			TestWire.Hand(-85, w => w.c(2));
+			World.Tick(main);
+			Assert.Null(WorldScene.ac().mobCapcha);
+			Tap(main, 415, 455);
+			Assert.True(peer.Quiet());
+		}
+	}
+
+	[Fact]
+	public void MenuButtonOpensTheBag()
+	{
+		Main main = World.Enter();
+		PlayerCharacter.k().arrItemBody = new ItemSlot[2];
+		PlayerCharacter.k().arrItemBag = new ItemSlot[3];
+		Tap(main, PlayerCharacter.k().cmdMenu.x, PlayerCharacter.k().cmdMenu.y);
+		Assert.True(UiManager.bny.isShow);
+		Assert.Equal(0, UiManager.bny.type);
+		Assert.Equal(5, UiManager.bny.currentListLength);
+	}
+}
