@@ -1119,6 +1119,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.bny.isMessage = false;
                 UiManager.bny.currentListLength = UiManager.bny.member.c() + 2;
                 UiManager.bny.bv();
+                UiManager.bny.Open(5);
+                UiManager.bny.at();
                 break;
             }
             case -47: {
@@ -1148,6 +1150,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.bny.isViewMember = false;
                 UiManager.bny.isMessage = false;
                 UiManager.bny.bv();
+                UiManager.bny.Open(5);
+                UiManager.bny.at();
                 break;
             }
             case -46: {
@@ -1319,6 +1323,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.bnz.tabName[7] = new string[][] { new string[] { string.Empty } };
                         UiManager.bnz.n();
                         UiManager.bnz.at();
+                        UiManager.bny.tabName[21] = new string[][] { new string[] { string.Empty }, new string[] { string.Empty } };
                         UiManager.bny.ai();
                         UiManager.bny.at();
                     } else {
@@ -1685,6 +1690,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.bnz.tabName[7] = new string[][] { new string[] { string.Empty } };
                         UiManager.bnz.n();
                         UiManager.bnz.at();
+                        UiManager.bnz.bgf = 1;
                     } else {
                         UiManager.bnz = new PanelWindow();
                         UiManager.bnz.l();
@@ -2259,6 +2265,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     PanelWindow.MailList.a(mail);
                     mail.hasRead = StringUtil.i(mail.id + string.Empty) != -1;
                 }
+                UiManager.bny.Open(23);
+                UiManager.bny.at();
                 break;
             }
             case 43: {

@@ -66,11 +66,29 @@ public class Main : MonoBehaviour
 		{
 			UiManager.bny.TickUpdate();
 		}
+		if (UiManager.bnz != null && UiManager.bnz.isShow)
+		{
+			UiManager.bnz.TickUpdate();
+		}
 		UiManager.bnw.fe();
 	}
 
 	public void OnGUI()
 	{
 		UiManager.bnw.ff(new Canvas());
+		Canvas a = new Canvas();
+		if (UiManager.bny.isShow)
+		{
+			UiManager.bny.Paint(a);
+		}
+		if (UiManager.bnz != null && UiManager.bnz.isShow)
+		{
+			UiManager.bnz.Paint(a);
+		}
+
+		if (UiManager.bnx.showMenu)
+		{
+			UiManager.bnx.Paint(a);
+		}
 	}
 }

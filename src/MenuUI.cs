@@ -69,4 +69,14 @@ public class MenuUI
 	public static void a(string map, string zone, int time)
 	{
 	}
+
+	public void Paint(Canvas a)
+	{
+		a.q(0);
+		a.p(this.menuX, this.menuY, ITEM_W, this.menuItems.c() * ITEM_H);
+		for (int i = 0; i < this.menuItems.c(); i++)
+		{
+			ColorCodes.aa.h(a, ((MenuItem)this.menuItems.d(i)).caption, this.menuX + ITEM_W / 2, this.menuY + i * ITEM_H + 9, 2);
+		}
+	}
 }

@@ -30,6 +30,14 @@ public class Network
 		Network.Send(msg);
 	}
 
+	private static void Send(sbyte command, sbyte sub, short id)
+	{
+		ItemInfo msg = new ItemInfo(command);
+		msg.b().c(sub);
+		msg.b().g(id);
+		Network.Send(msg);
+	}
+
 	public void @as(int first, int second)
 	{
 		ItemInfo msg = new ItemInfo(1);
@@ -225,5 +233,34 @@ public class Network
 		ItemInfo msg = new ItemInfo(23);
 		msg.b().o(text);
 		Network.Send(msg);
+	}
+
+	public void Buy(int kind, int templateId)
+	{
+		Network.Send(40, (sbyte)kind, (short)templateId);
+	}
+
+	public void Sell(int where, int index, int templateId)
+	{
+		ItemInfo msg = new ItemInfo(41);
+		msg.b().c((sbyte)where);
+		msg.b().c((sbyte)index);
+		msg.b().g((short)templateId);
+		Network.Send(msg);
+	}
+
+	public void Consign(int action, int itemId)
+	{
+		Network.Send(42, (sbyte)action, (short)itemId);
+	}
+
+	public void ShopItem(int action, int templateId)
+	{
+		Network.Send(43, (sbyte)action, (short)templateId);
+	}
+
+	public void Map(int index)
+	{
+		Network.Send(44, (sbyte)index);
 	}
 }

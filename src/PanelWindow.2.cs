@@ -181,6 +181,11 @@ public partial class PanelWindow
 			Network.a().v(0, 0, item.indexUI, item.template.id);
 			break;
 		case 2003:
+			if (this.type == 2)
+			{
+				Network.a().v(1, 4, this.selected, item.template.id);
+				break;
+			}
 			Network.a().v(1, this.selected < PlayerCharacter.k().arrItemBody.Length ? 0 : 1, item.indexUI, item.template.id);
 			break;
 		case 2005:
@@ -188,6 +193,15 @@ public partial class PanelWindow
 			break;
 		case 2006:
 			Network.a().v(1, 2, item.indexUI, item.template.id);
+			break;
+		case 3000:
+		case 3001:
+		case 3004:
+		case 3005:
+			Network.a().Buy(key - 3000, item.template.id);
+			break;
+		case 3002:
+			Network.a().Sell(this.selected < PlayerCharacter.k().arrItemBody.Length ? 0 : 1, item.indexUI, item.template.id);
 			break;
 		case 4005:
 			this.isAccept = false;
@@ -225,14 +239,30 @@ public partial class PanelWindow
 			this.DetailView = null;
 			break;
 		case 9999:
-			PlayerProfile profile = (PlayerProfile)value;
-			this.charMenu = new PlayerCharacter();
-			this.charMenu.charID = profile.pId;
-			this.charMenu.cName = profile.name;
-			Network.a().q(profile.pId);
+			PlayerProfile profile = value as PlayerProfile;
+			if (profile != null)
+			{
+				this.charMenu = new PlayerCharacter();
+				this.charMenu.charID = profile.pId;
+				this.charMenu.cName = profile.name;
+			}
+			Network.a().q(this.charMenu.charID);
+			break;
+		case 10012:
+		case 10013:
+		case 10014:
+		case 10015:
+		case 10016:
+		case 10017:
+			Network.a().Consign(key - 10012, item.itemId);
 			break;
 		case 10018:
 			this.RequestListAndOpen();
+			break;
+		case 30001:
+		case 30002:
+		case 30003:
+			Network.a().ShopItem(key - 30001, item.template.id);
 			break;
 		}
 	}
@@ -269,7 +299,7 @@ public partial class PanelWindow
 		this.chatTField = null;
 	}
 
-	private void Open(int type)
+	public void Open(int type)
 	{
 		this.type = type;
 		this.currentTabName = this.tabName[type];
@@ -335,6 +365,8 @@ public partial class PanelWindow
 			return (this.currentTabIndex == 0) ? PlayerCharacter.l().arrItemBody.Length : 6;
 		case 23:
 			return PanelWindow.MailList.c();
+		case 25:
+			return me.infoSpeacialSkill[this.currentTabIndex].Length;
 		case 5:
 			return this.isViewMember ? this.member.c() + 2 : (this.isSearchClan ? (this.clans == null ? 0 : this.clans.Length) : (this.myMember == null ? 0 : this.myMember.c()));
 		}
@@ -346,6 +378,17 @@ public partial class PanelWindow
 		if (!UiManager.bms || !UiManager.bmt)
 		{
 			return;
+		}
+		for (int i = 0; this.currentTabName != null && i < this.currentTabName.Length; i++)
+		{
+			int w = this.wScroll / this.currentTabName.Length;
+			if (UiManager.ap(this.xScroll + i * w, this.yScroll - this.ITEM_HEIGHT, w, this.ITEM_HEIGHT))
+			{
+				UiManager.bms = (UiManager.bmt = false);
+				this.currentTabIndex = i;
+				this.be(true);
+				return;
+			}
 		}
 		for (int i = 0; i < this.currentListLength; i++)
 		{
@@ -424,10 +467,13 @@ public partial class PanelWindow
 		}
 		fb entry = (fb)list.d(this.selected);
 		this.charMenu = entry.charInfo;
+		EffectList menu = new EffectList();
+		menu.a(new MenuItem(AppSettings.TextList6[0], this, 9999, entry));
+		UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
 		this.DetailView = entry;
 	}
 
-	private void SelectItem(ItemSlot[] items)
+	private void SelectItem(ItemSlot[] items, int action)
 	{
 		if (this.selected < 0 || this.selected >= items.Length)
 		{
@@ -436,6 +482,9 @@ public partial class PanelWindow
 		this.currItem = items[this.selected];
 		if (this.currItem != null)
 		{
+			EffectList menu = new EffectList();
+			menu.a(new MenuItem(action == 2002 ? AppSettings.Text275 : action == 2001 ? AppSettings.Text118 : AppSettings.Text276, this, action, this.currItem));
+			UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
 			this.al(this.currItem);
 		}
 	}
@@ -447,17 +496,17 @@ public partial class PanelWindow
 
 	private void gc()
 	{
-		this.SelectItem(PlayerCharacter.k().arrItemBox);
+		this.SelectItem(PlayerCharacter.k().arrItemBox, 2003);
 	}
 
 	private void ga()
 	{
-		this.SelectItem(PlayerCharacter.k().arrItemBody);
+		this.SelectItem(PlayerCharacter.k().arrItemBody, 2002);
 	}
 
 	private void fz()
 	{
-		this.SelectItem(PlayerCharacter.k().arrItemBag);
+		this.SelectItem(PlayerCharacter.k().arrItemBag, 2001);
 	}
 
 	private void fs()
@@ -487,7 +536,7 @@ public partial class PanelWindow
 
 	private void gs()
 	{
-		this.SelectItem(PlayerCharacter.l().arrItemBody);
+		this.SelectItem(PlayerCharacter.l().arrItemBody, 2006);
 	}
 
 	public void gu()
@@ -513,6 +562,7 @@ public partial class PanelWindow
 		this.vFriendGD.j();
 		this.isLock = (this.isAccept = (this.isFriendLock = false));
 		this.friendMoneyGD = 0;
+		this.tabName[13] = new string[][] { new string[] { string.Empty }, new string[] { string.Empty }, new string[] { string.Empty } };
 		this.Open(13);
 	}
 
@@ -539,6 +589,7 @@ public partial class PanelWindow
 
 	public void ae()
 	{
+		this.tabName[12] = new string[][] { new string[] { string.Empty }, new string[] { string.Empty } };
 		this.Open(12);
 	}
 
@@ -616,6 +667,7 @@ public partial class PanelWindow
 	public void ac(sbyte shopType)
 	{
 		this.typeShop = shopType;
+		PlayerCharacter.k().HudPanel();
 		this.Open(1);
 	}
 
@@ -652,5 +704,93 @@ public partial class PanelWindow
 	public void en()
 	{
 		this.be(false);
+	}
+
+	public void Paint(Canvas a)
+	{
+		a.q(0);
+		a.p(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.bnl - this.yScroll + this.ITEM_HEIGHT);
+		for (int i = 0; this.currentTabName != null && i < this.currentTabName.Length; i++)
+		{
+			int w = this.wScroll / this.currentTabName.Length;
+			ColorCodes.aa.h(a, this.currentTabName[i][0], this.xScroll + i * w + w / 2, this.yScroll - this.ITEM_HEIGHT + 9, 2);
+		}
+		for (int i = 0; i < this.currentListLength; i++)
+		{
+			ColorCodes.aa.h(a, PanelWindow.Caption(this.Row(i)), this.xScroll + 4, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY + 9, 0);
+		}
+		if (this.DetailView != null)
+		{
+			ColorCodes.aa.h(a, (this.DetailView is MailData mail) ? mail.content : PanelWindow.Caption(this.DetailView), this.xScroll + 4, UiManager.bnl - this.ITEM_HEIGHT + 9, 0);
+		}
+	}
+
+	private object Row(int i)
+	{
+		PlayerCharacter me = PlayerCharacter.k();
+		switch (this.type)
+		{
+		case 1:
+			if (this.currentTabIndex < me.arrItemShop.Length)
+			{
+				return me.arrItemShop[this.currentTabIndex][i];
+			}
+			break;
+		case 17:
+			return me.arrItemShop[4][i];
+		case 2:
+			return me.arrItemBox[i];
+		case 9:
+			return me.arrArchive[i];
+		case 10:
+			return this.mapNames[i];
+		case 11:
+			return this.vFriend.d(i);
+		case 12:
+			if (this.currentTabIndex == 0)
+			{
+				return (i < this.vItemCombine.c()) ? this.vItemCombine.d(i) : null;
+			}
+			break;
+		case 13:
+			if (this.currentTabIndex == 1)
+			{
+				return (i < this.MyGoodsList.c()) ? this.MyGoodsList.d(i) : null;
+			}
+			if (this.currentTabIndex == 2 || this != UiManager.bny)
+			{
+				return this.vFriendGD.d(i);
+			}
+			break;
+		case 15:
+			return this.vTop.d(i);
+		case 16:
+			return this.vEnemy.d(i);
+		case 21:
+			return (this.currentTabIndex == 0) ? PlayerCharacter.l().arrItemBody[i] : null;
+		case 23:
+			return PanelWindow.MailList.d(i);
+		case 5:
+			return this.isViewMember ? ((i < this.member.c()) ? this.member.d(i) : null) : (this.isSearchClan ? this.clans[i] : this.myMember.d(i));
+		case 25:
+			return me.infoSpeacialSkill[this.currentTabIndex][i];
+		}
+		return (i < me.arrItemBody.Length) ? me.arrItemBody[i] : me.arrItemBag[i - me.arrItemBody.Length];
+	}
+
+	private static string Caption(object row)
+	{
+		return row switch
+		{
+			ItemSlot item => item.template.name + " " + item.quantity,
+			PlayerProfile profile => profile.name,
+			fb entry => entry.name,
+			at member => member.name,
+			ao clan => clan.name,
+			bp archive => archive.info1,
+			MailData mail => mail.main,
+			int[] pair => pair[0] + "/" + pair[1],
+			_ => row + string.Empty,
+		};
 	}
 }

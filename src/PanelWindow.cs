@@ -537,6 +537,7 @@ switch (this.type)
             return;
         }
         this.bif = true;
+        Network.a().Map(this.selected);
         this.CloseForType();
     }
     private void SelectShopItem()

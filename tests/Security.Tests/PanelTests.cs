@@ -177,6 +177,42 @@ public class PanelTests
 			Assert.Equal(19, accept);
 			Assert.Equal(7, acceptBody.c());
 			Assert.True(panel.isAccept);
+
+			// the shop's menus: buy with gold, sell the bag row, a consignment's buy with coins, a type 4 shop's second action
+			item.itemId = 9;
+			foreach (var (key, command, first, id) in new[] { (3001, 40, 1, 33), (3002, 41, 1, 2), (10016, 42, 4, 9), (30002, 43, 1, 33) })
+			{
+				panel.SetValue(key, item);
+				var (sent, body) = peer.Next();
+				Assert.Equal((key, command, first), (key, (int)sent, (int)body.c()));
+				Assert.Equal(id, command == 41 ? body.c() : body.g());
+			}
+		}
+	}
+
+	[Fact]
+	public void ShopPreviewIsUndoneOnClose()
+	{
+		using (Peer peer = new Peer())
+		{
+			Main main = Start(peer);
+			PlayerCharacter me = PlayerCharacter.k();
+			me.head = 1;
+			me.body = 2;
+			ItemSlot coat = Item(0, 1);
+			coat.buyCoin = coat.buyGold = -1;
+			coat.t(5, 6, -1, -1);
+			me.arrItemShop = new ItemSlot[][] { new ItemSlot[] { coat } };
+			PanelWindow panel = UiManager.bny;
+			panel.tabName[1] = new string[][] { new string[] { "coats" }, new string[] { "bag" } };
+			panel.ac(0);
+			panel.at();
+			UnityEngine.Input.Tap(10, 55);
+			main.Update();
+			main.Update();
+			Assert.Equal((5, 6), (me.head, me.body));
+			TestWire.Hand(-86, w => w.c(7));
+			Assert.Equal((1, 2), (me.head, me.body));
 		}
 	}
 

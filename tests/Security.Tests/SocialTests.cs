@@ -186,6 +186,7 @@ public class SocialTests
 		Assert.True(panel.isShow);
 		Assert.Equal(25, panel.type);
 		Assert.Same(panel.speacialTabName, panel.currentTabName);
+		Assert.Equal(1, panel.currentListLength);
 		Assert.Equal(new[] { "fire", "" }, panel.speacialTabName[0]);
 		Assert.Equal(new[] { "ice", "" }, panel.speacialTabName[1]);
 		Assert.Equal(300, PlayerCharacter.k().imgSpeacialSkill[0][0]);
