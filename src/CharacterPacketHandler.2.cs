@@ -2940,6 +2940,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte flag = msg.b().c();
                 Logger.h(StringDecoder.DecodeWithExpiry("", 59016) + flag);
                 character.cFlag = flag;
+                character.flagImage = flag;
                 character.isNhapThe = msg.b().c() == 1;
                 try {
                     character.idAuraEff = msg.b().g();

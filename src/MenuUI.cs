@@ -68,5 +68,24 @@ public class MenuUI
 
 	public static void a(string map, string zone, int time)
 	{
+		MenuUI.bannerMap = map;
+		MenuUI.bannerZone = zone;
+		MenuUI.bannerTime = time;
+	}
+
+	public static string bannerMap;
+
+	public static string bannerZone;
+
+	public static int bannerTime;
+
+	public static void DrawBanner(Canvas canvas)
+	{
+		if (MenuUI.bannerTime > 0)
+		{
+			MenuUI.bannerTime--;
+			ColorCodes.aa.l(canvas, MenuUI.bannerMap, UiManager.bnk / 2, UiManager.bnl / 3, 2, ColorCodes.ak);
+			ColorCodes.aa.l(canvas, MenuUI.bannerZone, UiManager.bnk / 2, UiManager.bnl / 3 + 14, 2, ColorCodes.ak);
+		}
 	}
 }

@@ -676,7 +676,7 @@ public partial class PlayerCharacter
 			this.endMovePointCommand = null;
 			arrived?.b();
 		}
-		if (this.statusMe == 3 || this.statusMe == 4 || this.statusMe == 5 || this.cvx != 0 || this.cvy != 0)
+		if (!this.isTeleport && (this.statusMe == 3 || this.statusMe == 4 || this.statusMe == 5 || this.cvx != 0 || this.cvy != 0))
 		{
 			this.ScreenX += this.cvx;
 			this.ScreenY += this.cvy;
@@ -689,6 +689,7 @@ public partial class PlayerCharacter
 			{
 				this.cvx = 0;
 				this.cvy = 0;
+				this.ScreenY -= this.ScreenY % GameConfig.an;
 				this.statusMe = (this.statusMe == 5 || this.statusMe == 14) ? 14 : 1;
 			}
 		}

@@ -83,14 +83,14 @@ public class TownPortal : IValueSink
                     break;
                 case 2:
                     WorldScene.ac().auto = (sbyte) 0;
-                    if (PlayerCharacter.k().r() != null)
+                    if (PlayerCharacter.k().r() == this)
                     {
                         Network.a().au();
                         MenuUI.b();
                         Network.a().dn();
                         PlayerCharacter.avb = true;
                     }
-                    else if (PlayerCharacter.k().s() != null)
+                    else if (PlayerCharacter.k().s() == this)
                     {
                         Network.a().au();
                         Network.a().aq();

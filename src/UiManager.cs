@@ -144,7 +144,8 @@ public class UiManager : IValueSink
 
 	public static ByteBlock bl(string name)
 	{
-		return ByteBlock.j(new int[1], 1, 1, true);
+		UnityEngine.Texture2D texture = UnityEngine.Resources.Load<UnityEngine.Texture2D>(name);
+		return texture == null ? null : new ByteBlock { texture = texture };
 	}
 
 	public static void ad(int bg)

@@ -29,7 +29,7 @@ public partial class WorldScene
 
 		public void h(string text, PlayerCharacter sender, bool isPlayer)
 		{
-			i(text, isPlayer ? 1 : 0);
+			i(sender.cName + ": " + text, isPlayer ? 1 : 0);
 		}
 
 		public void g()
@@ -39,6 +39,14 @@ public partial class WorldScene
 			{
 				lines.h(0);
 				shown = 0;
+			}
+		}
+
+		public void Draw(Canvas a, int x, int y, int align)
+		{
+			for (int n = 0; isUpdate && n < lines.c(); n++)
+			{
+				ColorCodes.aa.l(a, (string)lines.d(n), x, y + n * 12, align, ColorCodes.ak);
 			}
 		}
 	}
@@ -399,8 +407,11 @@ public partial class WorldScene
 		ViewHeight = UiManager.bnl;
 		axs = ViewWidth / 2;
 		axy = ViewHeight / 2;
-		aym = ClampX(PlayerCharacter.k().ScreenX - axs);
-		ayn = ClampY(PlayerCharacter.k().ScreenY - axy);
+		if (!PlayerCharacter.k().isTeleport)
+		{
+			aym = ClampX(PlayerCharacter.k().ScreenX - axs);
+			ayn = ClampY(PlayerCharacter.k().ScreenY - axy);
+		}
 		CameraX += (aym - CameraX) >> 2;
 		CameraY += (ayn - CameraY) >> 2;
 	}
@@ -461,21 +472,54 @@ public partial class WorldScene
 	public void y()
 	{
 		axo = true;
+		kv = LoadImage("arrow");
+		hj = LoadImage("menu");
+		hk = LoadImage("menu_on");
+		iq = LoadImage("menu2");
+		ir = LoadImage("menu2_on");
 	}
 
 	public void z()
 	{
 		axo = true;
+		im = LoadImage("bar");
+		ij = LoadImage("bar_frame");
 	}
 
 	public void aa()
 	{
 		axo = true;
+		try
+		{
+			NetworkPacket data = new DataBlock(StringUtil.b(StringDecoder.DecodeWithExpiry("\u001b", 62380))).wf;
+			ayz = new db[data.g()];
+			for (int i = 0; i < ayz.Length; i++)
+			{
+				ayz[i] = new db();
+				ayz[i].pi = new db.Part[data.c()];
+				for (int j = 0; j < ayz[i].pi.Length; j++)
+				{
+					ayz[i].pi[j] = new db.Part();
+					ayz[i].pi[j].id = data.g();
+				}
+			}
+		}
+		catch (Exception)
+		{
+		}
 	}
 
 	public void ab()
 	{
 		axo = true;
+		jr = LoadImage("sky");
+		km = LoadImage("key");
+		kn = LoadImage("key_on");
+	}
+
+	private static ByteBlock LoadImage(string name)
+	{
+		return UiManager.bl(name) ?? ByteBlock.j(new int[1], 1, 1, true);
 	}
 
 	private static Skill FindSkill(sbyte templateId)
@@ -806,13 +850,44 @@ public partial class WorldScene
 
 	public void de(Canvas a)
 	{
+		PlayerCharacter me = PlayerCharacter.k();
+		ResetDrawOffset(a);
+		DrawBar(a, 10, dHP, me.Hp, me.cHPFull, 16711680);
+		DrawBar(a, 22, dMP, me.Mp, me.cMPFull, 255);
+		ColorCodes.aa.l(a, me.Hp + "/" + me.cHPFull, 116, 8, 0, ColorCodes.ak);
+		ColorCodes.aa.l(a, me.Mp + "/" + me.cMPFull, 116, 20, 0, ColorCodes.ak);
+	}
+
+	private static void DrawBar(Canvas a, int y, int shown, int now, int full, int color)
+	{
+		a.q(0);
+		a.p(10, y, 102, 10);
+		a.q(16777215);
+		a.p(11, y + 1, full <= 0 ? 0 : (int)(100L * shown / full), 8);
+		a.q(color);
+		a.p(11, y + 1, full <= 0 ? 0 : (int)(100L * now / full), 8);
 	}
 
 	public void dg(Canvas a)
 	{
+		ie.Draw(a, UiManager.bnk / 2, 40, 2);
+		ig.Draw(a, 10, UiManager.bnl - 80 - ig.lines.c() * 12, 0);
+		MenuUI.DrawBanner(a);
 	}
 
 	public void et(Canvas a)
 	{
+		Skill[] bar = Main.abw ? iu : iv;
+		int x = bbc + lj[0] - ix / 2 + 12;
+		int y = lk[0] - ix / 2 + 12;
+		for (int i = 0; i < bar.Length; i++)
+		{
+			a.q(i == keyTouchSkill ? 16777215 : i == jy ? 16776960 : 0);
+			a.p(x + i * ix, y, ix - 2, ix - 2);
+			if (bar[i] != null)
+			{
+				global::dt.i(a, bar[i].template.iconId, x + i * ix + ix / 2 - 1, y + ix / 2 - 1, 0, Canvas.aen | Canvas.aeo);
+			}
+		}
 	}
 }

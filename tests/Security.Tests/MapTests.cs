@@ -23,7 +23,7 @@ public class MapTests
 	private static void Enter(short x, short y, sbyte mode, params (short, short, short, short, bool, bool)[] exits)
 	{
 		Setup();
-		TestWire.Hand(EnterMap(x, y, mode, null, exits));
+		TestWire.Hand(EnterMap(x, y, mode, null, false, exits));
 		TestWire.Hand(Tiles());
 	}
 
@@ -47,8 +47,9 @@ public class MapTests
 		}
 	}
 
-	// -24: the map's info, the player at (x, y), the exits, one mob, the NPCs (types; one of type 0 if null), one item.
-	private static ItemInfo EnterMap(short x, short y, sbyte mode, sbyte[] npcs, params (short minX, short minY, short maxX, short maxY, bool enter, bool offline)[] exits)
+	// -24: the map's info, the player at (x, y), the exits, one mob, the NPCs (types; one of type 0 if null), one item,
+	// and with tile one tile of background template 0 at (2, 3).
+	private static ItemInfo EnterMap(short x, short y, sbyte mode, sbyte[] npcs, bool tile, params (short minX, short minY, short maxX, short maxY, bool enter, bool offline)[] exits)
 	{
 		return TestWire.Msg(-24, w =>
 		{
@@ -68,7 +69,8 @@ public class MapTests
 				w.c(0); w.g(50); w.g(216); w.c(type); w.g(0);
 			}
 			w.c(1); w.g(1); w.g(0); w.g(150); w.g(216); w.i(-1);
-			w.g(0); w.g(0);
+			w.g((short)(tile ? 1 : 0)); if (tile) { w.g(0); w.g(2); w.g(3); }
+			w.g(0);
 			w.c(0); w.c(mode);
 		});
 	}
@@ -90,9 +92,10 @@ public class MapTests
 	public void EnteringAMapLoadsItAndShowsTheWorld()
 	{
 		Setup();
+		TestWire.Hand(-31, w => { w.g(1); w.g(5); w.c(1); w.g(0); w.g(0); w.c(0); });
 		using (Peer peer = new Peer())
 		{
-			TestWire.Hand(EnterMap(100, 216, 0, null));
+			TestWire.Hand(EnterMap(100, 216, 0, null, true));
 			var (command, body) = peer.Next();
 			Assert.Equal(-28, command);
 			Assert.Equal(10, body.c());
@@ -100,6 +103,9 @@ public class MapTests
 			Assert.NotNull(CharacterPacketHandler.GetFirstInstance().messWait);
 
 			TestWire.Hand(Tiles());
+			(command, body) = peer.Next();
+			Assert.Equal(10, command);
+			Assert.Equal(5, body.g());
 		}
 		Assert.Null(CharacterPacketHandler.GetFirstInstance().messWait);
 		Assert.Same(WorldScene.Instance, UiManager.bnw);
@@ -146,17 +152,29 @@ public class MapTests
 		Assert.Equal(320, PlayerCharacter.k().ScreenX);
 	}
 
+	// The ship holds the player at its place until it lets him go; he then stands on the ground's top. The ship that
+	// -65 sends for him takes the camera with it.
 	[Fact]
 	public void TheShipLandsThePlayerAndLeaves()
 	{
 		Enter(100, 5, 1);
 		Assert.Equal(1, Teleporter.Pool.c());
+		Teleporter ship = (Teleporter)Teleporter.Pool.d(0);
 		Assert.True(PlayerCharacter.k().isTeleport);
-		Tick(200, () => !PlayerCharacter.k().isTeleport);
+		Tick(1);
+		Tick(200, () => !PlayerCharacter.k().isTeleport || PlayerCharacter.k().ScreenY != ship.PosY - 30);
 		Assert.False(PlayerCharacter.k().isTeleport);
 		Assert.InRange(PlayerCharacter.k().ScreenY, 186, 190);
 		Tick(300, () => Teleporter.Pool.c() == 0);
 		Assert.Equal(0, Teleporter.Pool.c());
+		Assert.Equal(216, PlayerCharacter.k().ScreenY);
+
+		TestWire.Hand(-65, w => { w.i(1); w.c(1); });
+		ship = (Teleporter)Teleporter.Pool.d(0);
+		Tick(300, () => ship.isUp && ship.PosY < 100);
+		Assert.Equal(ship.PosY - WorldScene.axy, WorldScene.ayn);
+		Teleporter.Pool.j();
+		PlayerCharacter.k().isTeleport = false;
 	}
 
 	// -30 case 35: another player's PK type now matches the player's: the player's NPC focus is dropped.
@@ -173,11 +191,12 @@ public class MapTests
 		Assert.Null(PlayerCharacter.k().npcFocus);
 	}
 
-	// An entrance: the tap walks the player to it, and on arrival the program asks to go through (11).
+	// An entrance: the tap walks the player to it, and on arrival the program asks to go through (11); the entrance he
+	// stands in is not the one tapped.
 	[Fact]
 	public void TappingAnEntranceWalksThereAndEnters()
 	{
-		Enter(100, 216, 0, (300, 192, 340, 216, true, false));
+		Enter(100, 216, 0, (300, 192, 340, 216, true, false), (80, 192, 120, 216, true, false));
 		TownPortal exit = (TownPortal)GameConfig.bk.d(0);
 		using (Peer peer = new Peer())
 		{
@@ -210,12 +229,12 @@ public class MapTests
 		sbyte[] npcs = { 0, 6, 7, 16 };
 		Setup();
 		TestWire.Hand(40, w => { w.g(5); w.c(0); w.o("Explore"); w.o("Walk"); w.c(0); w.g(-1); });
-		TestWire.Hand(EnterMap(100, 216, 0, npcs));
+		TestWire.Hand(EnterMap(100, 216, 0, npcs, false));
 		TestWire.Hand(Tiles());
 		Assert.Equal(1, WorldScene.NpcList.c());
 
 		Setup();
-		TestWire.Hand(EnterMap(100, 216, 0, npcs));
+		TestWire.Hand(EnterMap(100, 216, 0, npcs, false));
 		TestWire.Hand(Tiles());
 		Assert.Equal(3, WorldScene.NpcList.c());
 	}

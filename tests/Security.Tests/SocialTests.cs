@@ -37,6 +37,15 @@ public class SocialTests
 		Assert.Equal("hello", ChatEntry.list[1].chat[0]);
 	}
 
+	// 92: a player's line on the world's chat keeps his name.
+	[Fact]
+	public void WorldChatKeepsTheSender()
+	{
+		TestWire.Start();
+		TestWire.Hand(92, w => { w.o("ann"); w.o("hello"); w.i(901); w.g(1); w.g(2); w.g(-1); w.g(3); w.c(0); });
+		Assert.Contains("ann", (string)WorldScene.ig.lines.d(WorldScene.ig.lines.c() - 1));
+	}
+
 	[Fact]
 	public void FriendUpdatesFollowTheIdAndEnemyListOpensItsPanel()
 	{
