@@ -255,6 +255,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         WorldScene.ac().dMP = PlayerCharacter.k().Mp;
         PlayerCharacter.avb = false;
         WorldScene.ac().fa();
+        PlayerCharacter.k().isTeleport = false;
         if (PlayerCharacter.k().ScreenY <= 10 && mode != 0 && mode != 2) {
             Teleporter teleporter = new Teleporter(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, PlayerCharacter.k().head, PlayerCharacter.k().cdir, 1, true, (mode != 1) ? mode : PlayerCharacter.k().cgender);
             Teleporter.Recycle(teleporter);

@@ -174,7 +174,8 @@ public class MapTests
 		Tick(300, () => ship.isUp && ship.PosY < 100);
 		Assert.Equal(ship.PosY - WorldScene.axy, WorldScene.ayn);
 		Teleporter.Pool.j();
-		PlayerCharacter.k().isTeleport = false;
+		Enter(100, 200, 0);
+		Assert.False(PlayerCharacter.k().isTeleport);
 	}
 
 	// -30 case 35: another player's PK type now matches the player's: the player's NPC focus is dropped.
