@@ -38,6 +38,19 @@ public class DetailPanel : IValueSink
 		}
 	}
 
+	public void Update()
+	{
+		foreach (MenuItem command in new MenuItem[] { this.cmdMsg1, this.cmdMsg2 })
+		{
+			if (command != null && UiManager.ap(command.x, command.y, 64, MenuUI.ITEM_H))
+			{
+				UiManager.ar();
+				command.b();
+				return;
+			}
+		}
+	}
+
 	public void Paint(Canvas a)
 	{
 		UiManager.PaintDialogBox(a, this.text, UiManager.bnl - 35);

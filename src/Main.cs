@@ -62,6 +62,15 @@ public class Main : MonoBehaviour
 			UiManager.ar();
 			command.b();
 		}
+		if (DetailPanel.ahr != null && UiManager.bms && UiManager.bmt)
+		{
+			DetailPanel.ahr.Update();
+		}
+		if (DetailPanel.ahq != null && UiManager.bms && UiManager.bmt)
+		{
+			DetailPanel.ahq = null;
+			UiManager.ar();
+		}
 		if (UiManager.bny.isShow)
 		{
 			UiManager.bny.TickUpdate();

@@ -400,6 +400,15 @@ public partial class PanelWindow
 				return;
 			}
 		}
+		if (!UiManager.bny.InBox() && UiManager.bnz?.InBox() != true)
+		{
+			this.CloseForType();
+		}
+	}
+
+	private bool InBox()
+	{
+		return this.isShow && UiManager.ap(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.bnl - this.yScroll + this.ITEM_HEIGHT);
 	}
 
 	private void gg()

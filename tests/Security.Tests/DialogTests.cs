@@ -48,7 +48,7 @@ public class DialogTests
 	}
 
 	[Fact]
-	public void DialogsKeepTheirTextsAndThePopupAnswersItsTap()
+	public void DialogsKeepTheirTextsATapClosesTheWordsAndThePopupAnswersTheNext()
 	{
 		Main main = World.Enter();
 		Npc.o = new NpcTemplate[] { new NpcTemplate() };
@@ -68,6 +68,9 @@ public class DialogTests
 				WorldScene.HideHud = true;
 				main.OnGUI();
 				World.Tap(main, 300, 90);
+				Assert.Null(DetailPanel.ahq);
+				Assert.True(peer.Quiet());
+				World.Tap(main, 300, 90);
 				Assert.Equal(39, peer.Next().command);
 			}
 			finally
@@ -77,6 +80,20 @@ public class DialogTests
 				WorldScene.ac().popUpYesNo = null;
 			}
 		}
+	}
+
+	// -70 with two buttons: only a tap on a button's box (64 x 30 at its x, y) runs it.
+	[Fact]
+	public void NoticeButtonTappedRunsIt()
+	{
+		Main main = World.Enter();
+		TestWire.Hand(-70, w => { w.g(1); w.o("notice"); w.c(1); w.o("act"); w.o("Go"); });
+		MenuItem go = DetailPanel.ahr.cmdMsg1;
+		Assert.Equal("Go", go.caption);
+		Tap(main, go.x + 70, go.y + 15);
+		Assert.NotNull(DetailPanel.ahr);
+		Tap(main, go.x + 60, go.y + 15);
+		Assert.Null(DetailPanel.ahr);
 	}
 
 	[Fact]
@@ -102,7 +119,7 @@ public class DialogTests
 	}
 
 	[Fact]
-	public void MenuButtonOpensTheBag()
+	public void MenuButtonOpensTheBagAndATapOutsideClosesIt()
 	{
 		Main main = World.Enter();
 		PlayerCharacter.k().arrItemBody = new ItemSlot[2];
@@ -111,5 +128,16 @@ public class DialogTests
 		Assert.True(UiManager.bny.isShow);
 		Assert.Equal(0, UiManager.bny.type);
 		Assert.Equal(5, UiManager.bny.currentListLength);
+		Tap(main, 100, 400);   // inside the panel's box, below its rows
+		UiManager.bnz = new PanelWindow();
+		UiManager.bnz.at();
+		Tap(main, 700, 300);   // inside the right panel's box
+		Assert.True(UiManager.bny.isShow);
+		Tap(main, 400, 300);
+		Assert.False(UiManager.bny.isShow);
+		Assert.Null(UiManager.bnz);
+		Assert.Null(PlayerCharacter.k().currentMovePoint);
+		World.Tap(main, 300, 120);
+		Assert.Equal(300, PlayerCharacter.k().currentMovePoint.xEnd);
 	}
 }
