@@ -258,6 +258,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.br(SkillDatabase.b(skillIndex), 1);
                     }
                     Mob target = WorldScene.FindMobById(mobId);
+                    if (target == null) {
+                        return;
+                    }
                     if (character.ScreenX <= target.bcr) {
                         character.cdir = 1;
                     } else {
@@ -934,7 +937,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 Teleporter.Recycle(teleporter);
                             }
                         }
-                        if (type == 2) {
+                        if (type == 2 && other != null) {
                             other.ak();
                         }
                     }
@@ -1484,9 +1487,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Logger.h(StringDecoder.DecodeWithExpiry("", 60309) + charId);
                     if (PlayerCharacter.k().charID != charId) {
                         PlayerCharacter caster = WorldScene.FindCharacterById(charId);
-                        if ((GameConfig.y(caster.ScreenX, caster.ScreenY) & 2) == 2) {
+                        if (caster != null && (GameConfig.y(caster.ScreenX, caster.ScreenY) & 2) == 2) {
                             caster.br(SkillDatabase.b(skillId), 0);
-                        } else {
+                        } else if (caster != null) {
                             caster.br(SkillDatabase.b(skillId), 1);
                             caster.delayFall = 20;
                         }
@@ -1533,7 +1536,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                 }
-                if (action == 1 && charId != PlayerCharacter.k().charID) {
+                if (action == 1 && charId != PlayerCharacter.k().charID && WorldScene.FindCharacterById(charId) != null) {
                     WorldScene.FindCharacterById(charId).isCharge = true;
                 }
                 if (action == 3) {
@@ -1541,7 +1544,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         PlayerCharacter.k().isCharge = false;
                         EffectPlayer.b().ap();
                         PlayerCharacter.k().ac();
-                    } else {
+                    } else if (WorldScene.FindCharacterById(charId) != null) {
                         WorldScene.FindCharacterById(charId).isCharge = false;
                     }
                 }
@@ -2095,7 +2098,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 } catch (Exception ex) {
                     ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57419) + ex.ToString());
                 }
-                character.killCharId = -9999;
+                if (character != null) {
+                    character.killCharId = -9999;
+                }
                 break;
             }
             case 39: {
@@ -2123,6 +2128,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 } else {
                     character = WorldScene.FindCharacterById(charId);
                 }
+                if (character == null) {
+                    break;
+                }
                 character.moveFast = new short[3];
                 character.moveFast[0] = 0;
                 character.moveFast[1] = (short)mob.bcr;
@@ -2138,12 +2146,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                 } else {
                     mover = WorldScene.FindCharacterById(charId);
                 }
-                mover.moveFast = new short[3];
-                mover.moveFast[0] = 0;
+                if (mover != null) {
+                    mover.moveFast = new short[3];
+                    mover.moveFast[0] = 0;
+                }
                 short x = msg.b().g();
                 short y = msg.b().g();
-                mover.moveFast[1] = x;
-                mover.moveFast[2] = y;
+                if (mover != null) {
+                    mover.moveFast[1] = x;
+                    mover.moveFast[2] = y;
+                }
                 try {
                     charId = msg.b().i();
                     PlayerCharacter target;
@@ -2652,7 +2664,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             target = WorldScene.FindCharacterById(charId);
                         }
                         targets[count] = target;
-                        if (count == 0) {
+                        if (count == 0 && target != null) {
                             if (attacker.ScreenX <= target.ScreenX) {
                                 attacker.cdir = 1;
                             } else {
@@ -2695,7 +2707,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 57872) + count, 2);
                         Mob target = (Mob)WorldScene.MobList.d(msg.b().c());
                         targets[count] = target;
-                        if (count == 0) {
+                        if (count == 0 && target != null) {
                             if (attacker.ScreenX <= target.bcr) {
                                 attacker.cdir = 1;
                             } else {
@@ -2756,7 +2768,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             target = WorldScene.FindCharacterById(targetId);
                         }
                         targets[count] = target;
-                        if (count == 0) {
+                        if (count == 0 && target != null) {
                             if (attacker.ScreenX <= target.ScreenX) {
                                 attacker.cdir = 1;
                             } else {
@@ -3296,7 +3308,8 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             }
             UiManager.q(StringDecoder.DecodeWithExpiry("", 58165), 2);
-        } catch (Exception) {
+        } catch (Exception ex) {
+            ErrorLog.c(ex.ToString());
         } finally {
             if (msg != null) {
                 msg.e();

@@ -75,8 +75,8 @@ public partial class CharacterPacketHandler : IFlagSink
                             GameConfig.blo = a.b().c(); GameConfig.blp = a.b().c(); GameConfig.blu = new int[GameConfig.blo * GameConfig.blp];
                             Logger.h(StringDecoder.DecodeWithExpiry("", 60775) + (GameConfig.blo * GameConfig.blp));
                             for (int i = 0; i < GameConfig.blu.Length; i++) { int r = (int)a.b().c(); if (r < 0) { r += 256; } GameConfig.blu[i] = (ushort)r; }
-                            GameConfig.blv = new int[GameConfig.blu.Length]; a = messWait; this.ReadMapData(a);
-                            try { sbyte s = a.b().c(); GameConfig.ax = ((s == 0) ? 0 : 1) != 0; } catch (Exception) { }
+                            GameConfig.blv = new int[GameConfig.blu.Length]; this.ReadMapData(messWait);
+                            try { sbyte s = messWait.b().c(); GameConfig.ax = ((s == 0) ? 0 : 1) != 0; } catch (Exception) { }
                         }
                         catch (Exception e) { ErrorLog.c(StringDecoder.DecodeWithExpiry("", 60782) + e.ToString()); }
                         a.e(); messWait.e(); this.messWait = null; a = null;

@@ -702,10 +702,6 @@ public partial class CharacterPacketHandler : IFlagSink
                 charInMap.statusMe = 14;
             }
             charInMap.cHPFull = varg.d();
-            if (charInMap.ScreenY >= GameConfig.blr - 100)
-            {
-                charInMap.isFlyUp = true;
-            }
             charInMap.body = varg.b().g();
             charInMap.LegId = varg.b().g();
             charInMap.BagId = varg.b().f();
@@ -730,6 +726,10 @@ public partial class CharacterPacketHandler : IFlagSink
             charInMap.ScreenY = varg.b().g();
             charInMap.xSd = charInMap.ScreenX;
             charInMap.BottomY = charInMap.ScreenY;
+            if (charInMap.ScreenY >= GameConfig.blr - 100)
+            {
+                charInMap.isFlyUp = true;
+            }
             charInMap.eff5BuffHp = varg.b().g();
             charInMap.eff5BuffMp = varg.b().g();
             int vLenght = varg.b().c();

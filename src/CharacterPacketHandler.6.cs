@@ -97,7 +97,7 @@ public partial class CharacterPacketHandler : IFlagSink
 		}
 		catch (Exception ex)
 		{
-			ex.ToString();
+			ErrorLog.c(ex.ToString());
 		}
 	}
 
@@ -118,8 +118,9 @@ public partial class CharacterPacketHandler : IFlagSink
 			}
 			Transport.e(new StringBuilder().Append(funcID).Append(string.Empty).ToString(), array);
 		}
-		catch (Exception)
+		catch (Exception ex)
 		{
+			ErrorLog.c(ex.ToString());
 		}
 	}
 
@@ -132,16 +133,17 @@ public partial class CharacterPacketHandler : IFlagSink
 		try
 		{
 			int num = dataIO.g();
-			array = new int[num][];
-			for (int i = 0; i < array.Length; i++)
+			int[][] read = new int[num][];
+			for (int i = 0; i < read.Length; i++)
 			{
 				int num2 = dataIO.c();
-				array[i] = new int[num2];
+				read[i] = new int[num2];
 				for (int j = 0; j < num2; j++)
 				{
-					array[i][j] = dataIO.g();
+					read[i][j] = dataIO.g();
 				}
 			}
+			array = read;
 		}
 		catch (Exception)
 		{
