@@ -67,7 +67,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte type = msg.b().c();
                 UiManager.bnx.showMenu = false;
                 if (type == 0) {
-                    UiManager.be(msg.b().o(), new MenuItem(AppSettings.Text120, (IValueSink)UiManager.bmm, 888397, msg.b().o()), new MenuItem(AppSettings.apk, (IValueSink)UiManager.bmm, 888396, null));
+                    UiManager.be(msg.b().o(), new MenuItem(AppSettings.Text120, UiManager.bmm, 888397, msg.b().o()), new MenuItem(AppSettings.apk, UiManager.bmm, 888396, null));
                 }
                 break;
             }
@@ -1757,7 +1757,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     try {
                         while (msg.b().s() > 0) {
                             string caption = msg.b().o();
-                            menu.a(new MenuItem(caption, (IValueSink)UiManager.bmm, 888392, null));
+                            menu.a(new MenuItem(caption, UiManager.bmm, 888392, null));
                         }
                     } catch (Exception ex) {
                         ErrorLog.a(StringDecoder.DecodeWithExpiry("", 63430) + ex.ToString());
@@ -2114,7 +2114,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 57: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60240), 2);
                 EffectList menu = new EffectList();
-                menu.a(new MenuItem(msg.b().o(), (IValueSink)UiManager.bmm, 88817, null));
+                menu.a(new MenuItem(msg.b().o(), UiManager.bmm, 88817, null));
                 UiManager.bnx.d(menu, 3);
                 break;
             }
@@ -2174,7 +2174,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 88: {
                 string text = msg.b().o();
                 short value = msg.b().g();
-                UiManager.boe.a(text, new MenuItem(AppSettings.Text129, (IValueSink)UiManager.bmm, 88818, value), ChatInputField.zy);
+                UiManager.boe.a(text, new MenuItem(AppSettings.Text129, UiManager.bmm, 88818, value), ChatInputField.zy);
                 break;
             }
             case 27: {
@@ -2184,7 +2184,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 for (int i = 0; i < count; i++) {
                     string caption = msg.b().o();
                     short value = msg.b().g();
-                    menu.a(new MenuItem(caption, (IValueSink)UiManager.bmm, 88819, value));
+                    menu.a(new MenuItem(caption, UiManager.bmm, 88819, value));
                 }
                 UiManager.bnx.b(menu, 3);
                 break;
@@ -2198,7 +2198,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 try {
                     while (true) {
                         string caption = msg.b().o();
-                        menu.a(new MenuItem(caption, (IValueSink)UiManager.bmm, 88822, null));
+                        menu.a(new MenuItem(caption, UiManager.bmm, 88822, null));
                     }
                 } catch (Exception ex) {
                     ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57429) + ex.ToString());
@@ -2208,7 +2208,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 for (int i = 0; i < PlayerCharacter.k().npcFocus.template.menu.Length; i++) {
                     string[] entry = PlayerCharacter.k().npcFocus.template.menu[i];
-                    menu.a(new MenuItem(entry[0], (IValueSink)UiManager.bmm, 88820, entry));
+                    menu.a(new MenuItem(entry[0], UiManager.bmm, 88820, entry));
                 }
                 UiManager.bnx.d(menu, 3);
                 break;
@@ -2449,17 +2449,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                 DetailPanel.b(text, 100000, npc);
                 sbyte type = msg.b().c();
                 if (type == 0) {
-                    DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.Text110, (IValueSink)DetailPanel.ahr, 1001, null);
+                    DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.Text110, DetailPanel.ahr, 1001, null);
                     DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 35;
                     DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
                 }
                 if (type == 1) {
                     string action = msg.b().o();
                     string caption = msg.b().o();
-                    DetailPanel.ahr.cmdMsg1 = new MenuItem(caption, (IValueSink)DetailPanel.ahr, 1000, action);
+                    DetailPanel.ahr.cmdMsg1 = new MenuItem(caption, DetailPanel.ahr, 1000, action);
                     DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 75;
                     DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
-                    DetailPanel.ahr.cmdMsg2 = new MenuItem(AppSettings.Text110, (IValueSink)DetailPanel.ahr, 1001, null);
+                    DetailPanel.ahr.cmdMsg2 = new MenuItem(AppSettings.Text110, DetailPanel.ahr, 1001, null);
                     DetailPanel.ahr.cmdMsg2.x = UiManager.bnk / 2 + 11;
                     DetailPanel.ahr.cmdMsg2.y = UiManager.bnl - 35;
                 }

@@ -6,7 +6,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         sbyte version = packet.c();
         WorldScene.hb = version;
         ItemTable.aky.b();
-        WorldScene.ac().iOptionTemplates = new OptionTemplate[(int)packet.f()];
+        WorldScene.ac().iOptionTemplates = new OptionTemplate[packet.f()];
         int i;
         for (i = 0; i < WorldScene.ac().iOptionTemplates.Length; i++) {
             WorldScene.ac().iOptionTemplates[i] = new OptionTemplate();
@@ -24,18 +24,18 @@ public partial class CharacterPacketHandler : IFlagSink {
     private void ReadSkillTemplates(NetworkPacket packet) {
         sbyte version = packet.c();
         WorldScene.bbb = version;
-        WorldScene.ac().sOptionTemplates = new dn[(int)packet.c()];
+        WorldScene.ac().sOptionTemplates = new dn[packet.c()];
         for (int i = 0; i < WorldScene.ac().sOptionTemplates.Length; i++) {
             WorldScene.ac().sOptionTemplates[i] = new dn();
             WorldScene.ac().sOptionTemplates[i].id = i;
             WorldScene.ac().sOptionTemplates[i].name = packet.o();
         }
-        WorldScene.azs = new ClassTemplate[(int)packet.c()];
+        WorldScene.azs = new ClassTemplate[packet.c()];
         for (int j = 0; j < WorldScene.azs.Length; j++) {
             WorldScene.azs[j] = new ClassTemplate();
             WorldScene.azs[j].classId = j;
             WorldScene.azs[j].name = packet.o();
-            WorldScene.azs[j].skillTemplates = new SkillTemplate[(int)packet.c()];
+            WorldScene.azs[j].skillTemplates = new SkillTemplate[packet.c()];
             int t = 0;
             while (t < WorldScene.azs[j].skillTemplates.Length) {
                 WorldScene.azs[j].skillTemplates[t] = new SkillTemplate();
@@ -51,7 +51,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     descriptionWidth = 100;
                 }
                 WorldScene.azs[j].skillTemplates[t].description = ColorCodes.ai.q(packet.o(), descriptionWidth);
-                WorldScene.azs[j].skillTemplates[t].skills = new Skill[(int)packet.c()];
+                WorldScene.azs[j].skillTemplates[t].skills = new Skill[packet.c()];
                 for (int k = 0; k < WorldScene.azs[j].skillTemplates[t].skills.Length; k++) {
                     WorldScene.azs[j].skillTemplates[t].skills[k] = new Skill();
                     WorldScene.azs[j].skillTemplates[t].skills[k].skillId = packet.g();
@@ -76,11 +76,11 @@ public partial class CharacterPacketHandler : IFlagSink {
     private void ReadNpcAndMobTemplates(NetworkPacket packet) {
         sbyte version = packet.c();
         WorldScene.bba = version;
-        GameConfig.bn = new string[(int)packet.f()];
+        GameConfig.bn = new string[packet.f()];
         for (int i = 0; i < GameConfig.bn.Length; i++) {
             GameConfig.bn[i] = packet.o();
         }
-        Npc.o = new NpcTemplate[(int)packet.c()];
+        Npc.o = new NpcTemplate[packet.c()];
         for (int j = 0; j < Npc.o.Length; j++) {
             Npc.o[j] = new NpcTemplate();
             Npc.o[j].npcTemplateId = (sbyte)j;
@@ -88,15 +88,15 @@ public partial class CharacterPacketHandler : IFlagSink {
             Npc.o[j].headId = packet.g();
             Npc.o[j].bodyId = packet.g();
             Npc.o[j].legId = packet.g();
-            Npc.o[j].menu = new string[(int)packet.c()][];
+            Npc.o[j].menu = new string[packet.c()][];
             for (int k = 0; k < Npc.o[j].menu.Length; k++) {
-                Npc.o[j].menu[k] = new string[(int)packet.c()];
+                Npc.o[j].menu[k] = new string[packet.c()];
                 for (int l = 0; l < Npc.o[j].menu[k].Length; l++) {
                     Npc.o[j].menu[k][l] = packet.o();
                 }
             }
         }
-        Mob.bco = new MobTemplate[(int)packet.c()];
+        Mob.bco = new MobTemplate[packet.c()];
         for (int m = 0; m < Mob.bco.Length; m++) {
             Mob.bco[m] = new MobTemplate();
             Mob.bco[m].mobTemplateId = (sbyte)m;
@@ -316,7 +316,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             count = message.b().c();
             Mob.ap.j();
             for (sbyte b = 0; b < count; b++) {
-                Mob mob = new Mob((int)b, message.b().l(), message.b().l(), message.b().l(), message.b().l(), message.b().l(), (int)message.b().c(), (int)message.b().c(), message.b().i(), message.b().c(), message.b().i(), message.b().g(), message.b().g(), message.b().c(), message.b().c());
+                Mob mob = new Mob(b, message.b().l(), message.b().l(), message.b().l(), message.b().l(), message.b().l(), message.b().c(), message.b().c(), message.b().i(), message.b().c(), message.b().i(), message.b().g(), message.b().g(), message.b().c(), message.b().c());
                 mob.xSd = mob.bcr;
                 mob.ySd = mob.bcs;
                 mob.isBoss = message.b().l();
@@ -469,8 +469,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 sbyte[] data = StringUtil.b(Canvas.afd + StringDecoder.DecodeWithExpiry("I\u007fo\\mF5\"", 58681) + tile.idImage);
                                 if (data != null) {
                                     if (bs.aiz != null) {
-                                        Logger.h(StringDecoder.DecodeWithExpiry("0t(8+v07>-w/>\u000b?*#\u007f+|.\u001b*\u000f ,#", 59585) + data.Length % 127 + StringDecoder.DecodeWithExpiry("H$]", 62220) + bs.aiz[(int)tile.idImage]);
-                                        if (data.Length % 127 != bs.aiz[(int)tile.idImage]) {
+                                        Logger.h(StringDecoder.DecodeWithExpiry("0t(8+v07>-w/>\u000b?*#\u007f+|.\u001b*\u000f ,#", 59585) + data.Length % 127 + StringDecoder.DecodeWithExpiry("H$]", 62220) + bs.aiz[tile.idImage]);
+                                        if (data.Length % 127 != bs.aiz[tile.idImage]) {
                                             reload = true;
                                         }
                                     }

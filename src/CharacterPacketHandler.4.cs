@@ -46,7 +46,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             catch (Exception) { WorldScene.hb = -1; Network.a().ch(); }
                         }
                         if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) { if (!WorldScene.axo) { WorldScene.ac().aa(); WorldScene.ac().y(); WorldScene.ac().z(); WorldScene.ac().ab(); } Network.a().ci(); }
-                        sbyte f = a.b().c(); Logger.h(StringDecoder.DecodeWithExpiry("", 59425) + (int)f); WorldScene.ge = new long[(int)f];
+                        sbyte f = a.b().c(); Logger.h(StringDecoder.DecodeWithExpiry("", 59425) + (int)f); WorldScene.ge = new long[f];
                         for (int i = 0; i < WorldScene.ge.Length; i++) { WorldScene.ge[i] = a.b().j(); }
                         break;
                     }
@@ -74,7 +74,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             PlayerCharacter.avd = true; Logger.h(StringDecoder.DecodeWithExpiry("", 59568)); UiManager.bmg = true; GameConfig.blu = null; GameConfig.blv = null; Clock.u(); UiManager.q(StringDecoder.DecodeWithExpiry("", 62479), 2);
                             GameConfig.blo = a.b().c(); GameConfig.blp = a.b().c(); GameConfig.blu = new int[GameConfig.blo * GameConfig.blp];
                             Logger.h(StringDecoder.DecodeWithExpiry("", 60775) + (GameConfig.blo * GameConfig.blp));
-                            for (int i = 0; i < GameConfig.blu.Length; i++) { int r = (int)a.b().c(); if (r < 0) { r += 256; } GameConfig.blu[i] = (ushort)r; }
+                            for (int i = 0; i < GameConfig.blu.Length; i++) { int r = a.b().c(); if (r < 0) { r += 256; } GameConfig.blu[i] = (ushort)r; }
                             GameConfig.blv = new int[GameConfig.blu.Length]; this.ReadMapData(messWait);
                             try { sbyte s = messWait.b().c(); GameConfig.ax = ((s == 0) ? 0 : 1) != 0; } catch (Exception) { }
                         }

@@ -24,7 +24,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             string menuName2 = varg.b().o();
                             short templateId = varg.b().g();
                             PlayerCharacter.k().charFocus.menuSelect = templateId;
-                            MenuItem menu = new MenuItem(menuName, 11115, (object)PlayerCharacter.k().charFocus);
+                            MenuItem menu = new MenuItem(menuName, 11115, PlayerCharacter.k().charFocus);
                             menu.caption2 = menuName2;
                             playerMenu.a(menu);
                         }
@@ -35,7 +35,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 1:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 60834), 2);
-                        PlayerCharacter.k().nClass = WorldScene.azs[(int)varg.b().c()];
+                        PlayerCharacter.k().nClass = WorldScene.azs[varg.b().c()];
                         PlayerCharacter.k().cTiemNang = varg.b().j();
                         PlayerCharacter.k().vSkill.j();
                         PlayerCharacter.k().vSkillFight.j();
@@ -111,7 +111,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().a();
                         PlayerCharacter.k().eff5BuffHp = varg.b().g();
                         PlayerCharacter.k().eff5BuffMp = varg.b().g();
-                        PlayerCharacter.k().nClass = WorldScene.azs[(int)varg.b().c()];
+                        PlayerCharacter.k().nClass = WorldScene.azs[varg.b().c()];
                         PlayerCharacter.k().vSkill.j();
                         PlayerCharacter.k().vSkillFight.j();
                         WorldScene.ac().dHP = PlayerCharacter.k().Hp;
@@ -128,7 +128,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().xu = varg.b().i();
                         PlayerCharacter.k().luongKhoa = varg.b().i();
                         PlayerCharacter.k().luong = varg.b().i();
-                        PlayerCharacter.k().arrItemBody = new ItemSlot[(int)varg.b().c()];
+                        PlayerCharacter.k().arrItemBody = new ItemSlot[varg.b().c()];
                         try
                         {
                             PlayerCharacter.k().bk();
@@ -138,7 +138,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 if (templateId2 != -1)
                                 {
                                     ItemTemplate template = ItemTable.b(templateId2);
-                                    int type = (int)template.type;
+                                    int type = template.type;
                                     PlayerCharacter.k().arrItemBody[body] = new ItemSlot();
                                     PlayerCharacter.k().arrItemBody[body].template = template;
                                     PlayerCharacter.k().arrItemBody[body].quantity = varg.b().i();
@@ -177,7 +177,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         catch (Exception)
                         {
                         }
-                        PlayerCharacter.k().arrItemBag = new ItemSlot[(int)varg.b().c()];
+                        PlayerCharacter.k().arrItemBag = new ItemSlot[varg.b().c()];
                         WorldScene.ayv = 0;
                         for (int j3 = 0; j3 < PlayerCharacter.k().arrItemBag.Length; j3++)
                         {
@@ -193,7 +193,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 sbyte option2 = varg.b().c();
                                 if (option2 != 0)
                                 {
-                                    PlayerCharacter.k().arrItemBag[j3].itemOption = new ItemOption[(int)option2];
+                                    PlayerCharacter.k().arrItemBag[j3].itemOption = new ItemOption[option2];
                                     for (int j4 = 0; j4 < PlayerCharacter.k().arrItemBag[j3].itemOption.Length; j4++)
                                     {
                                         int optiontemplateId2 = varg.b().f();
@@ -211,7 +211,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 }
                             }
                         }
-                        PlayerCharacter.k().arrItemBox = new ItemSlot[(int)varg.b().c()];
+                        PlayerCharacter.k().arrItemBox = new ItemSlot[varg.b().c()];
                         UiManager.bny.hasUse = 0;
                         for (int j5 = 0; j5 < PlayerCharacter.k().arrItemBox.Length; j5++)
                         {
@@ -223,7 +223,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 PlayerCharacter.k().arrItemBox[j5].quantity = varg.b().i();
                                 PlayerCharacter.k().arrItemBox[j5].info = varg.b().o();
                                 PlayerCharacter.k().arrItemBox[j5].content = varg.b().o();
-                                PlayerCharacter.k().arrItemBox[j5].itemOption = new ItemOption[(int)varg.b().c()];
+                                PlayerCharacter.k().arrItemBox[j5].itemOption = new ItemOption[varg.b().c()];
                                 for (int j6 = 0; j6 < PlayerCharacter.k().arrItemBox[j5].itemOption.Length; j6++)
                                 {
                                     int optiontemplateId3 = varg.b().f();
@@ -248,8 +248,8 @@ public partial class CharacterPacketHandler : IFlagSink
                             WorldScene.baf = true;
                         }
                         short len = varg.b().g();
-                        PlayerCharacter.aua = new short[(int)len];
-                        PlayerCharacter.aub = new short[(int)len];
+                        PlayerCharacter.aua = new short[len];
+                        PlayerCharacter.aub = new short[len];
                         for (int j7 = 0; j7 < len; j7++)
                         {
                             PlayerCharacter.aua[j7] = varg.b().g();
@@ -259,12 +259,12 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             WorldScene.ie.charId[j8] = new int[3];
                         }
-                        WorldScene.ie.charId[(int)PlayerCharacter.k().cgender][0] = (int)varg.b().g();
-                        WorldScene.ie.charId[(int)PlayerCharacter.k().cgender][1] = (int)varg.b().g();
-                        WorldScene.ie.charId[(int)PlayerCharacter.k().cgender][2] = (int)varg.b().g();
+                        WorldScene.ie.charId[PlayerCharacter.k().cgender][0] = varg.b().g();
+                        WorldScene.ie.charId[PlayerCharacter.k().cgender][1] = varg.b().g();
+                        WorldScene.ie.charId[PlayerCharacter.k().cgender][2] = varg.b().g();
                         PlayerCharacter.k().isNhapThe = (varg.b().c() == 1);
                         Logger.h(StringDecoder.DecodeWithExpiry("", 57581) + PlayerCharacter.k().isNhapThe);
-                        WorldScene.iy = Clock.m() - (long)varg.b().i() * 1000L;
+                        WorldScene.iy = Clock.m() - varg.b().i() * 1000L;
                         WorldScene.ox = varg.b().c();
                         Network.a().ae((sbyte)PlayerCharacter.k().cgender);
                         Network.a().c();
@@ -691,7 +691,7 @@ public partial class CharacterPacketHandler : IFlagSink
             charInMap.isInvisiblez = isInBossVip;
             charInMap.cTypePk = varg.b().c();
             Logger.h(StringDecoder.DecodeWithExpiry("", 58974) + charInMap.cTypePk + StringDecoder.DecodeWithExpiry("", 59136) + charInMap.charID + StringDecoder.DecodeWithExpiry("", 62839) + charInMap.cName);
-            charInMap.nClass = WorldScene.azs[(int)varg.b().c()];
+            charInMap.nClass = WorldScene.azs[varg.b().c()];
             charInMap.cgender = varg.b().c();
             charInMap.head = varg.b().g();
             charInMap.cName = varg.b().o();

@@ -73,7 +73,7 @@ public partial class CharacterPacketHandler : IFlagSink
 		try
 		{
 			byte slotByte = message.b().f();
-			int slotIndex = (int)slotByte;
+			int slotIndex = slotByte;
 			ItemSlot[] arrItemBody = WorldScene.gd.arrItemBody;
 			ItemSlot slot = arrItemBody[slotIndex];
 			slot.saleCoinLock = message.b().i();
@@ -83,7 +83,7 @@ public partial class CharacterPacketHandler : IFlagSink
 			{
 				while (true)
 				{
-					slot.options.a(new ItemOption((int)message.b().f(), (int)message.b().h()));
+					slot.options.a(new ItemOption(message.b().f(), message.b().h()));
 				}
 			}
 			catch (Exception ex)

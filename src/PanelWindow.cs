@@ -575,7 +575,7 @@ switch (this.type)
                     else
                     {
                         menu.a(new MenuItem(AppSettings.Text183 + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text299, this, 3000, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61220), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, true, false)));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61220), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, true, false)));
                     }
                 }
                 else if (this.typeShop != 2)
@@ -583,12 +583,12 @@ switch (this.type)
                     if (this.currItem.buyCoin > 0)
                     {
                         menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text141, this, 3000, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 60803), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, true, false)));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 60803), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, true, false)));
                     }
                     if (this.currItem.buyGold > 0)
                     {
                         menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text142, this, 3001, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 60977), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, -1, false, false)));
+                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 60977), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, false, false)));
                     }
                 }
                 else
@@ -610,7 +610,7 @@ switch (this.type)
             if (this.selected >= arrItemBody.Length)
             {
                 sbyte bagIndex = (sbyte)(this.selected - arrItemBody.Length);
-                ItemSlot bagItem = PlayerCharacter.k().arrItemBag[(int)bagIndex];
+                ItemSlot bagItem = PlayerCharacter.k().arrItemBag[bagIndex];
                 ItemSlot foundBagItem = null;
                 if (bagItem != null)
                 {
@@ -704,7 +704,7 @@ switch (this.type)
         if (this.selected >= arrItemBody.Length)
         {
             sbyte bagIndex = (sbyte)(this.selected - arrItemBody.Length);
-            ItemSlot bagItem = PlayerCharacter.k().arrItemBag[(int)bagIndex];
+            ItemSlot bagItem = PlayerCharacter.k().arrItemBag[bagIndex];
             if (bagItem != null)
             {
                 this.currItem = bagItem;
@@ -762,7 +762,7 @@ switch (this.type)
                             }
                             else
                             {
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61490), AutoItemManager.GetInstance(), 1, new AutoItemManager.BagItem((int)bagItem.template.id, bagItem.template.name)));
+                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61490), AutoItemManager.GetInstance(), 1, new AutoItemManager.BagItem(bagItem.template.id, bagItem.template.name)));
                             }
                         }
                     }
@@ -818,7 +818,7 @@ switch (this.type)
                 }
                 if (this.currItem.template.id == 457 && this.currItem.quantity > 1)
                 {
-                    menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 59397), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem((int)this.currItem.template.id, (short)this.currItem.indexUI, false, true)));
+                    menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 59397), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, (short)this.currItem.indexUI, false, true)));
                 }
             }
             UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);

@@ -485,7 +485,7 @@ public partial class PlayerCharacter : ICounter
 				if (this.awk > this.awp.Length - 1)
 				{
 					this.awk = 0;
-					this.awm = UiManager.bmc + (long)Logger.q(2000, 3500);
+					this.awm = UiManager.bmc + Logger.q(2000, 3500);
 					this.awp = this.awo;
 					if (Logger.r(2) == 0)
 					{
@@ -592,7 +592,7 @@ public partial class PlayerCharacter : ICounter
 					}));
 					if (sprite != null)
 					{
-						sprite.a((int)(UiManager.bne / 4 % sprite.nFrame), this.ScreenX, this.ScreenY, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+						sprite.a(UiManager.bne / 4 % sprite.nFrame, this.ScreenX, this.ScreenY, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
 					}
 				}
 			}
@@ -640,7 +640,7 @@ public partial class PlayerCharacter : ICounter
 					}));
 					if (sprite != null)
 					{
-						sprite.a((int)(UiManager.bne / 4 % sprite.nFrame), this.ScreenX, this.ScreenY + 2, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+						sprite.a(UiManager.bne / 4 % sprite.nFrame, this.ScreenX, this.ScreenY + 2, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
 					}
 				}
 			}

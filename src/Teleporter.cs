@@ -176,7 +176,7 @@ public class Teleporter
                 {
                     PlayerCharacter.k().ScreenX = this.PosX;
                     PlayerCharacter.k().ScreenY = this.PosY - 30;
-                    PlayerCharacter.k().statusMe = (sbyte) 4;
+                    PlayerCharacter.k().statusMe = 4;
                     WorldScene.aym = this.PosX - WorldScene.axs;
                     WorldScene.ayn = this.PosY - WorldScene.axy;
                     WorldScene.ie.isUpdate = false;
@@ -186,7 +186,7 @@ public class Teleporter
                 {
                     WorldScene.FindCharacterById(this.id).ScreenX = this.PosX;
                     WorldScene.FindCharacterById(this.id).ScreenY = this.PosY - 30;
-                    WorldScene.FindCharacterById(this.id).statusMe = (sbyte) 4;
+                    WorldScene.FindCharacterById(this.id).statusMe = 4;
                 }
 
                 if (Logger.w(this.PosY - this.TargetY) < 50 && GameConfig.z(this.PosX, this.PosY, 2))
@@ -221,7 +221,7 @@ public class Teleporter
                         if (!this.landingEffectShown)
                         {
                             PacketSender.b(92, this.PosX + 4, this.PosY + 14, 1, 0);
-                            WorldScene.kr = (sbyte) 10;
+                            WorldScene.kr = 10;
                             this.landingEffectShown = true;
                         }
 
@@ -265,16 +265,16 @@ public class Teleporter
                         if (this.isMe)
                         {
                             PlayerCharacter.k().isTeleport = false;
-                            if (PlayerCharacter.k().statusMe != (sbyte) 14)
-                                PlayerCharacter.k().statusMe = (sbyte) 3;
-                            PlayerCharacter.k().cvy = (sbyte) -3;
+                            if (PlayerCharacter.k().statusMe != 14)
+                                PlayerCharacter.k().statusMe = 3;
+                            PlayerCharacter.k().cvy = -3;
                         }
                         else if (WorldScene.FindCharacterById(this.id) != null)
                         {
                             WorldScene.FindCharacterById(this.id).isTeleport = false;
-                            if (WorldScene.FindCharacterById(this.id).statusMe != (sbyte) 14)
-                                WorldScene.FindCharacterById(this.id).statusMe = (sbyte) 3;
-                            WorldScene.FindCharacterById(this.id).cvy = (sbyte) -3;
+                            if (WorldScene.FindCharacterById(this.id).statusMe != 14)
+                                WorldScene.FindCharacterById(this.id).statusMe = 3;
+                            WorldScene.FindCharacterById(this.id).cvy = -3;
                         }
 
                         this.showCharacter = false;

@@ -18,25 +18,25 @@ public class TownPortal : IValueSink
             this.isEnter = isEnter;
             this.isOffline = isOffline;
 
-            if (GameConfig.ba == (sbyte) 21 || GameConfig.ba == (sbyte) 22 || GameConfig.ba == (sbyte) 23)
+            if (GameConfig.ba == 21 || GameConfig.ba == 22 || GameConfig.ba == 23)
             {
-                if (minX >= (short) 0 && minX <= (short) 24)
+                if (minX >= 0 && minX <= 24)
                     return;
             }
 
-            if (GameConfig.ba == (sbyte) 0 && PlayerCharacter.k().cgender != (sbyte) 0 || GameConfig.ba == (sbyte) 7 && PlayerCharacter.k().cgender != (sbyte) 1 ||
-                GameConfig.ba == (sbyte) 14 && PlayerCharacter.k().cgender != (sbyte) 2)
+            if (GameConfig.ba == 0 && PlayerCharacter.k().cgender != 0 || GameConfig.ba == 7 && PlayerCharacter.k().cgender != 1 ||
+                GameConfig.ba == 14 && PlayerCharacter.k().cgender != 2)
             {
                 if (isOffline)
                     return;
             }
 
-            if (GameConfig.m() || GameConfig.ba == (sbyte) 47)
+            if (GameConfig.m() || GameConfig.ba == 47)
             {
-                if (minY > (short) 150 && GameConfig.m())
+                if (minY > 150 && GameConfig.m())
                     return;
-                popup = new df(text, minX + (maxX - minX) / 2, maxY - (minX <= (short) 100 ? 48 : 24));
-                popup.command = new MenuItem((string) null, (IValueSink)this, 1, (object) this);
+                popup = new df(text, minX + (maxX - minX) / 2, maxY - (minX <= 100 ? 48 : 24));
+                popup.command = new MenuItem(null, this, 1, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
                 df.d(popup);
@@ -44,7 +44,7 @@ public class TownPortal : IValueSink
             else if (!isEnter && !isOffline)
             {
                 popup = new df(text, minX, minY - 24);
-                popup.command = new MenuItem((string) null, (IValueSink)this, 1, (object) this);
+                popup.command = new MenuItem(null, this, 1, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
                 df.d(popup);
@@ -54,14 +54,14 @@ public class TownPortal : IValueSink
                 if (GameConfig.b())
                     popup = new df(text, minX, minY - 16);
                 else
-                    popup = new df(text, minX + (maxX - minX) / 2, minY - (minY == (short) 0 ? -32 : 16));
-                popup.command = new MenuItem((string) null, (IValueSink)this, 2, (object) this);
+                    popup = new df(text, minX + (maxX - minX) / 2, minY - (minY == 0 ? -32 : 16));
+                popup.command = new MenuItem(null, this, 2, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
                 df.d(popup);
             }
 
-            GameConfig.bk.a((IValueSink)this);
+            GameConfig.bk.a(this);
         }
 
         public void SetValue(int n, object o)
@@ -69,20 +69,20 @@ public class TownPortal : IValueSink
             switch (n)
             {
                 case 1:
-                    WorldScene.ac().auto = (sbyte) 0;
-                    int targetY = (int) this.maxY;
-                    if (this.maxY > (int) this.minY + 24)
+                    WorldScene.ac().auto = 0;
+                    int targetY = maxY;
+                    if (this.maxY > minY + 24)
                     {
-                        targetY = ((int) this.minY + (int) this.maxY) / 2;
+                        targetY = (minY + maxY) / 2;
                     }
 
-                    int targetX = ((int) this.minX + (int) this.maxX) / 2;
+                    int targetX = (minX + maxX) / 2;
                     PlayerCharacter.k().currentMovePoint = new cv(targetX, targetY);
                     PlayerCharacter.k().cdir = PlayerCharacter.k().ScreenX - PlayerCharacter.k().currentMovePoint.xEnd <= 0 ? 1 : -1;
                     Network.a().au();
                     break;
                 case 2:
-                    WorldScene.ac().auto = (sbyte) 0;
+                    WorldScene.ac().auto = 0;
                     if (PlayerCharacter.k().r() == this)
                     {
                         Network.a().au();
@@ -102,11 +102,11 @@ public class TownPortal : IValueSink
                     }
                     else
                     {
-                        int centerX = ((int) this.minX + (int) this.maxX) / 2;
-                        int bottomY = (int) this.maxY;
+                        int centerX = (minX + maxX) / 2;
+                        int bottomY = maxY;
                         PlayerCharacter.k().currentMovePoint = new cv(centerX, bottomY);
                         PlayerCharacter.k().cdir = PlayerCharacter.k().ScreenX - PlayerCharacter.k().currentMovePoint.xEnd <= 0 ? 1 : -1;
-                        PlayerCharacter.k().endMovePointCommand = new MenuItem((string)null, (IValueSink)this, 2, (object)null);
+                        PlayerCharacter.k().endMovePointCommand = new MenuItem(null, this, 2, null);
                     }
                     break;
             }

@@ -765,7 +765,7 @@ public partial class WorldScene
 
 	public void bq()
 	{
-		ICounter item = PlayerCharacter.k().itemFocus as ICounter;
+		ICounter item = PlayerCharacter.k().itemFocus;
 		if (item != null)
 		{
 			PlayerCharacter.k().currentMovePoint = new cv(item.GetFirst(), item.GetSecond());

@@ -52,10 +52,9 @@ public partial class WorldScene : SceneBase, IStringSink {
 				isPointerDowning = false;
 				if (global::UiManager.bms && global::UiManager.bmt) {
 					global::UiManager.bmo[10] = true;
-					bool released = false;
-					global::UiManager.bmt = released;
-					global::UiManager.ef = released;
-					global::UiManager.bms = released;
+					global::UiManager.bmt = false;
+					global::UiManager.ef = false;
+					global::UiManager.bms = false;
 				}
 			}
 		}
@@ -72,10 +71,9 @@ public partial class WorldScene : SceneBase, IStringSink {
 				int slot = (global::UiManager.bmz - (bbc + lj[0] - ix / 2 + 12)) / ix;
                 keyTouchSkill = slot;
 				if (global::UiManager.bms && global::UiManager.bmt) {
-					bool released = false;
-					global::UiManager.bmt = released;
-					global::UiManager.ef = released;
-					global::UiManager.bms = released;
+					global::UiManager.bmt = false;
+					global::UiManager.ef = false;
+					global::UiManager.bms = false;
 					jy = slot;
 					if (azv < 0) {
 						azv = 0;

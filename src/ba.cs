@@ -18,8 +18,8 @@ public class ba
 			packet.c();
 			packet.g();
 			packet.g();
-			this.width = Math.Max(this.width, (int)packet.g());
-			this.height = Math.Max(this.height, (int)packet.g());
+			this.width = Math.Max(this.width, packet.g());
+			this.height = Math.Max(this.height, packet.g());
 		}
 	}
 
