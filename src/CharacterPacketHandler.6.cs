@@ -36,8 +36,8 @@ public partial class CharacterPacketHandler : IFlagSink
 			case 1:
 			{
 				ItemTable.aky.b();
-				int num4 = dataIO.g();
-				for (int m = 0; m < num4; m++)
+				int count = dataIO.g();
+				for (int m = 0; m < count; m++)
 				{
 					ItemTemplate newp2 = new ItemTemplate((short)m, dataIO.c(), dataIO.c(), dataIO.o(), dataIO.o(), dataIO.c(), dataIO.i(), dataIO.g(), dataIO.g(), dataIO.l());
 					ItemTable.a(newp2);
@@ -53,9 +53,9 @@ public partial class CharacterPacketHandler : IFlagSink
 			}
 			case 2:
 			{
-				int num3 = dataIO.g();
-				int num2 = dataIO.g();
-				for (int n = num3; n < num2; n++)
+				int first = dataIO.g();
+				int end = dataIO.g();
+				for (int n = first; n < end; n++)
 				{
 					ItemTemplate newp = new ItemTemplate((short)n, dataIO.c(), dataIO.c(), dataIO.o(), dataIO.o(), dataIO.c(), dataIO.i(), dataIO.g(), dataIO.g(), dataIO.l());
 					ItemTable.a(newp);
@@ -105,18 +105,18 @@ public partial class CharacterPacketHandler : IFlagSink
 	{
 		try
 		{
-			int num = data.b().c();
-			int[][] array = new int[num][];
-			for (int i = 0; i < num; i++)
+			int rows = data.b().c();
+			int[][] table = new int[rows][];
+			for (int i = 0; i < rows; i++)
 			{
-				int num2 = data.b().c();
-				array[i] = new int[num2];
-				for (int j = 0; j < num2; j++)
+				int length = data.b().c();
+				table[i] = new int[length];
+				for (int j = 0; j < length; j++)
 				{
-					array[i][j] = data.b().c();
+					table[i][j] = data.b().c();
 				}
 			}
-			Transport.e(new StringBuilder().Append(funcID).Append(string.Empty).ToString(), array);
+			Transport.e(new StringBuilder().Append(funcID).Append(string.Empty).ToString(), table);
 		}
 		catch (Exception ex)
 		{
@@ -126,28 +126,28 @@ public partial class CharacterPacketHandler : IFlagSink
 
 	private int[][] ReadIntMatrix(NetworkPacket dataIO)
 	{
-		int[][] array = new int[1][]
+		int[][] table = new int[1][]
 		{
 			new int[2] { 542, 543 }
 		};
 		try
 		{
-			int num = dataIO.g();
-			int[][] read = new int[num][];
+			int rows = dataIO.g();
+			int[][] read = new int[rows][];
 			for (int i = 0; i < read.Length; i++)
 			{
-				int num2 = dataIO.c();
-				read[i] = new int[num2];
-				for (int j = 0; j < num2; j++)
+				int length = dataIO.c();
+				read[i] = new int[length];
+				for (int j = 0; j < length; j++)
 				{
 					read[i][j] = dataIO.g();
 				}
 			}
-			array = read;
+			table = read;
 		}
 		catch (Exception)
 		{
 		}
-		return array;
+		return table;
 	}
 }

@@ -8,15 +8,15 @@ public class ChatCommands : IValueSink, IStringSink {
 			ResetChatInput();
 		} else if(ChatField.d().strChat.Equals(upgradeCommands[0])) {
 			try {
-				int num1 = Int32.Parse(ChatField.d().tfChat.y());
-				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && num1 % 20 != 0) {
+				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && amount % 20 != 0) {
 					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
 					return;
 				}
 				if(ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) {
-					num1 /= 20;
+					amount /= 20;
 				}
-				Network.a().dx(ChatCommands.upgradeKind,num1);
+				Network.a().dx(ChatCommands.upgradeKind,amount);
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
 			}
 			catch {
@@ -25,32 +25,32 @@ public class ChatCommands : IValueSink, IStringSink {
 			ResetChatInput();
 		} else if(ChatField.d().strChat.Equals(confirmCommands[0])) {
 			try {
-				int num1 = Int32.Parse(ChatField.d().tfChat.y());
-				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && num1 % 20 != 0) {
+				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && amount % 20 != 0) {
 					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
 					return;
 				}
 				if(ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) {
-					num1 /= 20;
+					amount /= 20;
 				}
-				int num2 = PlayerCharacter.k().cHPGoc / 20;
+				int current = PlayerCharacter.k().cHPGoc / 20;
 				if(ChatCommands.upgradeKind == 1) {
-					num2 = PlayerCharacter.k().cMPGoc / 20;
+					current = PlayerCharacter.k().cMPGoc / 20;
 				}
 				if(ChatCommands.upgradeKind == 2) {
-					num2 = PlayerCharacter.k().cDamGoc;
+					current = PlayerCharacter.k().cDamGoc;
 				}
 				if(ChatCommands.upgradeKind == 3) {
-					num2 = PlayerCharacter.k().cDefGoc;
+					current = PlayerCharacter.k().cDefGoc;
 				}
 				if(ChatCommands.upgradeKind == 4) {
-					num2 = PlayerCharacter.k().cCriticalGoc;
+					current = PlayerCharacter.k().cCriticalGoc;
 				}
-				if(num1 <= num2) {
+				if(amount <= current) {
 					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
 					return;
 				}
-				Network.a().dx(ChatCommands.upgradeKind,num1 - num2);
+				Network.a().dx(ChatCommands.upgradeKind,amount - current);
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
 			}
 			catch {
@@ -59,9 +59,9 @@ public class ChatCommands : IValueSink, IStringSink {
 			ResetChatInput();
 		} else if(ChatField.d().strChat.Equals(ChatCommands.damageCommands[0])) {
 			try {
-				int num1 = Int32.Parse(ChatField.d().tfChat.y());
-				ChatCommands.damageThreshold = num1;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58753) + Format.k(num1),0);
+				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				ChatCommands.damageThreshold = amount;
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58753) + Format.k(amount),0);
 			}
 			catch {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58783),0);
@@ -69,9 +69,9 @@ public class ChatCommands : IValueSink, IStringSink {
 			ResetChatInput();
 		} else if(ChatField.d().strChat.Equals(ChatCommands.hpCommands[0])) {
 			try {
-				int num1 = Int32.Parse(ChatField.d().tfChat.y());
-				ChatCommands.hpThreshold = num1;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58811) + Format.k(num1),0);
+				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				ChatCommands.hpThreshold = amount;
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58811) + Format.k(amount),0);
 			}
 			catch {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62444),0);
@@ -79,9 +79,9 @@ public class ChatCommands : IValueSink, IStringSink {
 			ResetChatInput();
 		} else if(ChatField.d().strChat.Equals(ChatCommands.mpCommands[0])) {
 			try {
-				int num1 = Int32.Parse(ChatField.d().tfChat.y());
-				ChatCommands.mpThreshold = num1;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",60170) + Format.k(num1),0);
+				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				ChatCommands.mpThreshold = amount;
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",60170) + Format.k(amount),0);
 			}
 			catch {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",61438),0);
@@ -201,9 +201,9 @@ public class ChatCommands : IValueSink, IStringSink {
 	}
 	public static void ApplyAutoUpgrades() {
 		if(PlayerCharacter.k().cDamGoc < ChatCommands.damageThreshold) {
-			long num1 = PlayerCharacter.k().cTiemNang;
-			long num2 = PlayerCharacter.k().cDamGoc * 100;
-			if(num1 > num2 && UiManager.bne % 20 == 0) {
+			long potential = PlayerCharacter.k().cTiemNang;
+			long cost = PlayerCharacter.k().cDamGoc * 100;
+			if(potential > cost && UiManager.bne % 20 == 0) {
 				Network.a().dx(2,1);
 			}
 		}

@@ -519,13 +519,13 @@ public partial class PlayerCharacter : ICounter
 		{
 			return;
 		}
-		int num = 8;
-		int num2 = 15;
+		int offsetX = 8;
+		int offsetY = 15;
 		if (dir == 2)
 		{
-			num = -8;
+			offsetX = -8;
 		}
-		PlayerCharacter.AuraSprite.a(this.awp[this.awk], x + num, y + num2, dir, sp, canvas);
+		PlayerCharacter.AuraSprite.a(this.awp[this.awk], x + offsetX, y + offsetY, dir, sp, canvas);
 	}
 
 	public bool IsMonkeyForm(int idHead)

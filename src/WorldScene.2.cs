@@ -303,21 +303,21 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		if (flag && !isRongThanXuatHien)
 		{
-			int num = global::GameConfig.blq / (global::Canvas.ap(global::GameConfig.cn) + 50);
-			if (num <= 0)
+			int cloudCount = global::GameConfig.blq / (global::Canvas.ap(global::GameConfig.cn) + 50);
+			if (cloudCount <= 0)
 			{
-				num = 1;
+				cloudCount = 1;
 			}
 			if (global::GameConfig.bls != 28)
 			{
-				for (int z = 0; z < num; z++)
+				for (int z = 0; z < cloudCount; z++)
 				{
-					int num2 = 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2;
-					int num3 = -20;
-					int num4 = global::Canvas.ap(global::GameConfig.cn);
-					if (num2 + num4 >= WorldScene.CameraX && num2 <= WorldScene.CameraX + global::UiManager.bnk && num3 + global::Canvas.aq(global::GameConfig.cn) >= WorldScene.CameraY && num3 <= WorldScene.CameraY + global::UiManager.bnl)
+					int cloudX = 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2;
+					int cloudY = -20;
+					int cloudWidth = global::Canvas.ap(global::GameConfig.cn);
+					if (cloudX + cloudWidth >= WorldScene.CameraX && cloudX <= WorldScene.CameraX + global::UiManager.bnk && cloudY + global::Canvas.aq(global::GameConfig.cn) >= WorldScene.CameraY && cloudY <= WorldScene.CameraY + global::UiManager.bnl)
 					{
-						a.af(global::GameConfig.cn, 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2, num3, 0);
+						a.af(global::GameConfig.cn, 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2, cloudY, 0);
 					}
 				}
 			}
@@ -347,15 +347,15 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				if (WorldScene.ow != 0)
 				{
-					int num5 = 30;
-					int num6 = 200;
+					int barX = 30;
+					int barY = 200;
 					a.q(0);
-					a.p(num5 - 27, num6 - 112, 54, 8);
+					a.p(barX - 27, barY - 112, 54, 8);
 					a.q(16711680);
-					a.f(num5 - 25, num6 - 110, WorldScene.ow, 4);
-					a.p(num5 - 25, num6 - 110, 50, 4);
+					a.f(barX - 25, barY - 110, WorldScene.ow, 4);
+					a.p(barX - 25, barY - 110, 50, 4);
 					a.f(0, 0, 3000, 3000);
-					global::ColorCodes.aej.l(a, global::StringDecoder.DecodeWithExpiry(string.Empty, 63358), num5, num6 - 112 + 10, 2, global::ColorCodes.aa);
+					global::ColorCodes.aej.l(a, global::StringDecoder.DecodeWithExpiry(string.Empty, 63358), barX, barY - 112 + 10, 2, global::ColorCodes.aa);
 				}
 			}
 			if (global::PlayerCharacter.k().isFusion)
@@ -420,9 +420,9 @@ public partial class WorldScene : SceneBase, IStringSink
 			int start = 100 + ((global::PlayerCharacter.aue.c() == 0) ? 0 : WorldScene.StatusIcons.c() * 12);
 			if (global::PlayerCharacter.k().clan != null)
 			{
-				int num7 = 0;
-				int num8 = 0;
-				int num9 = (global::UiManager.bnl - 100 - 60) / 12;
+				int leftCount = 0;
+				int rightCount = 0;
+				int maxRows = (global::UiManager.bnl - 100 - 60) / 12;
 				for (int i2 = 0; i2 < WorldScene.CharacterList.c(); i2++)
 				{
 					PlayerCharacter member = (PlayerCharacter)WorldScene.CharacterList.d(i2);
@@ -430,23 +430,23 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						if (member.bz() && member.ScreenX < global::PlayerCharacter.k().ScreenX)
 						{
-							int num10 = num9;
+							int leftRows = maxRows;
 							if (global::PlayerCharacter.aue.c() != 0)
 							{
-								num10 -= WorldScene.StatusIcons.c();
+								leftRows -= WorldScene.StatusIcons.c();
 							}
-							if (num7 <= num10)
+							if (leftCount <= leftRows)
 							{
-								global::ColorCodes.an.l(a, member.cName, 20, start - 12 + num7 * 12, global::ColorCodes.adk, global::ColorCodes.ak);
-								member.ch(a, 10, start + num7 * 12 - 5);
-								num7++;
+								global::ColorCodes.an.l(a, member.cName, 20, start - 12 + leftCount * 12, global::ColorCodes.adk, global::ColorCodes.ak);
+								member.ch(a, 10, start + leftCount * 12 - 5);
+								leftCount++;
 							}
 						}
-						else if (member.bz() && member.ScreenX > global::PlayerCharacter.k().ScreenX && num8 <= num9)
+						else if (member.bz() && member.ScreenX > global::PlayerCharacter.k().ScreenX && rightCount <= maxRows)
 						{
-							global::ColorCodes.an.l(a, member.cName, global::UiManager.bnk - 25, start - 12 + num8 * 12, global::ColorCodes.adl, global::ColorCodes.ak);
-							member.ch(a, global::UiManager.bnk - 15, start + num8 * 12 - 5);
-							num8++;
+							global::ColorCodes.an.l(a, member.cName, global::UiManager.bnk - 25, start - 12 + rightCount * 12, global::ColorCodes.adl, global::ColorCodes.ak);
+							member.ch(a, global::UiManager.bnk - 15, start + rightCount * 12 - 5);
+							rightCount++;
 						}
 					}
 				}
@@ -541,34 +541,34 @@ public partial class WorldScene : SceneBase, IStringSink
 		if (this.ku <= 0)
 		{
 			this.ku = 10;
-			int num = a.GetFirst();
-			int num2 = global::Logger.w(global::PlayerCharacter.k().ScreenX - num);
-			int num3;
-			if (num2 <= 80)
+			int targetX = a.GetFirst();
+			int distance = global::Logger.w(global::PlayerCharacter.k().ScreenX - targetX);
+			int range;
+			if (distance <= 80)
 			{
-				num3 = 1;
+				range = 1;
 			}
-			else if (num2 > 80 && num2 <= 200)
+			else if (distance > 80 && distance <= 200)
 			{
-				num3 = 2;
+				range = 2;
 			}
-			else if (num2 > 200 && num2 <= 400)
+			else if (distance > 200 && distance <= 400)
 			{
-				num3 = 3;
+				range = 3;
 			}
 			else
 			{
-				num3 = 4;
+				range = 4;
 			}
-			global::Logger.h(global::StringDecoder.DecodeWithExpiry(string.Empty, 59797) + num3);
+			global::Logger.h(global::StringDecoder.DecodeWithExpiry(string.Empty, 59797) + range);
 			if (a.Equals(global::PlayerCharacter.k().mobFocus) || (a.Equals(global::PlayerCharacter.k().charFocus) && global::PlayerCharacter.k().CanAttack(global::PlayerCharacter.k().charFocus)))
 			{
-				global::PacketSender.a(135, a.GetFirst(), a.GetSecond(), num3);
+				global::PacketSender.a(135, a.GetFirst(), a.GetSecond(), range);
 				global::PlayerCharacter.k().df();
 			}
 			else if (a.Equals(global::PlayerCharacter.k().npcFocus) || a.Equals(global::PlayerCharacter.k().itemFocus) || a.Equals(global::PlayerCharacter.k().charFocus))
 			{
-				global::PacketSender.a(136, a.GetFirst(), a.GetSecond(), num3);
+				global::PacketSender.a(136, a.GetFirst(), a.GetSecond(), range);
 			}
 		}
 	}
@@ -606,13 +606,13 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				if (portal.maxY <= global::GameConfig.blr / 2)
 				{
-					int num = portal.minX + (portal.maxX - portal.minX) / 2;
-					int num2 = portal.minY + (portal.maxY - portal.minY) / 2 + this.runArrow;
+					int arrowX = portal.minX + (portal.maxX - portal.minX) / 2;
+					int arrowY = portal.minY + (portal.maxY - portal.minY) / 2 + this.runArrow;
 					if (global::UiManager.bmh)
 					{
-						num2 = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
+						arrowY = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
 					}
-					a.x(WorldScene.kv, 0, 0, 13, 16, 6, num, num2, global::fx.g);
+					a.x(WorldScene.kv, 0, 0, 13, 16, 6, arrowX, arrowY, global::fx.g);
 				}
 				else
 				{
@@ -715,16 +715,14 @@ public partial class WorldScene : SceneBase, IStringSink
 			DetailPanel panel = global::DetailPanel.ahq;
 			if (panel == null)
 			{
-				sbyte b = global::WorldScene.ea();
-				int num = b;
-				int num2 = -1;
-				if (num != num2)
+				int templateId = global::WorldScene.ea();
+				if (templateId != -1)
 				{
 					Npc closest = null;
 					for (int i = 0; i < global::WorldScene.NpcList.c(); i++)
 					{
 						Npc npc = (Npc)global::WorldScene.NpcList.d(i);
-						if (npc.template.npcTemplateId == num)
+						if (npc.template.npcTemplateId == templateId)
 						{
 							if (closest == null)
 							{
@@ -743,95 +741,95 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						if (closest.statusMe != 15 && (closest.ScreenX <= global::WorldScene.CameraX || closest.ScreenX >= global::WorldScene.CameraX + global::WorldScene.ViewWidth || closest.ScreenY <= global::WorldScene.CameraY || closest.ScreenY >= global::WorldScene.CameraY + global::WorldScene.ViewHeight) && global::UiManager.bne % 10 >= 5)
 						{
-							int num3 = closest.ScreenX - global::PlayerCharacter.k().ScreenX;
-							int num4 = closest.ScreenY - global::PlayerCharacter.k().ScreenY;
-							int num5 = 0;
-							int num6 = 0;
-							int num7 = 0;
-							if (num3 > 0 && num4 >= 0)
+							int dx = closest.ScreenX - global::PlayerCharacter.k().ScreenX;
+							int dy = closest.ScreenY - global::PlayerCharacter.k().ScreenY;
+							int arrowX = 0;
+							int arrowY = 0;
+							int transform = 0;
+							if (dx > 0 && dy >= 0)
 							{
-								if (global::Logger.w(num3) >= global::Logger.w(num4))
+								if (global::Logger.w(dx) >= global::Logger.w(dy))
 								{
-									num5 = global::WorldScene.ViewWidth - 10;
-									num6 = global::WorldScene.ViewHeight / 2 + 30;
+									arrowX = global::WorldScene.ViewWidth - 10;
+									arrowY = global::WorldScene.ViewHeight / 2 + 30;
 									if (global::UiManager.bmh)
 									{
-										num6 = global::WorldScene.ViewHeight / 2 + 10;
+										arrowY = global::WorldScene.ViewHeight / 2 + 10;
 									}
-									num7 = 0;
+									transform = 0;
 								}
 								else
 								{
-									num5 = global::WorldScene.ViewWidth / 2;
-									num6 = global::WorldScene.ViewHeight - 10;
-									num7 = 5;
+									arrowX = global::WorldScene.ViewWidth / 2;
+									arrowY = global::WorldScene.ViewHeight - 10;
+									transform = 5;
 								}
 							}
 							else
 							{
-								if (num3 >= 0 && num4 < 0)
+								if (dx >= 0 && dy < 0)
 								{
-									if (global::Logger.w(num3) >= global::Logger.w(num4))
+									if (global::Logger.w(dx) >= global::Logger.w(dy))
 									{
-										num5 = global::WorldScene.ViewWidth - 10;
-										num6 = global::WorldScene.ViewHeight / 2 + 30;
+										arrowX = global::WorldScene.ViewWidth - 10;
+										arrowY = global::WorldScene.ViewHeight / 2 + 30;
 										if (global::UiManager.bmh)
 										{
-											num6 = global::WorldScene.ViewHeight / 2 + 10;
+											arrowY = global::WorldScene.ViewHeight / 2 + 10;
 										}
-										num7 = 0;
+										transform = 0;
 									}
 									else
 									{
-										num5 = global::WorldScene.ViewWidth / 2;
-										num6 = 10;
-										num7 = 6;
+										arrowX = global::WorldScene.ViewWidth / 2;
+										arrowY = 10;
+										transform = 6;
 									}
 								}
 							}
-							if (num3 < 0 && num4 >= 0)
+							if (dx < 0 && dy >= 0)
 							{
-								if (global::Logger.w(num3) >= global::Logger.w(num4))
+								if (global::Logger.w(dx) >= global::Logger.w(dy))
 								{
-									num5 = 10;
-									num6 = global::WorldScene.ViewHeight / 2 + 30;
+									arrowX = 10;
+									arrowY = global::WorldScene.ViewHeight / 2 + 30;
 									if (global::UiManager.bmh)
 									{
-										num6 = global::WorldScene.ViewHeight / 2 + 10;
+										arrowY = global::WorldScene.ViewHeight / 2 + 10;
 									}
-									num7 = 3;
+									transform = 3;
 								}
 								else
 								{
-									num5 = global::WorldScene.ViewWidth / 2;
-									num6 = global::WorldScene.ViewHeight - 10;
-									num7 = 5;
+									arrowX = global::WorldScene.ViewWidth / 2;
+									arrowY = global::WorldScene.ViewHeight - 10;
+									transform = 5;
 								}
 							}
 							else
 							{
-								if (num3 <= 0 && num4 < 0)
+								if (dx <= 0 && dy < 0)
 								{
-									if (global::Logger.w(num3) >= global::Logger.w(num4))
+									if (global::Logger.w(dx) >= global::Logger.w(dy))
 									{
-										num5 = 10;
-										num6 = global::WorldScene.ViewHeight / 2 + 30;
+										arrowX = 10;
+										arrowY = global::WorldScene.ViewHeight / 2 + 30;
 										if (global::UiManager.bmh)
 										{
-											num6 = global::WorldScene.ViewHeight / 2 + 10;
+											arrowY = global::WorldScene.ViewHeight / 2 + 10;
 										}
-										num7 = 3;
+										transform = 3;
 									}
 									else
 									{
-										num5 = global::WorldScene.ViewWidth / 2;
-										num6 = 10;
-										num7 = 6;
+										arrowX = global::WorldScene.ViewWidth / 2;
+										arrowY = 10;
+										transform = 6;
 									}
 								}
 							}
 							ResetDrawOffset(a);
-							a.x(global::WorldScene.kv, 0, 0, 13, 16, num7, num5, num6, global::fx.g);
+							a.x(global::WorldScene.kv, 0, 0, 13, 16, transform, arrowX, arrowY, global::fx.g);
 						}
 					}
 				}
