@@ -5,7 +5,7 @@ public class ByteBlock
 {
 	public Texture2D texture;
 
-	public static ByteBlock g(sbyte[] data, int offset, int length)
+	public static ByteBlock CreateImage(sbyte[] data, int offset, int length)
 	{
 		byte[] bytes = new byte[length];
 		Buffer.BlockCopy(data, offset, bytes, 0, length);
@@ -15,7 +15,7 @@ public class ByteBlock
 		return image;
 	}
 
-	public static ByteBlock j(int[] rgb, int width, int height, bool alpha)
+	public static ByteBlock CreateRgbImage(int[] rgb, int width, int height, bool alpha)
 	{
 		ByteBlock image = new ByteBlock();
 		image.texture = new Texture2D(width, height);

@@ -2,7 +2,7 @@ using System;
 
 public partial class CharacterPacketHandler : IFlagSink {
     public void OnItemChanged(ItemInfo msg) {
-        UiManager.cc.j();
+        UiManager.cc.Clear();
         UiManager.q(StringDecoder.DecodeWithExpiry("", 61244), 2);
         try {
             ei.a(msg);
@@ -12,36 +12,36 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 65: {
-                sbyte iconId = msg.b().a();
-                string iconInfo = msg.b().o();
-                short iconTime = msg.b().g();
+                sbyte iconId = msg.GetPacket().ReadSignedByte();
+                string iconInfo = msg.GetPacket().ReadString();
+                short iconTime = msg.GetPacket().ReadShort();
                 if (cp.e(iconId)) {
                     if (iconTime != 0) {
                         cp.d(iconId).a(iconId, iconInfo, iconTime);
                     } else {
-                        WorldScene.StatusIcons.i(cp.d(iconId));
+                        WorldScene.StatusIcons.Remove(cp.d(iconId));
                     }
                 } else {
                     cp icon = new cp();
                     icon.a(iconId, iconInfo, iconTime);
-                    WorldScene.StatusIcons.a(icon);
+                    WorldScene.StatusIcons.Add(icon);
                 }
                 break;
             }
             case 112: {
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 62139) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 62139) + action);
                 if (action == 0) {
-                    PanelWindow.beg = msg.b().g();
-                    PanelWindow.bef = msg.b().o();
+                    PanelWindow.beg = msg.GetPacket().ReadShort();
+                    PanelWindow.bef = msg.GetPacket().ReadString();
                 } else if (action == 1) {
-                    sbyte tabCount = msg.b().c();
+                    sbyte tabCount = msg.GetPacket().ReadByte();
                     PlayerCharacter.k().infoSpeacialSkill = new string[tabCount][];
                     PlayerCharacter.k().imgSpeacialSkill = new short[tabCount][];
                     UiManager.bny.speacialTabName = new string[tabCount][];
                     for (int i = 0; i < tabCount; i++) {
                         UiManager.bny.speacialTabName[i] = new string[2];
-                        string[] parts = Logger.y(msg.b().o(), StringDecoder.DecodeWithExpiry("", 58234), 0);
+                        string[] parts = Logger.Split(msg.GetPacket().ReadString(), StringDecoder.DecodeWithExpiry("", 58234), 0);
                         if (parts.Length == 2) {
                             UiManager.bny.speacialTabName[i] = parts;
                         }
@@ -49,12 +49,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                             UiManager.bny.speacialTabName[i][0] = parts[0];
                             UiManager.bny.speacialTabName[i][1] = string.Empty;
                         }
-                        int skillCount = msg.b().c();
+                        int skillCount = msg.GetPacket().ReadByte();
                         PlayerCharacter.k().infoSpeacialSkill[i] = new string[skillCount];
                         PlayerCharacter.k().imgSpeacialSkill[i] = new short[skillCount];
                         for (int j = 0; j < skillCount; j++) {
-                            PlayerCharacter.k().imgSpeacialSkill[i][j] = msg.b().g();
-                            PlayerCharacter.k().infoSpeacialSkill[i][j] = msg.b().o();
+                            PlayerCharacter.k().imgSpeacialSkill[i][j] = msg.GetPacket().ReadShort();
+                            PlayerCharacter.k().infoSpeacialSkill[i][j] = msg.GetPacket().ReadString();
                         }
                     }
                     UiManager.bny.tabName[25] = UiManager.bny.speacialTabName;
@@ -64,30 +64,30 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -98: {
-                sbyte type = msg.b().c();
+                sbyte type = msg.GetPacket().ReadByte();
                 UiManager.bnx.showMenu = false;
                 if (type == 0) {
-                    UiManager.be(msg.b().o(), new MenuItem(AppSettings.Text120, UiManager.bmm, 888397, msg.b().o()), new MenuItem(AppSettings.apk, UiManager.bmm, 888396, null));
+                    UiManager.be(msg.GetPacket().ReadString(), new MenuItem(AppSettings.Text120, UiManager.bmm, 888397, msg.GetPacket().ReadString()), new MenuItem(AppSettings.apk, UiManager.bmm, 888396, null));
                 }
                 break;
             }
             case -97: {
-                PlayerCharacter.k().cNangdong = msg.b().i();
+                PlayerCharacter.k().cNangdong = msg.GetPacket().ReadInt();
                 break;
             }
             case -96: {
-                sbyte topType = msg.b().c();
-                UiManager.bny.vTop.j();
-                string topName = msg.b().o();
-                sbyte count = msg.b().c();
+                sbyte topType = msg.GetPacket().ReadByte();
+                UiManager.bny.vTop.Clear();
+                string topName = msg.GetPacket().ReadString();
+                sbyte count = msg.GetPacket().ReadByte();
                 for (int i = 0; i < count; i++) {
-                    int rank = msg.b().i();
-                    int playerId = msg.b().i();
-                    short head = msg.b().g();
-                    short body = msg.b().g();
-                    short leg = msg.b().g();
-                    string name = msg.b().o();
-                    string info = msg.b().o();
+                    int rank = msg.GetPacket().ReadInt();
+                    int playerId = msg.GetPacket().ReadInt();
+                    short head = msg.GetPacket().ReadShort();
+                    short body = msg.GetPacket().ReadShort();
+                    short leg = msg.GetPacket().ReadShort();
+                    string name = msg.GetPacket().ReadString();
+                    string info = msg.GetPacket().ReadString();
                     PlayerProfile profile = new PlayerProfile();
                     profile.rank = rank;
                     profile.headID = head;
@@ -95,9 +95,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     profile.legId = leg;
                     profile.name = name;
                     profile.info = info;
-                    profile.info2 = msg.b().o();
+                    profile.info2 = msg.GetPacket().ReadString();
                     profile.pId = playerId;
-                    UiManager.bny.vTop.a(profile);
+                    UiManager.bny.vTop.Add(profile);
                 }
                 UiManager.bny.topName = topName;
                 UiManager.bny.w(topType);
@@ -105,58 +105,58 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -94: {
-                while (msg.b().s() > 0) {
-                    short skillId = msg.b().g();
-                    int cooldownLeft = msg.b().i();
+                while (msg.GetPacket().Available() > 0) {
+                    short skillId = msg.GetPacket().ReadShort();
+                    int cooldownLeft = msg.GetPacket().ReadInt();
                     for (int i = 0; i < PlayerCharacter.k().vSkill.c(); i++) {
-                        Skill skill = (Skill)PlayerCharacter.k().vSkill.d(i);
+                        Skill skill = (Skill)PlayerCharacter.k().vSkill.Get(i);
                         if (skill != null && skill.skillId == skillId) {
                             if (cooldownLeft < skill.coolDown) {
                                 skill.lastTimeUseThisSkill = Clock.m() - (skill.coolDown - cooldownLeft);
                             }
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 60623) + skill.template.id + StringDecoder.DecodeWithExpiry("", 61402) + cooldownLeft + StringDecoder.DecodeWithExpiry("", 62836) + skill.coolDown);
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 60623) + skill.template.id + StringDecoder.DecodeWithExpiry("", 61402) + cooldownLeft + StringDecoder.DecodeWithExpiry("", 62836) + skill.coolDown);
                         }
                     }
                 }
                 break;
             }
             case -95: {
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58526) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58526) + action);
                 PlayerCharacter character;
                 Mob mob;
                 if (action == 0) {
-                    int ownerId = msg.b().i();
-                    short templateId = msg.b().g();
-                    int hp = msg.d();
+                    int ownerId = msg.GetPacket().ReadInt();
+                    short templateId = msg.GetPacket().ReadShort();
+                    int hp = msg.ReadInt();
                     EffectPlayer.b().s();
                     if (ownerId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().mobMe = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)(PlayerCharacter.k().ScreenX + (PlayerCharacter.k().cdir != 1 ? -40 : 40)), (short)PlayerCharacter.k().ScreenY, 4, 0);
                         PlayerCharacter.k().mobMe.isMobMe = true;
                         ax.a(new Effect(18, PlayerCharacter.k().mobMe.bcr, PlayerCharacter.k().mobMe.bcs, 2, 10, -1));
                         PlayerCharacter.k().tMobMeBorn = 30;
-                        WorldScene.MobList.a(PlayerCharacter.k().mobMe);
+                        WorldScene.MobList.Add(PlayerCharacter.k().mobMe);
                     } else {
                         character = WorldScene.FindCharacterById(ownerId);
                         if (character != null) {
                             Mob pet = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)character.ScreenX, (short)character.ScreenY, 4, 0);
                             pet.isMobMe = true;
                             character.mobMe = pet;
-                            WorldScene.MobList.a(character.mobMe);
+                            WorldScene.MobList.Add(character.mobMe);
                         } else {
                             Mob existing = WorldScene.FindMobById(ownerId);
                             if (existing == null) {
                                 existing = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, -100, -100, 4, 0);
                                 existing.isMobMe = true;
-                                WorldScene.MobList.a(existing);
+                                WorldScene.MobList.Add(existing);
                             }
                         }
                     }
                 }
                 if (action == 1) {
-                    int ownerId = msg.b().i();
-                    int targetId = msg.b().c();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 61748) + ownerId);
+                    int ownerId = msg.GetPacket().ReadInt();
+                    int targetId = msg.GetPacket().ReadByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 61748) + ownerId);
                     if (ownerId == PlayerCharacter.k().charID) {
                         if (WorldScene.FindMobById(targetId) != null) {
                             PlayerCharacter.k().mobMe.ae(WorldScene.FindMobById(targetId));
@@ -169,12 +169,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 2) {
-                    int attackerId = msg.b().i();
-                    int victimId = msg.b().i();
-                    int damage = msg.d();
-                    int hpLeft = msg.d();
+                    int attackerId = msg.GetPacket().ReadInt();
+                    int victimId = msg.GetPacket().ReadInt();
+                    int damage = msg.ReadInt();
+                    int hpLeft = msg.ReadInt();
                     if (attackerId == PlayerCharacter.k().charID) {
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 63565) + damage);
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 63565) + damage);
                         character = WorldScene.FindCharacterById(victimId);
                         if (character != null) {
                             character.cHPNew = hpLeft;
@@ -212,10 +212,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 3) {
-                    int ownerId = msg.b().i();
-                    int mobId = msg.b().i();
-                    int hp = msg.d();
-                    int damage = msg.d();
+                    int ownerId = msg.GetPacket().ReadInt();
+                    int mobId = msg.GetPacket().ReadInt();
+                    int hp = msg.ReadInt();
+                    int damage = msg.ReadInt();
                     if (PlayerCharacter.k().charID == ownerId) {
                         character = PlayerCharacter.k();
                     } else {
@@ -239,11 +239,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 5) {
-                    int charId = msg.b().i();
-                    sbyte skillIndex = msg.b().c();
-                    int mobId = msg.b().i();
-                    int damage = msg.d();
-                    int hp = msg.d();
+                    int charId = msg.GetPacket().ReadInt();
+                    sbyte skillIndex = msg.GetPacket().ReadByte();
+                    int mobId = msg.GetPacket().ReadInt();
+                    int damage = msg.ReadInt();
+                    int hp = msg.ReadInt();
                     if (charId == PlayerCharacter.k().charID) {
                         character = PlayerCharacter.k();
                     } else {
@@ -278,7 +278,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 6) {
-                    int ownerId = msg.b().i();
+                    int ownerId = msg.GetPacket().ReadInt();
                     if (ownerId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().mobMe.ad();
                     } else {
@@ -289,19 +289,19 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 7) {
-                    int ownerId = msg.b().i();
+                    int ownerId = msg.GetPacket().ReadInt();
                     if (ownerId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().mobMe = null;
                         for (int i = 0; i < WorldScene.MobList.c(); i++) {
-                            if (((Mob)WorldScene.MobList.d(i)).mobId == ownerId) {
-                                WorldScene.MobList.h(i);
+                            if (((Mob)WorldScene.MobList.Get(i)).mobId == ownerId) {
+                                WorldScene.MobList.RemoveAt(i);
                             }
                         }
                     } else {
                         character = WorldScene.FindCharacterById(ownerId);
                         for (int i = 0; i < WorldScene.MobList.c(); i++) {
-                            if (((Mob)WorldScene.MobList.d(i)).mobId == ownerId) {
-                                WorldScene.MobList.h(i);
+                            if (((Mob)WorldScene.MobList.Get(i)).mobId == ownerId) {
+                                WorldScene.MobList.RemoveAt(i);
                             }
                         }
                         if (character != null) {
@@ -312,35 +312,35 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -92: {
-                Main.r = msg.b().c();
-                StringUtil.n();
-                StringUtil.j(StringDecoder.DecodeWithExpiry("", 61877), Main.r);
-                StringUtil.j(StringDecoder.DecodeWithExpiry("", 59893), Canvas.afd);
+                Main.r = msg.GetPacket().ReadByte();
+                StringUtil.DeleteAll();
+                StringUtil.SaveInt(StringDecoder.DecodeWithExpiry("", 61877), Main.r);
+                StringUtil.SaveInt(StringDecoder.DecodeWithExpiry("", 59893), Canvas.afd);
                 UiManager.bc(AppSettings.Text214, 8885, null);
                 break;
             }
             case -91: {
-                sbyte mapCount = msg.b().c();
+                sbyte mapCount = msg.GetPacket().ReadByte();
                 UiManager.bny.mapNames = new string[mapCount];
                 UiManager.bny.planetNames = new string[mapCount];
                 for (int i = 0; i < mapCount; i++) {
-                    UiManager.bny.mapNames[i] = msg.b().o();
-                    UiManager.bny.planetNames[i] = msg.b().o();
+                    UiManager.bny.mapNames[i] = msg.GetPacket().ReadString();
+                    UiManager.bny.planetNames[i] = msg.GetPacket().ReadString();
                 }
                 UiManager.bny.h();
                 UiManager.bny.at();
                 break;
             }
             case -90: {
-                sbyte state = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 63457) + state);
-                int charId = msg.b().i();
+                sbyte state = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 63457) + state);
+                int charId = msg.GetPacket().ReadInt();
                 if (state != -1) {
-                    short head = msg.b().g();
-                    short body = msg.b().g();
-                    short leg = msg.b().g();
-                    sbyte monkey = msg.b().c();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 62101) + monkey);
+                    short head = msg.GetPacket().ReadShort();
+                    short body = msg.GetPacket().ReadShort();
+                    short leg = msg.GetPacket().ReadShort();
+                    sbyte monkey = msg.GetPacket().ReadByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 62101) + monkey);
                     if (PlayerCharacter.k().charID == charId) {
                         PlayerCharacter.k().isMask = true;
                         PlayerCharacter.k().isMonkey = monkey;
@@ -391,49 +391,49 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -87: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 61653) + msg.b().s() + StringDecoder.DecodeWithExpiry("", 57522));
-                msg.b().d(100000);
-                this.ReadResourceData(msg.b(), true);
-                msg.b().e();
-                sbyte[] data = new sbyte[msg.b().s()];
-                msg.b().r(ref data);
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 61653) + msg.GetPacket().Available() + StringDecoder.DecodeWithExpiry("", 57522));
+                msg.GetPacket().Mark(100000);
+                this.ReadResourceData(msg.GetPacket(), true);
+                msg.GetPacket().Reset();
+                sbyte[] data = new sbyte[msg.GetPacket().Available()];
+                msg.GetPacket().ReadAvailable(ref data);
                 sbyte[] version = new sbyte[] { WorldScene.gy };
-                StringUtil.a(StringDecoder.DecodeWithExpiry("", 58894), version);
-                NetworkState.pf = false;
+                StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 58894), version);
+                NetworkState.isResourceDataPending = false;
                 if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) {
-                    Logger.h(WorldScene.hc + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hd + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.he + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hf);
+                    Logger.Log(WorldScene.hc + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hd + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.he + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hf);
                     WorldScene.ac().aa();
                     WorldScene.ac().y();
                     WorldScene.ac().z();
                     WorldScene.ac().ab();
-                    Network.a().ci();
+                    Network.GetInstance().NotifyDataLoaded();
                     return;
                 }
                 break;
             }
             case -86: {
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58932) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58932) + action);
                 if (action == 0) {
-                    int charId = msg.b().i();
+                    int charId = msg.GetPacket().ReadInt();
                     WorldScene.ac().ek(charId);
                 }
                 if (action == 1) {
-                    int charId = msg.b().i();
+                    int charId = msg.GetPacket().ReadInt();
                     PlayerCharacter partner = WorldScene.FindCharacterById(charId);
                     if (partner == null) {
                         return;
                     }
                     UiManager.bny.bf(partner);
                     UiManager.bny.at();
-                    Network.a().q(charId);
+                    Network.GetInstance().q(charId);
                 }
                 if (action == 2) {
-                    sbyte itemIndex = msg.b().c();
+                    sbyte itemIndex = msg.GetPacket().ReadByte();
                     for (int i = 0; i < UiManager.bny.MyGoodsList.c(); i++) {
-                        ItemSlot item = (ItemSlot)UiManager.bny.MyGoodsList.d(i);
+                        ItemSlot item = (ItemSlot)UiManager.bny.MyGoodsList.Get(i);
                         if (item.indexUI == itemIndex) {
-                            UiManager.bny.MyGoodsList.i(item);
+                            UiManager.bny.MyGoodsList.Remove(item);
                             break;
                         }
                     }
@@ -443,23 +443,23 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (UiManager.bnz != null) {
                         UiManager.bnz.isFriendLock = true;
                     }
-                    UiManager.bny.vFriendGD.j();
+                    UiManager.bny.vFriendGD.Clear();
                     if (UiManager.bnz != null) {
-                        UiManager.bnz.vFriendGD.j();
+                        UiManager.bnz.vFriendGD.Clear();
                     }
-                    int money = msg.b().i();
-                    sbyte count = msg.b().c();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 59049) + count);
+                    int money = msg.GetPacket().ReadInt();
+                    sbyte count = msg.GetPacket().ReadByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 59049) + count);
                     for (int i = 0; i < count; i++) {
                         ItemSlot item = new ItemSlot();
-                        item.template = ItemTable.b(msg.b().g());
-                        item.quantity = msg.b().c();
-                        int optionCount = msg.b().f();
+                        item.template = ItemTable.b(msg.GetPacket().ReadShort());
+                        item.quantity = msg.GetPacket().ReadByte();
+                        int optionCount = msg.GetPacket().ReadUnsignedByte();
                         if (optionCount != 0) {
                             item.itemOption = new ItemOption[optionCount];
                             for (int j = 0; j < item.itemOption.Length; j++) {
-                                int optionId = msg.b().f();
-                                int param = msg.b().h();
+                                int optionId = msg.GetPacket().ReadUnsignedByte();
+                                int param = msg.GetPacket().ReadUnsignedShort();
                                 if (optionId != -1) {
                                     item.itemOption[j] = new ItemOption(optionId, param);
                                     item.compare = UiManager.bny.dw(item);
@@ -467,9 +467,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                             }
                         }
                         if (UiManager.bnz != null) {
-                            UiManager.bnz.vFriendGD.a(item);
+                            UiManager.bnz.vFriendGD.Add(item);
                         } else {
-                            UiManager.bny.vFriendGD.a(item);
+                            UiManager.bny.vFriendGD.Add(item);
                         }
                     }
                     if (UiManager.bnz != null) {
@@ -491,16 +491,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -85: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 60888));
-                sbyte action = msg.b().c();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 60888));
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
-                    int length = msg.b().h();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 61101) + length);
+                    int length = msg.GetPacket().ReadUnsignedShort();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 61101) + length);
                     sbyte[] data = new sbyte[length];
-                    msg.b().x(ref data, 0, length);
-                    WorldScene.ko = ByteBlock.g(data, 0, length);
+                    msg.GetPacket().ReadBytes(ref data, 0, length);
+                    WorldScene.ko = ByteBlock.CreateImage(data, 0, length);
                     WorldScene.ac().keyInput = StringDecoder.DecodeWithExpiry("", 60995);
-                    WorldScene.ac().strCapcha = msg.b().o();
+                    WorldScene.ac().strCapcha = msg.GetPacket().ReadString();
                     WorldScene.ac().keyCapcha = new int[WorldScene.ac().strCapcha.Length];
                     WorldScene.ac().mobCapcha = new Mob();
                     WorldScene.ac().right = null;
@@ -515,44 +515,44 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -112: {
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
-                    sbyte index = msg.b().c();
+                    sbyte index = msg.GetPacket().ReadByte();
                     WorldScene.GetMobByIndex(index).d();
                 }
                 if (action == 1) {
-                    sbyte index = msg.b().c();
-                    WorldScene.GetMobByIndex(index).c(msg.b().g());
+                    sbyte index = msg.GetPacket().ReadByte();
+                    WorldScene.GetMobByIndex(index).c(msg.GetPacket().ReadShort());
                 }
                 break;
             }
             case -84: {
-                int index = msg.b().f();
+                int index = msg.GetPacket().ReadUnsignedByte();
                 Mob mob = null;
                 try {
-                    mob = (Mob)WorldScene.MobList.d(index);
+                    mob = (Mob)WorldScene.MobList.Get(index);
                 } catch (Exception) {
                 }
                 if (mob != null) {
-                    mob.maxHp = msg.b().i();
+                    mob.maxHp = msg.GetPacket().ReadInt();
                 }
                 break;
             }
             case -83: {
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
-                    int mapId = msg.b().g();
-                    int bgId = msg.b().g();
-                    int zoneId = msg.b().f();
-                    int charId = msg.b().i();
-                    msg.b().o();
-                    int x = msg.b().g();
-                    int y = msg.b().g();
-                    sbyte isNamek = msg.b().c();
+                    int mapId = msg.GetPacket().ReadShort();
+                    int bgId = msg.GetPacket().ReadShort();
+                    int zoneId = msg.GetPacket().ReadUnsignedByte();
+                    int charId = msg.GetPacket().ReadInt();
+                    msg.GetPacket().ReadString();
+                    int x = msg.GetPacket().ReadShort();
+                    int y = msg.GetPacket().ReadShort();
+                    sbyte isNamek = msg.GetPacket().ReadByte();
                     WorldScene.ac().isRongNamek = isNamek == 1;
                     WorldScene.ac().xR = x;
                     WorldScene.ac().yR = y;
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 59123) + x + StringDecoder.DecodeWithExpiry("", 58003) + y + StringDecoder.DecodeWithExpiry("", 61632));
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 59123) + x + StringDecoder.DecodeWithExpiry("", 58003) + y + StringDecoder.DecodeWithExpiry("", 61632));
                     if (PlayerCharacter.k().charID == charId) {
                         UiManager.bny.CloseAndReset();
                         WorldScene.ac().bi(true);
@@ -566,8 +566,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     WorldScene.ac().zoneRID = zoneId;
                 }
                 if (action == 1) {
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 60105) + WorldScene.ac().mapRID + StringDecoder.DecodeWithExpiry("", 58568) + WorldScene.ac().zoneRID);
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 58199) + GameConfig.ba + StringDecoder.DecodeWithExpiry("", 57741) + GameConfig.bc);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60105) + WorldScene.ac().mapRID + StringDecoder.DecodeWithExpiry("", 58568) + WorldScene.ac().zoneRID);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 58199) + GameConfig.ba + StringDecoder.DecodeWithExpiry("", 57741) + GameConfig.bc);
                     if (GameConfig.ba == WorldScene.ac().mapRID && GameConfig.bc == WorldScene.ac().zoneRID) {
                         WorldScene.ac().bj();
                     } else {
@@ -580,44 +580,44 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -82: {
-                sbyte groupCount = msg.b().c();
+                sbyte groupCount = msg.GetPacket().ReadByte();
                 GameConfig.cm = new int[groupCount][][];
                 GameConfig.cl = new int[groupCount][];
                 for (int i = 0; i < groupCount; i++) {
-                    sbyte count = msg.b().c();
+                    sbyte count = msg.GetPacket().ReadByte();
                     GameConfig.cl[i] = new int[count];
                     GameConfig.cm[i] = new int[count][];
                     for (int j = 0; j < count; j++) {
-                        GameConfig.cl[i][j] = msg.b().i();
-                        sbyte valueCount = msg.b().c();
+                        GameConfig.cl[i][j] = msg.GetPacket().ReadInt();
+                        sbyte valueCount = msg.GetPacket().ReadByte();
                         GameConfig.cm[i][j] = new int[valueCount];
                         for (int k = 0; k < valueCount; k++) {
-                            GameConfig.cm[i][j][k] = msg.b().c();
+                            GameConfig.cm[i][j][k] = msg.GetPacket().ReadByte();
                         }
                     }
                 }
                 break;
             }
             case -81: {
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
-                    string info = msg.b().o();
-                    string topInfo = msg.b().o();
+                    string info = msg.GetPacket().ReadString();
+                    string topInfo = msg.GetPacket().ReadString();
                     UiManager.bny.ae();
                     UiManager.bny.combineInfo = ColorCodes.aei.q(info, PanelWindow.bge);
                     UiManager.bny.combineTopInfo = ColorCodes.af.q(topInfo, PanelWindow.bge);
                     UiManager.bny.at();
                 }
                 if (action == 1) {
-                    UiManager.bny.vItemCombine.j();
-                    sbyte count = msg.b().c();
+                    UiManager.bny.vItemCombine.Clear();
+                    sbyte count = msg.GetPacket().ReadByte();
                     for (int i = 0; i < count; i++) {
-                        sbyte indexUI = msg.b().c();
+                        sbyte indexUI = msg.GetPacket().ReadByte();
                         for (int j = 0; j < PlayerCharacter.k().arrItemBag.Length; j++) {
                             ItemSlot item = PlayerCharacter.k().arrItemBag[j];
                             if (item != null && item.indexUI == indexUI) {
                                 item.isSelect = true;
-                                UiManager.bny.vItemCombine.a(item);
+                                UiManager.bny.vItemCombine.Add(item);
                             }
                         }
                     }
@@ -628,7 +628,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action > 1) {
                     int npcTemplateId = 21;
                     for (int i = 0; i < WorldScene.NpcList.c(); i++) {
-                        Npc npc = (Npc)WorldScene.NpcList.d(i);
+                        Npc npc = (Npc)WorldScene.NpcList.Get(i);
                         if (npc.template.npcTemplateId == npcTemplateId) {
                             UiManager.bny.xS = npc.ScreenX - WorldScene.CameraX;
                             UiManager.bny.yS = npc.ScreenY - WorldScene.CameraY;
@@ -646,20 +646,20 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.gf(0);
                 }
                 if (action == 4) {
-                    short iconId = msg.b().g();
+                    short iconId = msg.GetPacket().ReadShort();
                     UiManager.bny.iconID3 = iconId;
                     UiManager.bny.combineSuccess = 0;
                     UiManager.bny.gf(1);
                 }
                 if (action == 5) {
-                    short iconId = msg.b().g();
+                    short iconId = msg.GetPacket().ReadShort();
                     UiManager.bny.iconID3 = iconId;
                     UiManager.bny.combineSuccess = 0;
                     UiManager.bny.gf(2);
                 }
                 if (action == 6) {
-                    short firstIcon = msg.b().g();
-                    short thirdIcon = msg.b().g();
+                    short firstIcon = msg.GetPacket().ReadShort();
+                    short thirdIcon = msg.GetPacket().ReadShort();
                     UiManager.bny.combineSuccess = 0;
                     UiManager.bny.gf(3);
                     UiManager.bny.iconID1 = firstIcon;
@@ -668,48 +668,48 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -80: {
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 MenuUI.f();
                 if (action == 0) {
-                    UiManager.bny.vFriend.j();
-                    int count = msg.b().f();
+                    UiManager.bny.vFriend.Clear();
+                    int count = msg.GetPacket().ReadUnsignedByte();
                     for (int i = 0; i < count; i++) {
                         PlayerCharacter friendChar = new PlayerCharacter();
-                        friendChar.charID = msg.b().i();
-                        friendChar.head = msg.b().g();
-                        friendChar.body = msg.b().g();
-                        friendChar.LegId = msg.b().g();
-                        friendChar.BagId = msg.b().f();
-                        friendChar.cName = msg.b().o();
-                        bool online = msg.b().l();
-                        fb friend = new fb(AppSettings.Text229 + StringDecoder.DecodeWithExpiry("", 57606) + msg.b().o());
+                        friendChar.charID = msg.GetPacket().ReadInt();
+                        friendChar.head = msg.GetPacket().ReadShort();
+                        friendChar.body = msg.GetPacket().ReadShort();
+                        friendChar.LegId = msg.GetPacket().ReadShort();
+                        friendChar.BagId = msg.GetPacket().ReadUnsignedByte();
+                        friendChar.cName = msg.GetPacket().ReadString();
+                        bool online = msg.GetPacket().ReadBoolean();
+                        fb friend = new fb(AppSettings.Text229 + StringDecoder.DecodeWithExpiry("", 57606) + msg.GetPacket().ReadString());
                         friend.charInfo = friendChar;
                         friend.isOnline = online;
-                        UiManager.bny.vFriend.a(friend);
+                        UiManager.bny.vFriend.Add(friend);
                     }
                     UiManager.bny.u();
                     UiManager.bny.at();
                 }
                 if (action == 3) {
                     EffectList friends = UiManager.bny.vFriend;
-                    int charId = msg.b().i();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 61832) + charId);
+                    int charId = msg.GetPacket().ReadInt();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 61832) + charId);
                     for (int i = 0; i < friends.c(); i++) {
-                        fb friend = (fb)friends.d(i);
+                        fb friend = (fb)friends.Get(i);
                         if (friend.charInfo != null && friend.charInfo.charID == charId) {
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 58224) + friend.isOnline);
-                            friend.isOnline = msg.b().l();
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 58224) + friend.isOnline);
+                            friend.isOnline = msg.GetPacket().ReadBoolean();
                             break;
                         }
                     }
                 }
                 if (action == 2) {
                     EffectList friends = UiManager.bny.vFriend;
-                    int charId = msg.b().i();
+                    int charId = msg.GetPacket().ReadInt();
                     for (int i = 0; i < friends.c(); i++) {
-                        fb friend = (fb)friends.d(i);
+                        fb friend = (fb)friends.Get(i);
                         if (friend.charInfo != null && friend.charInfo.charID == charId) {
-                            friends.i(friend);
+                            friends.Remove(friend);
                             break;
                         }
                     }
@@ -721,24 +721,24 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -99: {
                 MenuUI.f();
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
-                    UiManager.bny.vEnemy.j();
-                    int count = msg.b().f();
+                    UiManager.bny.vEnemy.Clear();
+                    int count = msg.GetPacket().ReadUnsignedByte();
                     for (int i = 0; i < count; i++) {
                         PlayerCharacter enemyChar = new PlayerCharacter();
-                        enemyChar.charID = msg.b().i();
-                        enemyChar.head = msg.b().g();
-                        enemyChar.body = msg.b().g();
-                        enemyChar.LegId = msg.b().g();
-                        enemyChar.BagId = msg.b().g();
-                        enemyChar.cName = msg.b().o();
-                        fb enemy = new fb(msg.b().o());
-                        bool online = msg.b().l();
+                        enemyChar.charID = msg.GetPacket().ReadInt();
+                        enemyChar.head = msg.GetPacket().ReadShort();
+                        enemyChar.body = msg.GetPacket().ReadShort();
+                        enemyChar.LegId = msg.GetPacket().ReadShort();
+                        enemyChar.BagId = msg.GetPacket().ReadShort();
+                        enemyChar.cName = msg.GetPacket().ReadString();
+                        fb enemy = new fb(msg.GetPacket().ReadString());
+                        bool online = msg.GetPacket().ReadBoolean();
                         enemy.charInfo = enemyChar;
                         enemy.isOnline = online;
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 60892) + online);
-                        UiManager.bny.vEnemy.a(enemy);
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 60892) + online);
+                        UiManager.bny.vEnemy.Add(enemy);
                     }
                     UiManager.bny.v();
                     UiManager.bny.at();
@@ -747,53 +747,53 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -79: {
                 MenuUI.f();
-                msg.b().i();
+                msg.GetPacket().ReadInt();
                 PlayerCharacter shown = UiManager.bny.charMenu;
                 if (shown == null) {
                     return;
                 }
-                shown.cPower = msg.b().j();
-                shown.currStrLevel = msg.b().o();
+                shown.cPower = msg.GetPacket().ReadLong();
+                shown.currStrLevel = msg.GetPacket().ReadString();
                 break;
             }
             case -93: {
-                short count = msg.b().g();
+                short count = msg.GetPacket().ReadShort();
                 bs.aiz = new sbyte[count];
                 for (int i = 0; i < count; i++) {
-                    bs.aiz[i] = msg.b().c();
+                    bs.aiz[i] = msg.GetPacket().ReadByte();
                 }
                 break;
             }
             case -77: {
-                short count = msg.b().g();
+                short count = msg.GetPacket().ReadShort();
                 dt.anj = new sbyte[count];
                 dt.anl = count;
                 dt.ang = new ds[count];
                 for (int i = 0; i < count; i++) {
-                    dt.anj[i] = msg.b().c();
+                    dt.anj[i] = msg.GetPacket().ReadByte();
                 }
                 break;
             }
             case -76: {
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
-                    sbyte count = msg.b().c();
+                    sbyte count = msg.GetPacket().ReadByte();
                     if (count <= 0) {
                         return;
                     }
                     PlayerCharacter.k().arrArchive = new bp[count];
                     for (int i = 0; i < count; i++) {
                         PlayerCharacter.k().arrArchive[i] = new bp();
-                        PlayerCharacter.k().arrArchive[i].info1 = (i + 1) + StringDecoder.DecodeWithExpiry("", 58285) + msg.b().o();
-                        PlayerCharacter.k().arrArchive[i].info2 = msg.b().o();
-                        PlayerCharacter.k().arrArchive[i].money = msg.b().g();
-                        PlayerCharacter.k().arrArchive[i].isFinish = msg.b().l();
-                        PlayerCharacter.k().arrArchive[i].isRecieve = msg.b().l();
+                        PlayerCharacter.k().arrArchive[i].info1 = (i + 1) + StringDecoder.DecodeWithExpiry("", 58285) + msg.GetPacket().ReadString();
+                        PlayerCharacter.k().arrArchive[i].info2 = msg.GetPacket().ReadString();
+                        PlayerCharacter.k().arrArchive[i].money = msg.GetPacket().ReadShort();
+                        PlayerCharacter.k().arrArchive[i].isFinish = msg.GetPacket().ReadBoolean();
+                        PlayerCharacter.k().arrArchive[i].isRecieve = msg.GetPacket().ReadBoolean();
                     }
                     UiManager.bny.k();
                     UiManager.bny.at();
                 } else if (action == 1) {
-                    int index = msg.b().f();
+                    int index = msg.GetPacket().ReadUnsignedByte();
                     if (PlayerCharacter.k().arrArchive[index] != null) {
                         PlayerCharacter.k().arrArchive[index].isRecieve = true;
                     }
@@ -805,27 +805,27 @@ public partial class CharacterPacketHandler : IFlagSink {
                     return;
                 }
                 if (!UiManager.bj()) {
-                    Network.a().dy(3, null);
+                    Network.GetInstance().ResourceUpdate(3, null);
                     dt.a();
                     fw.vd = null;
-                    if (StringUtil.c(StringDecoder.DecodeWithExpiry("", 61420)) != null || StringUtil.c(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc) != null) {
+                    if (StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 61420)) != null || StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc) != null) {
                         NetworkState.oz = true;
                     }
                     UiManager.boa = new NetworkState();
                     UiManager.boa.fa();
                     return;
                 }
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 60968) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 60968) + action);
                 if (action == 0) {
-                    int version = msg.b().i();
-                    string saved = StringUtil.c(StringDecoder.DecodeWithExpiry("", 58563));
+                    int version = msg.GetPacket().ReadInt();
+                    string saved = StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 58563));
                     int savedVersion = saved == null || saved == string.Empty ? -1 : int.Parse(saved);
                     if (savedVersion == -1 || savedVersion != version) {
                         fu.up = false;
                         UiManager.fi.o();
                     } else {
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 61659));
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 61659));
                         dt.a();
                         fw.vd = null;
                         fu.up = true;
@@ -836,9 +836,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 1) {
                     fu.ug = AppSettings.Text85;
-                    short total = msg.b().g();
+                    short total = msg.GetPacket().ReadShort();
                     fu.uh = total;
-                    Network.a().dy(2, null);
+                    Network.GetInstance().ResourceUpdate(2, null);
                 }
                 if (action == 2) {
                     try {
@@ -846,15 +846,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.aw();
                         fu.uj++;
                         fu.uf = fu.uj * 100 / fu.uh;
-                        string path = msg.b().o();
-                        string[] parts = Logger.y(path, StringDecoder.DecodeWithExpiry("", 58604), 0);
+                        string path = msg.GetPacket().ReadString();
+                        string[] parts = Logger.Split(path, StringDecoder.DecodeWithExpiry("", 58604), 0);
                         string baseName = parts[parts.Length - 1];
                         string fileName = StringDecoder.DecodeWithExpiry("", 57641) + Canvas.afd + baseName;
-                        int length = msg.b().i();
+                        int length = msg.GetPacket().ReadInt();
                         sbyte[] data = new sbyte[length];
-                        msg.b().x(ref data, 0, length);
+                        msg.GetPacket().ReadBytes(ref data, 0, length);
                         if (baseName.IndexOf('/') < 0 && baseName.IndexOf('\\') < 0 && baseName != "..") {
-                            StringUtil.a(fileName, data);
+                            StringUtil.SaveBytes(fileName, data);
                         }
                     } catch (Exception) {
                         UiManager.bc(AppSettings.Text87, 8885, null);
@@ -862,10 +862,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 3) {
                     IsAutoSync = false;
-                    int version = msg.b().i();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 61671) + version);
-                    StringUtil.e(StringDecoder.DecodeWithExpiry("", 58563), version + string.Empty);
-                    Network.a().dy(3, null);
+                    int version = msg.GetPacket().ReadInt();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 61671) + version);
+                    StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58563), version + string.Empty);
+                    Network.GetInstance().ResourceUpdate(3, null);
                     UiManager.aw();
                     fw.vd = null;
                     dt.a();
@@ -880,29 +880,29 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -43: {
-                sbyte type = msg.b().c();
-                sbyte first = msg.b().c();
-                sbyte second = msg.b().c();
-                string text = msg.b().o();
+                sbyte type = msg.GetPacket().ReadByte();
+                sbyte first = msg.GetPacket().ReadByte();
+                sbyte second = msg.GetPacket().ReadByte();
+                string text = msg.GetPacket().ReadString();
                 UiManager.bny.gd(type, text, first, second);
                 break;
             }
             case -59: {
-                sbyte type = msg.b().c();
-                WorldScene.ac().ej(msg.b().i(), msg.b().i(), msg.b().o(), type);
+                sbyte type = msg.GetPacket().ReadByte();
+                WorldScene.ac().ej(msg.GetPacket().ReadInt(), msg.GetPacket().ReadInt(), msg.GetPacket().ReadString(), type);
                 break;
             }
             case -62: {
-                int id = msg.b().f();
-                sbyte count = msg.b().c();
+                int id = msg.GetPacket().ReadUnsignedByte();
+                sbyte count = msg.GetPacket().ReadByte();
                 if (count > 0) {
                     ap part = ap.b((sbyte)id);
                     if (part != null) {
                         part.idImage = new short[count];
                         for (int i = 0; i < count; i++) {
-                            part.idImage[i] = msg.b().g();
+                            part.idImage[i] = msg.GetPacket().ReadShort();
                             if (part.idImage[i] > 0) {
-                                dt.anh.a(part.idImage[i] + string.Empty);
+                                dt.anh.Add(part.idImage[i] + string.Empty);
                             }
                         }
                     }
@@ -910,10 +910,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -65: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58903));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58903));
                 MenuUI.f();
-                int charId = msg.b().i();
-                sbyte type = msg.b().c();
+                int charId = msg.GetPacket().ReadInt();
+                sbyte type = msg.GetPacket().ReadByte();
                 if (type != 0) {
                     if (PlayerCharacter.k().charID == charId) {
                         IsReady = true;
@@ -945,8 +945,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -64: {
-                int charId = msg.b().i();
-                int bagId = msg.b().f();
+                int charId = msg.GetPacket().ReadInt();
+                int bagId = msg.GetPacket().ReadUnsignedByte();
                 if (charId == PlayerCharacter.k().charID) {
                     PlayerCharacter.k().BagId = bagId;
                 } else if (WorldScene.FindCharacterById(charId) != null) {
@@ -955,25 +955,25 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -63: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58971));
-                int id = msg.b().f();
-                sbyte count = msg.b().c();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58971));
+                int id = msg.GetPacket().ReadUnsignedByte();
+                sbyte count = msg.GetPacket().ReadByte();
                 ap part = new ap();
                 part.ID = id;
                 if (count > 0) {
                     part.idImage = new short[count];
                     for (int i = 0; i < count; i++) {
-                        part.idImage[i] = msg.b().g();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 61997) + id + StringDecoder.DecodeWithExpiry("", 62843) + part.idImage[i]);
+                        part.idImage[i] = msg.GetPacket().ReadShort();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 61997) + id + StringDecoder.DecodeWithExpiry("", 62843) + part.idImage[i]);
                     }
-                    ap.agj.e(id + string.Empty, part);
+                    ap.agj.Put(id + string.Empty, part);
                 }
                 break;
             }
             case -57: {
-                string text = msg.b().o();
-                int first = msg.b().i();
-                int second = msg.b().i();
+                string text = msg.GetPacket().ReadString();
+                int first = msg.GetPacket().ReadInt();
+                int second = msg.GetPacket().ReadInt();
                 WorldScene.ac().al(text, first, second);
                 break;
             }
@@ -986,18 +986,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -53: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 57759));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 57759));
                 MenuUI.f();
-                int clanId = msg.b().i();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 59703) + clanId);
+                int clanId = msg.GetPacket().ReadInt();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 59703) + clanId);
                 if (clanId == -1) {
                     PlayerCharacter.k().clan = null;
-                    ar.agl.j();
+                    ar.agl.Clear();
                     if (UiManager.bny.member != null) {
-                        UiManager.bny.member.j();
+                        UiManager.bny.member.Clear();
                     }
                     if (UiManager.bny.myMember != null) {
-                        UiManager.bny.myMember.j();
+                        UiManager.bny.myMember.Clear();
                     }
                     if (UiManager.bnw == WorldScene.ac()) {
                         UiManager.bny.bw();
@@ -1009,34 +1009,34 @@ public partial class CharacterPacketHandler : IFlagSink {
                     PlayerCharacter.k().clan = new ao();
                 }
                 PlayerCharacter.k().clan.ID = clanId;
-                PlayerCharacter.k().clan.name = msg.b().o();
-                PlayerCharacter.k().clan.slogan = msg.b().o();
-                PlayerCharacter.k().clan.imgID = msg.b().f();
-                PlayerCharacter.k().clan.powerPoint = msg.b().o();
-                PlayerCharacter.k().clan.leaderName = msg.b().o();
-                PlayerCharacter.k().clan.currMember = msg.b().f();
-                PlayerCharacter.k().clan.maxMember = msg.b().f();
-                PlayerCharacter.k().role = msg.b().c();
-                PlayerCharacter.k().clan.clanPoint = msg.b().i();
-                PlayerCharacter.k().clan.level = msg.b().c();
+                PlayerCharacter.k().clan.name = msg.GetPacket().ReadString();
+                PlayerCharacter.k().clan.slogan = msg.GetPacket().ReadString();
+                PlayerCharacter.k().clan.imgID = msg.GetPacket().ReadUnsignedByte();
+                PlayerCharacter.k().clan.powerPoint = msg.GetPacket().ReadString();
+                PlayerCharacter.k().clan.leaderName = msg.GetPacket().ReadString();
+                PlayerCharacter.k().clan.currMember = msg.GetPacket().ReadUnsignedByte();
+                PlayerCharacter.k().clan.maxMember = msg.GetPacket().ReadUnsignedByte();
+                PlayerCharacter.k().role = msg.GetPacket().ReadByte();
+                PlayerCharacter.k().clan.clanPoint = msg.GetPacket().ReadInt();
+                PlayerCharacter.k().clan.level = msg.GetPacket().ReadByte();
                 UiManager.bny.myMember = new EffectList();
                 for (int i = 0; i < PlayerCharacter.k().clan.currMember; i++) {
                     at member = new at();
-                    member.ID = msg.b().i();
-                    member.head = msg.b().g();
-                    member.leg = msg.b().g();
-                    member.body = msg.b().g();
-                    member.name = msg.b().o();
-                    member.role = msg.b().c();
-                    member.powerPoint = msg.b().o();
-                    member.donate = msg.b().i();
-                    member.receive_donate = msg.b().i();
-                    member.clanPoint = msg.b().i();
-                    member.curClanPoint = msg.b().i();
-                    member.joinTime = Format.h(msg.b().i());
-                    UiManager.bny.myMember.a(member);
+                    member.ID = msg.GetPacket().ReadInt();
+                    member.head = msg.GetPacket().ReadShort();
+                    member.leg = msg.GetPacket().ReadShort();
+                    member.body = msg.GetPacket().ReadShort();
+                    member.name = msg.GetPacket().ReadString();
+                    member.role = msg.GetPacket().ReadByte();
+                    member.powerPoint = msg.GetPacket().ReadString();
+                    member.donate = msg.GetPacket().ReadInt();
+                    member.receive_donate = msg.GetPacket().ReadInt();
+                    member.clanPoint = msg.GetPacket().ReadInt();
+                    member.curClanPoint = msg.GetPacket().ReadInt();
+                    member.joinTime = Format.FormatDateTime(msg.GetPacket().ReadInt());
+                    UiManager.bny.myMember.Add(member);
                 }
-                int messageCount = msg.b().f();
+                int messageCount = msg.GetPacket().ReadUnsignedByte();
                 for (int i = 0; i < messageCount; i++) {
                     this.ReadChatEntry(msg, -1);
                 }
@@ -1046,52 +1046,52 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -52: {
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
                     at member = new at();
-                    member.ID = msg.b().i();
-                    member.head = msg.b().g();
-                    member.leg = msg.b().g();
-                    member.body = msg.b().g();
-                    member.name = msg.b().o();
-                    member.role = msg.b().c();
-                    member.powerPoint = msg.b().o();
-                    member.donate = msg.b().i();
-                    member.receive_donate = msg.b().i();
-                    member.clanPoint = msg.b().i();
-                    member.joinTime = Format.h(msg.b().i());
+                    member.ID = msg.GetPacket().ReadInt();
+                    member.head = msg.GetPacket().ReadShort();
+                    member.leg = msg.GetPacket().ReadShort();
+                    member.body = msg.GetPacket().ReadShort();
+                    member.name = msg.GetPacket().ReadString();
+                    member.role = msg.GetPacket().ReadByte();
+                    member.powerPoint = msg.GetPacket().ReadString();
+                    member.donate = msg.GetPacket().ReadInt();
+                    member.receive_donate = msg.GetPacket().ReadInt();
+                    member.clanPoint = msg.GetPacket().ReadInt();
+                    member.joinTime = Format.FormatDateTime(msg.GetPacket().ReadInt());
                     if (UiManager.bny.myMember == null) {
                         UiManager.bny.myMember = new EffectList();
                     }
-                    UiManager.bny.myMember.a(member);
+                    UiManager.bny.myMember.Add(member);
                     UiManager.bny.bv();
                 }
                 if (action == 1) {
-                    UiManager.bny.myMember.h(msg.b().c());
+                    UiManager.bny.myMember.RemoveAt(msg.GetPacket().ReadByte());
                     UiManager.bny.currentListLength--;
                     UiManager.bny.bv();
                 }
                 if (action == 2) {
                     at updated = new at();
-                    updated.ID = msg.b().i();
-                    updated.head = msg.b().g();
-                    updated.leg = msg.b().g();
-                    updated.body = msg.b().g();
-                    updated.name = msg.b().o();
-                    updated.role = msg.b().c();
-                    updated.powerPoint = msg.b().o();
-                    updated.donate = msg.b().i();
-                    updated.receive_donate = msg.b().i();
-                    updated.clanPoint = msg.b().i();
-                    updated.joinTime = Format.h(msg.b().i());
+                    updated.ID = msg.GetPacket().ReadInt();
+                    updated.head = msg.GetPacket().ReadShort();
+                    updated.leg = msg.GetPacket().ReadShort();
+                    updated.body = msg.GetPacket().ReadShort();
+                    updated.name = msg.GetPacket().ReadString();
+                    updated.role = msg.GetPacket().ReadByte();
+                    updated.powerPoint = msg.GetPacket().ReadString();
+                    updated.donate = msg.GetPacket().ReadInt();
+                    updated.receive_donate = msg.GetPacket().ReadInt();
+                    updated.clanPoint = msg.GetPacket().ReadInt();
+                    updated.joinTime = Format.FormatDateTime(msg.GetPacket().ReadInt());
                     for (int i = 0; i < UiManager.bny.myMember.c(); i++) {
-                        at old = (at)UiManager.bny.myMember.d(i);
+                        at old = (at)UiManager.bny.myMember.Get(i);
                         if (old.ID == updated.ID) {
                             if (PlayerCharacter.k().charID == updated.ID) {
                                 PlayerCharacter.k().role = updated.role;
                             }
-                            UiManager.bny.myMember.i(old);
-                            UiManager.bny.myMember.k(updated, i);
+                            UiManager.bny.myMember.Remove(old);
+                            UiManager.bny.myMember.Insert(updated, i);
                             return;
                         }
                     }
@@ -1101,21 +1101,21 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -50: {
                 MenuUI.f();
                 UiManager.bny.member = new EffectList();
-                sbyte count = msg.b().c();
+                sbyte count = msg.GetPacket().ReadByte();
                 for (int i = 0; i < count; i++) {
                     at member = new at();
-                    member.ID = msg.b().i();
-                    member.head = msg.b().g();
-                    member.leg = msg.b().g();
-                    member.body = msg.b().g();
-                    member.name = msg.b().o();
-                    member.role = msg.b().c();
-                    member.powerPoint = msg.b().o();
-                    member.donate = msg.b().i();
-                    member.receive_donate = msg.b().i();
-                    member.clanPoint = msg.b().i();
-                    member.joinTime = Format.h(msg.b().i());
-                    UiManager.bny.member.a(member);
+                    member.ID = msg.GetPacket().ReadInt();
+                    member.head = msg.GetPacket().ReadShort();
+                    member.leg = msg.GetPacket().ReadShort();
+                    member.body = msg.GetPacket().ReadShort();
+                    member.name = msg.GetPacket().ReadString();
+                    member.role = msg.GetPacket().ReadByte();
+                    member.powerPoint = msg.GetPacket().ReadString();
+                    member.donate = msg.GetPacket().ReadInt();
+                    member.receive_donate = msg.GetPacket().ReadInt();
+                    member.clanPoint = msg.GetPacket().ReadInt();
+                    member.joinTime = Format.FormatDateTime(msg.GetPacket().ReadInt());
+                    UiManager.bny.member.Add(member);
                 }
                 UiManager.bny.isViewMember = true;
                 UiManager.bny.isSearchClan = false;
@@ -1128,25 +1128,25 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -47: {
                 MenuUI.f();
-                sbyte count = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 63664) + count);
+                sbyte count = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 63664) + count);
                 if (count == 0) {
                     UiManager.bny.clanReport = AppSettings.Text257;
                     UiManager.bny.clans = null;
                 } else {
                     UiManager.bny.clans = new ao[count];
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 57818) + UiManager.bny.clans.Length);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 57818) + UiManager.bny.clans.Length);
                     for (int i = 0; i < UiManager.bny.clans.Length; i++) {
                         UiManager.bny.clans[i] = new ao();
-                        UiManager.bny.clans[i].ID = msg.b().i();
-                        UiManager.bny.clans[i].name = msg.b().o();
-                        UiManager.bny.clans[i].slogan = msg.b().o();
-                        UiManager.bny.clans[i].imgID = msg.b().f();
-                        UiManager.bny.clans[i].powerPoint = msg.b().o();
-                        UiManager.bny.clans[i].leaderName = msg.b().o();
-                        UiManager.bny.clans[i].currMember = msg.b().f();
-                        UiManager.bny.clans[i].maxMember = msg.b().f();
-                        UiManager.bny.clans[i].date = msg.b().i();
+                        UiManager.bny.clans[i].ID = msg.GetPacket().ReadInt();
+                        UiManager.bny.clans[i].name = msg.GetPacket().ReadString();
+                        UiManager.bny.clans[i].slogan = msg.GetPacket().ReadString();
+                        UiManager.bny.clans[i].imgID = msg.GetPacket().ReadUnsignedByte();
+                        UiManager.bny.clans[i].powerPoint = msg.GetPacket().ReadString();
+                        UiManager.bny.clans[i].leaderName = msg.GetPacket().ReadString();
+                        UiManager.bny.clans[i].currMember = msg.GetPacket().ReadUnsignedByte();
+                        UiManager.bny.clans[i].maxMember = msg.GetPacket().ReadUnsignedByte();
+                        UiManager.bny.clans[i].date = msg.GetPacket().ReadInt();
                     }
                 }
                 UiManager.bny.isSearchClan = true;
@@ -1159,17 +1159,17 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -46: {
                 MenuUI.f();
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 1 || action == 3) {
                     UiManager.aw();
-                    ap.agi.j();
-                    int count = msg.b().f();
+                    ap.agi.Clear();
+                    int count = msg.GetPacket().ReadUnsignedByte();
                     for (int i = 0; i < count; i++) {
                         ap part = new ap();
-                        part.ID = msg.b().f();
-                        part.name = msg.b().o();
-                        part.xu = msg.b().i();
-                        part.luong = msg.b().i();
+                        part.ID = msg.GetPacket().ReadUnsignedByte();
+                        part.name = msg.GetPacket().ReadString();
+                        part.xu = msg.GetPacket().ReadInt();
+                        part.luong = msg.GetPacket().ReadInt();
                         if (!ap.c(part.ID)) {
                             ap.a(part);
                         } else {
@@ -1183,57 +1183,57 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 4) {
-                    PlayerCharacter.k().clan.imgID = msg.b().f();
-                    PlayerCharacter.k().clan.slogan = msg.b().o();
+                    PlayerCharacter.k().clan.imgID = msg.GetPacket().ReadUnsignedByte();
+                    PlayerCharacter.k().clan.slogan = msg.GetPacket().ReadString();
                 }
                 break;
             }
             case -61: {
-                int charId = msg.b().i();
+                int charId = msg.GetPacket().ReadInt();
                 if (charId != PlayerCharacter.k().charID) {
                     if (WorldScene.FindCharacterById(charId) != null) {
-                        WorldScene.FindCharacterById(charId).clanID = msg.b().i();
+                        WorldScene.FindCharacterById(charId).clanID = msg.GetPacket().ReadInt();
                         if (WorldScene.FindCharacterById(charId).clanID == -2) {
                             WorldScene.FindCharacterById(charId).isCopy = true;
                         }
                     }
                 } else if (PlayerCharacter.k().clan != null) {
-                    PlayerCharacter.k().clan.ID = msg.b().i();
+                    PlayerCharacter.k().clan.ID = msg.GetPacket().ReadInt();
                 }
                 break;
             }
             case -42: {
-                PlayerCharacter.k().cHPGoc = msg.d();
-                PlayerCharacter.k().cMPGoc = msg.d();
-                PlayerCharacter.k().cDamGoc = msg.b().i();
-                PlayerCharacter.k().cHPFull = msg.d();
-                PlayerCharacter.k().cMPFull = msg.d();
-                PlayerCharacter.k().Hp = msg.d();
-                PlayerCharacter.k().Mp = msg.d();
-                PlayerCharacter.k().cspeed = msg.b().c();
-                PlayerCharacter.k().hpFrom1000TiemNang = msg.b().c();
-                PlayerCharacter.k().mpFrom1000TiemNang = msg.b().c();
-                PlayerCharacter.k().damFrom1000TiemNang = msg.b().c();
-                PlayerCharacter.k().cDamFull = msg.b().i();
-                PlayerCharacter.k().cDefull = msg.b().i();
-                PlayerCharacter.k().cCriticalFull = msg.b().c();
-                PlayerCharacter.k().cTiemNang = msg.b().j();
-                PlayerCharacter.k().expForOneAdd = msg.b().g();
-                PlayerCharacter.k().cDefGoc = msg.b().g();
-                PlayerCharacter.k().cCriticalGoc = msg.b().c();
+                PlayerCharacter.k().cHPGoc = msg.ReadInt();
+                PlayerCharacter.k().cMPGoc = msg.ReadInt();
+                PlayerCharacter.k().cDamGoc = msg.GetPacket().ReadInt();
+                PlayerCharacter.k().cHPFull = msg.ReadInt();
+                PlayerCharacter.k().cMPFull = msg.ReadInt();
+                PlayerCharacter.k().Hp = msg.ReadInt();
+                PlayerCharacter.k().Mp = msg.ReadInt();
+                PlayerCharacter.k().cspeed = msg.GetPacket().ReadByte();
+                PlayerCharacter.k().hpFrom1000TiemNang = msg.GetPacket().ReadByte();
+                PlayerCharacter.k().mpFrom1000TiemNang = msg.GetPacket().ReadByte();
+                PlayerCharacter.k().damFrom1000TiemNang = msg.GetPacket().ReadByte();
+                PlayerCharacter.k().cDamFull = msg.GetPacket().ReadInt();
+                PlayerCharacter.k().cDefull = msg.GetPacket().ReadInt();
+                PlayerCharacter.k().cCriticalFull = msg.GetPacket().ReadByte();
+                PlayerCharacter.k().cTiemNang = msg.GetPacket().ReadLong();
+                PlayerCharacter.k().expForOneAdd = msg.GetPacket().ReadShort();
+                PlayerCharacter.k().cDefGoc = msg.GetPacket().ReadShort();
+                PlayerCharacter.k().cCriticalGoc = msg.GetPacket().ReadByte();
                 MenuUI.f();
                 break;
             }
             case 1: {
-                bool success = msg.b().k();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 59220) + success);
+                bool success = msg.GetPacket().ReadBool();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 59220) + success);
                 if (!success) {
-                    UiManager.ax(msg.b().o());
+                    UiManager.ax(msg.GetPacket().ReadString());
                 } else {
                     UiManager.boa.isLogin2 = false;
-                    StringUtil.e(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc, string.Empty);
+                    StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc, string.Empty);
                     UiManager.aw();
-                    UiManager.boa.k();
+                    UiManager.boa.OnRegistered();
                 }
                 break;
             }
@@ -1250,7 +1250,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -107: {
-                sbyte action = msg.b().c();
+                sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
                     PlayerCharacter.k().havePet = false;
                 }
@@ -1259,30 +1259,30 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 2) {
                     MenuUI.f();
-                    PlayerCharacter.l().head = msg.b().g();
+                    PlayerCharacter.l().head = msg.GetPacket().ReadShort();
                     PlayerCharacter.l().bk();
-                    int bodyCount = msg.b().f();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
+                    int bodyCount = msg.GetPacket().ReadUnsignedByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
                     PlayerCharacter.l().arrItemBody = new ItemSlot[bodyCount];
                     for (int i = 0; i < bodyCount; i++) {
-                        short templateId = msg.b().g();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 57841) + templateId);
+                        short templateId = msg.GetPacket().ReadShort();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 57841) + templateId);
                         if (templateId != -1) {
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 63391));
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 63391));
                             PlayerCharacter.l().arrItemBody[i] = new ItemSlot();
                             PlayerCharacter.l().arrItemBody[i].template = ItemTable.b(templateId);
                             int type = PlayerCharacter.l().arrItemBody[i].template.type;
-                            PlayerCharacter.l().arrItemBody[i].quantity = msg.b().i();
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 63223));
-                            PlayerCharacter.l().arrItemBody[i].info = msg.b().o();
-                            PlayerCharacter.l().arrItemBody[i].content = msg.b().o();
-                            int optionCount = msg.b().f();
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 62923) + optionCount);
+                            PlayerCharacter.l().arrItemBody[i].quantity = msg.GetPacket().ReadInt();
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 63223));
+                            PlayerCharacter.l().arrItemBody[i].info = msg.GetPacket().ReadString();
+                            PlayerCharacter.l().arrItemBody[i].content = msg.GetPacket().ReadString();
+                            int optionCount = msg.GetPacket().ReadUnsignedByte();
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 62923) + optionCount);
                             if (optionCount != 0) {
                                 PlayerCharacter.l().arrItemBody[i].itemOption = new ItemOption[optionCount];
                                 for (int j = 0; j < PlayerCharacter.l().arrItemBody[i].itemOption.Length; j++) {
-                                    int optionId = msg.b().f();
-                                    int param = msg.b().h();
+                                    int optionId = msg.GetPacket().ReadUnsignedByte();
+                                    int param = msg.GetPacket().ReadUnsignedShort();
                                     if (optionId != -1) {
                                         PlayerCharacter.l().arrItemBody[i].itemOption[j] = new ItemOption(optionId, param);
                                     }
@@ -1295,30 +1295,30 @@ public partial class CharacterPacketHandler : IFlagSink {
                             }
                         }
                     }
-                    PlayerCharacter.l().Hp = msg.d();
-                    PlayerCharacter.l().cHPFull = msg.d();
-                    PlayerCharacter.l().Mp = msg.d();
-                    PlayerCharacter.l().cMPFull = msg.d();
-                    PlayerCharacter.l().cDamFull = msg.d();
-                    PlayerCharacter.l().cName = msg.b().o();
-                    PlayerCharacter.l().currStrLevel = msg.b().o();
-                    PlayerCharacter.l().cPower = msg.b().j();
-                    PlayerCharacter.l().cTiemNang = msg.b().j();
-                    PlayerCharacter.l().petStatus = msg.b().c();
-                    PlayerCharacter.l().cStamina = msg.b().g();
-                    PlayerCharacter.l().cMaxStamina = msg.b().g();
-                    PlayerCharacter.l().cCriticalFull = msg.b().c();
-                    PlayerCharacter.l().cDefull = msg.b().g();
-                    PlayerCharacter.l().arrPetSkill = new Skill[msg.b().c()];
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 60049) + PlayerCharacter.l().arrPetSkill);
+                    PlayerCharacter.l().Hp = msg.ReadInt();
+                    PlayerCharacter.l().cHPFull = msg.ReadInt();
+                    PlayerCharacter.l().Mp = msg.ReadInt();
+                    PlayerCharacter.l().cMPFull = msg.ReadInt();
+                    PlayerCharacter.l().cDamFull = msg.ReadInt();
+                    PlayerCharacter.l().cName = msg.GetPacket().ReadString();
+                    PlayerCharacter.l().currStrLevel = msg.GetPacket().ReadString();
+                    PlayerCharacter.l().cPower = msg.GetPacket().ReadLong();
+                    PlayerCharacter.l().cTiemNang = msg.GetPacket().ReadLong();
+                    PlayerCharacter.l().petStatus = msg.GetPacket().ReadByte();
+                    PlayerCharacter.l().cStamina = msg.GetPacket().ReadShort();
+                    PlayerCharacter.l().cMaxStamina = msg.GetPacket().ReadShort();
+                    PlayerCharacter.l().cCriticalFull = msg.GetPacket().ReadByte();
+                    PlayerCharacter.l().cDefull = msg.GetPacket().ReadShort();
+                    PlayerCharacter.l().arrPetSkill = new Skill[msg.GetPacket().ReadByte()];
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60049) + PlayerCharacter.l().arrPetSkill);
                     for (int i = 0; i < PlayerCharacter.l().arrPetSkill.Length; i++) {
-                        short skillId = msg.b().g();
+                        short skillId = msg.GetPacket().ReadShort();
                         if (skillId != -1) {
                             PlayerCharacter.l().arrPetSkill[i] = SkillDatabase.b(skillId);
                         } else {
                             PlayerCharacter.l().arrPetSkill[i] = new Skill();
                             PlayerCharacter.l().arrPetSkill[i].template = null;
-                            PlayerCharacter.l().arrPetSkill[i].moreInfo = msg.b().o();
+                            PlayerCharacter.l().arrPetSkill[i].moreInfo = msg.GetPacket().ReadString();
                         }
                     }
                     if (UiManager.bnk > 2 * PanelWindow.bge) {
@@ -1338,29 +1338,29 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -37: {
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58691) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58691) + action);
                 if (action == 0) {
-                    PlayerCharacter.k().head = msg.b().g();
+                    PlayerCharacter.k().head = msg.GetPacket().ReadShort();
                     PlayerCharacter.k().bk();
-                    int bodyCount = msg.b().f();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
+                    int bodyCount = msg.GetPacket().ReadUnsignedByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
                     PlayerCharacter.k().arrItemBody = new ItemSlot[bodyCount];
                     for (int i = 0; i < bodyCount; i++) {
-                        short templateId = msg.b().g();
+                        short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemBody[i] = new ItemSlot();
                             PlayerCharacter.k().arrItemBody[i].template = ItemTable.b(templateId);
                             int type = PlayerCharacter.k().arrItemBody[i].template.type;
-                            PlayerCharacter.k().arrItemBody[i].quantity = msg.b().i();
-                            PlayerCharacter.k().arrItemBody[i].info = msg.b().o();
-                            PlayerCharacter.k().arrItemBody[i].content = msg.b().o();
-                            int optionCount = msg.b().f();
+                            PlayerCharacter.k().arrItemBody[i].quantity = msg.GetPacket().ReadInt();
+                            PlayerCharacter.k().arrItemBody[i].info = msg.GetPacket().ReadString();
+                            PlayerCharacter.k().arrItemBody[i].content = msg.GetPacket().ReadString();
+                            int optionCount = msg.GetPacket().ReadUnsignedByte();
                             if (optionCount != 0) {
                                 PlayerCharacter.k().arrItemBody[i].itemOption = new ItemOption[optionCount];
                                 for (int j = 0; j < PlayerCharacter.k().arrItemBody[i].itemOption.Length; j++) {
-                                    int optionId = msg.b().f();
-                                    int param = msg.b().h();
+                                    int optionId = msg.GetPacket().ReadUnsignedByte();
+                                    int param = msg.GetPacket().ReadUnsignedShort();
                                     if (optionId != -1) {
                                         PlayerCharacter.k().arrItemBody[i].itemOption[j] = new ItemOption(optionId, param);
                                     }
@@ -1377,28 +1377,28 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -36: {
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58691) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58691) + action);
                 if (action == 0) {
-                    int count = msg.b().f();
+                    int count = msg.GetPacket().ReadUnsignedByte();
                     PlayerCharacter.k().arrItemBag = new ItemSlot[count];
                     WorldScene.ayv = 0;
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 60036) + count);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60036) + count);
                     for (int i = 0; i < count; i++) {
-                        short templateId = msg.b().g();
+                        short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemBag[i] = new ItemSlot();
                             PlayerCharacter.k().arrItemBag[i].template = ItemTable.b(templateId);
-                            PlayerCharacter.k().arrItemBag[i].quantity = msg.b().i();
-                            PlayerCharacter.k().arrItemBag[i].info = msg.b().o();
-                            PlayerCharacter.k().arrItemBag[i].content = msg.b().o();
+                            PlayerCharacter.k().arrItemBag[i].quantity = msg.GetPacket().ReadInt();
+                            PlayerCharacter.k().arrItemBag[i].info = msg.GetPacket().ReadString();
+                            PlayerCharacter.k().arrItemBag[i].content = msg.GetPacket().ReadString();
                             PlayerCharacter.k().arrItemBag[i].indexUI = i;
-                            int optionCount = msg.b().f();
+                            int optionCount = msg.GetPacket().ReadUnsignedByte();
                             if (optionCount != 0) {
                                 PlayerCharacter.k().arrItemBag[i].itemOption = new ItemOption[optionCount];
                                 for (int j = 0; j < PlayerCharacter.k().arrItemBag[i].itemOption.Length; j++) {
-                                    int optionId = msg.b().f();
-                                    int param = msg.b().h();
+                                    int optionId = msg.GetPacket().ReadUnsignedByte();
+                                    int param = msg.GetPacket().ReadUnsignedShort();
                                     if (optionId != -1) {
                                         PlayerCharacter.k().arrItemBag[i].itemOption[j] = new ItemOption(optionId, param);
                                     }
@@ -1412,8 +1412,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (action == 2) {
-                    sbyte index = msg.b().c();
-                    sbyte quantity = msg.b().c();
+                    sbyte index = msg.GetPacket().ReadByte();
+                    sbyte quantity = msg.GetPacket().ReadByte();
                     int oldQuantity = PlayerCharacter.k().arrItemBag[index].quantity;
                     PlayerCharacter.k().arrItemBag[index].quantity = quantity;
                     if (PlayerCharacter.k().arrItemBag[index].quantity < oldQuantity && PlayerCharacter.k().arrItemBag[index].template.type == 6) {
@@ -1426,26 +1426,26 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -35: {
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58691) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58691) + action);
                 if (action == 0) {
-                    int count = msg.b().f();
+                    int count = msg.GetPacket().ReadUnsignedByte();
                     PlayerCharacter.k().arrItemBox = new ItemSlot[count];
                     UiManager.bny.hasUse = 0;
                     for (int i = 0; i < count; i++) {
-                        short templateId = msg.b().g();
+                        short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemBox[i] = new ItemSlot();
                             PlayerCharacter.k().arrItemBox[i].template = ItemTable.b(templateId);
-                            PlayerCharacter.k().arrItemBox[i].quantity = msg.b().i();
-                            PlayerCharacter.k().arrItemBox[i].info = msg.b().o();
-                            PlayerCharacter.k().arrItemBox[i].content = msg.b().o();
-                            int optionCount = msg.b().f();
+                            PlayerCharacter.k().arrItemBox[i].quantity = msg.GetPacket().ReadInt();
+                            PlayerCharacter.k().arrItemBox[i].info = msg.GetPacket().ReadString();
+                            PlayerCharacter.k().arrItemBox[i].content = msg.GetPacket().ReadString();
+                            int optionCount = msg.GetPacket().ReadUnsignedByte();
                             if (optionCount != 0) {
                                 PlayerCharacter.k().arrItemBox[i].itemOption = new ItemOption[optionCount];
                                 for (int j = 0; j < PlayerCharacter.k().arrItemBox[i].itemOption.Length; j++) {
-                                    int optionId = msg.b().f();
-                                    int param = msg.b().h();
+                                    int optionId = msg.GetPacket().ReadUnsignedByte();
+                                    int param = msg.GetPacket().ReadUnsignedShort();
                                     if (optionId != -1) {
                                         PlayerCharacter.k().arrItemBox[i].itemOption[j] = new ItemOption(optionId, param);
                                     }
@@ -1458,7 +1458,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action == 1) {
                     bool isClanBox = false;
                     try {
-                        sbyte flag = msg.b().c();
+                        sbyte flag = msg.GetPacket().ReadByte();
                         if (flag == 1) {
                             isClanBox = true;
                         }
@@ -1469,8 +1469,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.at();
                 }
                 if (action == 2) {
-                    sbyte index = msg.b().c();
-                    sbyte quantity = msg.b().c();
+                    sbyte index = msg.GetPacket().ReadByte();
+                    sbyte quantity = msg.GetPacket().ReadByte();
                     PlayerCharacter.k().arrItemBox[index].quantity = quantity;
                     if (PlayerCharacter.k().arrItemBox[index].quantity == 0) {
                         PlayerCharacter.k().arrItemBox[index] = null;
@@ -1479,12 +1479,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -45: {
-                sbyte action = msg.b().c();
-                int charId = msg.b().i();
-                short skillId = msg.b().g();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58648) + action + StringDecoder.DecodeWithExpiry("", 62370) + charId);
+                sbyte action = msg.GetPacket().ReadByte();
+                int charId = msg.GetPacket().ReadInt();
+                short skillId = msg.GetPacket().ReadShort();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58648) + action + StringDecoder.DecodeWithExpiry("", 62370) + charId);
                 if (action == 0) {
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 60309) + charId);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60309) + charId);
                     if (PlayerCharacter.k().charID != charId) {
                         PlayerCharacter caster = WorldScene.FindCharacterById(charId);
                         if (caster != null && (GameConfig.y(caster.ScreenX, caster.ScreenY) & 2) == 2) {
@@ -1495,26 +1495,26 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     } else {
                         PlayerCharacter.k().ac();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 60358));
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 60358));
                     }
-                    sbyte mobCount = msg.b().c();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 60241) + mobCount);
+                    sbyte mobCount = msg.GetPacket().ReadByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60241) + mobCount);
                     for (int i = 0; i < mobCount; i++) {
-                        sbyte mobIndex = msg.b().c();
-                        sbyte seconds = msg.b().c();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 63435) + mobIndex);
+                        sbyte mobIndex = msg.GetPacket().ReadByte();
+                        sbyte seconds = msg.GetPacket().ReadByte();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 63435) + mobIndex);
                         if (skillId >= 42 && skillId <= 48) {
-                            Mob frozen = (Mob)WorldScene.MobList.d(mobIndex);
+                            Mob frozen = (Mob)WorldScene.MobList.Get(mobIndex);
                             frozen.isFreez = true;
                             frozen.seconds = seconds;
                             frozen.last = frozen.cur = Clock.m();
                         }
                     }
-                    sbyte charCount = msg.b().c();
+                    sbyte charCount = msg.GetPacket().ReadByte();
                     for (int i = 0; i < charCount; i++) {
-                        int targetId = msg.b().i();
-                        sbyte seconds = msg.b().c();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 61121) + targetId + StringDecoder.DecodeWithExpiry("", 62048) + PlayerCharacter.k().charID);
+                        int targetId = msg.GetPacket().ReadInt();
+                        sbyte seconds = msg.GetPacket().ReadByte();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 61121) + targetId + StringDecoder.DecodeWithExpiry("", 62048) + PlayerCharacter.k().charID);
                         if (skillId >= 42 && skillId <= 48) {
                             if (targetId == PlayerCharacter.k().charID) {
                                 if (!PlayerCharacter.k().isFlyAndCharge && !PlayerCharacter.k().isStandAndCharge) {
@@ -1550,9 +1550,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 4) {
                     if (charId == PlayerCharacter.k().charID) {
-                        PlayerCharacter.k().seconds = msg.b().g() - 1000;
+                        PlayerCharacter.k().seconds = msg.GetPacket().ReadShort() - 1000;
                         PlayerCharacter.k().last = Clock.m();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 63281) + PlayerCharacter.k().seconds + StringDecoder.DecodeWithExpiry("", 61078) + PlayerCharacter.k().last);
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 63281) + PlayerCharacter.k().seconds + StringDecoder.DecodeWithExpiry("", 61078) + PlayerCharacter.k().last);
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         int gender = WorldScene.FindCharacterById(charId).cgender;
                         if (gender == 0) {
@@ -1562,7 +1562,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                         WorldScene.FindCharacterById(charId).skillTemplateId = skillId;
                         WorldScene.FindCharacterById(charId).isUseSkillAfterCharge = true;
-                        WorldScene.FindCharacterById(charId).seconds = msg.b().g();
+                        WorldScene.FindCharacterById(charId).seconds = msg.GetPacket().ReadShort();
                         WorldScene.FindCharacterById(charId).last = Clock.m();
                     }
                 }
@@ -1583,12 +1583,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 7) {
                     if (charId == PlayerCharacter.k().charID) {
-                        PlayerCharacter.k().seconds = msg.b().g();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 59505) + PlayerCharacter.k().seconds);
+                        PlayerCharacter.k().seconds = msg.GetPacket().ReadShort();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 59505) + PlayerCharacter.k().seconds);
                         PlayerCharacter.k().last = Clock.m();
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         WorldScene.FindCharacterById(charId).bv(true);
-                        WorldScene.FindCharacterById(charId).seconds = msg.b().g();
+                        WorldScene.FindCharacterById(charId).seconds = msg.GetPacket().ReadShort();
                         WorldScene.FindCharacterById(charId).last = Clock.m();
                         EffectPlayer.b().k();
                     }
@@ -1605,8 +1605,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (UiManager.bnk > 2 * PanelWindow.bge) {
                     isWide = true;
                 }
-                sbyte shopType = msg.b().c();
-                int tabCount = msg.b().f();
+                sbyte shopType = msg.GetPacket().ReadByte();
+                int tabCount = msg.GetPacket().ReadUnsignedByte();
                 PlayerCharacter.k().arrItemShop = new ItemSlot[tabCount][];
                 UiManager.bny.shopTabName = new string[tabCount + (isWide ? 0 : 1)][];
                 for (int i = 0; i < UiManager.bny.shopTabName.Length; i++) {
@@ -1620,9 +1620,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.shopTabName[tabCount] = AppSettings.TextList15;
                 }
                 for (int tab = 0; tab < tabCount; tab++) {
-                    string[] parts = Logger.y(msg.b().o(), StringDecoder.DecodeWithExpiry("", 58234), 0);
+                    string[] parts = Logger.Split(msg.GetPacket().ReadString(), StringDecoder.DecodeWithExpiry("", 58234), 0);
                     if (shopType == 2) {
-                        UiManager.bny.maxPageShop[tab] = msg.b().f();
+                        UiManager.bny.maxPageShop[tab] = msg.GetPacket().ReadUnsignedByte();
                     }
                     if (parts.Length == 2) {
                         UiManager.bny.shopTabName[tab] = parts;
@@ -1631,57 +1631,57 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.bny.shopTabName[tab][0] = parts[0];
                         UiManager.bny.shopTabName[tab][1] = string.Empty;
                     }
-                    int itemCount = msg.b().f();
+                    int itemCount = msg.GetPacket().ReadUnsignedByte();
                     PlayerCharacter.k().arrItemShop[tab] = new ItemSlot[itemCount];
                     PanelWindow.bin = AppSettings.Text305;
                     if (shopType == 1) {
                         PanelWindow.bin = AppSettings.Text306;
                     }
                     for (int k = 0; k < itemCount; k++) {
-                        short templateId = msg.b().g();
+                        short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemShop[tab][k] = new ItemSlot();
                             PlayerCharacter.k().arrItemShop[tab][k].template = ItemTable.b(templateId);
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 58841) + tab + StringDecoder.DecodeWithExpiry("", 59225) + PlayerCharacter.k().arrItemShop[tab][k].template.name + StringDecoder.DecodeWithExpiry("", 61910) + PlayerCharacter.k().arrItemShop[tab][k].template.id);
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 58841) + tab + StringDecoder.DecodeWithExpiry("", 59225) + PlayerCharacter.k().arrItemShop[tab][k].template.name + StringDecoder.DecodeWithExpiry("", 61910) + PlayerCharacter.k().arrItemShop[tab][k].template.id);
                             if (shopType == 4) {
-                                PlayerCharacter.k().arrItemShop[tab][k].reason = msg.b().o();
+                                PlayerCharacter.k().arrItemShop[tab][k].reason = msg.GetPacket().ReadString();
                             } else if (shopType == 0) {
-                                PlayerCharacter.k().arrItemShop[tab][k].buyCoin = msg.b().i();
-                                PlayerCharacter.k().arrItemShop[tab][k].buyGold = msg.b().i();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyCoin = msg.GetPacket().ReadInt();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyGold = msg.GetPacket().ReadInt();
                             } else if (shopType == 1) {
-                                PlayerCharacter.k().arrItemShop[tab][k].powerRequire = msg.b().j();
+                                PlayerCharacter.k().arrItemShop[tab][k].powerRequire = msg.GetPacket().ReadLong();
                             } else if (shopType == 2) {
-                                PlayerCharacter.k().arrItemShop[tab][k].itemId = msg.b().g();
-                                PlayerCharacter.k().arrItemShop[tab][k].buyCoin = msg.b().i();
-                                PlayerCharacter.k().arrItemShop[tab][k].buyGold = msg.b().i();
-                                PlayerCharacter.k().arrItemShop[tab][k].buyType = msg.b().c();
-                                PlayerCharacter.k().arrItemShop[tab][k].quantity = msg.b().c();
-                                PlayerCharacter.k().arrItemShop[tab][k].isMe = msg.b().c();
+                                PlayerCharacter.k().arrItemShop[tab][k].itemId = msg.GetPacket().ReadShort();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyCoin = msg.GetPacket().ReadInt();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyGold = msg.GetPacket().ReadInt();
+                                PlayerCharacter.k().arrItemShop[tab][k].buyType = msg.GetPacket().ReadByte();
+                                PlayerCharacter.k().arrItemShop[tab][k].quantity = msg.GetPacket().ReadByte();
+                                PlayerCharacter.k().arrItemShop[tab][k].isMe = msg.GetPacket().ReadByte();
                             } else if (shopType == 3) {
                                 PlayerCharacter.k().arrItemShop[tab][k].isBuySpec = true;
-                                PlayerCharacter.k().arrItemShop[tab][k].iconSpec = msg.b().g();
-                                PlayerCharacter.k().arrItemShop[tab][k].buySpec = msg.b().i();
+                                PlayerCharacter.k().arrItemShop[tab][k].iconSpec = msg.GetPacket().ReadShort();
+                                PlayerCharacter.k().arrItemShop[tab][k].buySpec = msg.GetPacket().ReadInt();
                             }
-                            int optionCount = msg.b().f();
+                            int optionCount = msg.GetPacket().ReadUnsignedByte();
                             if (optionCount != 0) {
                                 PlayerCharacter.k().arrItemShop[tab][k].itemOption = new ItemOption[optionCount];
                                 for (int j = 0; j < PlayerCharacter.k().arrItemShop[tab][k].itemOption.Length; j++) {
-                                    int optionId = msg.b().f();
-                                    int param = msg.b().h();
+                                    int optionId = msg.GetPacket().ReadUnsignedByte();
+                                    int param = msg.GetPacket().ReadUnsignedShort();
                                     if (optionId != -1) {
                                         PlayerCharacter.k().arrItemShop[tab][k].itemOption[j] = new ItemOption(optionId, param);
                                         PlayerCharacter.k().arrItemShop[tab][k].compare = UiManager.bny.dw(PlayerCharacter.k().arrItemShop[tab][k]);
                                     }
                                 }
                             }
-                            sbyte isNew = msg.b().c();
+                            sbyte isNew = msg.GetPacket().ReadByte();
                             PlayerCharacter.k().arrItemShop[tab][k].newItem = isNew != 0;
-                            sbyte hasParts = msg.b().c();
+                            sbyte hasParts = msg.GetPacket().ReadByte();
                             if (hasParts == 1) {
-                                int head = msg.b().g();
-                                int body = msg.b().g();
-                                int leg = msg.b().g();
-                                int bag = msg.b().g();
+                                int head = msg.GetPacket().ReadShort();
+                                int body = msg.GetPacket().ReadShort();
+                                int leg = msg.GetPacket().ReadShort();
+                                int bag = msg.GetPacket().ReadShort();
                                 PlayerCharacter.k().arrItemShop[tab][k].t(head, body, leg, bag);
                             }
                         }
@@ -1714,59 +1714,59 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -41: {
-                sbyte count = msg.b().c();
+                sbyte count = msg.GetPacket().ReadByte();
                 PlayerCharacter.k().strLevel = new string[count];
                 for (int i = 0; i < count; i++) {
-                    string level = msg.b().o();
+                    string level = msg.GetPacket().ReadString();
                     PlayerCharacter.k().strLevel[i] = level;
                 }
-                Logger.h(StringDecoder.DecodeWithExpiry("", 62212) + msg.command);
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 62212) + msg.command);
                 break;
             }
             case -34: {
-                sbyte action = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 61121) + action);
+                sbyte action = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 61121) + action);
                 if (action == 0 && WorldScene.ac().magicTree != null) {
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 63226));
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 63226));
                     cr tree = WorldScene.ac().magicTree;
-                    tree.id = msg.b().g();
-                    tree.name = msg.b().o();
-                    tree.name = Logger.m(tree.name);
-                    tree.x = msg.b().g();
-                    tree.y = msg.b().g();
-                    tree.level = msg.b().c();
-                    tree.currPeas = msg.b().g();
-                    tree.maxPeas = msg.b().g();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 59841) + tree.currPeas);
-                    tree.strInfo = msg.b().o();
-                    tree.seconds = msg.b().i();
+                    tree.id = msg.GetPacket().ReadShort();
+                    tree.name = msg.GetPacket().ReadString();
+                    tree.name = Logger.UnescapeNewlines(tree.name);
+                    tree.x = msg.GetPacket().ReadShort();
+                    tree.y = msg.GetPacket().ReadShort();
+                    tree.level = msg.GetPacket().ReadByte();
+                    tree.currPeas = msg.GetPacket().ReadShort();
+                    tree.maxPeas = msg.GetPacket().ReadShort();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 59841) + tree.currPeas);
+                    tree.strInfo = msg.GetPacket().ReadString();
+                    tree.seconds = msg.GetPacket().ReadInt();
                     tree.timeToRecieve = tree.seconds;
-                    sbyte peaCount = msg.b().c();
+                    sbyte peaCount = msg.GetPacket().ReadByte();
                     tree.peaPostionX = new int[peaCount];
                     tree.peaPostionY = new int[peaCount];
                     for (int i = 0; i < peaCount; i++) {
-                        tree.peaPostionX[i] = msg.b().c();
-                        tree.peaPostionY[i] = msg.b().c();
+                        tree.peaPostionX[i] = msg.GetPacket().ReadByte();
+                        tree.peaPostionY[i] = msg.GetPacket().ReadByte();
                     }
-                    tree.isUpdate = msg.b().k();
+                    tree.isUpdate = msg.GetPacket().ReadBool();
                     tree.last = tree.cur = Clock.m();
                     WorldScene.ac().magicTree.isUpdateTree = true;
                 }
                 if (action == 1) {
                     EffectList menu = new EffectList();
                     try {
-                        while (msg.b().s() > 0) {
-                            string caption = msg.b().o();
-                            menu.a(new MenuItem(caption, UiManager.bmm, 888392, null));
+                        while (msg.GetPacket().Available() > 0) {
+                            string caption = msg.GetPacket().ReadString();
+                            menu.Add(new MenuItem(caption, UiManager.bmm, 888392, null));
                         }
                     } catch (Exception ex) {
-                        ErrorLog.a(StringDecoder.DecodeWithExpiry("", 63430) + ex.ToString());
+                        ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 63430) + ex.ToString());
                     }
                     UiManager.bnx.d(menu, 3);
                 }
                 if (action == 2) {
-                    WorldScene.ac().magicTree.remainPeas = msg.b().g();
-                    WorldScene.ac().magicTree.seconds = msg.b().i();
+                    WorldScene.ac().magicTree.remainPeas = msg.GetPacket().ReadShort();
+                    WorldScene.ac().magicTree.seconds = msg.GetPacket().ReadInt();
                     cr tree = WorldScene.ac().magicTree;
                     tree.last = tree.cur = Clock.m();
                     WorldScene.ac().magicTree.isUpdateTree = true;
@@ -1776,89 +1776,89 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 11: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58103), 2);
-                int templateId = msg.b().c();
-                sbyte zoomLevel = msg.b().c();
+                int templateId = msg.GetPacket().ReadByte();
+                sbyte zoomLevel = msg.GetPacket().ReadByte();
                 if (zoomLevel != 0) {
-                    Mob.bco[templateId].data.g(Format.d(msg), zoomLevel);
+                    Mob.bco[templateId].data.g(Format.ReadByteArray(msg), zoomLevel);
                 } else {
-                    Mob.bco[templateId].data.f(Format.d(msg));
+                    Mob.bco[templateId].data.f(Format.ReadByteArray(msg));
                 }
                 for (int i = 0; i < WorldScene.MobList.c(); i++) {
-                    Mob mob = (Mob)WorldScene.MobList.d(i);
+                    Mob mob = (Mob)WorldScene.MobList.Get(i);
                     if (mob.templateId == templateId) {
                         mob.bct = Mob.bco[templateId].data.width;
                         mob.bcu = Mob.bco[templateId].data.height;
                     }
                 }
-                sbyte[] imageData = Format.d(msg);
-                ByteBlock image = ByteBlock.g(imageData, 0, imageData.Length);
+                sbyte[] imageData = Format.ReadByteArray(msg);
+                ByteBlock image = ByteBlock.CreateImage(imageData, 0, imageData.Length);
                 Mob.bco[templateId].data.img = image;
-                int hasFrames = msg.b().c();
+                int hasFrames = msg.GetPacket().ReadByte();
                 if (hasFrames == 1) {
                     this.ReceiveJaggedTable(msg, templateId);
                 }
                 break;
             }
             case -69: {
-                PlayerCharacter.k().cMaxStamina = msg.b().g();
+                PlayerCharacter.k().cMaxStamina = msg.GetPacket().ReadShort();
                 break;
             }
             case -68: {
-                PlayerCharacter.k().cStamina = msg.b().g();
+                PlayerCharacter.k().cStamina = msg.GetPacket().ReadShort();
                 break;
             }
             case -67: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 60540));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 60540));
                 retryDelay++;
-                int imageId = msg.b().i();
+                int imageId = msg.GetPacket().ReadInt();
                 sbyte[] data = null;
                 try {
-                    data = Format.d(msg);
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 58081) + imageId);
+                    data = Format.ReadByteArray(msg);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 58081) + imageId);
                     if (imageId == 3896) {
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 58054) + data.Length);
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 58054) + data.Length);
                     }
                     dt.ang[imageId].img = this.CreateImage(data);
                 } catch (Exception) {
                     data = null;
-                    dt.ang[imageId].img = ByteBlock.j(new int[1], 1, 1, true);
+                    dt.ang[imageId].img = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                 }
                 if (data != null && Canvas.afd > 1) {
-                    StringUtil.a(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + imageId, data);
+                    StringUtil.SaveBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + imageId, data);
                 }
                 break;
             }
             case -66: {
-                short effectId = msg.b().g();
-                sbyte[] frameData = Format.d(msg);
+                short effectId = msg.GetPacket().ReadShort();
+                sbyte[] frameData = Format.ReadByteArray(msg);
                 ba effectData = Effect.c(effectId);
                 effectData.f(frameData);
-                sbyte[] imageData = Format.d(msg);
-                effectData.img = ByteBlock.g(imageData, 0, imageData.Length);
+                sbyte[] imageData = Format.ReadByteArray(msg);
+                effectData.img = ByteBlock.CreateImage(imageData, 0, imageData.Length);
                 break;
             }
             case -32: {
                 if (UiManager.bme && GameConfig.ba != 51 && GameConfig.ba != 103) {
                     return;
                 }
-                short imageId = msg.b().g();
-                int length = msg.b().i();
+                short imageId = msg.GetPacket().ReadShort();
+                int length = msg.GetPacket().ReadInt();
                 sbyte[] data = null;
                 ByteBlock image = null;
                 try {
                     data = new sbyte[length];
                     for (int i = 0; i < length; i++) {
-                        data[i] = msg.b().c();
+                        data[i] = msg.GetPacket().ReadByte();
                     }
-                    image = ByteBlock.g(data, 0, length);
-                    bs.ait.e(imageId + string.Empty, image);
+                    image = ByteBlock.CreateImage(data, 0, length);
+                    bs.ait.Put(imageId + string.Empty, image);
                 } catch (Exception) {
                     data = null;
-                    bs.ait.e(imageId + string.Empty, ByteBlock.j(new int[1], 1, 1, true));
+                    bs.ait.Put(imageId + string.Empty, ByteBlock.CreateRgbImage(new int[1], 1, 1, true));
                 }
                 if (data != null) {
                     if (Canvas.afd > 1) {
-                        StringUtil.a(Canvas.afd + StringDecoder.DecodeWithExpiry("", 60629) + imageId, data);
+                        StringUtil.SaveBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 60629) + imageId, data);
                     }
                     bt.c(imageId, image);
                 }
@@ -1868,20 +1868,20 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (UiManager.bnw == WorldScene.Instance) {
                     UiManager.aw();
                 }
-                string senderName = msg.b().o();
-                string text = msg.b().o();
-                text = Logger.m(text);
+                string senderName = msg.GetPacket().ReadString();
+                string text = msg.GetPacket().ReadString();
+                text = Logger.UnescapeNewlines(text);
                 string chat = string.Empty;
                 PlayerCharacter sender = null;
                 sbyte isServer = 0;
                 if (!senderName.Equals(string.Empty)) {
                     sender = new PlayerCharacter();
-                    sender.charID = msg.b().i();
-                    sender.head = msg.b().g();
-                    sender.body = msg.b().g();
-                    sender.BagId = msg.b().g();
-                    sender.LegId = msg.b().g();
-                    isServer = msg.b().c();
+                    sender.charID = msg.GetPacket().ReadInt();
+                    sender.head = msg.GetPacket().ReadShort();
+                    sender.body = msg.GetPacket().ReadShort();
+                    sender.BagId = msg.GetPacket().ReadShort();
+                    sender.LegId = msg.GetPacket().ReadShort();
+                    isServer = msg.GetPacket().ReadByte();
                     sender.cName = senderName;
                 }
                 chat += text;
@@ -1899,7 +1899,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -26: {
                 fu.uo = 2;
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 63250), 2);
-                UiManager.ax(msg.b().o());
+                UiManager.ax(msg.GetPacket().ReadString());
                 MenuUI.f();
                 NetworkState.oz = false;
                 PlayerCharacter.avd = false;
@@ -1911,7 +1911,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -25:
             case 94: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 61092), 2);
-                WorldScene.ie.i(msg.b().o(), 0);
+                WorldScene.ie.i(msg.GetPacket().ReadString(), 0);
                 break;
             }
             case 47: {
@@ -1921,55 +1921,55 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 81: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 63100), 2);
-                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
-                mob.isDisable = msg.b().k();
+                Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
+                mob.isDisable = msg.GetPacket().ReadBool();
                 break;
             }
             case 82: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
-                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
-                mob.isDontMove = msg.b().k();
+                Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
+                mob.isDontMove = msg.GetPacket().ReadBool();
                 break;
             }
             case 85: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
-                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
-                mob.isFire = msg.b().k();
+                Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
+                mob.isFire = msg.GetPacket().ReadBool();
                 break;
             }
             case 86: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
-                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
-                mob.isIce = msg.b().k();
+                Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
+                mob.isIce = msg.GetPacket().ReadBool();
                 if (!mob.isIce) {
-                    PacketSender.a(77, mob.bcr, mob.bcs - 9, 1);
+                    PacketSender.AddEffect(77, mob.bcr, mob.bcs - 9, 1);
                 }
                 break;
             }
             case 87: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
-                Mob mob = (Mob)WorldScene.MobList.d(msg.b().f());
-                mob.isWind = msg.b().k();
+                Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
+                mob.isWind = msg.GetPacket().ReadBool();
                 break;
             }
             case 56: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60421), 2);
                 PlayerCharacter character = null;
-                int charId = msg.b().i();
+                int charId = msg.GetPacket().ReadInt();
                 if (charId == PlayerCharacter.k().charID) {
                     bool isCritical = false;
                     character = PlayerCharacter.k();
-                    character.Hp = msg.d();
-                    int damage = msg.d();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 59433) + damage);
+                    character.Hp = msg.ReadInt();
+                    int damage = msg.ReadInt();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 59433) + damage);
                     if (damage != 0) {
                         character.dm();
                     }
                     try {
-                        isCritical = msg.b().l();
-                        sbyte effectId = msg.b().c();
+                        isCritical = msg.GetPacket().ReadBoolean();
+                        sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
                             ax.a(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
                         }
                     } catch (Exception) {
@@ -1986,17 +1986,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (character == null) {
                         return;
                     }
-                    character.Hp = msg.d();
+                    character.Hp = msg.ReadInt();
                     bool isCritical = false;
-                    int damage = msg.d();
+                    int damage = msg.ReadInt();
                     if (damage != 0) {
                         character.dm();
                     }
                     try {
-                        isCritical = msg.b().l();
-                        sbyte effectId = msg.b().c();
+                        isCritical = msg.GetPacket().ReadBoolean();
+                        sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
                             ax.a(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
                         }
                     } catch (Exception) {
@@ -2013,7 +2013,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 83: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59527), 2);
-                int charId = msg.b().i();
+                int charId = msg.GetPacket().ReadInt();
                 PlayerCharacter character;
                 if (charId == PlayerCharacter.k().charID) {
                     character = PlayerCharacter.k();
@@ -2023,14 +2023,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (character == null) {
                     return;
                 }
-                Mob target = (Mob)WorldScene.MobList.d(msg.b().f());
+                Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 if (character.mobMe != null) {
                     character.mobMe.ae(target);
                 }
                 break;
             }
             case 84: {
-                int charId = msg.b().i();
+                int charId = msg.GetPacket().ReadInt();
                 PlayerCharacter character;
                 if (charId == PlayerCharacter.k().charID) {
                     character = PlayerCharacter.k();
@@ -2042,16 +2042,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 character.Hp = character.cHPFull;
                 character.Mp = character.cMPFull;
-                character.ScreenX = msg.b().g();
-                character.ScreenY = msg.b().g();
+                character.ScreenX = msg.GetPacket().ReadShort();
+                character.ScreenY = msg.GetPacket().ReadShort();
                 character.Respawn();
                 break;
             }
             case 46: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 57970), 2);
-                ErrorLog.f(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.avb);
+                ErrorLog.ReportError(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.avb);
                 PlayerCharacter.FusionReady = false;
-                PlayerCharacter.k().ad(msg.b().g(), msg.b().g());
+                PlayerCharacter.k().ad(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                 break;
             }
             case -29: {
@@ -2068,7 +2068,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 62: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 61959), 2);
-                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (character != null) {
                     character.killCharId = PlayerCharacter.k().charID;
                     PlayerCharacter.k().npcFocus = null;
@@ -2082,7 +2082,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 63: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59198), 2);
-                PlayerCharacter.k().killCharId = msg.b().i();
+                PlayerCharacter.k().killCharId = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().npcFocus = null;
                 PlayerCharacter.k().mobFocus = null;
                 PlayerCharacter.k().itemFocus = null;
@@ -2094,9 +2094,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62511), 2);
                 PlayerCharacter character = PlayerCharacter.k();
                 try {
-                    character = WorldScene.FindCharacterById(msg.b().i());
+                    character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 } catch (Exception ex) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57419) + ex.ToString());
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 57419) + ex.ToString());
                 }
                 if (character != null) {
                     character.killCharId = -9999;
@@ -2114,14 +2114,14 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 57: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60240), 2);
                 EffectList menu = new EffectList();
-                menu.a(new MenuItem(msg.b().o(), UiManager.bmm, 88817, null));
+                menu.Add(new MenuItem(msg.GetPacket().ReadString(), UiManager.bmm, 88817, null));
                 UiManager.bnx.d(menu, 3);
                 break;
             }
             case 20: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59470), 2);
-                Mob mob = (Mob)WorldScene.MobList.d(msg.b().c());
-                int charId = msg.b().i();
+                Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
+                int charId = msg.GetPacket().ReadInt();
                 PlayerCharacter character;
                 if (charId == PlayerCharacter.k().charID) {
                     character = PlayerCharacter.k();
@@ -2139,7 +2139,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 58: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59470), 2);
-                int charId = msg.b().i();
+                int charId = msg.GetPacket().ReadInt();
                 PlayerCharacter mover;
                 if (charId == PlayerCharacter.k().charID) {
                     mover = PlayerCharacter.k();
@@ -2150,14 +2150,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                     mover.moveFast = new short[3];
                     mover.moveFast[0] = 0;
                 }
-                short x = msg.b().g();
-                short y = msg.b().g();
+                short x = msg.GetPacket().ReadShort();
+                short y = msg.GetPacket().ReadShort();
                 if (mover != null) {
                     mover.moveFast[1] = x;
                     mover.moveFast[2] = y;
                 }
                 try {
-                    charId = msg.b().i();
+                    charId = msg.GetPacket().ReadInt();
                     PlayerCharacter target;
                     if (charId == PlayerCharacter.k().charID) {
                         target = PlayerCharacter.k();
@@ -2167,24 +2167,24 @@ public partial class CharacterPacketHandler : IFlagSink {
                     target.ScreenX = x;
                     target.ScreenY = y;
                 } catch (Exception ex) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61567) + ex.ToString());
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 61567) + ex.ToString());
                 }
                 break;
             }
             case 88: {
-                string text = msg.b().o();
-                short value = msg.b().g();
+                string text = msg.GetPacket().ReadString();
+                short value = msg.GetPacket().ReadShort();
                 UiManager.boe.a(text, new MenuItem(AppSettings.Text129, UiManager.bmm, 88818, value), ChatInputField.zy);
                 break;
             }
             case 27: {
                 EffectList menu = new EffectList();
-                msg.b().o();
-                int count = msg.b().c();
+                msg.GetPacket().ReadString();
+                int count = msg.GetPacket().ReadByte();
                 for (int i = 0; i < count; i++) {
-                    string caption = msg.b().o();
-                    short value = msg.b().g();
-                    menu.a(new MenuItem(caption, UiManager.bmm, 88819, value));
+                    string caption = msg.GetPacket().ReadString();
+                    short value = msg.GetPacket().ReadShort();
+                    menu.Add(new MenuItem(caption, UiManager.bmm, 88819, value));
                 }
                 UiManager.bnx.b(menu, 3);
                 break;
@@ -2197,18 +2197,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                 EffectList menu = new EffectList();
                 try {
                     while (true) {
-                        string caption = msg.b().o();
-                        menu.a(new MenuItem(caption, UiManager.bmm, 88822, null));
+                        string caption = msg.GetPacket().ReadString();
+                        menu.Add(new MenuItem(caption, UiManager.bmm, 88822, null));
                     }
                 } catch (Exception ex) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57429) + ex.ToString());
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 57429) + ex.ToString());
                 }
                 if (PlayerCharacter.k().npcFocus == null) {
                     return;
                 }
                 for (int i = 0; i < PlayerCharacter.k().npcFocus.template.menu.Length; i++) {
                     string[] entry = PlayerCharacter.k().npcFocus.template.menu[i];
-                    menu.a(new MenuItem(entry[0], UiManager.bmm, 88820, entry));
+                    menu.Add(new MenuItem(entry[0], UiManager.bmm, 88820, entry));
                 }
                 UiManager.bnx.d(menu, 3);
                 break;
@@ -2216,25 +2216,25 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 40: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58270), 2);
                 UiManager.bnf = 150;
-                short taskId = msg.b().g();
-                sbyte index = msg.b().c();
-                string name = msg.b().o();
-                name = Logger.m(name);
-                string detail = msg.b().o();
-                detail = Logger.m(detail);
-                string[] subNames = new string[msg.b().c()];
+                short taskId = msg.GetPacket().ReadShort();
+                sbyte index = msg.GetPacket().ReadByte();
+                string name = msg.GetPacket().ReadString();
+                name = Logger.UnescapeNewlines(name);
+                string detail = msg.GetPacket().ReadString();
+                detail = Logger.UnescapeNewlines(detail);
+                string[] subNames = new string[msg.GetPacket().ReadByte()];
                 string[] contents = new string[subNames.Length];
                 WorldScene.gp = new int[subNames.Length];
                 WorldScene.gq = new int[subNames.Length];
                 short[] counts = new short[subNames.Length];
                 short count = -1;
                 for (int i = 0; i < subNames.Length; i++) {
-                    string subName = msg.b().o();
-                    subName = Logger.m(subName);
-                    WorldScene.gp[i] = msg.b().c();
-                    WorldScene.gq[i] = msg.b().g();
-                    string content = msg.b().o();
-                    content = Logger.m(content);
+                    string subName = msg.GetPacket().ReadString();
+                    subName = Logger.UnescapeNewlines(subName);
+                    WorldScene.gp[i] = msg.GetPacket().ReadByte();
+                    WorldScene.gq[i] = msg.GetPacket().ReadShort();
+                    string content = msg.GetPacket().ReadString();
+                    content = Logger.UnescapeNewlines(content);
                     counts[i] = -1;
                     if (!subName.Equals(string.Empty)) {
                         subNames[i] = subName;
@@ -2242,12 +2242,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 try {
-                    count = msg.b().g();
+                    count = msg.GetPacket().ReadShort();
                     for (int i = 0; i < subNames.Length; i++) {
-                        counts[i] = msg.b().g();
+                        counts[i] = msg.GetPacket().ReadShort();
                     }
                 } catch (Exception ex) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 60422) + ex.ToString());
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 60422) + ex.ToString());
                 }
                 PlayerCharacter.k().taskMaint = new TaskData(taskId, index, name, detail, subNames, counts, count, contents);
                 if (PlayerCharacter.k().npcFocus != null) {
@@ -2259,7 +2259,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 41: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58144), 2);
                 UiManager.bnf = 100;
-                Logger.h(StringDecoder.DecodeWithExpiry("", 59983));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 59983));
                 PlayerCharacter.k().taskMaint.index++;
                 PlayerCharacter.k().taskMaint.count = 0;
                 Npc.b();
@@ -2267,15 +2267,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 50: {
-                sbyte count = msg.b().c();
-                PanelWindow.MailList.j();
+                sbyte count = msg.GetPacket().ReadByte();
+                PanelWindow.MailList.Clear();
                 for (int i = 0; i < count; i++) {
                     MailData mail = new MailData();
-                    mail.id = msg.b().g();
-                    mail.main = msg.b().o();
-                    mail.content = msg.b().o();
-                    PanelWindow.MailList.a(mail);
-                    mail.hasRead = StringUtil.i(mail.id + string.Empty) != -1;
+                    mail.id = msg.GetPacket().ReadShort();
+                    mail.main = msg.GetPacket().ReadString();
+                    mail.content = msg.GetPacket().ReadString();
+                    PanelWindow.MailList.Add(mail);
+                    mail.hasRead = StringUtil.LoadInt(mail.id + string.Empty) != -1;
                 }
                 UiManager.bny.Open(23);
                 UiManager.bny.at();
@@ -2284,7 +2284,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 43: {
                 UiManager.bnf = 50;
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59315), 2);
-                PlayerCharacter.k().taskMaint.count = msg.b().g();
+                PlayerCharacter.k().taskMaint.count = msg.GetPacket().ReadShort();
                 if (PlayerCharacter.k().npcFocus != null) {
                     Npc.b();
                 }
@@ -2302,10 +2302,10 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -21: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59189), 2);
-                short itemMapId = msg.b().g();
+                short itemMapId = msg.GetPacket().ReadShort();
                 for (int i = 0; i < WorldScene.ItemList.c(); i++) {
-                    if (((ItemDrop)WorldScene.ItemList.d(i)).itemMapID == itemMapId) {
-                        WorldScene.ItemList.h(i);
+                    if (((ItemDrop)WorldScene.ItemList.Get(i)).itemMapID == itemMapId) {
+                        WorldScene.ItemList.RemoveAt(i);
                         break;
                     }
                 }
@@ -2314,23 +2314,23 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -20: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58681), 2);
                 PlayerCharacter.k().itemFocus = null;
-                short itemMapId = msg.b().g();
+                short itemMapId = msg.GetPacket().ReadShort();
                 for (int i = 0; i < WorldScene.ItemList.c(); i++) {
-                    ItemDrop drop = (ItemDrop)WorldScene.ItemList.d(i);
+                    ItemDrop drop = (ItemDrop)WorldScene.ItemList.Get(i);
                     if (drop.itemMapID == itemMapId) {
                         drop.a(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - 10);
-                        string text = msg.b().o();
+                        string text = msg.GetPacket().ReadString();
                         int amount = 0;
                         try {
-                            amount = msg.b().g();
+                            amount = msg.GetPacket().ReadShort();
                             if (drop.template.type == 9) {
-                                amount = msg.b().g();
+                                amount = msg.GetPacket().ReadShort();
                                 PlayerCharacter.k().xu += amount;
                             } else if (drop.template.type == 10) {
-                                amount = msg.b().g();
+                                amount = msg.GetPacket().ReadShort();
                                 PlayerCharacter.k().luong += amount;
                             } else if (drop.template.type == 34) {
-                                amount = msg.b().g();
+                                amount = msg.GetPacket().ReadShort();
                                 PlayerCharacter.k().luongKhoa += amount;
                             }
                         } catch (Exception) {
@@ -2350,11 +2350,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 EffectPlayer.b().l();
                             }
                             if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 4683) {
-                                PacketSender.a(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
-                                PacketSender.a(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
+                                PacketSender.AddEffect(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
+                                PacketSender.AddEffect(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
                             }
                         } else if (text.Length == 1) {
-                            ErrorLog.e(StringDecoder.DecodeWithExpiry("", 58385) + text);
+                            ErrorLog.PrintError(StringDecoder.DecodeWithExpiry("", 58385) + text);
                         } else {
                             WorldScene.ie.i(text, 0);
                         }
@@ -2365,10 +2365,10 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -19: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60580), 2);
-                short itemMapId = msg.b().g();
-                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                short itemMapId = msg.GetPacket().ReadShort();
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 for (int i = 0; i < WorldScene.ItemList.c(); i++) {
-                    ItemDrop drop = (ItemDrop)WorldScene.ItemList.d(i);
+                    ItemDrop drop = (ItemDrop)WorldScene.ItemList.Get(i);
                     if (drop.itemMapID == itemMapId) {
                         if (character == null) {
                             return;
@@ -2386,39 +2386,39 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -18: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58070), 2);
-                int bagIndex = msg.b().c();
-                WorldScene.ItemList.a(new ItemDrop(msg.b().g(), PlayerCharacter.k().arrItemBag[bagIndex].template.id, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, msg.b().g(), msg.b().g()));
+                int bagIndex = msg.GetPacket().ReadByte();
+                WorldScene.ItemList.Add(new ItemDrop(msg.GetPacket().ReadShort(), PlayerCharacter.k().arrItemBag[bagIndex].template.id, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort()));
                 PlayerCharacter.k().arrItemBag[bagIndex] = null;
                 break;
             }
             case 68: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 63243));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 63243));
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59627), 2);
-                short itemMapId = msg.b().g();
-                short templateId = msg.b().g();
-                int x = msg.b().g();
-                int y = msg.b().g();
-                int playerId = msg.b().i();
+                short itemMapId = msg.GetPacket().ReadShort();
+                short templateId = msg.GetPacket().ReadShort();
+                int x = msg.GetPacket().ReadShort();
+                int y = msg.GetPacket().ReadShort();
+                int playerId = msg.GetPacket().ReadInt();
                 short extra = 0;
                 if (playerId == -2) {
-                    extra = msg.b().g();
+                    extra = msg.GetPacket().ReadShort();
                 }
                 ItemDrop drop = new ItemDrop(playerId, itemMapId, templateId, x, y, extra);
-                WorldScene.ItemList.a(drop);
+                WorldScene.ItemList.Add(drop);
                 break;
             }
             case 69: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 57769), 2);
-                PlayerCharacter.k().arrItemBag[msg.b().c()].quantity = msg.b().g();
+                PlayerCharacter.k().arrItemBag[msg.GetPacket().ReadByte()].quantity = msg.GetPacket().ReadShort();
                 break;
             }
             case -14: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 61557), 2);
-                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (character == null) {
                     return;
                 }
-                WorldScene.ItemList.a(new ItemDrop(msg.b().g(), msg.b().g(), character.ScreenX, character.ScreenY, msg.b().g(), msg.b().g()));
+                WorldScene.ItemList.Add(new ItemDrop(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), character.ScreenX, character.ScreenY, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort()));
                 break;
             }
             case -22: {
@@ -2431,7 +2431,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 PlayerCharacter.k().npcFocus = null;
                 PlayerCharacter.k().charFocus = null;
                 PlayerCharacter.k().itemFocus = null;
-                PlayerCharacter.k().focus.j();
+                PlayerCharacter.k().focus.Clear();
                 PlayerCharacter.k().testCharId = -9999;
                 PlayerCharacter.k().killCharId = -9999;
                 UiManager.ab();
@@ -2440,22 +2440,22 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -70: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 57988));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 57988));
                 UiManager.aw();
-                int avatar = msg.b().g();
-                string text = msg.b().o();
+                int avatar = msg.GetPacket().ReadShort();
+                string text = msg.GetPacket().ReadString();
                 Npc npc = new Npc(-1, 0, 0, 0, 0, 0);
                 npc.avatar = avatar;
                 DetailPanel.b(text, 100000, npc);
-                sbyte type = msg.b().c();
+                sbyte type = msg.GetPacket().ReadByte();
                 if (type == 0) {
                     DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.Text110, DetailPanel.ahr, 1001, null);
                     DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 35;
                     DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
                 }
                 if (type == 1) {
-                    string action = msg.b().o();
-                    string caption = msg.b().o();
+                    string action = msg.GetPacket().ReadString();
+                    string caption = msg.GetPacket().ReadString();
                     DetailPanel.ahr.cmdMsg1 = new MenuItem(caption, DetailPanel.ahr, 1000, action);
                     DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 75;
                     DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
@@ -2468,13 +2468,13 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 38: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 61032), 2);
                 MenuUI.f();
-                int npcTemplateId = msg.b().g();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 63308) + npcTemplateId);
-                string text = msg.b().o();
-                text = Logger.m(text);
+                int npcTemplateId = msg.GetPacket().ReadShort();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 63308) + npcTemplateId);
+                string text = msg.GetPacket().ReadString();
+                text = Logger.UnescapeNewlines(text);
                 for (int i = 0; i < WorldScene.NpcList.c(); i++) {
-                    Npc npc = (Npc)WorldScene.NpcList.d(i);
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 62696) + npc.template.npcTemplateId);
+                    Npc npc = (Npc)WorldScene.NpcList.Get(i);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 62696) + npc.template.npcTemplateId);
                     if (npc.template.npcTemplateId == npcTemplateId) {
                         DetailPanel.c(text, 100000, npc);
                         UiManager.bny.CloseAndReset();
@@ -2486,7 +2486,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     speaker.charID = 5;
                 }
                 try {
-                    speaker.avatar = msg.b().g();
+                    speaker.avatar = msg.GetPacket().ReadShort();
                 } catch (Exception) {
                 }
                 DetailPanel.c(text, 100000, speaker);
@@ -2495,14 +2495,14 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 32: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 57457), 2);
-                int npcTemplateId = msg.b().g();
+                int npcTemplateId = msg.GetPacket().ReadShort();
                 for (int i = 0; i < WorldScene.NpcList.c(); i++) {
-                    Npc npc = (Npc)WorldScene.NpcList.d(i);
+                    Npc npc = (Npc)WorldScene.NpcList.Get(i);
                     if (npc.template.npcTemplateId == npcTemplateId && npc.Equals(PlayerCharacter.k().npcFocus)) {
-                        string text = msg.b().o();
-                        string[] options = new string[msg.b().c()];
+                        string text = msg.GetPacket().ReadString();
+                        string[] options = new string[msg.GetPacket().ReadByte()];
                         for (int j = 0; j < options.Length; j++) {
-                            options[j] = msg.b().o();
+                            options[j] = msg.GetPacket().ReadString();
                         }
                         WorldScene.ac().w(options, npc);
                         DetailPanel.e(text, 100000, npc);
@@ -2510,88 +2510,88 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 Npc speaker = new Npc(npcTemplateId, 0, -100, 100, npcTemplateId, WorldScene.ie.charId[PlayerCharacter.k().cgender][2]);
-                Logger.h(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
-                string menuText = msg.b().o();
-                string[] menuOptions = new string[msg.b().c()];
+                Logger.Log(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
+                string menuText = msg.GetPacket().ReadString();
+                string[] menuOptions = new string[msg.GetPacket().ReadByte()];
                 for (int i = 0; i < menuOptions.Length; i++) {
-                    menuOptions[i] = msg.b().o();
+                    menuOptions[i] = msg.GetPacket().ReadString();
                 }
                 try {
-                    short avatar = msg.b().g();
+                    short avatar = msg.GetPacket().ReadShort();
                     speaker.avatar = avatar;
                 } catch (Exception) {
                 }
-                Logger.h(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
+                Logger.Log(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
                 WorldScene.ac().w(menuOptions, speaker);
                 DetailPanel.e(menuText, 100000, speaker);
                 break;
             }
             case 24: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59006), 2);
-                PlayerCharacter.k().xuInBox = msg.b().i();
-                PlayerCharacter.k().arrItemBox = new ItemSlot[msg.b().f()];
+                PlayerCharacter.k().xuInBox = msg.GetPacket().ReadInt();
+                PlayerCharacter.k().arrItemBox = new ItemSlot[msg.GetPacket().ReadUnsignedByte()];
                 for (int i = 0; i < PlayerCharacter.k().arrItemBox.Length; i++) {
-                    short templateId = msg.b().g();
+                    short templateId = msg.GetPacket().ReadShort();
                     if (templateId != -1) {
                         PlayerCharacter.k().arrItemBox[i] = new ItemSlot();
                         PlayerCharacter.k().arrItemBox[i].typeUI = 4;
                         PlayerCharacter.k().arrItemBox[i].indexUI = i;
                         PlayerCharacter.k().arrItemBox[i].template = ItemTable.b(templateId);
-                        PlayerCharacter.k().arrItemBox[i].isLock = msg.b().k();
+                        PlayerCharacter.k().arrItemBox[i].isLock = msg.GetPacket().ReadBool();
                         if (PlayerCharacter.k().arrItemBox[i].h()) {
-                            PlayerCharacter.k().arrItemBox[i].upgrade = msg.b().c();
+                            PlayerCharacter.k().arrItemBox[i].upgrade = msg.GetPacket().ReadByte();
                         }
-                        PlayerCharacter.k().arrItemBox[i].isExpires = msg.b().k();
-                        PlayerCharacter.k().arrItemBox[i].quantity = msg.b().g();
+                        PlayerCharacter.k().arrItemBox[i].isExpires = msg.GetPacket().ReadBool();
+                        PlayerCharacter.k().arrItemBox[i].quantity = msg.GetPacket().ReadShort();
                     }
                 }
                 break;
             }
             case 7: {
-                sbyte type = msg.b().c();
-                short iconId = msg.b().g();
-                string text = msg.b().o();
+                sbyte type = msg.GetPacket().ReadByte();
+                short iconId = msg.GetPacket().ReadShort();
+                string text = msg.GetPacket().ReadString();
                 UiManager.bny.ge(type, text, iconId);
                 break;
             }
             case 6: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62019), 2);
-                PlayerCharacter.k().xu = msg.b().i();
-                PlayerCharacter.k().luong = msg.b().i();
-                PlayerCharacter.k().luongKhoa = msg.b().i();
+                PlayerCharacter.k().xu = msg.GetPacket().ReadInt();
+                PlayerCharacter.k().luong = msg.GetPacket().ReadInt();
+                PlayerCharacter.k().luongKhoa = msg.GetPacket().ReadInt();
                 UiManager.aw();
                 break;
             }
             case -24: {
                 PlayerCharacter.avd = true;
-                ErrorLog.a(StringDecoder.DecodeWithExpiry("", 60312));
+                ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 60312));
                 WorldScene.ac().magicTree = null;
                 UiManager.bmg = true;
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62407), 2);
                 WorldScene.h();
                 UiManager.aw();
-                GameConfig.bk.j();
-                df.amj.j();
+                GameConfig.bk.Clear();
+                df.amj.Clear();
                 Clock.u();
-                GameConfig.ba = msg.b().f();
-                GameConfig.bh = msg.b().c();
-                GameConfig.bls = msg.b().c();
-                GameConfig.bd = msg.b().c();
-                ErrorLog.a(StringDecoder.DecodeWithExpiry("", 62331) + GameConfig.bh + StringDecoder.DecodeWithExpiry("", 62181) + GameConfig.be + StringDecoder.DecodeWithExpiry("", 58207));
-                GameConfig.bg = msg.b().c();
-                GameConfig.ay = msg.b().o();
-                GameConfig.bc = msg.b().c();
+                GameConfig.ba = msg.GetPacket().ReadUnsignedByte();
+                GameConfig.bh = msg.GetPacket().ReadByte();
+                GameConfig.bls = msg.GetPacket().ReadByte();
+                GameConfig.bd = msg.GetPacket().ReadByte();
+                ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 62331) + GameConfig.bh + StringDecoder.DecodeWithExpiry("", 62181) + GameConfig.be + StringDecoder.DecodeWithExpiry("", 58207));
+                GameConfig.bg = msg.GetPacket().ReadByte();
+                GameConfig.ay = msg.GetPacket().ReadString();
+                GameConfig.bc = msg.GetPacket().ReadByte();
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58526), 2);
                 try {
                     GameConfig.v(GameConfig.ba);
                 } catch (Exception) {
-                    Network.a().cr(GameConfig.ba);
+                    Network.GetInstance().RequestMapData(GameConfig.ba);
                     messWait = msg;
                     return;
                 }
                 this.ReadMapData(msg);
                 try {
-                    sbyte flag = msg.b().c();
+                    sbyte flag = msg.GetPacket().ReadByte();
                     GameConfig.ax = flag != 0;
                 } catch (Exception) {
                 }
@@ -2603,43 +2603,43 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (UiManager.bme && GameConfig.ba != 51) {
                     return;
                 }
-                GameConfig.bl.j();
-                short count = msg.b().g();
-                ErrorLog.d(StringDecoder.DecodeWithExpiry("", 58551) + count);
+                GameConfig.bl.Clear();
+                short count = msg.GetPacket().ReadShort();
+                ErrorLog.WriteError(StringDecoder.DecodeWithExpiry("", 58551) + count);
                 for (int i = 0; i < count; i++) {
                     bs background = new bs();
                     background.id = i;
-                    background.idImage = msg.b().g();
-                    background.layer = msg.b().c();
-                    background.dx = msg.b().g();
-                    background.dy = msg.b().g();
-                    sbyte tileCount = msg.b().c();
+                    background.idImage = msg.GetPacket().ReadShort();
+                    background.layer = msg.GetPacket().ReadByte();
+                    background.dx = msg.GetPacket().ReadShort();
+                    background.dy = msg.GetPacket().ReadShort();
+                    sbyte tileCount = msg.GetPacket().ReadByte();
                     background.tileX = new int[tileCount];
                     background.tileY = new int[tileCount];
                     for (int j = 0; j < tileCount; j++) {
-                        background.tileX[j] = msg.b().c();
-                        background.tileY[j] = msg.b().c();
+                        background.tileX[j] = msg.GetPacket().ReadByte();
+                        background.tileY[j] = msg.GetPacket().ReadByte();
                     }
-                    GameConfig.bl.a(background);
+                    GameConfig.bl.Add(background);
                 }
                 break;
             }
             case -4: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 63529), 2);
-                PlayerCharacter attacker = WorldScene.FindCharacterById(msg.b().i());
+                PlayerCharacter attacker = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (attacker == null) {
                     return;
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58005), 2);
                 if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
-                    attacker.br(SkillDatabase.b(msg.b().f()), 0);
+                    attacker.br(SkillDatabase.b(msg.GetPacket().ReadUnsignedByte()), 0);
                 } else {
-                    attacker.br(SkillDatabase.b(msg.b().f()), 1);
+                    attacker.br(SkillDatabase.b(msg.GetPacket().ReadUnsignedByte()), 1);
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62887), 2);
-                attacker.attMobs = new Mob[msg.b().c()];
+                attacker.attMobs = new Mob[msg.GetPacket().ReadByte()];
                 for (int i = 0; i < attacker.attMobs.Length; i++) {
-                    Mob target = (Mob)WorldScene.MobList.d(msg.b().c());
+                    Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
                     attacker.attMobs[i] = target;
                     if (i == 0) {
                         if (attacker.ScreenX <= target.bcr) {
@@ -2656,7 +2656,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 int count = 0;
                 try {
                     for (count = 0; count < targets.Length; count++) {
-                        int charId = msg.b().i();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter target;
                         if (charId == PlayerCharacter.k().charID) {
                             target = PlayerCharacter.k();
@@ -2673,7 +2673,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                 } catch (Exception ex) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 63120) + ex.ToString());
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 63120) + ex.ToString());
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62656), 2);
                 if (count > 0) {
@@ -2688,11 +2688,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 54: {
-                PlayerCharacter attacker = WorldScene.FindCharacterById(msg.b().i());
+                PlayerCharacter attacker = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (attacker == null) {
                     return;
                 }
-                int skillIndex = msg.b().f();
+                int skillIndex = msg.GetPacket().ReadUnsignedByte();
                 if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
                     attacker.br(SkillDatabase.b(skillIndex), 0);
                 } else {
@@ -2705,7 +2705,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.q(StringDecoder.DecodeWithExpiry("", 60232), 2);
                     for (count = 0; count < targets.Length; count++) {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 57872) + count, 2);
-                        Mob target = (Mob)WorldScene.MobList.d(msg.b().c());
+                        Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
                         targets[count] = target;
                         if (count == 0 && target != null) {
                             if (attacker.ScreenX <= target.bcr) {
@@ -2717,7 +2717,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 62004) + count, 2);
                     }
                 } catch (Exception ex) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 57354) + ex.ToString());
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 57354) + ex.ToString());
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 57679), 2);
                 if (count > 0) {
@@ -2732,7 +2732,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -60: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 63348), 2);
-                int attackerId = msg.b().i();
+                int attackerId = msg.GetPacket().ReadInt();
                 int targetId = -1;
                 if (attackerId != PlayerCharacter.k().charID) {
                     PlayerCharacter attacker = WorldScene.FindCharacterById(attackerId);
@@ -2744,24 +2744,24 @@ public partial class CharacterPacketHandler : IFlagSink {
                         attacker.ScreenX = attacker.currentMovePoint.xEnd;
                         attacker.ScreenY = attacker.currentMovePoint.yEnd;
                     }
-                    int skillIndex = msg.b().f();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 58266) + skillIndex);
+                    int skillIndex = msg.GetPacket().ReadUnsignedByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 58266) + skillIndex);
                     if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
                         attacker.br(SkillDatabase.b(skillIndex), 0);
                     } else {
                         attacker.br(SkillDatabase.b(skillIndex), 1);
                     }
-                    sbyte targetCount = msg.b().c();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 61614) + targetCount);
+                    sbyte targetCount = msg.GetPacket().ReadByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 61614) + targetCount);
                     PlayerCharacter[] targets = new PlayerCharacter[targetCount];
                     int count;
                     for (count = 0; count < targets.Length; count++) {
-                        targetId = msg.b().i();
+                        targetId = msg.GetPacket().ReadInt();
                         PlayerCharacter target;
                         if (targetId == PlayerCharacter.k().charID) {
                             target = PlayerCharacter.k();
                             if (!WorldScene.jv && WorldScene.jt && WorldScene.ju) {
-                                Network.a().@as(-1, -1);
+                                Network.GetInstance().@as(-1, -1);
                                 WorldScene.jv = true;
                             }
                         } else {
@@ -2785,25 +2785,25 @@ public partial class CharacterPacketHandler : IFlagSink {
                         attacker.charFocus = attacker.attChars[0];
                     }
                 } else {
-                    msg.b().c();
-                    msg.b().c();
-                    targetId = msg.b().i();
+                    msg.GetPacket().ReadByte();
+                    msg.GetPacket().ReadByte();
+                    targetId = msg.GetPacket().ReadInt();
                 }
-                sbyte hasDamage = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 58208) + hasDamage);
+                sbyte hasDamage = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 58208) + hasDamage);
                 if (hasDamage == 1) {
-                    sbyte effectType = msg.b().c();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 57773) + effectType);
+                    sbyte effectType = msg.GetPacket().ReadByte();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 57773) + effectType);
                     if (targetId == PlayerCharacter.k().charID) {
                         PlayerCharacter character = PlayerCharacter.k();
-                        int damage = msg.d();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 59433) + damage);
-                        character.IsDead = msg.b().l();
+                        int damage = msg.ReadInt();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 59433) + damage);
+                        character.IsDead = msg.GetPacket().ReadBoolean();
                         if (character.IsDead) {
                             PlayerCharacter.FusionReady = true;
                         }
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
-                        bool isCritical = msg.b().l();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
+                        bool isCritical = msg.GetPacket().ReadBoolean();
                         character.isCrit = isCritical;
                         character.isMob = false;
                         character.damHP = damage;
@@ -2815,11 +2815,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                         if (character == null) {
                             return;
                         }
-                        int damage = msg.d();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 62559) + damage);
-                        character.IsDead = msg.b().l();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
-                        bool isCritical = msg.b().l();
+                        int damage = msg.ReadInt();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 62559) + damage);
+                        character.IsDead = msg.GetPacket().ReadBoolean();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
+                        bool isCritical = msg.GetPacket().ReadBoolean();
                         character.isCrit = isCritical;
                         character.isMob = false;
                         character.damHP = damage;
@@ -2835,29 +2835,29 @@ public partial class CharacterPacketHandler : IFlagSink {
             switch (msg.command) {
             case -2: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 22);
-                int amount = msg.b().i();
+                int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().yen += amount;
                 WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
                 break;
             }
             case 95: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 22);
-                int amount = msg.b().i();
+                int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
                 WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
                 break;
             }
             case 96: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59424), 22);
-                PlayerCharacter.k().taskOrders.a(new TaskInfo(msg.b().c(), msg.b().g(), msg.b().g(), msg.b().o(), msg.b().o(), msg.b().c(), msg.b().c()));
+                PlayerCharacter.k().taskOrders.Add(new TaskInfo(msg.GetPacket().ReadByte(), msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), msg.GetPacket().ReadString(), msg.GetPacket().ReadString(), msg.GetPacket().ReadByte(), msg.GetPacket().ReadByte()));
                 break;
             }
             case 97: {
-                sbyte taskId = msg.b().c();
+                sbyte taskId = msg.GetPacket().ReadByte();
                 for (int i = 0; i < PlayerCharacter.k().taskOrders.c(); i++) {
-                    TaskInfo order = (TaskInfo)PlayerCharacter.k().taskOrders.d(i);
+                    TaskInfo order = (TaskInfo)PlayerCharacter.k().taskOrders.Get(i);
                     if (order.taskId == taskId) {
-                        order.count = msg.b().g();
+                        order.count = msg.GetPacket().ReadShort();
                         break;
                     }
                 }
@@ -2865,7 +2865,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -1: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 222);
-                int amount = msg.b().i();
+                int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
                 PlayerCharacter.k().yen -= amount;
                 WorldScene.di(StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
@@ -2873,8 +2873,8 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -3: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 57704), 2);
-                sbyte type = msg.b().c();
-                int amount = msg.b().i();
+                sbyte type = msg.GetPacket().ReadByte();
+                int amount = msg.GetPacket().ReadInt();
                 if (type == 0) {
                     PlayerCharacter.k().cPower += amount;
                 }
@@ -2889,16 +2889,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (PlayerCharacter.k().cTypePk != 3) {
                     WorldScene.di((amount <= 0 ? string.Empty : StringDecoder.DecodeWithExpiry("", 60815)) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -4, ColorCodes.adp);
                     if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5002) {
-                        PacketSender.a(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
-                        PacketSender.a(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
+                        PacketSender.AddEffect(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
+                        PacketSender.AddEffect(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
                     }
                 }
                 break;
             }
             case -5: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60109), 2);
-                int charId = msg.b().i();
-                int clanId = msg.b().i();
+                int charId = msg.GetPacket().ReadInt();
+                int clanId = msg.GetPacket().ReadInt();
                 PlayerCharacter character;
                 if (clanId != -100) {
                     character = new PlayerCharacter();
@@ -2913,9 +2913,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     character.isCopy = true;
                 }
                 if (this.ReadCharacterData(character, msg)) {
-                    sbyte teleportType = msg.b().c();
+                    sbyte teleportType = msg.GetPacket().ReadByte();
                     if (character.ScreenY <= 10 && teleportType != 0 && teleportType != 2) {
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 58844) + character.ScreenX + StringDecoder.DecodeWithExpiry("", 62262) + character.ScreenY);
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 58844) + character.ScreenX + StringDecoder.DecodeWithExpiry("", 62262) + character.ScreenY);
                         Teleporter teleporter = new Teleporter(character.ScreenX, character.ScreenY, character.head, character.cdir, 1, false, teleportType != 1 ? teleportType : character.cgender);
                         teleporter.id = character.charID;
                         character.isTeleport = true;
@@ -2925,9 +2925,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.al();
                     }
                     for (int i = 0; i < WorldScene.MobList.c(); i++) {
-                        Mob mob = (Mob)WorldScene.MobList.d(i);
+                        Mob mob = (Mob)WorldScene.MobList.Get(i);
                         if (mob != null && mob.isMobMe && mob.mobId == character.charID) {
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 60789));
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 60789));
                             character.mobMe = mob;
                             character.mobMe.bcr = character.ScreenX;
                             character.mobMe.bcs = character.ScreenY - 40;
@@ -2935,11 +2935,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                     if (WorldScene.FindCharacterById(character.charID) == null) {
-                        WorldScene.CharacterList.a(character);
+                        WorldScene.CharacterList.Add(character);
                     }
-                    character.isMonkey = msg.b().c();
-                    short mountId = msg.b().g();
-                    Logger.h(StringDecoder.DecodeWithExpiry("", 58046) + mountId + StringDecoder.DecodeWithExpiry("", 58480));
+                    character.isMonkey = msg.GetPacket().ReadByte();
+                    short mountId = msg.GetPacket().ReadShort();
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 58046) + mountId + StringDecoder.DecodeWithExpiry("", 58480));
                     if (mountId != -1) {
                         character.isHaveMount = true;
                         if (mountId == 346 || mountId == 347 || mountId == 348) {
@@ -2957,13 +2957,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.isHaveMount = false;
                     }
                 }
-                sbyte flag = msg.b().c();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 59016) + flag);
+                sbyte flag = msg.GetPacket().ReadByte();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 59016) + flag);
                 character.cFlag = flag;
                 character.flagImage = flag;
-                character.isNhapThe = msg.b().c() == 1;
+                character.isNhapThe = msg.GetPacket().ReadByte() == 1;
                 try {
-                    character.idAuraEff = msg.b().g();
+                    character.idAuraEff = msg.GetPacket().ReadShort();
                 } catch (Exception) {
                 }
                 WorldScene.ac().el(character.charID, character.cFlag);
@@ -2971,14 +2971,14 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -7: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60432), 2);
-                int charId = msg.b().i();
-                ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61995) + charId);
+                int charId = msg.GetPacket().ReadInt();
+                ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 61995) + charId);
                 for (int i = 0; i < WorldScene.CharacterList.c(); i++) {
                     PlayerCharacter character = null;
                     try {
-                        character = (PlayerCharacter)WorldScene.CharacterList.d(i);
+                        character = (PlayerCharacter)WorldScene.CharacterList.Get(i);
                     } catch (Exception ex) {
-                        ErrorLog.a(StringDecoder.DecodeWithExpiry("", 63196) + ex.ToString());
+                        ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 63196) + ex.ToString());
                     }
                     if (character == null) {
                         break;
@@ -2987,7 +2987,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         continue;
                     }
                     UiManager.q(StringDecoder.DecodeWithExpiry("", 61986) + i, 2);
-                    character.SetMoveState(msg.b().g(), msg.b().g(), 0);
+                    character.SetMoveState(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), 0);
                     character.lastUpdateTime = Clock.m();
                     break;
                 }
@@ -2996,15 +2996,15 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -6: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58846), 2);
-                int charId = msg.b().i();
+                int charId = msg.GetPacket().ReadInt();
                 for (int i = 0; i < WorldScene.CharacterList.c(); i++) {
-                    PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.d(i);
+                    PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(i);
                     if (character != null && character.charID == charId) {
                         if (!character.isInvisiblez && !character.isUsePlane) {
-                            PacketSender.a(60, character.ScreenX, character.ScreenY, 1);
+                            PacketSender.AddEffect(60, character.ScreenX, character.ScreenY, 1);
                         }
                         if (!character.isUsePlane) {
-                            WorldScene.CharacterList.h(i);
+                            WorldScene.CharacterList.RemoveAt(i);
                         }
                         return;
                     }
@@ -3013,45 +3013,45 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -13: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 59570), 2);
-                int index = msg.b().f();
+                int index = msg.GetPacket().ReadUnsignedByte();
                 if (index > WorldScene.MobList.c() - 1 || index < 0) {
                     return;
                 }
-                Mob mob = (Mob)WorldScene.MobList.d(index);
-                mob.sys = msg.b().c();
-                mob.levelBoss = msg.b().c();
+                Mob mob = (Mob)WorldScene.MobList.Get(index);
+                mob.sys = msg.GetPacket().ReadByte();
+                mob.levelBoss = msg.GetPacket().ReadByte();
                 if (mob.levelBoss != 0) {
-                    mob.typeSuperEff = Logger.q(0, 3);
+                    mob.typeSuperEff = Logger.RandomRange(0, 3);
                 }
                 mob.bcr = mob.xFirst;
                 mob.bcs = mob.yFirst;
                 mob.status = 5;
                 mob.injureThenDie = false;
-                mob.hp = msg.b().i();
+                mob.hp = msg.GetPacket().ReadInt();
                 mob.maxHp = mob.hp;
-                PacketSender.a(60, mob.bcr, mob.bcs, 1);
+                PacketSender.AddEffect(60, mob.bcr, mob.bcs, 1);
                 break;
             }
             case -9: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60069), 2);
                 Mob mob = null;
                 try {
-                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                    mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception) {
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60439), 2);
                 if (mob != null) {
-                    mob.hp = msg.d();
-                    int damage = msg.d();
+                    mob.hp = msg.ReadInt();
+                    int damage = msg.ReadInt();
                     if (damage == 1) {
                         return;
                     }
                     bool isCritical = false;
                     try {
-                        isCritical = msg.b().l();
+                        isCritical = msg.GetPacket().ReadBoolean();
                     } catch (Exception) {
                     }
-                    sbyte effectId = msg.b().c();
+                    sbyte effectId = msg.GetPacket().ReadByte();
                     if (effectId != -1) {
                         ax.a(new Effect(effectId, mob.bcr, mob.GetSecond(), 3, 1, -1));
                     }
@@ -3070,37 +3070,37 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -12: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 60525));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 60525));
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58261), 2);
                 Mob mob = null;
                 try {
-                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                    mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 58203) + msg.command);
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58203) + msg.command);
                 }
                 if (mob != null && mob.status != 0) {
                     mob.ad();
                     try {
-                        int damage = msg.d();
-                        bool isCritical = msg.b().k();
+                        int damage = msg.ReadInt();
+                        bool isCritical = msg.GetPacket().ReadBool();
                         if (isCritical) {
                             WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adq);
                         } else {
                             WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.ads);
                         }
-                        sbyte dropCount = msg.b().c();
+                        sbyte dropCount = msg.GetPacket().ReadByte();
                         for (int i = 0; i < dropCount; i++) {
-                            ItemDrop drop = new ItemDrop(msg.b().g(), msg.b().g(), mob.bcr, mob.bcs, msg.b().g(), msg.b().g());
-                            int playerId = msg.b().i();
+                            ItemDrop drop = new ItemDrop(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), mob.bcr, mob.bcs, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
+                            int playerId = msg.GetPacket().ReadInt();
                             drop.playerId = playerId;
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 58545) + playerId + StringDecoder.DecodeWithExpiry("", 57635) + PlayerCharacter.k().charID);
-                            WorldScene.ItemList.a(drop);
-                            if (Logger.w(drop.y - PlayerCharacter.k().ScreenY) < 24 && Logger.w(drop.x - PlayerCharacter.k().ScreenX) < 24) {
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 58545) + playerId + StringDecoder.DecodeWithExpiry("", 57635) + PlayerCharacter.k().charID);
+                            WorldScene.ItemList.Add(drop);
+                            if (Logger.Abs(drop.y - PlayerCharacter.k().ScreenY) < 24 && Logger.Abs(drop.x - PlayerCharacter.k().ScreenX) < 24) {
                                 PlayerCharacter.k().charFocus = null;
                             }
                         }
                     } catch (Exception ex) {
-                        ErrorLog.a(StringDecoder.DecodeWithExpiry("", 58270) + ex.ToString() + StringDecoder.DecodeWithExpiry("", 60812) + msg.command);
+                        ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58270) + ex.ToString() + StringDecoder.DecodeWithExpiry("", 60812) + msg.command);
                     }
                 }
                 break;
@@ -3109,18 +3109,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62482), 2);
                 Mob mob = null;
                 try {
-                    int index = msg.b().f();
-                    mob = (Mob)WorldScene.MobList.d(index);
+                    int index = msg.GetPacket().ReadUnsignedByte();
+                    mob = (Mob)WorldScene.MobList.Get(index);
                 } catch (Exception) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61071) + msg.command);
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 61071) + msg.command);
                 }
                 if (mob != null) {
                     PlayerCharacter.k().IsDead = false;
                     PlayerCharacter.FusionReady = false;
-                    int damage = msg.d();
+                    int damage = msg.ReadInt();
                     int mpDamage;
                     try {
-                        mpDamage = msg.d();
+                        mpDamage = msg.ReadInt();
                     } catch (Exception) {
                         mpDamage = 0;
                     }
@@ -3138,23 +3138,23 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 60794), 2);
                 Mob mob = null;
                 try {
-                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                    mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception) {
                 }
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58212), 2);
                 if (mob != null) {
                     UiManager.q(StringDecoder.DecodeWithExpiry("", 59617), 2);
-                    PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                    PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                     if (character == null) {
                         return;
                     }
                     UiManager.q(StringDecoder.DecodeWithExpiry("", 57789), 2);
-                    int hpLeft = msg.d();
+                    int hpLeft = msg.ReadInt();
                     mob.dame = character.Hp - hpLeft;
                     character.cHPNew = hpLeft;
                     UiManager.q(StringDecoder.DecodeWithExpiry("", 59707), 2);
                     try {
-                        character.Mp = msg.d();
+                        character.Mp = msg.ReadInt();
                     } catch (Exception) {
                     }
                     UiManager.q(StringDecoder.DecodeWithExpiry("", 62332), 2);
@@ -3170,25 +3170,25 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -17: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 63027), 2);
                 PlayerCharacter.k().meDead = true;
-                PlayerCharacter.k().cPk = msg.b().c();
-                PlayerCharacter.k().Revive(msg.b().g(), msg.b().g());
+                PlayerCharacter.k().cPk = msg.GetPacket().ReadByte();
+                PlayerCharacter.k().Revive(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                 try {
-                    PlayerCharacter.k().cPower = msg.b().j();
+                    PlayerCharacter.k().cPower = msg.GetPacket().ReadLong();
                     PlayerCharacter.k().a();
                 } catch (Exception) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 58161) + msg.command);
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58161) + msg.command);
                 }
                 PlayerCharacter.k().countKill = 0;
                 break;
             }
             case -8: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 62697), 2);
-                PlayerCharacter character = WorldScene.FindCharacterById(msg.b().i());
+                PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (character == null) {
                     return;
                 }
-                character.cPk = msg.b().c();
-                character.SetWalkDestination(msg.b().g(), msg.b().g());
+                character.cPk = msg.GetPacket().ReadByte();
+                character.SetWalkDestination(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                 break;
             }
             case -16: {
@@ -3205,11 +3205,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -73: {
-                sbyte npcTemplateId = msg.b().c();
+                sbyte npcTemplateId = msg.GetPacket().ReadByte();
                 for (int i = 0; i < WorldScene.NpcList.c(); i++) {
-                    Npc npc = (Npc)WorldScene.NpcList.d(i);
+                    Npc npc = (Npc)WorldScene.NpcList.Get(i);
                     if (npc.template.npcTemplateId == npcTemplateId) {
-                        sbyte visible = msg.b().c();
+                        sbyte visible = msg.GetPacket().ReadByte();
                         npc.isHide = visible == 0;
                         break;
                     }
@@ -3219,13 +3219,13 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -75: {
                 Mob mob = null;
                 try {
-                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                    mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception) {
                 }
                 if (mob != null) {
-                    mob.levelBoss = msg.b().c();
+                    mob.levelBoss = msg.GetPacket().ReadByte();
                     if (mob.levelBoss > 0) {
-                        mob.typeSuperEff = Logger.q(0, 3);
+                        mob.typeSuperEff = Logger.RandomRange(0, 3);
                     }
                 }
                 break;
@@ -3234,12 +3234,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 57983), 2);
                 Mob mob = null;
                 try {
-                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                    mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception ex) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 62364) + ex.ToString());
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 62364) + ex.ToString());
                 }
                 if (mob != null) {
-                    mob.hp = msg.b().i();
+                    mob.hp = msg.GetPacket().ReadInt();
                     WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
                 }
                 break;
@@ -3248,30 +3248,30 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 58261), 2);
                 Mob mob = null;
                 try {
-                    mob = (Mob)WorldScene.MobList.d(msg.b().f());
+                    mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception) {
-                    ErrorLog.a(StringDecoder.DecodeWithExpiry("", 61105) + msg.command);
+                    ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 61105) + msg.command);
                 }
                 if (mob != null && mob.status != 0) {
                     mob.status = 0;
-                    PacketSender.a(60, mob.bcr, mob.bcs, 1);
-                    ItemDrop drop = new ItemDrop(msg.b().g(), msg.b().g(), mob.bcr, mob.bcs, msg.b().g(), msg.b().g());
-                    WorldScene.ItemList.a(drop);
-                    if (Logger.w(drop.y - PlayerCharacter.k().ScreenY) < 24 && Logger.w(drop.x - PlayerCharacter.k().ScreenX) < 24) {
+                    PacketSender.AddEffect(60, mob.bcr, mob.bcs, 1);
+                    ItemDrop drop = new ItemDrop(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), mob.bcr, mob.bcs, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
+                    WorldScene.ItemList.Add(drop);
+                    if (Logger.Abs(drop.y - PlayerCharacter.k().ScreenY) < 24 && Logger.Abs(drop.x - PlayerCharacter.k().ScreenX) < 24) {
                         PlayerCharacter.k().charFocus = null;
                     }
                 }
                 break;
             }
             case 66: {
-                Logger.h(StringDecoder.DecodeWithExpiry("", 61658));
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 61658));
                 break;
             }
             case 44: {
                 UiManager.q(StringDecoder.DecodeWithExpiry("", 61113), 2);
-                int charId = msg.b().i();
-                string text = msg.b().o();
-                Logger.h(StringDecoder.DecodeWithExpiry("", 59356) + charId + StringDecoder.DecodeWithExpiry("", 61351) + text);
+                int charId = msg.GetPacket().ReadInt();
+                string text = msg.GetPacket().ReadString();
+                Logger.Log(StringDecoder.DecodeWithExpiry("", 59356) + charId + StringDecoder.DecodeWithExpiry("", 61351) + text);
                 PlayerCharacter character;
                 if (PlayerCharacter.k().charID == charId) {
                     character = PlayerCharacter.k();
@@ -3285,12 +3285,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 18: {
-                sbyte count = msg.b().c();
+                sbyte count = msg.GetPacket().ReadByte();
                 for (int i = 0; i < count; i++) {
-                    int charId = msg.b().i();
-                    int x = msg.b().g();
-                    int y = msg.b().g();
-                    int hp = msg.d();
+                    int charId = msg.GetPacket().ReadInt();
+                    int x = msg.GetPacket().ReadShort();
+                    int y = msg.GetPacket().ReadShort();
+                    int hp = msg.ReadInt();
                     PlayerCharacter character = WorldScene.FindCharacterById(charId);
                     if (character != null) {
                         character.ScreenX = x;
@@ -3302,17 +3302,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 19: {
-                PlayerCharacter.k().countKill = msg.b().h();
-                PlayerCharacter.k().countKillMax = msg.b().h();
+                PlayerCharacter.k().countKill = msg.GetPacket().ReadUnsignedShort();
+                PlayerCharacter.k().countKillMax = msg.GetPacket().ReadUnsignedShort();
                 break;
             }
             }
             UiManager.q(StringDecoder.DecodeWithExpiry("", 58165), 2);
         } catch (Exception ex) {
-            ErrorLog.c(ex.ToString());
+            ErrorLog.LogException(ex.ToString());
         } finally {
             if (msg != null) {
-                msg.e();
+                msg.Cleanup();
             }
         }
     }

@@ -6,12 +6,12 @@ public partial class CharacterPacketHandler : IFlagSink
         try
         {
             UiManager.q(StringDecoder.DecodeWithExpiry("", 60959), 2);
-            sbyte messageId = varg.b().c();
+            sbyte messageId = varg.GetPacket().ReadByte();
             switch (messageId)
             {
                 case 63:
                     {
-                        sbyte actionId = varg.b().c();
+                        sbyte actionId = varg.GetPacket().ReadByte();
                         if (actionId <= 0)
                         {
                             break;
@@ -20,13 +20,13 @@ public partial class CharacterPacketHandler : IFlagSink
                         EffectList playerMenu = UiManager.bny.vPlayerMenu;
                         for (int i = 0; i < actionId; i++)
                         {
-                            string menuName = varg.b().o();
-                            string menuName2 = varg.b().o();
-                            short templateId = varg.b().g();
+                            string menuName = varg.GetPacket().ReadString();
+                            string menuName2 = varg.GetPacket().ReadString();
+                            short templateId = varg.GetPacket().ReadShort();
                             PlayerCharacter.k().charFocus.menuSelect = templateId;
                             MenuItem menu = new MenuItem(menuName, 11115, PlayerCharacter.k().charFocus);
                             menu.caption2 = menuName2;
-                            playerMenu.a(menu);
+                            playerMenu.Add(menu);
                         }
                         MenuUI.f();
                         UiManager.bny.q();
@@ -35,10 +35,10 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 1:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 60834), 2);
-                        PlayerCharacter.k().nClass = WorldScene.azs[varg.b().c()];
-                        PlayerCharacter.k().cTiemNang = varg.b().j();
-                        PlayerCharacter.k().vSkill.j();
-                        PlayerCharacter.k().vSkillFight.j();
+                        PlayerCharacter.k().nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().cTiemNang = varg.GetPacket().ReadLong();
+                        PlayerCharacter.k().vSkill.Clear();
+                        PlayerCharacter.k().vSkillFight.Clear();
                         PlayerCharacter.k().myskill = null;
                         break;
                     }
@@ -49,14 +49,14 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             PlayerCharacter.k().Hp = PlayerCharacter.k().cHPFull;
                             PlayerCharacter.k().Mp = PlayerCharacter.k().cMPFull;
-                            ErrorLog.d(StringDecoder.DecodeWithExpiry("", 58164));
+                            ErrorLog.WriteError(StringDecoder.DecodeWithExpiry("", 58164));
                         }
-                        PlayerCharacter.k().vSkill.j();
-                        PlayerCharacter.k().vSkillFight.j();
-                        sbyte skillCount = varg.b().c();
+                        PlayerCharacter.k().vSkill.Clear();
+                        PlayerCharacter.k().vSkillFight.Clear();
+                        sbyte skillCount = varg.GetPacket().ReadByte();
                         for (sbyte j = 0; j < skillCount; j++)
                         {
-                            short templateSkillId = varg.b().g();
+                            short templateSkillId = varg.GetPacket().ReadShort();
                             Skill skill = SkillDatabase.b(templateSkillId);
                             this.ApplySkill(skill);
                         }
@@ -77,7 +77,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 20:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 62309), 2);
-                        int amount = varg.b().i();
+                        int amount = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().xu -= amount;
                         PlayerCharacter.k().xuInBox += amount;
                         break;
@@ -85,7 +85,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 21:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 61571), 2);
-                        int amount = varg.b().i();
+                        int amount = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().xuInBox -= amount;
                         PlayerCharacter.k().xu += amount;
                         break;
@@ -94,64 +94,64 @@ public partial class CharacterPacketHandler : IFlagSink
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 57454), 2);
                         GameState.sd = new EffectList();
-                        Teleporter.Pool.j();
-                        WorldScene.CharacterList.j();
-                        WorldScene.ItemList.j();
-                        PlayerCharacter.aue.j();
+                        Teleporter.Pool.Clear();
+                        WorldScene.CharacterList.Clear();
+                        WorldScene.ItemList.Clear();
+                        PlayerCharacter.aue.Clear();
                         WorldScene.dx();
                         WorldScene.gd = PlayerCharacter.k();
-                        PlayerCharacter.k().charID = varg.b().i();
-                        PlayerCharacter.k().ctaskId = varg.b().c();
-                        PlayerCharacter.k().cgender = varg.b().c();
-                        PlayerCharacter.k().head = varg.b().g();
-                        PlayerCharacter.k().cName = varg.b().o();
-                        PlayerCharacter.k().cPk = varg.b().c();
-                        PlayerCharacter.k().cTypePk = varg.b().c();
-                        PlayerCharacter.k().cPower = varg.b().j();
+                        PlayerCharacter.k().charID = varg.GetPacket().ReadInt();
+                        PlayerCharacter.k().ctaskId = varg.GetPacket().ReadByte();
+                        PlayerCharacter.k().cgender = varg.GetPacket().ReadByte();
+                        PlayerCharacter.k().head = varg.GetPacket().ReadShort();
+                        PlayerCharacter.k().cName = varg.GetPacket().ReadString();
+                        PlayerCharacter.k().cPk = varg.GetPacket().ReadByte();
+                        PlayerCharacter.k().cTypePk = varg.GetPacket().ReadByte();
+                        PlayerCharacter.k().cPower = varg.GetPacket().ReadLong();
                         PlayerCharacter.k().a();
-                        PlayerCharacter.k().eff5BuffHp = varg.b().g();
-                        PlayerCharacter.k().eff5BuffMp = varg.b().g();
-                        PlayerCharacter.k().nClass = WorldScene.azs[varg.b().c()];
-                        PlayerCharacter.k().vSkill.j();
-                        PlayerCharacter.k().vSkillFight.j();
+                        PlayerCharacter.k().eff5BuffHp = varg.GetPacket().ReadShort();
+                        PlayerCharacter.k().eff5BuffMp = varg.GetPacket().ReadShort();
+                        PlayerCharacter.k().nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().vSkill.Clear();
+                        PlayerCharacter.k().vSkillFight.Clear();
                         WorldScene.ac().dHP = PlayerCharacter.k().Hp;
                         WorldScene.ac().dMP = PlayerCharacter.k().Mp;
-                        sbyte nhanhSize = varg.b().c();
+                        sbyte nhanhSize = varg.GetPacket().ReadByte();
                         for (sbyte j = 0; j < nhanhSize; j++)
                         {
-                            short templateSkillId = varg.b().g();
+                            short templateSkillId = varg.GetPacket().ReadShort();
                             Skill skill = SkillDatabase.b(templateSkillId);
                             this.ApplySkill(skill);
                         }
                         WorldScene.ac().bv();
                         WorldScene.ac().i();
-                        PlayerCharacter.k().xu = varg.b().i();
-                        PlayerCharacter.k().luongKhoa = varg.b().i();
-                        PlayerCharacter.k().luong = varg.b().i();
-                        PlayerCharacter.k().arrItemBody = new ItemSlot[varg.b().c()];
+                        PlayerCharacter.k().xu = varg.GetPacket().ReadInt();
+                        PlayerCharacter.k().luongKhoa = varg.GetPacket().ReadInt();
+                        PlayerCharacter.k().luong = varg.GetPacket().ReadInt();
+                        PlayerCharacter.k().arrItemBody = new ItemSlot[varg.GetPacket().ReadByte()];
                         try
                         {
                             PlayerCharacter.k().bk();
                             for (int body = 0; body < PlayerCharacter.k().arrItemBody.Length; body++)
                             {
-                                short templateId2 = varg.b().g();
+                                short templateId2 = varg.GetPacket().ReadShort();
                                 if (templateId2 != -1)
                                 {
                                     ItemTemplate template = ItemTable.b(templateId2);
                                     int type = template.type;
                                     PlayerCharacter.k().arrItemBody[body] = new ItemSlot();
                                     PlayerCharacter.k().arrItemBody[body].template = template;
-                                    PlayerCharacter.k().arrItemBody[body].quantity = varg.b().i();
-                                    PlayerCharacter.k().arrItemBody[body].info = varg.b().o();
-                                    PlayerCharacter.k().arrItemBody[body].content = varg.b().o();
-                                    int option = varg.b().f();
+                                    PlayerCharacter.k().arrItemBody[body].quantity = varg.GetPacket().ReadInt();
+                                    PlayerCharacter.k().arrItemBody[body].info = varg.GetPacket().ReadString();
+                                    PlayerCharacter.k().arrItemBody[body].content = varg.GetPacket().ReadString();
+                                    int option = varg.GetPacket().ReadUnsignedByte();
                                     if (option != 0)
                                     {
                                         PlayerCharacter.k().arrItemBody[body].itemOption = new ItemOption[option];
                                         for (int j2 = 0; j2 < PlayerCharacter.k().arrItemBody[body].itemOption.Length; j2++)
                                         {
-                                            int optiontemplateId = varg.b().f();
-                                            int orgnParam = varg.b().h();
+                                            int optiontemplateId = varg.GetPacket().ReadUnsignedByte();
+                                            int orgnParam = varg.GetPacket().ReadUnsignedShort();
                                             if (optiontemplateId != -1)
                                             {
                                                 PlayerCharacter.k().arrItemBody[body].itemOption[j2] = new ItemOption(optiontemplateId, orgnParam);
@@ -160,7 +160,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                     }
                                     if (type == 0)
                                     {
-                                        Logger.h(StringDecoder.DecodeWithExpiry("", 58135) + PlayerCharacter.k().body);
+                                        Logger.Log(StringDecoder.DecodeWithExpiry("", 58135) + PlayerCharacter.k().body);
                                         PlayerCharacter.k().body = PlayerCharacter.k().arrItemBody[body].template.part;
                                     }
                                     else
@@ -168,7 +168,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                         if (type == 1)
                                         {
                                             PlayerCharacter.k().LegId = PlayerCharacter.k().arrItemBody[body].template.part;
-                                            Logger.h(StringDecoder.DecodeWithExpiry("", 58135) + PlayerCharacter.k().LegId);
+                                            Logger.Log(StringDecoder.DecodeWithExpiry("", 58135) + PlayerCharacter.k().LegId);
                                         }
                                     }
                                 }
@@ -177,27 +177,27 @@ public partial class CharacterPacketHandler : IFlagSink
                         catch (Exception)
                         {
                         }
-                        PlayerCharacter.k().arrItemBag = new ItemSlot[varg.b().c()];
+                        PlayerCharacter.k().arrItemBag = new ItemSlot[varg.GetPacket().ReadByte()];
                         WorldScene.ayv = 0;
                         for (int j3 = 0; j3 < PlayerCharacter.k().arrItemBag.Length; j3++)
                         {
-                            short templateId3 = varg.b().g();
+                            short templateId3 = varg.GetPacket().ReadShort();
                             if (templateId3 != -1)
                             {
                                 PlayerCharacter.k().arrItemBag[j3] = new ItemSlot();
                                 PlayerCharacter.k().arrItemBag[j3].template = ItemTable.b(templateId3);
-                                PlayerCharacter.k().arrItemBag[j3].quantity = varg.b().i();
-                                PlayerCharacter.k().arrItemBag[j3].info = varg.b().o();
-                                PlayerCharacter.k().arrItemBag[j3].content = varg.b().o();
+                                PlayerCharacter.k().arrItemBag[j3].quantity = varg.GetPacket().ReadInt();
+                                PlayerCharacter.k().arrItemBag[j3].info = varg.GetPacket().ReadString();
+                                PlayerCharacter.k().arrItemBag[j3].content = varg.GetPacket().ReadString();
                                 PlayerCharacter.k().arrItemBag[j3].indexUI = j3;
-                                sbyte option2 = varg.b().c();
+                                sbyte option2 = varg.GetPacket().ReadByte();
                                 if (option2 != 0)
                                 {
                                     PlayerCharacter.k().arrItemBag[j3].itemOption = new ItemOption[option2];
                                     for (int j4 = 0; j4 < PlayerCharacter.k().arrItemBag[j3].itemOption.Length; j4++)
                                     {
-                                        int optiontemplateId2 = varg.b().f();
-                                        int orgnParam2 = varg.b().h();
+                                        int optiontemplateId2 = varg.GetPacket().ReadUnsignedByte();
+                                        int orgnParam2 = varg.GetPacket().ReadUnsignedShort();
                                         if (optiontemplateId2 != -1)
                                         {
                                             PlayerCharacter.k().arrItemBag[j3].itemOption[j4] = new ItemOption(optiontemplateId2, orgnParam2);
@@ -211,23 +211,23 @@ public partial class CharacterPacketHandler : IFlagSink
                                 }
                             }
                         }
-                        PlayerCharacter.k().arrItemBox = new ItemSlot[varg.b().c()];
+                        PlayerCharacter.k().arrItemBox = new ItemSlot[varg.GetPacket().ReadByte()];
                         UiManager.bny.hasUse = 0;
                         for (int j5 = 0; j5 < PlayerCharacter.k().arrItemBox.Length; j5++)
                         {
-                            short templateId4 = varg.b().g();
+                            short templateId4 = varg.GetPacket().ReadShort();
                             if (templateId4 != -1)
                             {
                                 PlayerCharacter.k().arrItemBox[j5] = new ItemSlot();
                                 PlayerCharacter.k().arrItemBox[j5].template = ItemTable.b(templateId4);
-                                PlayerCharacter.k().arrItemBox[j5].quantity = varg.b().i();
-                                PlayerCharacter.k().arrItemBox[j5].info = varg.b().o();
-                                PlayerCharacter.k().arrItemBox[j5].content = varg.b().o();
-                                PlayerCharacter.k().arrItemBox[j5].itemOption = new ItemOption[varg.b().c()];
+                                PlayerCharacter.k().arrItemBox[j5].quantity = varg.GetPacket().ReadInt();
+                                PlayerCharacter.k().arrItemBox[j5].info = varg.GetPacket().ReadString();
+                                PlayerCharacter.k().arrItemBox[j5].content = varg.GetPacket().ReadString();
+                                PlayerCharacter.k().arrItemBox[j5].itemOption = new ItemOption[varg.GetPacket().ReadByte()];
                                 for (int j6 = 0; j6 < PlayerCharacter.k().arrItemBox[j5].itemOption.Length; j6++)
                                 {
-                                    int optiontemplateId3 = varg.b().f();
-                                    int orgnParam3 = varg.b().h();
+                                    int optiontemplateId3 = varg.GetPacket().ReadUnsignedByte();
+                                    int orgnParam3 = varg.GetPacket().ReadUnsignedShort();
                                     if (optiontemplateId3 != -1)
                                     {
                                         PlayerCharacter.k().arrItemBox[j5].itemOption[j6] = new ItemOption(optiontemplateId3, orgnParam3);
@@ -238,7 +238,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             }
                         }
                         PlayerCharacter.k().statusMe = 4;
-                        int tvId = StringUtil.i(PlayerCharacter.k().cName + StringDecoder.DecodeWithExpiry("", 57977));
+                        int tvId = StringUtil.LoadInt(PlayerCharacter.k().cName + StringDecoder.DecodeWithExpiry("", 57977));
                         if (tvId < 1)
                         {
                             WorldScene.baf = false;
@@ -247,30 +247,30 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             WorldScene.baf = true;
                         }
-                        short len = varg.b().g();
+                        short len = varg.GetPacket().ReadShort();
                         PlayerCharacter.aua = new short[len];
                         PlayerCharacter.aub = new short[len];
                         for (int j7 = 0; j7 < len; j7++)
                         {
-                            PlayerCharacter.aua[j7] = varg.b().g();
-                            PlayerCharacter.aub[j7] = varg.b().g();
+                            PlayerCharacter.aua[j7] = varg.GetPacket().ReadShort();
+                            PlayerCharacter.aub[j7] = varg.GetPacket().ReadShort();
                         }
                         for (int j8 = 0; j8 < WorldScene.ie.charId.Length; j8++)
                         {
                             WorldScene.ie.charId[j8] = new int[3];
                         }
-                        WorldScene.ie.charId[PlayerCharacter.k().cgender][0] = varg.b().g();
-                        WorldScene.ie.charId[PlayerCharacter.k().cgender][1] = varg.b().g();
-                        WorldScene.ie.charId[PlayerCharacter.k().cgender][2] = varg.b().g();
-                        PlayerCharacter.k().isNhapThe = (varg.b().c() == 1);
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 57581) + PlayerCharacter.k().isNhapThe);
-                        WorldScene.iy = Clock.m() - varg.b().i() * 1000L;
-                        WorldScene.ox = varg.b().c();
-                        Network.a().ae((sbyte)PlayerCharacter.k().cgender);
-                        Network.a().c();
+                        WorldScene.ie.charId[PlayerCharacter.k().cgender][0] = varg.GetPacket().ReadShort();
+                        WorldScene.ie.charId[PlayerCharacter.k().cgender][1] = varg.GetPacket().ReadShort();
+                        WorldScene.ie.charId[PlayerCharacter.k().cgender][2] = varg.GetPacket().ReadShort();
+                        PlayerCharacter.k().isNhapThe = (varg.GetPacket().ReadByte() == 1);
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 57581) + PlayerCharacter.k().isNhapThe);
+                        WorldScene.iy = Clock.m() - varg.GetPacket().ReadInt() * 1000L;
+                        WorldScene.ox = varg.GetPacket().ReadByte();
+                        Network.GetInstance().ae((sbyte)PlayerCharacter.k().cgender);
+                        Network.GetInstance().c();
                         try
                         {
-                            PlayerCharacter.k().idAuraEff = varg.b().g();
+                            PlayerCharacter.k().idAuraEff = varg.GetPacket().ReadShort();
                         }
                         catch (Exception)
                         {
@@ -280,18 +280,18 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 4:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 63518), 2);
-                        PlayerCharacter.k().xu = varg.b().i();
-                        PlayerCharacter.k().luong = varg.b().i();
-                        PlayerCharacter.k().Hp = varg.d();
-                        PlayerCharacter.k().Mp = varg.d();
-                        PlayerCharacter.k().luongKhoa = varg.b().i();
+                        PlayerCharacter.k().xu = varg.GetPacket().ReadInt();
+                        PlayerCharacter.k().luong = varg.GetPacket().ReadInt();
+                        PlayerCharacter.k().Hp = varg.ReadInt();
+                        PlayerCharacter.k().Mp = varg.ReadInt();
+                        PlayerCharacter.k().luongKhoa = varg.GetPacket().ReadInt();
                         break;
                     }
                 case 5:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 57893), 2);
                         int hp2 = PlayerCharacter.k().Hp;
-                        PlayerCharacter.k().Hp = varg.d();
+                        PlayerCharacter.k().Hp = varg.ReadInt();
                         if (PlayerCharacter.k().Hp > hp2 && PlayerCharacter.k().cTypePk != 4)
                         {
                             WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
@@ -316,7 +316,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             return;
                         }
                         int mpme = PlayerCharacter.k().Mp;
-                        PlayerCharacter.k().Mp = varg.d();
+                        PlayerCharacter.k().Mp = varg.ReadInt();
                         if (PlayerCharacter.k().Mp > mpme)
                         {
                             WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
@@ -330,18 +330,18 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
                         }
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 59211) + PlayerCharacter.k().Mp);
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 59211) + PlayerCharacter.k().Mp);
                         WorldScene.ac().dMP = PlayerCharacter.k().Mp;
                         break;
                     }
                 case 7:
                     {
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
 
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap != null)
                         {
-                            charInMap.clanID = varg.b().i();
+                            charInMap.clanID = varg.GetPacket().ReadInt();
                             if (charInMap.clanID == -2)
                             {
                                 charInMap.isCopy = true;
@@ -349,7 +349,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             this.ReadCharacterData(charInMap, varg);
                             try
                             {
-                                charInMap.idAuraEff = varg.b().g();
+                                charInMap.idAuraEff = varg.GetPacket().ReadShort();
                             }
                             catch (Exception)
                             {
@@ -360,42 +360,42 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 8:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 59334), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.cspeed = varg.b().c();
+                        charInMap.cspeed = varg.GetPacket().ReadByte();
                         break;
                     }
                 case 9:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 62812), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.d();
-                        charInMap.cHPFull = varg.d();
+                        charInMap.Hp = varg.ReadInt();
+                        charInMap.cHPFull = varg.ReadInt();
                         break;
                     }
                 case 10:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 57355), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.d();
-                        charInMap.cHPFull = varg.d();
-                        charInMap.eff5BuffHp = varg.b().g();
-                        charInMap.eff5BuffMp = varg.b().g();
-                        charInMap.head = varg.b().g();
+                        charInMap.Hp = varg.ReadInt();
+                        charInMap.cHPFull = varg.ReadInt();
+                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
+                        charInMap.head = varg.GetPacket().ReadShort();
                         if (charInMap.head == -1)
                         {
                             charInMap.bl();
@@ -405,17 +405,17 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 11:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 60475), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.d();
-                        charInMap.cHPFull = varg.d();
-                        charInMap.eff5BuffHp = varg.b().g();
-                        charInMap.eff5BuffMp = varg.b().g();
-                        charInMap.body = varg.b().g();
+                        charInMap.Hp = varg.ReadInt();
+                        charInMap.cHPFull = varg.ReadInt();
+                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
+                        charInMap.body = varg.GetPacket().ReadShort();
                         if (charInMap.body == -1)
                         {
                             charInMap.bm();
@@ -425,17 +425,17 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 12:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 61060), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.d();
-                        charInMap.cHPFull = varg.d();
-                        charInMap.eff5BuffHp = varg.b().g();
-                        charInMap.eff5BuffMp = varg.b().g();
-                        charInMap.LegId = varg.b().g();
+                        charInMap.Hp = varg.ReadInt();
+                        charInMap.cHPFull = varg.ReadInt();
+                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
+                        charInMap.LegId = varg.GetPacket().ReadShort();
                         if (charInMap.LegId == -1)
                         {
                             charInMap.bn();
@@ -445,38 +445,38 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 13:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 59039), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.d();
-                        charInMap.cHPFull = varg.d();
-                        charInMap.eff5BuffHp = varg.b().g();
-                        charInMap.eff5BuffMp = varg.b().g();
+                        charInMap.Hp = varg.ReadInt();
+                        charInMap.cHPFull = varg.ReadInt();
+                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
                         break;
                     }
                 case 14:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 62621), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.d();
-                        sbyte typeRevive = varg.b().c();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 63435) + typeRevive);
+                        charInMap.Hp = varg.ReadInt();
+                        sbyte typeRevive = varg.GetPacket().ReadByte();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 63435) + typeRevive);
                         if (typeRevive == 1)
                         {
-                            PacketSender.d(11, charInMap, 5);
-                            PacketSender.d(104, charInMap, 4);
+                            PacketSender.AddCharacterEffect(11, charInMap, 5);
+                            PacketSender.AddCharacterEffect(104, charInMap, 4);
                         }
                         try
                         {
-                            charInMap.cHPFull = varg.d();
+                            charInMap.cHPFull = varg.ReadInt();
                         }
                         catch (Exception)
                         {
@@ -486,38 +486,38 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 15:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 59293), 2);
-                        int charId = varg.b().i();
+                        int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.d();
-                        charInMap.cHPFull = varg.d();
-                        charInMap.ScreenX = varg.b().g();
-                        charInMap.ScreenY = varg.b().g();
+                        charInMap.Hp = varg.ReadInt();
+                        charInMap.cHPFull = varg.ReadInt();
+                        charInMap.ScreenX = varg.GetPacket().ReadShort();
+                        charInMap.ScreenY = varg.GetPacket().ReadShort();
                         charInMap.statusMe = 1;
                         charInMap.cvy = 3;
-                        PacketSender.d(109, charInMap, 2);
+                        PacketSender.AddCharacterEffect(109, charInMap, 2);
                         break;
                     }
                 case 35:
                     {
                         UiManager.q(StringDecoder.DecodeWithExpiry("", 60780), 2);
-                        int charId = varg.b().i();
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 63492) + charId);
+                        int charId = varg.GetPacket().ReadInt();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 63492) + charId);
                         if (GameConfig.ba == 130)
                         {
                             WorldScene.ac().db();
                         }
                         if (charId == PlayerCharacter.k().charID)
                         {
-                            PlayerCharacter.k().cTypePk = varg.b().c();
+                            PlayerCharacter.k().cTypePk = varg.GetPacket().ReadByte();
                             if (WorldScene.ac().df() && PlayerCharacter.k().cTypePk != 0)
                             {
                                 WorldScene.ac().db();
                             }
-                            Logger.h(StringDecoder.DecodeWithExpiry("", 58816) + PlayerCharacter.k().cTypePk);
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 58816) + PlayerCharacter.k().cTypePk);
                             PlayerCharacter.k().npcFocus = null;
                             if (!WorldScene.ac().ao(PlayerCharacter.k().mobFocus))
                             {
@@ -530,8 +530,8 @@ public partial class CharacterPacketHandler : IFlagSink
                             PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                             if (charInMap != null)
                             {
-                                Logger.h(StringDecoder.DecodeWithExpiry("", 58816) + charInMap.cTypePk);
-                                charInMap.cTypePk = varg.b().c();
+                                Logger.Log(StringDecoder.DecodeWithExpiry("", 58816) + charInMap.cTypePk);
+                                charInMap.cTypePk = varg.GetPacket().ReadByte();
                                 if (charInMap.dc())
                                 {
                                     PlayerCharacter.k().charFocus = charInMap;
@@ -540,7 +540,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         for (int i3 = 0; i3 < WorldScene.CharacterList.c(); i3++)
                         {
-                            PlayerCharacter onScreen = (PlayerCharacter)WorldScene.CharacterList.d(i3);
+                            PlayerCharacter onScreen = (PlayerCharacter)WorldScene.CharacterList.Get(i3);
                             if (onScreen != null && onScreen.cTypePk != 0 && onScreen.cTypePk == PlayerCharacter.k().cTypePk)
                             {
                                 if (PlayerCharacter.k().mobFocus != null && !PlayerCharacter.k().mobFocus.isMobMe)
@@ -552,14 +552,14 @@ public partial class CharacterPacketHandler : IFlagSink
                                 break;
                             }
                         }
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 58876));
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 58876));
                         break;
                     }
                 case 61:
                     {
-                        string skillShortCut = varg.b().o();
-                        sbyte[] skillTemplateIds = new sbyte[varg.b().i()];
-                        varg.b().q(ref skillTemplateIds);
+                        string skillShortCut = varg.GetPacket().ReadString();
+                        sbyte[] skillTemplateIds = new sbyte[varg.GetPacket().ReadInt()];
+                        varg.GetPacket().ReadBytes(ref skillTemplateIds);
                         if (skillTemplateIds.Length == 0)
                         {
                             skillTemplateIds = null;
@@ -586,7 +586,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 23:
                     {
-                        short templateId5 = varg.b().g();
+                        short templateId5 = varg.GetPacket().ReadShort();
                         Skill skill2 = SkillDatabase.b(templateId5);
                         this.ApplySkill(skill2);
                         switch (templateId5)
@@ -607,24 +607,24 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 62:
                     {
-                        Logger.h(StringDecoder.DecodeWithExpiry("", 61569));
-                        short idTemplateUpdate = varg.b().g();
+                        Logger.Log(StringDecoder.DecodeWithExpiry("", 61569));
+                        short idTemplateUpdate = varg.GetPacket().ReadShort();
                         Skill skill3 = SkillDatabase.b(idTemplateUpdate);
                         for (int m = 0; m < PlayerCharacter.k().vSkill.c(); m++)
                         {
-                            Skill obj = (Skill)PlayerCharacter.k().vSkill.d(m);
+                            Skill obj = (Skill)PlayerCharacter.k().vSkill.Get(m);
                             if (obj.template.id == skill3.template.id)
                             {
-                                PlayerCharacter.k().vSkill.f(skill3, m);
+                                PlayerCharacter.k().vSkill.Set(skill3, m);
                                 break;
                             }
                         }
                         for (int m2 = 0; m2 < PlayerCharacter.k().vSkillFight.c(); m2++)
                         {
-                            Skill obj2 = (Skill)PlayerCharacter.k().vSkillFight.d(m2);
+                            Skill obj2 = (Skill)PlayerCharacter.k().vSkillFight.Get(m2);
                             if (obj2.template.id == skill3.template.id)
                             {
-                                PlayerCharacter.k().vSkillFight.f(skill3, m2);
+                                PlayerCharacter.k().vSkillFight.Set(skill3, m2);
                                 break;
                             }
                         }
@@ -654,11 +654,11 @@ public partial class CharacterPacketHandler : IFlagSink
             }
             return;
         } catch (Exception e) {
-            ErrorLog.a(StringDecoder.DecodeWithExpiry("", 59756) + e);
+            ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 59756) + e);
             return;
         } finally {
             if (varg != null) {
-                varg.e();
+                varg.Cleanup();
             }
         }
     }
@@ -672,43 +672,43 @@ public partial class CharacterPacketHandler : IFlagSink
         {
             PlayerCharacter.k().myskill = skill;
         }
-        PlayerCharacter.k().vSkill.a(skill);
+        PlayerCharacter.k().vSkill.Add(skill);
         if ((skill.template.type == 1 || skill.template.type == 4 || skill.template.type == 2 || skill.template.type == 3) && (skill.template.maxPoint == 0 || (skill.template.maxPoint > 0 && skill.point > 0)))
         {
             if (skill.template.id == PlayerCharacter.k().skillTemplateId)
             {
-                Network.a().bg(PlayerCharacter.k().skillTemplateId);
+                Network.GetInstance().SelectSkill(PlayerCharacter.k().skillTemplateId);
             }
-            PlayerCharacter.k().vSkillFight.a(skill);
+            PlayerCharacter.k().vSkillFight.Add(skill);
         }
     }
     public bool ReadCharacterData(PlayerCharacter charInMap, ItemInfo varg)
     {
         try
         {
-            charInMap.clevel = varg.b().c();
-            bool isInBossVip = varg.b().l();
+            charInMap.clevel = varg.GetPacket().ReadByte();
+            bool isInBossVip = varg.GetPacket().ReadBoolean();
             charInMap.isInvisiblez = isInBossVip;
-            charInMap.cTypePk = varg.b().c();
-            Logger.h(StringDecoder.DecodeWithExpiry("", 58974) + charInMap.cTypePk + StringDecoder.DecodeWithExpiry("", 59136) + charInMap.charID + StringDecoder.DecodeWithExpiry("", 62839) + charInMap.cName);
-            charInMap.nClass = WorldScene.azs[varg.b().c()];
-            charInMap.cgender = varg.b().c();
-            charInMap.head = varg.b().g();
-            charInMap.cName = varg.b().o();
-            charInMap.Hp = varg.d();
+            charInMap.cTypePk = varg.GetPacket().ReadByte();
+            Logger.Log(StringDecoder.DecodeWithExpiry("", 58974) + charInMap.cTypePk + StringDecoder.DecodeWithExpiry("", 59136) + charInMap.charID + StringDecoder.DecodeWithExpiry("", 62839) + charInMap.cName);
+            charInMap.nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
+            charInMap.cgender = varg.GetPacket().ReadByte();
+            charInMap.head = varg.GetPacket().ReadShort();
+            charInMap.cName = varg.GetPacket().ReadString();
+            charInMap.Hp = varg.ReadInt();
             charInMap.dHP = charInMap.Hp;
             if (charInMap.Hp == 0)
             {
                 charInMap.statusMe = 14;
             }
-            charInMap.cHPFull = varg.d();
-            charInMap.body = varg.b().g();
-            charInMap.LegId = varg.b().g();
-            charInMap.BagId = varg.b().f();
-            Logger.h(StringDecoder.DecodeWithExpiry("", 63293) + charInMap.body + StringDecoder.DecodeWithExpiry("", 57801) + charInMap.LegId + StringDecoder.DecodeWithExpiry("", 59395) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 57761) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 62869));
+            charInMap.cHPFull = varg.ReadInt();
+            charInMap.body = varg.GetPacket().ReadShort();
+            charInMap.LegId = varg.GetPacket().ReadShort();
+            charInMap.BagId = varg.GetPacket().ReadUnsignedByte();
+            Logger.Log(StringDecoder.DecodeWithExpiry("", 63293) + charInMap.body + StringDecoder.DecodeWithExpiry("", 57801) + charInMap.LegId + StringDecoder.DecodeWithExpiry("", 59395) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 57761) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 62869));
             charInMap.isShadown = true;
 
-            sbyte petStatus = varg.b().c();
+            sbyte petStatus = varg.GetPacket().ReadByte();
 
             if (charInMap.head == -1)
             {
@@ -722,21 +722,21 @@ public partial class CharacterPacketHandler : IFlagSink
             {
                 charInMap.bn();
             }
-            charInMap.ScreenX = varg.b().g();
-            charInMap.ScreenY = varg.b().g();
+            charInMap.ScreenX = varg.GetPacket().ReadShort();
+            charInMap.ScreenY = varg.GetPacket().ReadShort();
             charInMap.xSd = charInMap.ScreenX;
             charInMap.BottomY = charInMap.ScreenY;
             if (charInMap.ScreenY >= GameConfig.blr - 100)
             {
                 charInMap.isFlyUp = true;
             }
-            charInMap.eff5BuffHp = varg.b().g();
-            charInMap.eff5BuffMp = varg.b().g();
-            int vLenght = varg.b().c();
+            charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
+            charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
+            int vLenght = varg.GetPacket().ReadByte();
             for (int i = 0; i < vLenght; i++)
             {
-                CharEffect eff = new CharEffect(varg.b().c(), varg.b().i(), varg.b().i(), varg.b().g());
-                charInMap.vEff.a(eff);
+                CharEffect eff = new CharEffect(varg.GetPacket().ReadByte(), varg.GetPacket().ReadInt(), varg.GetPacket().ReadInt(), varg.GetPacket().ReadShort());
+                charInMap.vEff.Add(eff);
                 if (eff.template.type == 12 || eff.template.type == 11)
                 {
                     charInMap.isInvisiblez = true;
@@ -755,9 +755,9 @@ public partial class CharacterPacketHandler : IFlagSink
     {
         try
         {
-            string Title = varg.b().o();
-            sbyte actionMAX = varg.b().c();
-            sbyte[] data = Format.d(varg);
+            string Title = varg.GetPacket().ReadString();
+            sbyte actionMAX = varg.GetPacket().ReadByte();
+            sbyte[] data = Format.ReadByteArray(varg);
             ByteBlock item = this.CreateImage(data);
             FileStore.a(Title, item, actionMAX);
             if (data != null)

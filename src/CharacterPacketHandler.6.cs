@@ -9,73 +9,73 @@ public partial class CharacterPacketHandler : IFlagSink
 	{
 		try
 		{
-			dataIO.d(100000);
-			WorldScene.hb = dataIO.c();
-			funcID = dataIO.c();
+			dataIO.Mark(100000);
+			WorldScene.hb = dataIO.ReadByte();
+			funcID = dataIO.ReadByte();
 			switch (funcID)
 			{
 			case 0:
 			{
-				WorldScene.ac().iOptionTemplates = new OptionTemplate[dataIO.f()];
+				WorldScene.ac().iOptionTemplates = new OptionTemplate[dataIO.ReadUnsignedByte()];
 				for (int l = 0; l < WorldScene.ac().iOptionTemplates.Length; l++)
 				{
 					WorldScene.ac().iOptionTemplates[l] = new OptionTemplate();
 					WorldScene.ac().iOptionTemplates[l].id = l;
-					WorldScene.ac().iOptionTemplates[l].name = dataIO.o();
-					WorldScene.ac().iOptionTemplates[l].type = dataIO.c();
+					WorldScene.ac().iOptionTemplates[l].name = dataIO.ReadString();
+					WorldScene.ac().iOptionTemplates[l].type = dataIO.ReadByte();
 				}
 				if (isResponse)
 				{
-					dataIO.e();
-					sbyte[] value = new sbyte[dataIO.s()];
-					dataIO.r(ref value);
-					StringUtil.a(StringDecoder.DecodeWithExpiry(string.Empty, 60032), value);
+					dataIO.Reset();
+					sbyte[] value = new sbyte[dataIO.Available()];
+					dataIO.ReadAvailable(ref value);
+					StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry(string.Empty, 60032), value);
 				}
 				break;
 			}
 			case 1:
 			{
 				ItemTable.aky.b();
-				int count = dataIO.g();
+				int count = dataIO.ReadShort();
 				for (int m = 0; m < count; m++)
 				{
-					ItemTemplate newp2 = new ItemTemplate((short)m, dataIO.c(), dataIO.c(), dataIO.o(), dataIO.o(), dataIO.c(), dataIO.i(), dataIO.g(), dataIO.g(), dataIO.l());
+					ItemTemplate newp2 = new ItemTemplate((short)m, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBoolean());
 					ItemTable.a(newp2);
 				}
 				if (isResponse)
 				{
-					dataIO.e();
-					sbyte[] value2 = new sbyte[dataIO.s()];
-					dataIO.r(ref value2);
-					StringUtil.a(StringDecoder.DecodeWithExpiry(string.Empty, 57861), value2);
+					dataIO.Reset();
+					sbyte[] value2 = new sbyte[dataIO.Available()];
+					dataIO.ReadAvailable(ref value2);
+					StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry(string.Empty, 57861), value2);
 				}
 				break;
 			}
 			case 2:
 			{
-				int first = dataIO.g();
-				int end = dataIO.g();
+				int first = dataIO.ReadShort();
+				int end = dataIO.ReadShort();
 				for (int n = first; n < end; n++)
 				{
-					ItemTemplate newp = new ItemTemplate((short)n, dataIO.c(), dataIO.c(), dataIO.o(), dataIO.o(), dataIO.c(), dataIO.i(), dataIO.g(), dataIO.g(), dataIO.l());
+					ItemTemplate newp = new ItemTemplate((short)n, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBoolean());
 					ItemTable.a(newp);
 				}
 				if (isResponse)
 				{
-					dataIO.e();
-					sbyte[] value3 = new sbyte[dataIO.s()];
-					dataIO.r(ref value3);
-					StringUtil.a(StringDecoder.DecodeWithExpiry(string.Empty, 60868), value3);
+					dataIO.Reset();
+					sbyte[] value3 = new sbyte[dataIO.Available()];
+					dataIO.ReadAvailable(ref value3);
+					StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry(string.Empty, 60868), value3);
 					sbyte[] value4 = new sbyte[1] { WorldScene.hb };
-					StringUtil.a(StringDecoder.DecodeWithExpiry(string.Empty, 62792), value4);
-					NetworkState.pi = false;
+					StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry(string.Empty, 62792), value4);
+					NetworkState.isItemDataPending = false;
 					if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb)
 					{
 						WorldScene.ac().aa();
 						WorldScene.ac().y();
 						WorldScene.ac().z();
 						WorldScene.ac().ab();
-						Network.a().ci();
+						Network.GetInstance().NotifyDataLoaded();
 					}
 				}
 				break;
@@ -87,17 +87,17 @@ public partial class CharacterPacketHandler : IFlagSink
 				{
 					break;
 				}
-				dataIO.e();
-				sbyte[] array = new sbyte[dataIO.s()];
-				dataIO.r(ref array);
-				StringUtil.a(StringDecoder.DecodeWithExpiry(string.Empty, 63082), array);
+				dataIO.Reset();
+				sbyte[] array = new sbyte[dataIO.Available()];
+				dataIO.ReadAvailable(ref array);
+				StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry(string.Empty, 63082), array);
 				break;
 			}
 			}
 		}
 		catch (Exception ex)
 		{
-			ErrorLog.c(ex.ToString());
+			ErrorLog.LogException(ex.ToString());
 		}
 	}
 
@@ -105,22 +105,22 @@ public partial class CharacterPacketHandler : IFlagSink
 	{
 		try
 		{
-			int rows = data.b().c();
+			int rows = data.GetPacket().ReadByte();
 			int[][] table = new int[rows][];
 			for (int i = 0; i < rows; i++)
 			{
-				int length = data.b().c();
+				int length = data.GetPacket().ReadByte();
 				table[i] = new int[length];
 				for (int j = 0; j < length; j++)
 				{
-					table[i][j] = data.b().c();
+					table[i][j] = data.GetPacket().ReadByte();
 				}
 			}
-			Transport.e(new StringBuilder().Append(funcID).Append(string.Empty).ToString(), table);
+			Transport.Put(new StringBuilder().Append(funcID).Append(string.Empty).ToString(), table);
 		}
 		catch (Exception ex)
 		{
-			ErrorLog.c(ex.ToString());
+			ErrorLog.LogException(ex.ToString());
 		}
 	}
 
@@ -132,15 +132,15 @@ public partial class CharacterPacketHandler : IFlagSink
 		};
 		try
 		{
-			int rows = dataIO.g();
+			int rows = dataIO.ReadShort();
 			int[][] read = new int[rows][];
 			for (int i = 0; i < read.Length; i++)
 			{
-				int length = dataIO.c();
+				int length = dataIO.ReadByte();
 				read[i] = new int[length];
 				for (int j = 0; j < length; j++)
 				{
-					read[i][j] = dataIO.g();
+					read[i][j] = dataIO.ReadShort();
 				}
 			}
 			table = read;

@@ -72,28 +72,28 @@ public partial class CharacterPacketHandler : IFlagSink
 	{
 		try
 		{
-			byte slotByte = message.b().f();
+			byte slotByte = message.GetPacket().ReadUnsignedByte();
 			int slotIndex = slotByte;
 			ItemSlot[] arrItemBody = WorldScene.gd.arrItemBody;
 			ItemSlot slot = arrItemBody[slotIndex];
-			slot.saleCoinLock = message.b().i();
-			slot.sys = message.b().c();
+			slot.saleCoinLock = message.GetPacket().ReadInt();
+			slot.sys = message.GetPacket().ReadByte();
 			slot.options = new EffectList();
 			try
 			{
 				while (true)
 				{
-					slot.options.a(new ItemOption(message.b().f(), message.b().h()));
+					slot.options.Add(new ItemOption(message.GetPacket().ReadUnsignedByte(), message.GetPacket().ReadUnsignedShort()));
 				}
 			}
 			catch (Exception ex)
 			{
-				ErrorLog.a("RoomPlayer:IllegalArgumentException" + ex.ToString());
+				ErrorLog.LogError("RoomPlayer:IllegalArgumentException" + ex.ToString());
 			}
 		}
 		catch (Exception ex2)
 		{
-			ErrorLog.a("RoomPlayer:IOException" + ex2.ToString());
+			ErrorLog.LogError("RoomPlayer:IOException" + ex2.ToString());
 		}
 	}
 }

@@ -16,7 +16,7 @@ public class ChatCommands : IValueSink, IStringSink {
 				if(ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) {
 					amount /= 20;
 				}
-				Network.a().dx(ChatCommands.upgradeKind,amount);
+				Network.GetInstance().UpgradeStat(ChatCommands.upgradeKind,amount);
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
 			}
 			catch {
@@ -50,7 +50,7 @@ public class ChatCommands : IValueSink, IStringSink {
 					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
 					return;
 				}
-				Network.a().dx(ChatCommands.upgradeKind,amount - current);
+				Network.GetInstance().UpgradeStat(ChatCommands.upgradeKind,amount - current);
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
 			}
 			catch {
@@ -61,7 +61,7 @@ public class ChatCommands : IValueSink, IStringSink {
 			try {
 				int amount = Int32.Parse(ChatField.d().tfChat.y());
 				ChatCommands.damageThreshold = amount;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58753) + Format.k(amount),0);
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58753) + Format.FormatNumber(amount),0);
 			}
 			catch {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58783),0);
@@ -71,7 +71,7 @@ public class ChatCommands : IValueSink, IStringSink {
 			try {
 				int amount = Int32.Parse(ChatField.d().tfChat.y());
 				ChatCommands.hpThreshold = amount;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58811) + Format.k(amount),0);
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58811) + Format.FormatNumber(amount),0);
 			}
 			catch {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62444),0);
@@ -81,7 +81,7 @@ public class ChatCommands : IValueSink, IStringSink {
 			try {
 				int amount = Int32.Parse(ChatField.d().tfChat.y());
 				ChatCommands.mpThreshold = amount;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",60170) + Format.k(amount),0);
+				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",60170) + Format.FormatNumber(amount),0);
 			}
 			catch {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",61438),0);
@@ -165,31 +165,31 @@ public class ChatCommands : IValueSink, IStringSink {
 	public static void ShowMainMenu() {
 		ChatCommands.PrepareMenu();
 		EffectList menu = new EffectList();
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",62220),ChatCommands.Instance(),1,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59243),ChatCommands.Instance(),2,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",62220),ChatCommands.Instance(),1,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59243),ChatCommands.Instance(),2,null));
 		UiManager.bnx.d(menu,3);
 	}
 	public static void ShowStatusMenu() {
 		EffectList menu = new EffectList();
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59321) + ((ChatCommands.autoModeEnabled == true) ? StringDecoder.DecodeWithExpiry("",59244) : StringDecoder.DecodeWithExpiry("",61078)),ChatCommands.Instance(),3,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",61994) + Format.k(ChatCommands.damageThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),4,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59410) + Format.k(ChatCommands.hpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),5,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",58803) + Format.k(ChatCommands.mpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),6,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59321) + ((ChatCommands.autoModeEnabled == true) ? StringDecoder.DecodeWithExpiry("",59244) : StringDecoder.DecodeWithExpiry("",61078)),ChatCommands.Instance(),3,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61994) + Format.FormatNumber(ChatCommands.damageThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),4,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59410) + Format.FormatNumber(ChatCommands.hpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),5,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",58803) + Format.FormatNumber(ChatCommands.mpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),6,null));
 		UiManager.bnx.d(menu,3);
 	}
 	public static void ShowUpgradeMenu() {
 		EffectList menu = new EffectList();
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",58218),ChatCommands.Instance(),7,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",60336),ChatCommands.Instance(),8,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",63597),ChatCommands.Instance(),9,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",62394),ChatCommands.Instance(),10,null));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59709),ChatCommands.Instance(),11,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",58218),ChatCommands.Instance(),7,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",60336),ChatCommands.Instance(),8,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",63597),ChatCommands.Instance(),9,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",62394),ChatCommands.Instance(),10,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59709),ChatCommands.Instance(),11,null));
 		UiManager.bnx.d(menu,3);
 	}
 	public static void ShowUpgradeConfirm(int kind) {
 		EffectList menu = new EffectList();
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",59259),ChatCommands.Instance(),12,kind));
-		menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("",61993),ChatCommands.Instance(),13,kind));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59259),ChatCommands.Instance(),12,kind));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61993),ChatCommands.Instance(),13,kind));
 		UiManager.bnx.d(menu,3);
 	}
 	static void ResetChatInput() {
@@ -204,16 +204,16 @@ public class ChatCommands : IValueSink, IStringSink {
 			long potential = PlayerCharacter.k().cTiemNang;
 			long cost = PlayerCharacter.k().cDamGoc * 100;
 			if(potential > cost && UiManager.bne % 20 == 0) {
-				Network.a().dx(2,1);
+				Network.GetInstance().UpgradeStat(2,1);
 			}
 		}
 		else if(PlayerCharacter.k().cHPGoc < ChatCommands.hpThreshold) {
 			if((PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cHPGoc + 1000) && UiManager.bne % 20 == 0) {
-				Network.a().dx(0,1);
+				Network.GetInstance().UpgradeStat(0,1);
 			}
 		}
 		else if((PlayerCharacter.k().cMPGoc < ChatCommands.mpThreshold) && (PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cMPGoc + 1000) && UiManager.bne % 20 == 0) {
-			Network.a().dx(1,1);
+			Network.GetInstance().UpgradeStat(1,1);
 		}
 	}
 	private static ChatCommands instance;

@@ -32,7 +32,7 @@ public class Clock
 	{
 		for (int i = 0; i < WorldScene.DamageTexts.c(); i++)
 		{
-			((WorldScene.DamageText)WorldScene.DamageTexts.d(i)).ff(a);
+			((WorldScene.DamageText)WorldScene.DamageTexts.Get(i)).ff(a);
 		}
 	}
 
@@ -44,13 +44,13 @@ public class Clock
 	// A sheet of square frames one above the other, loaded once by name.
 	public static AnimationSprite abn(string name)
 	{
-		AnimationSprite sprite = (AnimationSprite)Clock.sprites.g(name);
+		AnimationSprite sprite = (AnimationSprite)Clock.sprites.Get(name);
 		if (sprite == null)
 		{
 			ByteBlock img = Clock.ad(name);
 			int size = Math.Max(1, Canvas.ap(img));
 			sprite = new AnimationSprite(img, Math.Max(1, Canvas.aq(img) / size), size);
-			Clock.sprites.e(name, sprite);
+			Clock.sprites.Put(name, sprite);
 		}
 		return sprite;
 	}

@@ -1,9 +1,9 @@
 public class DataBlock
 {
-	public NetworkPacket wf;
+	public NetworkPacket packet;
 
 	public DataBlock(sbyte[] data)
 	{
-		this.wf = new NetworkPacket(data);
+		this.packet = new NetworkPacket(data);
 	}
 }

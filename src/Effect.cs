@@ -37,7 +37,7 @@ public class Effect
 		this.loop = loop;
 		if (!Effect.d(effId.ToString()))
 		{
-			Effect.ap.a(effId.ToString());
+			Effect.ap.Add(effId.ToString());
 		}
 	}
 
@@ -48,7 +48,7 @@ public class Effect
 		{
 			data = new ba();
 			Effect.datas[id] = data;
-			Effect.ao.a(id.ToString());
+			Effect.ao.Add(id.ToString());
 		}
 		return data;
 	}
@@ -57,7 +57,7 @@ public class Effect
 	{
 		for (int i = 0; i < Effect.ap.c(); i++)
 		{
-			if (key.Equals(Effect.ap.d(i)))
+			if (key.Equals(Effect.ap.Get(i)))
 			{
 				return true;
 			}

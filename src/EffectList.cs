@@ -12,7 +12,7 @@ public class EffectList
 	{
 	}
 
-	public void a(object o)
+	public void Add(object o)
 	{
 		items.Add(o);
 	}
@@ -22,32 +22,32 @@ public class EffectList
 		return items.Count;
 	}
 
-	public object d(int index)
+	public object Get(int index)
 	{
 		return items[index];
 	}
 
-	public void f(object o, int index)
+	public void Set(object o, int index)
 	{
 		items[index] = o;
 	}
 
-	public void h(int index)
+	public void RemoveAt(int index)
 	{
 		items.RemoveAt(index);
 	}
 
-	public void i(object o)
+	public void Remove(object o)
 	{
 		items.Remove(o);
 	}
 
-	public void j()
+	public void Clear()
 	{
 		items.Clear();
 	}
 
-	public void k(object o, int index)
+	public void Insert(object o, int index)
 	{
 		items.Insert(index, o);
 	}

@@ -2,28 +2,28 @@ using System;
 
 public class ErrorLog
 {
-	public static void a(string text)
+	public static void LogError(string text)
 	{
 		Console.Error.WriteLine(text);
 	}
 
-	public static void c(string text)
+	public static void LogException(string text)
 	{
-		ErrorLog.a(text);
+		ErrorLog.LogError(text);
 	}
 
-	public static void d(string text)
+	public static void WriteError(string text)
 	{
-		ErrorLog.a(text);
+		ErrorLog.LogError(text);
 	}
 
-	public static void e(string text)
+	public static void PrintError(string text)
 	{
-		ErrorLog.a(text);
+		ErrorLog.LogError(text);
 	}
 
-	public static void f(string text)
+	public static void ReportError(string text)
 	{
-		ErrorLog.a(text);
+		ErrorLog.LogError(text);
 	}
 }

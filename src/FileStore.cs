@@ -4,11 +4,11 @@ public class FileStore
 
 	public static void a(string title, ByteBlock image, sbyte kind)
 	{
-		FileStore.images.e(title + kind, image);
+		FileStore.images.Put(title + kind, image);
 	}
 
 	public static void d(string title, sbyte kind, sbyte[] data)
 	{
-		StringUtil.a(title + kind, data);
+		StringUtil.SaveBytes(title + kind, data);
 	}
 }

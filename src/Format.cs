@@ -2,15 +2,15 @@ using System;
 
 public class Format
 {
-	public static sbyte[] d(ItemInfo msg)
+	public static sbyte[] ReadByteArray(ItemInfo msg)
 	{
-		return Format.e(msg.b());
+		return Format.ReadByteArray(msg.GetPacket());
 	}
 
-	public static sbyte[] e(NetworkPacket packet)
+	public static sbyte[] ReadByteArray(NetworkPacket packet)
 	{
-		sbyte[] data = new sbyte[packet.i()];
-		packet.x(ref data, 0, data.Length);
+		sbyte[] data = new sbyte[packet.ReadInt()];
+		packet.ReadBytes(ref data, 0, data.Length);
 		return data;
 	}
 
@@ -19,18 +19,18 @@ public class Format
 		return first + between + second;
 	}
 
-	public static string h(int seconds)
+	public static string FormatDateTime(int seconds)
 	{
 		return DateTimeOffset.FromUnixTimeSeconds(seconds).ToLocalTime().ToString("dd/MM/yyyy HH:mm");
 	}
 
-	public static string i(long millis)
+	public static string FormatTime(long millis)
 	{
 		return TimeSpan.FromMilliseconds(millis % 86400000L).ToString("hh\\:mm\\:ss");
 	}
 
-	public static string k(int value)
+	public static string FormatNumber(int value)
 	{
-		return Logger.aa(value);
+		return Logger.FormatNumber(value);
 	}
 }

@@ -54,7 +54,7 @@ public class GameConfig
 
 	public static void v(int id)
 	{
-		sbyte[] data = StringUtil.b("map" + id);
+		sbyte[] data = StringUtil.LoadBytes("map" + id);
 		if (data == null)
 		{
 			throw new KeyNotFoundException();
@@ -123,7 +123,7 @@ public class GameConfig
 	{
 		for (int i = 0; i < bl.c(); i++)
 		{
-			bs template = (bs)bl.d(i);
+			bs template = (bs)bl.Get(i);
 			if (template.id == id)
 			{
 				return template;

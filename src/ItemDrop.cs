@@ -48,13 +48,13 @@ public class ItemDrop : ICounter
 	{
 		this.x += (this.xTo - this.x) / 2;
 		this.y += (this.yTo - this.y) / 2;
-		if (Logger.w(this.xTo - this.x) <= 1 && Logger.w(this.yTo - this.y) <= 1)
+		if (Logger.Abs(this.xTo - this.x) <= 1 && Logger.Abs(this.yTo - this.y) <= 1)
 		{
 			this.x = this.xTo;
 			this.y = this.yTo;
 			if (this.picked)
 			{
-				WorldScene.ItemList.i(this);
+				WorldScene.ItemList.Remove(this);
 			}
 		}
 	}

@@ -14,18 +14,18 @@ public class ItemInfo
 		this.packet = packet;
 	}
 
-	public NetworkPacket b()
+	public NetworkPacket GetPacket()
 	{
 		return this.packet;
 	}
 
-	public int d()
+	public int ReadInt()
 	{
-		return this.packet.i();
+		return this.packet.ReadInt();
 	}
 
 	// The payload lives in memory: nothing to release, and a message parked in messWait is read on after this.
-	public void e()
+	public void Cleanup()
 	{
 	}
 }

@@ -6,38 +6,38 @@ public class Logger
 {
 	private static readonly Random random = new Random();
 
-	public static void h(string text)
+	public static void Log(string text)
 	{
 		Console.WriteLine(text);
 	}
 
-	public static void i(string text)
+	public static void Print(string text)
 	{
-		Logger.h(text);
+		Logger.Log(text);
 	}
 
 	// Server texts mark their line breaks as the two characters \n.
-	public static string m(string text)
+	public static string UnescapeNewlines(string text)
 	{
 		return text.Replace("\\n", "\n");
 	}
 
-	public static int q(int min, int max)
+	public static int RandomRange(int min, int max)
 	{
 		return Logger.random.Next(min, max);
 	}
 
-	public static int r(int max)
+	public static int RandomBelow(int max)
 	{
 		return Logger.random.Next(max);
 	}
 
-	public static int w(int value)
+	public static int Abs(int value)
 	{
 		return Math.Abs(value);
 	}
 
-	public static string[] y(string text, string separator, int start)
+	public static string[] Split(string text, string separator, int start)
 	{
 		List<string> parts = new List<string>();
 		int at;
@@ -50,12 +50,12 @@ public class Logger
 		return parts.ToArray();
 	}
 
-	public static string z(long value)
+	public static string FormatThousands(long value)
 	{
-		return Logger.aa(value);
+		return Logger.FormatNumber(value);
 	}
 
-	public static string aa(long value)
+	public static string FormatNumber(long value)
 	{
 		return value.ToString("#,0", CultureInfo.InvariantCulture);
 	}

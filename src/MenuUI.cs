@@ -47,7 +47,7 @@ public class MenuUI
 			if (UiManager.ap(this.menuX, this.menuY + i * ITEM_H, ITEM_W, ITEM_H))
 			{
 				UiManager.bms = (UiManager.bmt = false);
-				MenuItem item = (MenuItem)this.menuItems.d(i);
+				MenuItem item = (MenuItem)this.menuItems.Get(i);
 				this.selected = i;
 				MenuUI.b();
 				item.b();
@@ -98,7 +98,7 @@ public class MenuUI
 		a.p(this.menuX, this.menuY, ITEM_W, this.menuItems.c() * ITEM_H);
 		for (int i = 0; i < this.menuItems.c(); i++)
 		{
-			ColorCodes.aa.h(a, ((MenuItem)this.menuItems.d(i)).caption, this.menuX + ITEM_W / 2, this.menuY + i * ITEM_H + 9, 2);
+			ColorCodes.aa.h(a, ((MenuItem)this.menuItems.Get(i)).caption, this.menuX + ITEM_W / 2, this.menuY + i * ITEM_H + 9, 2);
 		}
 	}
 }

@@ -110,7 +110,7 @@ public class Mob : ICounter
 			if (template.data == null)
 			{
 				template.data = new ba();
-				ao.a(templateId + string.Empty);
+				ao.Add(templateId + string.Empty);
 			}
 			this.bct = template.data.width;
 			this.bcu = template.data.height;
@@ -127,7 +127,7 @@ public class Mob : ICounter
 		int id = int.Parse(templateId);
 		for (int i = 0; i < WorldScene.MobList.c(); i++)
 		{
-			if (((Mob)WorldScene.MobList.d(i)).templateId == id)
+			if (((Mob)WorldScene.MobList.Get(i)).templateId == id)
 			{
 				return true;
 			}
@@ -141,7 +141,7 @@ public class Mob : ICounter
 		this.mobTarget = null;
 		this.isBusyAttackSomeOne = true;
 		this.tick = 0;
-		ap.a(this);
+		ap.Add(this);
 	}
 
 	public void ae(Mob target)
@@ -152,7 +152,7 @@ public class Mob : ICounter
 		this.tick = 0;
 		if (target != null)
 		{
-			ap.a(this);
+			ap.Add(this);
 		}
 	}
 
@@ -192,7 +192,7 @@ public class Mob : ICounter
 		this.mobTarget = null;
 		this.isBusyAttackSomeOne = false;
 		this.back = true;
-		ap.i(this);
+		ap.Remove(this);
 	}
 
 	public void fe()
@@ -262,7 +262,7 @@ public class Mob : ICounter
 		{
 			this.dir = (tx > this.bcr) ? 1 : -1;
 		}
-		if (this.isBusyAttackSomeOne && ((Logger.w(tx - this.bcr) <= 24 && Logger.w(ty - this.bcs) <= 24) || ++this.tick > 20))
+		if (this.isBusyAttackSomeOne && ((Logger.Abs(tx - this.bcr) <= 24 && Logger.Abs(ty - this.bcs) <= 24) || ++this.tick > 20))
 		{
 			if (this.charTarget != null)
 			{

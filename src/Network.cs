@@ -4,7 +4,7 @@ public class Network
 {
 	private static Network instance;
 
-	public static Network a()
+	public static Network GetInstance()
 	{
 		if (Network.instance == null)
 		{
@@ -26,23 +26,23 @@ public class Network
 	private static void Send(sbyte command, sbyte sub)
 	{
 		ItemInfo msg = new ItemInfo(command);
-		msg.b().c(sub);
+		msg.GetPacket().WriteByte(sub);
 		Network.Send(msg);
 	}
 
 	private static void Send(sbyte command, sbyte sub, short id)
 	{
 		ItemInfo msg = new ItemInfo(command);
-		msg.b().c(sub);
-		msg.b().g(id);
+		msg.GetPacket().WriteByte(sub);
+		msg.GetPacket().WriteShort(id);
 		Network.Send(msg);
 	}
 
 	public void @as(int first, int second)
 	{
 		ItemInfo msg = new ItemInfo(1);
-		msg.b().i(first);
-		msg.b().i(second);
+		msg.GetPacket().WriteInt(first);
+		msg.GetPacket().WriteInt(second);
 		Network.Send(msg);
 	}
 
@@ -64,22 +64,22 @@ public class Network
 	public void at(int seconds)
 	{
 		ItemInfo msg = new ItemInfo(5);
-		msg.b().i(seconds);
+		msg.GetPacket().WriteInt(seconds);
 		Network.Send(msg);
 	}
 
-	public void au()
+	public void SendPosition()
 	{
 		PlayerCharacter me = PlayerCharacter.k();
 		me.cxSend = me.ScreenX;
 		me.cySend = me.ScreenY;
 		ItemInfo msg = new ItemInfo(6);
-		msg.b().g((short)me.ScreenX);
-		msg.b().g((short)me.ScreenY);
+		msg.GetPacket().WriteShort((short)me.ScreenX);
+		msg.GetPacket().WriteShort((short)me.ScreenY);
 		Network.Send(msg);
 	}
 
-	public void bg(int skillTemplateId)
+	public void SelectSkill(int skillTemplateId)
 	{
 		Network.Send(7, (sbyte)skillTemplateId);
 	}
@@ -89,84 +89,84 @@ public class Network
 		Network.Send(8);
 	}
 
-	public void ce()
+	public void RequestResourceData()
 	{
 		Network.Send(-87);
 	}
 
-	public void cf()
+	public void RequestNpcAndMobTemplates()
 	{
 		Network.Send(-28, 6);
 	}
 
-	public void cg()
+	public void RequestSkillTemplates()
 	{
 		Network.Send(-28, 7);
 	}
 
-	public void ch()
+	public void RequestItemData()
 	{
 		Network.Send(-28, 8);
 	}
 
-	public void ci()
+	public void NotifyDataLoaded()
 	{
 		Network.Send(9);
 	}
 
-	public void cr(int mapId)
+	public void RequestMapData(int mapId)
 	{
 		ItemInfo msg = new ItemInfo(-28);
-		msg.b().c(10);
-		msg.b().c((sbyte)mapId);
+		msg.GetPacket().WriteByte(10);
+		msg.GetPacket().WriteByte((sbyte)mapId);
 		Network.Send(msg);
 	}
 
-	public void dm(int imageId)
+	public void RequestTileImage(int imageId)
 	{
 		ItemInfo msg = new ItemInfo(10);
-		msg.b().g((short)imageId);
+		msg.GetPacket().WriteShort((short)imageId);
 		Network.Send(msg);
 	}
 
-	public void dn()
+	public void EnterPortal()
 	{
 		Network.Send(11);
 	}
 
-	public void dx(int kind, int value)
+	public void UpgradeStat(int kind, int value)
 	{
 		ItemInfo msg = new ItemInfo(12);
-		msg.b().c((sbyte)kind);
-		msg.b().i(value);
+		msg.GetPacket().WriteByte((sbyte)kind);
+		msg.GetPacket().WriteInt(value);
 		Network.Send(msg);
 	}
 
-	public void dy(int action, string text)
+	public void ResourceUpdate(int action, string text)
 	{
 		ItemInfo msg = new ItemInfo(-74);
-		msg.b().c((sbyte)action);
+		msg.GetPacket().WriteByte((sbyte)action);
 		if (text != null)
 		{
-			msg.b().o(text);
+			msg.GetPacket().WriteString(text);
 		}
 		Network.Send(msg);
 	}
 
-	public void eb(string topName, sbyte index)
+	public void SelectTopEntry(string topName, sbyte index)
 	{
 		ItemInfo msg = new ItemInfo(13);
-		msg.b().o(topName);
-		msg.b().c(index);
+		msg.GetPacket().WriteString(topName);
+		msg.GetPacket().WriteByte(index);
 		Network.Send(msg);
 	}
 
-	public void eg(sbyte index)
+	public void SetPetStatus(sbyte index)
 	{
 		Network.Send(14, index);
 	}
 
-	public void ei(sbyte type)
+	public void StartFusion(sbyte type)
 	{
 		Network.Send(15, type);
 	}
@@ -179,34 +179,34 @@ public class Network
 	public void et(int action, int id)
 	{
 		ItemInfo msg = new ItemInfo(17);
-		msg.b().c((sbyte)action);
-		msg.b().i(id);
+		msg.GetPacket().WriteByte((sbyte)action);
+		msg.GetPacket().WriteInt(id);
 		Network.Send(msg);
 	}
 
-	public void g(int action, EffectList items)
+	public void CombineItems(int action, EffectList items)
 	{
 		ItemInfo msg = new ItemInfo(18);
-		msg.b().c((sbyte)action);
-		msg.b().c((sbyte)items.c());
+		msg.GetPacket().WriteByte((sbyte)action);
+		msg.GetPacket().WriteByte((sbyte)items.c());
 		for (int i = 0; i < items.c(); i++)
 		{
-			msg.b().c((sbyte)((ItemSlot)items.d(i)).indexUI);
+			msg.GetPacket().WriteByte((sbyte)((ItemSlot)items.Get(i)).indexUI);
 		}
 		Network.Send(msg);
 	}
 
-	public void h(int action, int playerId, int index, int quantity)
+	public void Trade(int action, int playerId, int index, int quantity)
 	{
 		ItemInfo msg = new ItemInfo(19);
-		msg.b().c((sbyte)action);
-		msg.b().i(playerId);
-		msg.b().c((sbyte)index);
-		msg.b().i(quantity);
+		msg.GetPacket().WriteByte((sbyte)action);
+		msg.GetPacket().WriteInt(playerId);
+		msg.GetPacket().WriteByte((sbyte)index);
+		msg.GetPacket().WriteInt(quantity);
 		Network.Send(msg);
 	}
 
-	public void p(int index)
+	public void ClaimArchiveReward(int index)
 	{
 		Network.Send(20, (sbyte)index);
 	}
@@ -214,64 +214,64 @@ public class Network
 	public void q(int charId)
 	{
 		ItemInfo msg = new ItemInfo(21);
-		msg.b().i(charId);
+		msg.GetPacket().WriteInt(charId);
 		Network.Send(msg);
 	}
 
-	public void v(int type, int where, int index, int templateId)
+	public void UseItem(int type, int where, int index, int templateId)
 	{
 		ItemInfo msg = new ItemInfo(22);
-		msg.b().c((sbyte)type);
-		msg.b().c((sbyte)where);
-		msg.b().c((sbyte)index);
-		msg.b().g((short)templateId);
+		msg.GetPacket().WriteByte((sbyte)type);
+		msg.GetPacket().WriteByte((sbyte)where);
+		msg.GetPacket().WriteByte((sbyte)index);
+		msg.GetPacket().WriteShort((short)templateId);
 		Network.Send(msg);
 	}
 
 	public void Chat(string text)
 	{
 		ItemInfo msg = new ItemInfo(23);
-		msg.b().o(text);
+		msg.GetPacket().WriteString(text);
 		Network.Send(msg);
 	}
 
 	public void AttackMob(Skill skill, Mob mob)
 	{
 		ItemInfo msg = new ItemInfo(24);
-		msg.b().g(skill.skillId);
-		msg.b().i(mob.mobId);
+		msg.GetPacket().WriteShort(skill.skillId);
+		msg.GetPacket().WriteInt(mob.mobId);
 		Network.Send(msg);
 	}
 
 	public void AttackChar(Skill skill, PlayerCharacter target)
 	{
 		ItemInfo msg = new ItemInfo(25);
-		msg.b().g(skill.skillId);
-		msg.b().i(target.charID);
+		msg.GetPacket().WriteShort(skill.skillId);
+		msg.GetPacket().WriteInt(target.charID);
 		Network.Send(msg);
 	}
 
 	public void PlayerMenu(int charId, short select, int index)
 	{
 		ItemInfo msg = new ItemInfo(30);
-		msg.b().i(charId);
-		msg.b().g(select);
-		msg.b().c((sbyte)index);
+		msg.GetPacket().WriteInt(charId);
+		msg.GetPacket().WriteShort(select);
+		msg.GetPacket().WriteByte((sbyte)index);
 		Network.Send(msg);
 	}
 
 	public void NpcMenu(int templateId, int index)
 	{
 		ItemInfo msg = new ItemInfo(31);
-		msg.b().g((short)templateId);
-		msg.b().c((sbyte)index);
+		msg.GetPacket().WriteShort((short)templateId);
+		msg.GetPacket().WriteByte((sbyte)index);
 		Network.Send(msg);
 	}
 
 	public void ServerMenu(short value)
 	{
 		ItemInfo msg = new ItemInfo(32);
-		msg.b().g(value);
+		msg.GetPacket().WriteShort(value);
 		Network.Send(msg);
 	}
 
@@ -283,23 +283,23 @@ public class Network
 	public void Confirm(string text)
 	{
 		ItemInfo msg = new ItemInfo(34);
-		msg.b().o(text);
+		msg.GetPacket().WriteString(text);
 		Network.Send(msg);
 	}
 
 	public void ServerPrompt(short value, string text)
 	{
 		ItemInfo msg = new ItemInfo(35);
-		msg.b().g(value);
-		msg.b().o(text);
+		msg.GetPacket().WriteShort(value);
+		msg.GetPacket().WriteString(text);
 		Network.Send(msg);
 	}
 
 	public void Prompt(int value, string text)
 	{
 		ItemInfo msg = new ItemInfo(36);
-		msg.b().i(value);
-		msg.b().o(text);
+		msg.GetPacket().WriteInt(value);
+		msg.GetPacket().WriteString(text);
 		Network.Send(msg);
 	}
 
@@ -311,7 +311,7 @@ public class Network
 	public void Captcha(string keys)
 	{
 		ItemInfo msg = new ItemInfo(38);
-		msg.b().o(keys);
+		msg.GetPacket().WriteString(keys);
 		Network.Send(msg);
 	}
 
@@ -328,9 +328,9 @@ public class Network
 	public void Sell(int where, int index, int templateId)
 	{
 		ItemInfo msg = new ItemInfo(41);
-		msg.b().c((sbyte)where);
-		msg.b().c((sbyte)index);
-		msg.b().g((short)templateId);
+		msg.GetPacket().WriteByte((sbyte)where);
+		msg.GetPacket().WriteByte((sbyte)index);
+		msg.GetPacket().WriteShort((short)templateId);
 		Network.Send(msg);
 	}
 

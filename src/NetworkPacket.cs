@@ -44,106 +44,106 @@ public class NetworkPacket
 		return this.buf.AsSpan(this.len - n, n);
 	}
 
-	public sbyte a()
+	public sbyte ReadSignedByte()
 	{
-		return this.c();
+		return this.ReadByte();
 	}
 
-	public sbyte c()
+	public sbyte ReadByte()
 	{
 		return (sbyte)this.buf[this.Take(1)];
 	}
 
-	public byte f()
+	public byte ReadUnsignedByte()
 	{
 		return this.buf[this.Take(1)];
 	}
 
-	public short g()
+	public short ReadShort()
 	{
 		return BinaryPrimitives.ReadInt16BigEndian(this.buf.AsSpan(this.Take(2)));
 	}
 
-	public int h()
+	public int ReadUnsignedShort()
 	{
 		return BinaryPrimitives.ReadUInt16BigEndian(this.buf.AsSpan(this.Take(2)));
 	}
 
-	public int i()
+	public int ReadInt()
 	{
 		return BinaryPrimitives.ReadInt32BigEndian(this.buf.AsSpan(this.Take(4)));
 	}
 
-	public long j()
+	public long ReadLong()
 	{
 		return BinaryPrimitives.ReadInt64BigEndian(this.buf.AsSpan(this.Take(8)));
 	}
 
-	public bool k()
+	public bool ReadBool()
 	{
 		return this.buf[this.Take(1)] != 0;
 	}
 
-	public bool l()
+	public bool ReadBoolean()
 	{
-		return this.k();
+		return this.ReadBool();
 	}
 
-	public string o()
+	public string ReadString()
 	{
-		int n = this.h();
+		int n = this.ReadUnsignedShort();
 		return Encoding.UTF8.GetString(this.buf, this.Take(n), n);
 	}
 
-	public int s()
+	public int Available()
 	{
 		return this.len - this.pos;
 	}
 
-	public void q(ref sbyte[] data)
+	public void ReadBytes(ref sbyte[] data)
 	{
-		this.x(ref data, 0, data.Length);
+		this.ReadBytes(ref data, 0, data.Length);
 	}
 
-	public void r(ref sbyte[] data)
+	public void ReadAvailable(ref sbyte[] data)
 	{
-		this.x(ref data, 0, Math.Min(data.Length, this.s()));
+		this.ReadBytes(ref data, 0, Math.Min(data.Length, this.Available()));
 	}
 
-	public void x(ref sbyte[] data, int offset, int count)
+	public void ReadBytes(ref sbyte[] data, int offset, int count)
 	{
 		Buffer.BlockCopy(this.buf, this.Take(count), data, offset, count);
 	}
 
-	public void d(int readLimit)
+	public void Mark(int readLimit)
 	{
 		this.mark = this.pos;
 	}
 
-	public void e()
+	public void Reset()
 	{
 		this.pos = this.mark;
 	}
 
-	public void c(sbyte v)
+	public void WriteByte(sbyte v)
 	{
 		this.Put(1)[0] = (byte)v;
 	}
 
-	public void g(short v)
+	public void WriteShort(short v)
 	{
 		BinaryPrimitives.WriteInt16BigEndian(this.Put(2), v);
 	}
 
-	public void i(int v)
+	public void WriteInt(int v)
 	{
 		BinaryPrimitives.WriteInt32BigEndian(this.Put(4), v);
 	}
 
-	public void o(string v)
+	public void WriteString(string v)
 	{
 		byte[] bytes = Encoding.UTF8.GetBytes(v);
-		this.g((short)bytes.Length);
+		this.WriteShort((short)bytes.Length);
 		bytes.CopyTo(this.Put(bytes.Length));
 	}
 

@@ -5,13 +5,13 @@ public class NetworkState : SceneBase
 
 	public static bool pe;
 
-	public static bool pf;
+	public static bool isResourceDataPending;
 
-	public static bool pg;
+	public static bool isNpcDataPending;
 
-	public static bool ph;
+	public static bool isSkillDataPending;
 
-	public static bool pi;
+	public static bool isItemDataPending;
 
 	public static bool qh;
 
@@ -20,13 +20,13 @@ public class NetworkState : SceneBase
 	public bool isLogin2;
 
 	// After a registration the login screen shows again.
-	public void k()
+	public void OnRegistered()
 	{
 		this.fa();
 	}
 
 	// The login was accepted: this screen, which draws nothing here, has nothing to change.
-	public void l()
+	public void OnLoginAccepted()
 	{
 	}
 }

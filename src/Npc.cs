@@ -32,7 +32,7 @@ public class Npc : PlayerCharacter
 
 	public override void fe()
 	{
-		if (!this.isHide && Logger.w(PlayerCharacter.k().ScreenX - this.ScreenX) < 100)
+		if (!this.isHide && Logger.Abs(PlayerCharacter.k().ScreenX - this.ScreenX) < 100)
 		{
 			this.cdir = (PlayerCharacter.k().ScreenX < this.ScreenX) ? -1 : 1;
 		}

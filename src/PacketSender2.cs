@@ -4,29 +4,29 @@ public class PacketSender2
 {
 	private readonly Dictionary<string, object> items = new Dictionary<string, object>();
 
-	public void e(string key, object value)
+	public void Put(string key, object value)
 	{
 		this.items[key] = value;
 	}
 
-	public void f(string key)
+	public void Remove(string key)
 	{
 		this.items.Remove(key);
 	}
 
-	public object g(string key)
+	public object Get(string key)
 	{
 		object value;
 		this.items.TryGetValue(key, out value);
 		return value;
 	}
 
-	public bool h(string key)
+	public bool ContainsKey(string key)
 	{
 		return this.items.ContainsKey(key);
 	}
 
-	public void j()
+	public void Clear()
 	{
 		this.items.Clear();
 	}

@@ -175,33 +175,33 @@ public partial class PanelWindow
 		{
 		case 2000:
 		case 2001:
-			Network.a().v(0, 1, item.indexUI, item.template.id);
+			Network.GetInstance().UseItem(0, 1, item.indexUI, item.template.id);
 			break;
 		case 2002:
-			Network.a().v(0, 0, item.indexUI, item.template.id);
+			Network.GetInstance().UseItem(0, 0, item.indexUI, item.template.id);
 			break;
 		case 2003:
 			if (this.type == 2)
 			{
-				Network.a().v(1, 4, this.selected, item.template.id);
+				Network.GetInstance().UseItem(1, 4, this.selected, item.template.id);
 				break;
 			}
-			Network.a().v(1, this.selected < PlayerCharacter.k().arrItemBody.Length ? 0 : 1, item.indexUI, item.template.id);
+			Network.GetInstance().UseItem(1, this.selected < PlayerCharacter.k().arrItemBody.Length ? 0 : 1, item.indexUI, item.template.id);
 			break;
 		case 2005:
-			Network.a().v(0, 2, item.indexUI, item.template.id);
+			Network.GetInstance().UseItem(0, 2, item.indexUI, item.template.id);
 			break;
 		case 2006:
-			Network.a().v(1, 2, item.indexUI, item.template.id);
+			Network.GetInstance().UseItem(1, 2, item.indexUI, item.template.id);
 			break;
 		case 3000:
 		case 3001:
 		case 3004:
 		case 3005:
-			Network.a().Buy(key - 3000, item.template.id);
+			Network.GetInstance().Buy(key - 3000, item.template.id);
 			break;
 		case 3002:
-			Network.a().Sell(this.selected < PlayerCharacter.k().arrItemBody.Length ? 0 : 1, item.indexUI, item.template.id);
+			Network.GetInstance().Sell(this.selected < PlayerCharacter.k().arrItemBody.Length ? 0 : 1, item.indexUI, item.template.id);
 			break;
 		case 4005:
 			this.isAccept = false;
@@ -210,13 +210,13 @@ public partial class PanelWindow
 			if (!item.isSelect)
 			{
 				item.isSelect = true;
-				this.vItemCombine.a(item);
+				this.vItemCombine.Add(item);
 			}
 			this.af();
 			break;
 		case 6001:
 			item.isSelect = false;
-			this.vItemCombine.i(item);
+			this.vItemCombine.Remove(item);
 			this.af();
 			break;
 		case 7000:
@@ -227,13 +227,13 @@ public partial class PanelWindow
 			}
 			else
 			{
-				this.MyGoodsList.a(item);
-				Network.a().h(2, -1, item.indexUI, 1);
+				this.MyGoodsList.Add(item);
+				Network.GetInstance().Trade(2, -1, item.indexUI, 1);
 			}
 			break;
 		case 7002:
 			this.isAccept = true;
-			Network.a().h(7, -1, -1, -1);
+			Network.GetInstance().Trade(7, -1, -1, -1);
 			break;
 		case 8000:
 			this.DetailView = null;
@@ -246,7 +246,7 @@ public partial class PanelWindow
 				this.charMenu.charID = profile.pId;
 				this.charMenu.cName = profile.name;
 			}
-			Network.a().q(this.charMenu.charID);
+			Network.GetInstance().q(this.charMenu.charID);
 			break;
 		case 10012:
 		case 10013:
@@ -254,7 +254,7 @@ public partial class PanelWindow
 		case 10015:
 		case 10016:
 		case 10017:
-			Network.a().Consign(key - 10012, item.itemId);
+			Network.GetInstance().Consign(key - 10012, item.itemId);
 			break;
 		case 10018:
 			this.RequestListAndOpen();
@@ -262,7 +262,7 @@ public partial class PanelWindow
 		case 30001:
 		case 30002:
 		case 30003:
-			Network.a().ShopItem(key - 30001, item.template.id);
+			Network.GetInstance().ShopItem(key - 30001, item.template.id);
 			break;
 		}
 	}
@@ -282,7 +282,7 @@ public partial class PanelWindow
 		this.chatTField.isShow = false;
 		if (this.currItem == null)
 		{
-			Network.a().h(2, -1, -1, amount);
+			Network.GetInstance().Trade(2, -1, -1, amount);
 			return;
 		}
 		if (amount < 1 || amount > this.currItem.quantity)
@@ -290,8 +290,8 @@ public partial class PanelWindow
 			WorldScene.ie.i(StringDecoder.DecodeWithExpiry("", 63509), 0);
 			return;
 		}
-		this.MyGoodsList.a(this.currItem);
-		Network.a().h(2, -1, this.currItem.indexUI, amount);
+		this.MyGoodsList.Add(this.currItem);
+		Network.GetInstance().Trade(2, -1, this.currItem.indexUI, amount);
 	}
 
 	public void Flush()
@@ -458,7 +458,7 @@ public partial class PanelWindow
 
 	private void fe()
 	{
-		this.DetailView = PanelWindow.MailList.d(this.biw);
+		this.DetailView = PanelWindow.MailList.Get(this.biw);
 	}
 
 	private void fk()
@@ -474,10 +474,10 @@ public partial class PanelWindow
 		{
 			return;
 		}
-		fb entry = (fb)list.d(this.selected);
+		fb entry = (fb)list.Get(this.selected);
 		this.charMenu = entry.charInfo;
 		EffectList menu = new EffectList();
-		menu.a(new MenuItem(AppSettings.TextList6[0], this, 9999, entry));
+		menu.Add(new MenuItem(AppSettings.TextList6[0], this, 9999, entry));
 		UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
 		this.DetailView = entry;
 	}
@@ -492,7 +492,7 @@ public partial class PanelWindow
 		if (this.currItem != null)
 		{
 			EffectList menu = new EffectList();
-			menu.a(new MenuItem(action == 2002 ? AppSettings.Text275 : action == 2001 ? AppSettings.Text118 : AppSettings.Text276, this, action, this.currItem));
+			menu.Add(new MenuItem(action == 2002 ? AppSettings.Text275 : action == 2001 ? AppSettings.Text118 : AppSettings.Text276, this, action, this.currItem));
 			UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
 			this.al(this.currItem);
 		}
@@ -567,8 +567,8 @@ public partial class PanelWindow
 	public void bf(PlayerCharacter partner)
 	{
 		this.charMenu = partner;
-		this.MyGoodsList.j();
-		this.vFriendGD.j();
+		this.MyGoodsList.Clear();
+		this.vFriendGD.Clear();
 		this.isLock = (this.isAccept = (this.isFriendLock = false));
 		this.friendMoneyGD = 0;
 		this.tabName[13] = new string[][] { new string[] { string.Empty }, new string[] { string.Empty }, new string[] { string.Empty } };
@@ -696,9 +696,9 @@ public partial class PanelWindow
 		EffectList menu = new EffectList();
 		for (int i = 0; i < this.vPlayerMenu.c(); i++)
 		{
-			menu.a(this.vPlayerMenu.d(i));
+			menu.Add(this.vPlayerMenu.Get(i));
 		}
-		this.vPlayerMenu.j();
+		this.vPlayerMenu.Clear();
 		UiManager.bnx.d(menu, 3);
 	}
 
@@ -754,33 +754,33 @@ public partial class PanelWindow
 		case 10:
 			return this.mapNames[i];
 		case 11:
-			return this.vFriend.d(i);
+			return this.vFriend.Get(i);
 		case 12:
 			if (this.currentTabIndex == 0)
 			{
-				return (i < this.vItemCombine.c()) ? this.vItemCombine.d(i) : null;
+				return (i < this.vItemCombine.c()) ? this.vItemCombine.Get(i) : null;
 			}
 			break;
 		case 13:
 			if (this.currentTabIndex == 1)
 			{
-				return (i < this.MyGoodsList.c()) ? this.MyGoodsList.d(i) : null;
+				return (i < this.MyGoodsList.c()) ? this.MyGoodsList.Get(i) : null;
 			}
 			if (this.currentTabIndex == 2 || this != UiManager.bny)
 			{
-				return this.vFriendGD.d(i);
+				return this.vFriendGD.Get(i);
 			}
 			break;
 		case 15:
-			return this.vTop.d(i);
+			return this.vTop.Get(i);
 		case 16:
-			return this.vEnemy.d(i);
+			return this.vEnemy.Get(i);
 		case 21:
 			return (this.currentTabIndex == 0) ? PlayerCharacter.l().arrItemBody[i] : null;
 		case 23:
-			return PanelWindow.MailList.d(i);
+			return PanelWindow.MailList.Get(i);
 		case 5:
-			return this.isViewMember ? ((i < this.member.c()) ? this.member.d(i) : null) : (this.isSearchClan ? this.clans[i] : this.myMember.d(i));
+			return this.isViewMember ? ((i < this.member.c()) ? this.member.Get(i) : null) : (this.isSearchClan ? this.clans[i] : this.myMember.Get(i));
 		case 25:
 			return me.infoSpeacialSkill[this.currentTabIndex][i];
 		}

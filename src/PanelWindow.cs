@@ -21,9 +21,9 @@ public partial class PanelWindow : IValueSink, IStringSink
 
         if (type == 13 && !this.isAccept)
         {
-            Network.a().h(3, -1, -1, -1);
+            Network.GetInstance().Trade(3, -1, -1, -1);
         }
-        Logger.h(StringDecoder.DecodeWithExpiry("", 57769));
+        Logger.Log(StringDecoder.DecodeWithExpiry("", 57769));
         EffectPlayer.b().ae();
         WorldScene.kq = true;
         GameConfig.bi = -1;
@@ -66,12 +66,12 @@ public partial class PanelWindow : IValueSink, IStringSink
 
         if (type == 13 && !this.isAccept)
         {
-            Network.a().h(3, -1, -1, -1);
+            Network.GetInstance().Trade(3, -1, -1, -1);
         }
 
         if (type == 15)
         {
-            Network.a().eo(-1);
+            Network.GetInstance().eo(-1);
         }
 
         EffectPlayer.b().ae();
@@ -302,7 +302,7 @@ switch (this.type)
 }
         for (int i = 0; i < ar.agl.c(); i++)
         {
-            ((ar)ar.agl.d(i)).c();
+            ((ar)ar.agl.Get(i)).c();
         }
         this.gg();
     }
@@ -316,8 +316,8 @@ switch (this.type)
             return;
         }
         this.biw = this.selected;
-        ((MailData)PanelWindow.MailList.d(this.biw)).hasRead = true;
-        StringUtil.j(((MailData)PanelWindow.MailList.d(this.biw)).id + string.Empty, 1);
+        ((MailData)PanelWindow.MailList.Get(this.biw)).hasRead = true;
+        StringUtil.SaveInt(((MailData)PanelWindow.MailList.Get(this.biw)).id + string.Empty, 1);
         this.fe();
     }
     private void SelectType22()
@@ -340,7 +340,7 @@ switch (this.type)
             this.currItem = bodyItem;
             if (this.currItem != null)
             {
-                menu.a(new MenuItem(AppSettings.Text276, this, 2006, this.currItem));
+                menu.Add(new MenuItem(AppSettings.Text276, this, 2006, this.currItem));
                 UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
                 this.al(this.currItem);
             }
@@ -369,7 +369,7 @@ switch (this.type)
             UiManager.be(AppSettings.Text402, new MenuItem(AppSettings.Text120, 888351), new MenuItem(AppSettings.apk, 2001));
             return;
         }
-        Network.a().eg((sbyte)this.selected);
+        Network.GetInstance().SetPetStatus((sbyte)this.selected);
         if (this.selected < 4)
         {
             PlayerCharacter.l().petStatus = (sbyte)this.selected;
@@ -383,13 +383,13 @@ switch (this.type)
         }
         if (this.bgg)
         {
-            Network.a().eb(this.topName, (sbyte)this.selected);
+            Network.GetInstance().SelectTopEntry(this.topName, (sbyte)this.selected);
             return;
         }
         EffectList menu = new EffectList(string.Empty);
-        menu.a(new MenuItem(AppSettings.TextList6[0], this, 9999, this.vTop.d(this.selected)));
+        menu.Add(new MenuItem(AppSettings.TextList6[0], this, 9999, this.vTop.Get(this.selected)));
         UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-        this.ap((PlayerProfile)this.vTop.d(this.selected));
+        this.ap((PlayerProfile)this.vTop.Get(this.selected));
     }
     private void SelectType14()
     {
@@ -406,15 +406,15 @@ switch (this.type)
         {
             if (this.Equals(UiManager.bnz))
             {
-                this.currItem = (ItemSlot)UiManager.bnz.vFriendGD.d(this.selected);
+                this.currItem = (ItemSlot)UiManager.bnz.vFriendGD.Get(this.selected);
             }
             else
             {
-                this.currItem = (ItemSlot)UiManager.bny.vFriendGD.d(this.selected);
+                this.currItem = (ItemSlot)UiManager.bny.vFriendGD.Get(this.selected);
             }
-            Logger.i(StringDecoder.DecodeWithExpiry("", 60850) + this.selected);
+            Logger.Print(StringDecoder.DecodeWithExpiry("", 60850) + this.selected);
             EffectList menu = new EffectList();
-            menu.a(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
+            menu.Add(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
             if (this.currItem != null)
             {
                 UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
@@ -442,13 +442,13 @@ switch (this.type)
                     this.isLock = !this.isLock;
                     if (this.isLock)
                     {
-                        Network.a().h(5, -1, -1, -1);
+                        Network.GetInstance().Trade(5, -1, -1, -1);
                     }
                     else
                     {
                         this.CloseForType();
                         MenuUI.b();
-                        Network.a().h(3, -1, -1, -1);
+                        Network.GetInstance().Trade(3, -1, -1, -1);
                     }
                 }
                 else
@@ -469,9 +469,9 @@ switch (this.type)
                 {
                     return;
                 }
-                this.currItem = (ItemSlot)UiManager.bny.MyGoodsList.d(this.selected);
+                this.currItem = (ItemSlot)UiManager.bny.MyGoodsList.Get(this.selected);
                 EffectList myMenu = new EffectList();
-                myMenu.a(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
+                myMenu.Add(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
                 if (this.currItem != null)
                 {
                     UiManager.bnx.c(myMenu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
@@ -505,16 +505,16 @@ switch (this.type)
                 this.bhx = -1;
                 this.selected = (UiManager.bmh ? -1 : 0);
                 MenuUI.b();
-                Network.a().g(1, this.vItemCombine);
+                Network.GetInstance().CombineItems(1, this.vItemCombine);
                 return;
             }
             if (this.selected > this.vItemCombine.c() - 1)
             {
                 return;
             }
-            this.currItem = (ItemSlot)UiManager.bny.vItemCombine.d(this.selected);
+            this.currItem = (ItemSlot)UiManager.bny.vItemCombine.Get(this.selected);
             EffectList menu = new EffectList();
-            menu.a(new MenuItem(AppSettings.Text275, this, 6001, this.currItem));
+            menu.Add(new MenuItem(AppSettings.Text275, this, 6001, this.currItem));
             if (this.currItem != null)
             {
                 UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
@@ -537,7 +537,7 @@ switch (this.type)
             return;
         }
         this.bif = true;
-        Network.a().Map(this.selected);
+        Network.GetInstance().Map(this.selected);
         this.CloseForType();
     }
     private void SelectShopItem()
@@ -557,49 +557,49 @@ switch (this.type)
                 {
                     if (this.currItem.buySpec > 0)
                     {
-                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buySpec), this, 3005, this.currItem));
+                        menu.Add(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatNumber(this.currItem.buySpec), this, 3005, this.currItem));
                     }
                 }
                 else if (this.typeShop == 4)
                 {
-                    menu.a(new MenuItem(AppSettings.Text183, this, 30001, this.currItem));
-                    menu.a(new MenuItem(AppSettings.Text114, this, 30002, this.currItem));
-                    menu.a(new MenuItem(AppSettings.Text184, this, 30003, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text183, this, 30001, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text114, this, 30002, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text184, this, 30003, this.currItem));
                 }
                 else if (this.currItem.buyCoin == 0 && this.currItem.buyGold == 0)
                 {
                     if (this.currItem.powerRequire != 0L)
                     {
-                        menu.a(new MenuItem(AppSettings.Text308 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.z(this.currItem.powerRequire) + StringDecoder.DecodeWithExpiry("", 60264) + AppSettings.Text347, this, 3004, this.currItem));
+                        menu.Add(new MenuItem(AppSettings.Text308 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatThousands(this.currItem.powerRequire) + StringDecoder.DecodeWithExpiry("", 60264) + AppSettings.Text347, this, 3004, this.currItem));
                     }
                     else
                     {
-                        menu.a(new MenuItem(AppSettings.Text183 + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text299, this, 3000, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61220), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, true, false)));
+                        menu.Add(new MenuItem(AppSettings.Text183 + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text299, this, 3000, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 61220), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, true, false)));
                     }
                 }
                 else if (this.typeShop != 2)
                 {
                     if (this.currItem.buyCoin > 0)
                     {
-                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text141, this, 3000, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 60803), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, true, false)));
+                        menu.Add(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatNumber(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text141, this, 3000, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.FormatNumber(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 60803), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, true, false)));
                     }
                     if (this.currItem.buyGold > 0)
                     {
-                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text142, this, 3001, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 60977), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, false, false)));
+                        menu.Add(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatNumber(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text142, this, 3001, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 62107) + Logger.FormatNumber(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 60977), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, -1, false, false)));
                     }
                 }
                 else
                 {
                     if (this.currItem.buyCoin != -1)
                     {
-                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text141, this, 10016, this.currItem));
+                        menu.Add(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatNumber(this.currItem.buyCoin) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text141, this, 10016, this.currItem));
                     }
                     if (this.currItem.buyGold != -1)
                     {
-                        menu.a(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.aa(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text142, this, 10017, this.currItem));
+                        menu.Add(new MenuItem(AppSettings.Text309 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatNumber(this.currItem.buyGold) + StringDecoder.DecodeWithExpiry("", 63543) + AppSettings.Text142, this, 10017, this.currItem));
                     }
                 }
             }
@@ -630,7 +630,7 @@ switch (this.type)
             }
             if (this.currItem != null)
             {
-                menu.a(new MenuItem(AppSettings.Text282, this, 3002, this.currItem));
+                menu.Add(new MenuItem(AppSettings.Text282, this, 3002, this.currItem));
             }
         }
         else
@@ -647,21 +647,21 @@ switch (this.type)
             {
                 if (this.currItem.f(87))
                 {
-                    menu.a(new MenuItem(AppSettings.Text370, this, 10013, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text370, this, 10013, this.currItem));
                 }
                 else
                 {
-                    menu.a(new MenuItem(AppSettings.Text369, this, 10012, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text369, this, 10012, this.currItem));
                 }
             }
             else if (this.currItem.buyType == 1)
             {
-                menu.a(new MenuItem(AppSettings.Text373, this, 10014, this.currItem));
-                menu.a(new MenuItem(AppSettings.Text378, this, 10018, this.currItem));
+                menu.Add(new MenuItem(AppSettings.Text373, this, 10014, this.currItem));
+                menu.Add(new MenuItem(AppSettings.Text378, this, 10018, this.currItem));
             }
             else if (this.currItem.buyType == 2)
             {
-                menu.a(new MenuItem(AppSettings.Text374, this, 10015, this.currItem));
+                menu.Add(new MenuItem(AppSettings.Text374, this, 10015, this.currItem));
             }
         }
         if (this.currItem != null)
@@ -685,7 +685,7 @@ switch (this.type)
             {
                 if (!UiManager.bmh || UiManager.bmv > this.xScroll + this.wScroll - 40)
                 {
-                    Network.a().p(this.selected);
+                    Network.GetInstance().ClaimArchiveReward(this.selected);
                 }
             }
         }
@@ -693,7 +693,7 @@ switch (this.type)
     private void SelectInventoryItem()
     {
         string message = StringDecoder.DecodeWithExpiry("", 59053);
-        Logger.h(message);
+        Logger.Log(message);
         if (this.selected == -1)
         {
             return;
@@ -710,59 +710,59 @@ switch (this.type)
                 this.currItem = bagItem;
                 if (UiManager.bny.type == 12)
                 {
-                    menu.a(new MenuItem(AppSettings.Text311, this, 6000, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text311, this, 6000, this.currItem));
                 }
                 else if (UiManager.bny.type == 13)
                 {
-                    menu.a(new MenuItem(AppSettings.Text312, this, 7000, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text312, this, 7000, this.currItem));
                 }
                 else
                 {
                     if (bagItem.h())
                     {
-                        menu.a(new MenuItem(AppSettings.Text118, this, 2000, this.currItem));
+                        menu.Add(new MenuItem(AppSettings.Text118, this, 2000, this.currItem));
                         if (this.Equals(UiManager.bny))
                         {
                             bool inPrimary = AutoItemManager.PrimaryNames.Contains(bagItem.u());
                             bool inSecondary = AutoItemManager.SecondaryNames.Contains(bagItem.u());
                             if (!inPrimary && !inSecondary)
                             {
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
                             }
                             if (inPrimary && !inSecondary)
                             {
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
                             }
                             if (!inPrimary && inSecondary)
                             {
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
                             }
                             if (inPrimary && inSecondary)
                             {
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
                             }
                         }
                         if (PlayerCharacter.k().havePet)
                         {
-                            menu.a(new MenuItem(AppSettings.Text277, this, 2005, this.currItem));
+                            menu.Add(new MenuItem(AppSettings.Text277, this, 2005, this.currItem));
                         }
                     }
                     else
                     {
-                        menu.a(new MenuItem(AppSettings.Text118, this, 2001, this.currItem));
+                        menu.Add(new MenuItem(AppSettings.Text118, this, 2001, this.currItem));
                         if (bagItem.template.id != 457)
                         {
                             if (AutoItemManager.ContainsItemId(bagItem.template.id))
                             {
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 63671), AutoItemManager.GetInstance(), 2, (int)bagItem.template.id));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 63671), AutoItemManager.GetInstance(), 2, (int)bagItem.template.id));
                             }
                             else
                             {
-                                menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 61490), AutoItemManager.GetInstance(), 1, new AutoItemManager.BagItem(bagItem.template.id, bagItem.template.name)));
+                                menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 61490), AutoItemManager.GetInstance(), 1, new AutoItemManager.BagItem(bagItem.template.id, bagItem.template.name)));
                             }
                         }
                     }
@@ -775,30 +775,30 @@ switch (this.type)
             if (bodyItem != null)
             {
                 this.currItem = bodyItem;
-                menu.a(new MenuItem(AppSettings.Text275, this, 2002, this.currItem));
+                menu.Add(new MenuItem(AppSettings.Text275, this, 2002, this.currItem));
                 if (this.Equals(UiManager.bny))
                 {
                     bool inPrimary = AutoItemManager.PrimaryNames.Contains(bodyItem.u());
                     bool inSecondary = AutoItemManager.SecondaryNames.Contains(bodyItem.u());
                     if (!inPrimary && !inSecondary)
                     {
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
                     }
                     if (inPrimary && !inSecondary)
                     {
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60477), AutoItemManager.GetInstance(), 5, this.currItem));
                     }
                     if (!inPrimary && inSecondary)
                     {
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
                     }
                     if (inPrimary && inSecondary)
                     {
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
-                        menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 62216), AutoItemManager.GetInstance(), 6, this.currItem));
+                        menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 60772), AutoItemManager.GetInstance(), 7, this.currItem));
                     }
                 }
             }
@@ -810,15 +810,15 @@ switch (this.type)
             {
                 if (this.bgf == 0)
                 {
-                    menu.a(new MenuItem(AppSettings.Text276, this, 2003, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text276, this, 2003, this.currItem));
                 }
                 if (this.bgf == 1)
                 {
-                    menu.a(new MenuItem(AppSettings.Text282, this, 3002, this.currItem));
+                    menu.Add(new MenuItem(AppSettings.Text282, this, 3002, this.currItem));
                 }
                 if (this.currItem.template.id == 457 && this.currItem.quantity > 1)
                 {
-                    menu.a(new MenuItem(StringDecoder.DecodeWithExpiry("", 59397), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, (short)this.currItem.indexUI, false, true)));
+                    menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 59397), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, (short)this.currItem.indexUI, false, true)));
                 }
             }
             UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
@@ -834,7 +834,7 @@ switch (this.type)
         this.CloseForType();
         if (GameState.sd == null || GameState.sd.c() == 0)
         {
-            Network.a().et(0, -1);
+            Network.GetInstance().et(0, -1);
             GameState.a().fa();
         }
         else

@@ -523,7 +523,7 @@ public partial class PlayerCharacter
 
 	public void cb(int x, int y, int n)
 	{
-		global::PacketSender.a(60, x, y, n);
+		global::PacketSender.AddEffect(60, x, y, n);
 	}
 
 	public void cc(bool charge)
@@ -537,7 +537,7 @@ public partial class PlayerCharacter
 		int best = int.MaxValue;
 		for (int i = 0; i < WorldScene.ItemList.c(); i++)
 		{
-			ItemDrop item = (ItemDrop)WorldScene.ItemList.d(i);
+			ItemDrop item = (ItemDrop)WorldScene.ItemList.Get(i);
 			int dist = Math.Abs(item.x - this.ScreenX) + Math.Abs(item.y - this.ScreenY);
 			if (dist < best)
 			{
@@ -559,11 +559,11 @@ public partial class PlayerCharacter
 			this.br(this.myskill, ((GameConfig.y(this.ScreenX, this.ScreenY) & 2) == 2) ? 0 : 1);
 			if (this.mobFocus != null)
 			{
-				Network.a().AttackMob(this.myskill, this.mobFocus);
+				Network.GetInstance().AttackMob(this.myskill, this.mobFocus);
 			}
 			else
 			{
-				Network.a().AttackChar(this.myskill, this.charFocus);
+				Network.GetInstance().AttackChar(this.myskill, this.charFocus);
 			}
 		}
 	}
@@ -621,7 +621,7 @@ public partial class PlayerCharacter
 	{
 		for (int i = 0; i < GameConfig.bk.c(); i++)
 		{
-			TownPortal p = (TownPortal)GameConfig.bk.d(i);
+			TownPortal p = (TownPortal)GameConfig.bk.Get(i);
 			if ((enter ? p.isEnter : p.isOffline) && this.ScreenX >= p.minX && this.ScreenX <= p.maxX && this.ScreenY >= p.minY && this.ScreenY <= p.maxY)
 			{
 				return p;

@@ -13,7 +13,7 @@ public partial class PlayerCharacter : ICounter
 			this.isLockMove = true;
 			for (int i = 0; i < global::WorldScene.CharacterList.c(); i++)
 			{
-				((PlayerCharacter)global::WorldScene.CharacterList.d(i)).killCharId = -9999;
+				((PlayerCharacter)global::WorldScene.CharacterList.Get(i)).killCharId = -9999;
 			}
 			if (UiManager.bny != null && UiManager.bny.bgh != null)
 			{
@@ -52,7 +52,7 @@ public partial class PlayerCharacter : ICounter
 		this.SkillCharge = 0;
 		this.Hp = this.cHPFull;
 		this.statusMe = 1;
-		global::PacketSender.d(109, this, 2);
+		global::PacketSender.AddCharacterEffect(109, this, 2);
 		global::WorldScene.ac().center = null;
 		global::WorldScene.bar = true;
 	}
@@ -65,7 +65,7 @@ public partial class PlayerCharacter : ICounter
 			{
 				if (this.arrItemBag[i] != null && this.arrItemBag[i].template.type == 6)
 				{
-					global::Network.a().v(0, 1, -1, this.arrItemBag[i].template.id);
+					global::Network.GetInstance().UseItem(0, 1, -1, this.arrItemBag[i].template.id);
 					return true;
 				}
 			}
@@ -217,7 +217,7 @@ public partial class PlayerCharacter : ICounter
 		bool result = true;
 		for (int i = 0; i < global::WorldScene.azr.c(); i++)
 		{
-			ZoneInfo zone = (ZoneInfo)global::WorldScene.azr.d(i);
+			ZoneInfo zone = (ZoneInfo)global::WorldScene.azr.Get(i);
 			if (zone != null)
 			{
 				if (zone.cflag == flag)
@@ -327,7 +327,7 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (this.IsSelf)
 			{
-				global::Network.a().ei(type);
+				global::Network.GetInstance().StartFusion(type);
 			}
 			global::ax.a(new Effect(34, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
 		}
@@ -410,7 +410,7 @@ public partial class PlayerCharacter : ICounter
 	{
 		for (int i = 0; i < this.vEffChar.c(); i++)
 		{
-			Effect effect = (Effect)this.vEffChar.d(i);
+			Effect effect = (Effect)this.vEffChar.Get(i);
 			if (effect.effId == effId)
 			{
 				return effect;
@@ -422,18 +422,18 @@ public partial class PlayerCharacter : ICounter
 	public void AddEffect(Effect effect)
 	{
 		this.RemoveEffect(0, effect.effId);
-		this.vEffChar.a(effect);
+		this.vEffChar.Add(effect);
 	}
 
 	public void RemoveEffect(int idBegin, int idEnd)
 	{
 		if (idBegin == -1)
 		{
-			this.vEffChar.j();
+			this.vEffChar.Clear();
 		}
 		else if (this.FindEffect(idEnd) != null)
 		{
-			this.vEffChar.i(this.FindEffect(idEnd));
+			this.vEffChar.Remove(this.FindEffect(idEnd));
 		}
 	}
 
@@ -441,7 +441,7 @@ public partial class PlayerCharacter : ICounter
 	{
 		for (int i = 0; i < this.vEffChar.c(); i++)
 		{
-			Effect effect = (Effect)this.vEffChar.d(i);
+			Effect effect = (Effect)this.vEffChar.Get(i);
 			if (effect.layer == 0 && (effect.isStand != 0 || this.statusMe == 1 || this.statusMe == 6))
 			{
 				effect.h(canvas);
@@ -453,7 +453,7 @@ public partial class PlayerCharacter : ICounter
 	{
 		for (int i = 0; i < this.vEffChar.c(); i++)
 		{
-			Effect effect = (Effect)this.vEffChar.d(i);
+			Effect effect = (Effect)this.vEffChar.Get(i);
 			if (effect.layer == 1 && (effect.isStand != 0 || this.statusMe == 1 || this.statusMe == 6))
 			{
 				effect.h(canvas);
@@ -465,7 +465,7 @@ public partial class PlayerCharacter : ICounter
 	{
 		for (int i = 0; i < this.vEffChar.c(); i++)
 		{
-			Effect effect = (Effect)this.vEffChar.d(i);
+			Effect effect = (Effect)this.vEffChar.Get(i);
 			effect.i();
 		}
 	}
@@ -485,9 +485,9 @@ public partial class PlayerCharacter : ICounter
 				if (this.awk > this.awp.Length - 1)
 				{
 					this.awk = 0;
-					this.awm = UiManager.bmc + Logger.q(2000, 3500);
+					this.awm = UiManager.bmc + Logger.RandomRange(2000, 3500);
 					this.awp = this.awo;
-					if (Logger.r(2) == 0)
+					if (Logger.RandomBelow(2) == 0)
 					{
 						this.awp = this.awn;
 					}

@@ -100,7 +100,7 @@ public class Session
 
 	public void Send(ItemInfo message)
 	{
-		byte[] payload = message.b().ToArray();
+		byte[] payload = message.GetPacket().ToArray();
 		byte[] frame = new byte[5 + payload.Length];
 		frame[0] = (byte)message.command;
 		BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(1), payload.Length);

@@ -11,41 +11,41 @@ public class StringUtil
 		return Path.Combine(StringUtil.dir, "k" + Convert.ToHexString(Encoding.UTF8.GetBytes(key)));
 	}
 
-	public static void a(string key, sbyte[] data)
+	public static void SaveBytes(string key, sbyte[] data)
 	{
 		Directory.CreateDirectory(StringUtil.dir);
 		File.WriteAllBytes(StringUtil.FileOf(key), (byte[])(Array)data);
 	}
 
-	public static sbyte[] b(string key)
+	public static sbyte[] LoadBytes(string key)
 	{
 		string file = StringUtil.FileOf(key);
 		return File.Exists(file) ? (sbyte[])(Array)File.ReadAllBytes(file) : null;
 	}
 
-	public static string c(string key)
+	public static string LoadString(string key)
 	{
-		sbyte[] data = StringUtil.b(key);
+		sbyte[] data = StringUtil.LoadBytes(key);
 		return data == null ? null : Encoding.UTF8.GetString((byte[])(Array)data);
 	}
 
-	public static void e(string key, string value)
+	public static void SaveString(string key, string value)
 	{
-		StringUtil.a(key, (sbyte[])(Array)Encoding.UTF8.GetBytes(value));
+		StringUtil.SaveBytes(key, (sbyte[])(Array)Encoding.UTF8.GetBytes(value));
 	}
 
-	public static int i(string key)
+	public static int LoadInt(string key)
 	{
 		int value;
-		return int.TryParse(StringUtil.c(key), out value) ? value : -1;
+		return int.TryParse(StringUtil.LoadString(key), out value) ? value : -1;
 	}
 
-	public static void j(string key, int value)
+	public static void SaveInt(string key, int value)
 	{
-		StringUtil.e(key, value.ToString());
+		StringUtil.SaveString(key, value.ToString());
 	}
 
-	public static void n()
+	public static void DeleteAll()
 	{
 		if (Directory.Exists(StringUtil.dir))
 		{
@@ -53,7 +53,7 @@ public class StringUtil
 		}
 	}
 
-	public static void o(string key)
+	public static void Delete(string key)
 	{
 		File.Delete(StringUtil.FileOf(key));
 	}

@@ -69,7 +69,7 @@ public class Teleporter
 
         public static void Recycle(Teleporter teleporter)
         {
-            Teleporter.Pool.a(teleporter);
+            Teleporter.Pool.Add(teleporter);
         }
 
         public void DrawFlag(Canvas canvas)
@@ -135,10 +135,10 @@ public class Teleporter
                 if (this.isDown && this.phaseTicks == 0)
                 {
                     if (UiManager.bne % 3 == 0)
-                        PacketSender.b(1, this.PosX, this.PosY, 1, 0);
+                        PacketSender.AddEffect(1, this.PosX, this.PosY, 1, 0);
                 }
                 else if (this.isUp && UiManager.bne % 3 == 0)
-                    PacketSender.b(1, this.PosX, this.PosY + 16, 1, 1);
+                    PacketSender.AddEffect(1, this.PosX, this.PosY + 16, 1, 1);
             }
 
             ++this.frameCounter;
@@ -189,7 +189,7 @@ public class Teleporter
                     WorldScene.FindCharacterById(this.id).statusMe = 4;
                 }
 
-                if (Logger.w(this.PosY - this.TargetY) < 50 && GameConfig.z(this.PosX, this.PosY, 2))
+                if (Logger.Abs(this.PosY - this.TargetY) < 50 && GameConfig.z(this.PosX, this.PosY, 2))
                 {
                     this.landed = true;
                     if (this.planet < 3)
@@ -220,7 +220,7 @@ public class Teleporter
                         this.PosY = this.TargetY;
                         if (!this.landingEffectShown)
                         {
-                            PacketSender.b(92, this.PosX + 4, this.PosY + 14, 1, 0);
+                            PacketSender.AddEffect(92, this.PosX + 4, this.PosY + 14, 1, 0);
                             WorldScene.kr = 10;
                             this.landingEffectShown = true;
                         }
@@ -316,9 +316,9 @@ public class Teleporter
                     }
 
                     if (!this.isMe && WorldScene.FindCharacterById(this.id) != null && this.type == 0)
-                        WorldScene.CharacterList.i(WorldScene.FindCharacterById(this.id));
+                        WorldScene.CharacterList.Remove(WorldScene.FindCharacterById(this.id));
                     if (this.planet < 3)
-                        Teleporter.Pool.i(this);
+                        Teleporter.Pool.Remove(this);
                     else
                     {
                         this.PosY = -80;
@@ -326,13 +326,13 @@ public class Teleporter
                         if (this.hiddenTicks > 80)
                         {
                             this.hiddenTicks = 0;
-                            Teleporter.Pool.i(this);
+                            Teleporter.Pool.Remove(this);
                         }
                     }
                 }
             }
 
-            if (!this.paintFire || this.planet >= 3 || Logger.w(this.PosY - this.TargetY) > 50 || UiManager.bne % 5 != 0)
+            if (!this.paintFire || this.planet >= 3 || Logger.Abs(this.PosY - this.TargetY) > 50 || UiManager.bne % 5 != 0)
                 return;
             ax.a(new Effect(19, this.PosX, this.TargetY + 20, 2, 1, -1));
         }

@@ -14,7 +14,7 @@ public class TownPortal : IValueSink
             this.minY = minY;
             this.maxX = maxX;
             this.maxY = maxY;
-            text = Logger.m(text);
+            text = Logger.UnescapeNewlines(text);
             this.isEnter = isEnter;
             this.isOffline = isOffline;
 
@@ -61,7 +61,7 @@ public class TownPortal : IValueSink
                 df.d(popup);
             }
 
-            GameConfig.bk.a(this);
+            GameConfig.bk.Add(this);
         }
 
         public void SetValue(int n, object o)
@@ -79,21 +79,21 @@ public class TownPortal : IValueSink
                     int targetX = (minX + maxX) / 2;
                     PlayerCharacter.k().currentMovePoint = new cv(targetX, targetY);
                     PlayerCharacter.k().cdir = PlayerCharacter.k().ScreenX - PlayerCharacter.k().currentMovePoint.xEnd <= 0 ? 1 : -1;
-                    Network.a().au();
+                    Network.GetInstance().SendPosition();
                     break;
                 case 2:
                     WorldScene.ac().auto = 0;
                     if (PlayerCharacter.k().r() == this)
                     {
-                        Network.a().au();
+                        Network.GetInstance().SendPosition();
                         MenuUI.b();
-                        Network.a().dn();
+                        Network.GetInstance().EnterPortal();
                         PlayerCharacter.avb = true;
                     }
                     else if (PlayerCharacter.k().s() == this)
                     {
-                        Network.a().au();
-                        Network.a().aq();
+                        Network.GetInstance().SendPosition();
+                        Network.GetInstance().aq();
                         PlayerCharacter.FusionReady = true;
                         PlayerCharacter.avb = true;
                         UiManager.@as();

@@ -85,44 +85,44 @@ public class UiManager : IValueSink
 		{
 		case 11115:
 			PlayerCharacter character = (PlayerCharacter)value;
-			Network.a().PlayerMenu(character.charID, character.menuSelect, bnx.selected);
+			Network.GetInstance().PlayerMenu(character.charID, character.menuSelect, bnx.selected);
 			break;
 		case 88817:
-			Network.a().MenuEntry();
+			Network.GetInstance().MenuEntry();
 			break;
 		case 88818:
-			Network.a().ServerPrompt((short)value, boe.tfChat.y());
+			Network.GetInstance().ServerPrompt((short)value, boe.tfChat.y());
 			break;
 		case 88819:
-			Network.a().ServerMenu((short)value);
+			Network.GetInstance().ServerMenu((short)value);
 			break;
 		case 88820:
 		case 88822:
-			Network.a().NpcMenu(PlayerCharacter.k().npcFocus.template.npcTemplateId, bnx.selected);
+			Network.GetInstance().NpcMenu(PlayerCharacter.k().npcFocus.template.npcTemplateId, bnx.selected);
 			break;
 		case 88829:
-			Network.a().Prompt((int)value, boe.tfChat.y());
+			Network.GetInstance().Prompt((int)value, boe.tfChat.y());
 			break;
 		case 88830:
 			bny.aj();
 			bny.at();
 			break;
 		case 88831:
-			Network.a().Popup();
+			Network.GetInstance().Popup();
 			break;
 		case 888351:
-			Network.a().eg(5);
+			Network.GetInstance().SetPetStatus(5);
 			break;
 		case 888392:
-			Network.a().MagicTree(bnx.selected);
+			Network.GetInstance().MagicTree(bnx.selected);
 			break;
 		case 888397:
-			Network.a().Confirm((string)value);
+			Network.GetInstance().Confirm((string)value);
 			break;
 		default:
 			if (value is Npc)
 			{
-				Network.a().NpcMenu(((Npc)value).template.npcTemplateId, key);
+				Network.GetInstance().NpcMenu(((Npc)value).template.npcTemplateId, key);
 			}
 			break;
 		}

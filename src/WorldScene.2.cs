@@ -74,7 +74,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		global::GameConfig.u(a);
 		for (int j = 0; j < WorldScene.CharacterList.c(); j++)
 		{
-			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.d(j);
+			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(j);
 			if (character.isMabuHold && global::GameConfig.ba == 128)
 			{
 				character.cr(a, character.ScreenX, character.ScreenY, 0);
@@ -101,15 +101,15 @@ public partial class WorldScene : SceneBase, IStringSink
 		global::au.w(a);
 		for (int k = 0; k < global::az.t.c(); k++)
 		{
-			((az)global::az.t.d(k)).ff(a);
+			((az)global::az.t.Get(k)).ff(a);
 		}
 		for (int l = 0; l < global::Teleporter.Pool.c(); l++)
 		{
-			((Teleporter)global::Teleporter.Pool.d(l)).DrawFlag(a);
+			((Teleporter)global::Teleporter.Pool.Get(l)).DrawFlag(a);
 		}
 		for (int m = 0; m < WorldScene.NpcList.c(); m++)
 		{
-			Npc npc = (Npc)WorldScene.NpcList.d(m);
+			Npc npc = (Npc)WorldScene.NpcList.Get(m);
 			if (npc.Hp > 0)
 			{
 				npc.cl(a);
@@ -117,7 +117,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		for (int n = 0; n < WorldScene.NpcList.c(); n++)
 		{
-			((Npc)WorldScene.NpcList.d(n)).ff(a);
+			((Npc)WorldScene.NpcList.Get(n)).ff(a);
 		}
 		a.b(0, global::UiManager.dj);
 		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60356), 1);
@@ -127,11 +127,11 @@ public partial class WorldScene : SceneBase, IStringSink
 			PlayerCharacter character = null;
 			try
 			{
-				character = (PlayerCharacter)WorldScene.CharacterList.d(o);
+				character = (PlayerCharacter)WorldScene.CharacterList.Get(o);
 			}
 			catch (Exception exception)
 			{
-				global::ErrorLog.c(global::StringDecoder.DecodeWithExpiry(string.Empty, 61306) + exception.ToString());
+				global::ErrorLog.LogException(global::StringDecoder.DecodeWithExpiry(string.Empty, 61306) + exception.ToString());
 			}
 			if (character != null)
 			{
@@ -148,18 +148,18 @@ public partial class WorldScene : SceneBase, IStringSink
 		global::ax.f(a);
 		for (int p = 0; p < WorldScene.MobList.c(); p++)
 		{
-			((Mob)WorldScene.MobList.d(p)).ff(a);
+			((Mob)WorldScene.MobList.Get(p)).ff(a);
 		}
 		for (int q = 0; q < global::Teleporter.Pool.c(); q++)
 		{
-			((Teleporter)global::Teleporter.Pool.d(q)).DrawBody(a);
+			((Teleporter)global::Teleporter.Pool.Get(q)).DrawBody(a);
 		}
 		for (int r = 0; r < WorldScene.CharacterList.c(); r++)
 		{
 			PlayerCharacter character = null;
 			try
 			{
-				character = (PlayerCharacter)WorldScene.CharacterList.d(r);
+				character = (PlayerCharacter)WorldScene.CharacterList.Get(r);
 			}
 			catch (Exception)
 			{
@@ -183,11 +183,11 @@ public partial class WorldScene : SceneBase, IStringSink
 			PlayerCharacter character = null;
 			try
 			{
-				character = (PlayerCharacter)WorldScene.CharacterList.d(s);
+				character = (PlayerCharacter)WorldScene.CharacterList.Get(s);
 			}
 			catch (Exception exception3)
 			{
-				global::ErrorLog.c(global::StringDecoder.DecodeWithExpiry(string.Empty, 58300) + exception3.ToString());
+				global::ErrorLog.LogException(global::StringDecoder.DecodeWithExpiry(string.Empty, 58300) + exception3.ToString());
 			}
 			if (character != null)
 			{
@@ -203,7 +203,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		for (int t = 0; t < WorldScene.ItemList.c(); t++)
 		{
-			((ItemDrop)WorldScene.ItemList.d(t)).c(a);
+			((ItemDrop)WorldScene.ItemList.Get(t)).c(a);
 		}
 		a.b(0, -global::UiManager.dj);
 		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
@@ -215,12 +215,12 @@ public partial class WorldScene : SceneBase, IStringSink
 		this.DrawBackgroundLayer(a, 3);
 		for (int u = 0; u < WorldScene.NpcList.c(); u++)
 		{
-			((Npc)WorldScene.NpcList.d(u)).d(a);
+			((Npc)WorldScene.NpcList.Get(u)).d(a);
 		}
 		global::ax.g(a);
 		for (int v = 0; v < WorldScene.NpcList.c(); v++)
 		{
-			Npc npc = (Npc)WorldScene.NpcList.d(v);
+			Npc npc = (Npc)WorldScene.NpcList.Get(v);
 			if (npc.chatInfo != null && npc != null)
 			{
 				npc.chatInfo.b(a, npc.ScreenX, npc.ScreenY - npc.HeightOffset - global::UiManager.dj, npc.cdir);
@@ -231,7 +231,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			PlayerCharacter character = null;
 			try
 			{
-				character = (PlayerCharacter)WorldScene.CharacterList.d(w);
+				character = (PlayerCharacter)WorldScene.CharacterList.Get(w);
 			}
 			catch (Exception)
 			{
@@ -248,7 +248,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		global::au.u(a);
 		for (int x = 0; x < global::GameConfig.bm.c(); x++)
 		{
-			bs bgItem = (bs)global::GameConfig.bm.d(x);
+			bs bgItem = (bs)global::GameConfig.bm.Get(x);
 			if (bgItem.idImage != -1 && bgItem.layer > 3)
 			{
 				bgItem.g(a);
@@ -270,11 +270,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				tMabuEff++;
 				if (global::UiManager.bne % 3 == 0)
 				{
-					global::ax.a(new Effect(19, global::Logger.q(global::GameConfig.blq / 2 - 50, global::GameConfig.blq / 2 + 50), 340, 2, 1, -1));
+					global::ax.a(new Effect(19, global::Logger.RandomRange(global::GameConfig.blq / 2 - 50, global::GameConfig.blq / 2 + 50), 340, 2, 1, -1));
 				}
 				if (global::UiManager.bne % 15 == 0)
 				{
-					global::ax.a(new Effect(18, global::Logger.q(global::GameConfig.blq / 2 - 5, global::GameConfig.blq / 2 + 5), global::Logger.q(300, 320), 2, 1, -1));
+					global::ax.a(new Effect(18, global::Logger.RandomRange(global::GameConfig.blq / 2 - 5, global::GameConfig.blq / 2 + 5), global::Logger.RandomRange(300, 320), 2, 1, -1));
 				}
 				if (tMabuEff == 100)
 				{
@@ -291,7 +291,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		bool flag = true;
 		for (int y = 0; y < global::au.agm.c(); y++)
 		{
-			if (((au)global::au.agm.d(y)).typeEff == 0)
+			if (((au)global::au.agm.Get(y)).typeEff == 0)
 			{
 				flag = false;
 				break;
@@ -376,7 +376,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				PlayerCharacter character = null;
 				try
 				{
-					character = (PlayerCharacter)WorldScene.CharacterList.d(aa);
+					character = (PlayerCharacter)WorldScene.CharacterList.Get(aa);
 				}
 				catch (Exception)
 				{
@@ -425,7 +425,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				int maxRows = (global::UiManager.bnl - 100 - 60) / 12;
 				for (int i2 = 0; i2 < WorldScene.CharacterList.c(); i2++)
 				{
-					PlayerCharacter member = (PlayerCharacter)WorldScene.CharacterList.d(i2);
+					PlayerCharacter member = (PlayerCharacter)WorldScene.CharacterList.Get(i2);
 					if (member.clanID != -1 && member.clanID == global::PlayerCharacter.k().clan.ID)
 					{
 						if (member.bz() && member.ScreenX < global::PlayerCharacter.k().ScreenX)
@@ -463,7 +463,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					this.tPower += this.dxPower;
 				}
-				global::Logger.h(global::StringDecoder.DecodeWithExpiry(string.Empty, 59176) + this.xPower);
+				global::Logger.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59176) + this.xPower);
 				if (this.tPower < 0)
 				{
 					this.tPower--;
@@ -496,17 +496,17 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			for (int i3 = 0; i3 < global::PlayerCharacter.aue.c(); i3++)
 			{
-				((cp)global::PlayerCharacter.aue.d(i3)).h(a, this.cmdMenu.x + 32 + i3 * 24, 55);
+				((cp)global::PlayerCharacter.aue.Get(i3)).h(a, this.cmdMenu.x + 32 + i3 * 24, 55);
 			}
 			for (int i4 = 0; i4 < WorldScene.StatusIcons.c(); i4++)
 			{
-				((cp)WorldScene.StatusIcons.d(i4)).i(a, this.cmdMenu.x + ((global::PlayerCharacter.aue.c() == 0) ? 25 : 5), ((global::PlayerCharacter.aue.c() == 0) ? 45 : 90) + i4 * 12);
+				((cp)WorldScene.StatusIcons.Get(i4)).i(a, this.cmdMenu.x + ((global::PlayerCharacter.aue.c() == 0) ? 25 : 5), ((global::PlayerCharacter.aue.c() == 0) ? 45 : 90) + i4 * 12);
 			}
 			this.DrawWinNumbers(a);
 			if (global::AppSettings.CurrentMode == 1)
 			{
 				long totalSeconds = global::Clock.m() + iy;
-				global::ColorCodes.aej.l(a, global::Format.i(totalSeconds), 10, global::UiManager.bnl - 65, 0, global::ColorCodes.aa);
+				global::ColorCodes.aej.l(a, global::Format.FormatTime(totalSeconds), 10, global::UiManager.bnl - 65, 0, global::ColorCodes.aa);
 			}
 			if (!this.oy.Equals(string.Empty))
 			{
@@ -542,7 +542,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			this.ku = 10;
 			int targetX = a.GetFirst();
-			int distance = global::Logger.w(global::PlayerCharacter.k().ScreenX - targetX);
+			int distance = global::Logger.Abs(global::PlayerCharacter.k().ScreenX - targetX);
 			int range;
 			if (distance <= 80)
 			{
@@ -560,15 +560,15 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				range = 4;
 			}
-			global::Logger.h(global::StringDecoder.DecodeWithExpiry(string.Empty, 59797) + range);
+			global::Logger.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59797) + range);
 			if (a.Equals(global::PlayerCharacter.k().mobFocus) || (a.Equals(global::PlayerCharacter.k().charFocus) && global::PlayerCharacter.k().CanAttack(global::PlayerCharacter.k().charFocus)))
 			{
-				global::PacketSender.a(135, a.GetFirst(), a.GetSecond(), range);
+				global::PacketSender.AddEffect(135, a.GetFirst(), a.GetSecond(), range);
 				global::PlayerCharacter.k().df();
 			}
 			else if (a.Equals(global::PlayerCharacter.k().npcFocus) || a.Equals(global::PlayerCharacter.k().itemFocus) || a.Equals(global::PlayerCharacter.k().charFocus))
 			{
-				global::PacketSender.a(136, a.GetFirst(), a.GetSecond(), range);
+				global::PacketSender.AddEffect(136, a.GetFirst(), a.GetSecond(), range);
 			}
 		}
 	}
@@ -584,7 +584,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			ICounter target = this.av(this.clickX, this.clickY);
 			if (target == null || (target.Equals(global::PlayerCharacter.k().npcFocus) && global::GameConfig.ba == 51))
 			{
-				global::PacketSender.a(134, this.clickX, this.clickY + global::UiManager.dj / 2, 3);
+				global::PacketSender.AddEffect(134, this.clickX, this.clickY + global::UiManager.dj / 2, 3);
 			}
 			else
 			{
@@ -601,7 +601,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		for (int i = 0; i < global::GameConfig.bk.c(); i++)
 		{
-			TownPortal portal = (TownPortal)global::GameConfig.bk.d(i);
+			TownPortal portal = (TownPortal)global::GameConfig.bk.Get(i);
 			if (portal.minY == 0 || portal.maxY >= global::GameConfig.blr - 24)
 			{
 				if (portal.maxY <= global::GameConfig.blr / 2)
@@ -660,7 +660,7 @@ public partial class WorldScene : SceneBase, IStringSink
 	{
 		for (int i = 0; i < WorldScene.NpcList.c(); i++)
 		{
-			Npc npc = (Npc)WorldScene.NpcList.d(i);
+			Npc npc = (Npc)WorldScene.NpcList.Get(i);
 			if (npc.template.npcTemplateId == a)
 			{
 				return npc;
@@ -672,7 +672,7 @@ public partial class WorldScene : SceneBase, IStringSink
 	{
 		for (int i = 0; i < WorldScene.CharacterList.c(); i++)
 		{
-			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.d(i);
+			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(i);
 			if (character.charID == a)
 			{
 				return character;
@@ -682,13 +682,13 @@ public partial class WorldScene : SceneBase, IStringSink
 	}
 	public static Mob GetMobByIndex(sbyte a)
 	{
-		return (Mob)WorldScene.MobList.d(a);
+		return (Mob)WorldScene.MobList.Get(a);
 	}
 	public static Mob FindMobById(int a)
 	{
 		for (int i = 0; i < WorldScene.MobList.c(); i++)
 		{
-			Mob mob = (Mob)WorldScene.MobList.d(i);
+			Mob mob = (Mob)WorldScene.MobList.Get(i);
 			if (mob.mobId == a)
 			{
 				return mob;
@@ -700,7 +700,7 @@ public partial class WorldScene : SceneBase, IStringSink
 	{
 		for (int i = 0; i < WorldScene.NpcList.c(); i++)
 		{
-			Npc npc = (Npc)WorldScene.NpcList.d(i);
+			Npc npc = (Npc)WorldScene.NpcList.Get(i);
 			if (npc.template.npcTemplateId == global::WorldScene.ea())
 			{
 				return npc;
@@ -721,7 +721,7 @@ public partial class WorldScene : SceneBase, IStringSink
 					Npc closest = null;
 					for (int i = 0; i < global::WorldScene.NpcList.c(); i++)
 					{
-						Npc npc = (Npc)global::WorldScene.NpcList.d(i);
+						Npc npc = (Npc)global::WorldScene.NpcList.Get(i);
 						if (npc.template.npcTemplateId == templateId)
 						{
 							if (closest == null)
@@ -730,7 +730,7 @@ public partial class WorldScene : SceneBase, IStringSink
 							}
 							else
 							{
-								if (global::Logger.w(npc.ScreenX - global::PlayerCharacter.k().ScreenX) < global::Logger.w(closest.ScreenX - global::PlayerCharacter.k().ScreenX))
+								if (global::Logger.Abs(npc.ScreenX - global::PlayerCharacter.k().ScreenX) < global::Logger.Abs(closest.ScreenX - global::PlayerCharacter.k().ScreenX))
 								{
 									closest = npc;
 								}
@@ -748,7 +748,7 @@ public partial class WorldScene : SceneBase, IStringSink
 							int transform = 0;
 							if (dx > 0 && dy >= 0)
 							{
-								if (global::Logger.w(dx) >= global::Logger.w(dy))
+								if (global::Logger.Abs(dx) >= global::Logger.Abs(dy))
 								{
 									arrowX = global::WorldScene.ViewWidth - 10;
 									arrowY = global::WorldScene.ViewHeight / 2 + 30;
@@ -769,7 +769,7 @@ public partial class WorldScene : SceneBase, IStringSink
 							{
 								if (dx >= 0 && dy < 0)
 								{
-									if (global::Logger.w(dx) >= global::Logger.w(dy))
+									if (global::Logger.Abs(dx) >= global::Logger.Abs(dy))
 									{
 										arrowX = global::WorldScene.ViewWidth - 10;
 										arrowY = global::WorldScene.ViewHeight / 2 + 30;
@@ -789,7 +789,7 @@ public partial class WorldScene : SceneBase, IStringSink
 							}
 							if (dx < 0 && dy >= 0)
 							{
-								if (global::Logger.w(dx) >= global::Logger.w(dy))
+								if (global::Logger.Abs(dx) >= global::Logger.Abs(dy))
 								{
 									arrowX = 10;
 									arrowY = global::WorldScene.ViewHeight / 2 + 30;
@@ -810,7 +810,7 @@ public partial class WorldScene : SceneBase, IStringSink
 							{
 								if (dx <= 0 && dy < 0)
 								{
-									if (global::Logger.w(dx) >= global::Logger.w(dy))
+									if (global::Logger.Abs(dx) >= global::Logger.Abs(dy))
 									{
 										arrowX = 10;
 										arrowY = global::WorldScene.ViewHeight / 2 + 30;
@@ -837,7 +837,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		catch (Exception ex)
 		{
-			global::ErrorLog.c(global::StringDecoder.DecodeWithExpiry(string.Empty, 60676) + ex.ToString());
+			global::ErrorLog.LogException(global::StringDecoder.DecodeWithExpiry(string.Empty, 60676) + ex.ToString());
 		}
 	}
 	public static void ResetDrawOffset(Canvas a)

@@ -22,7 +22,7 @@ public partial class WorldScene
 		{
 			if (text != null && !text.Equals(string.Empty))
 			{
-				lines.a(text);
+				lines.Add(text);
 				isUpdate = true;
 			}
 		}
@@ -37,7 +37,7 @@ public partial class WorldScene
 			isDone = lines.c() == 0;
 			if (!isDone && ++shown > 100)
 			{
-				lines.h(0);
+				lines.RemoveAt(0);
 				shown = 0;
 			}
 		}
@@ -46,7 +46,7 @@ public partial class WorldScene
 		{
 			for (int n = 0; isUpdate && n < lines.c(); n++)
 			{
-				ColorCodes.aa.l(a, (string)lines.d(n), x, y + n * 12, align, ColorCodes.ak);
+				ColorCodes.aa.l(a, (string)lines.Get(n), x, y + n * 12, align, ColorCodes.ak);
 			}
 		}
 	}
@@ -83,7 +83,7 @@ public partial class WorldScene
 			y += dy;
 			if (--frames <= 0)
 			{
-				DamageTexts.i(this);
+				DamageTexts.Remove(this);
 			}
 		}
 
@@ -413,7 +413,7 @@ public partial class WorldScene
 		ChatField.d().isShow = false;
 		if (text.Length > 0)
 		{
-			Network.a().Chat(text);
+			Network.GetInstance().Chat(text);
 		}
 	}
 
@@ -460,10 +460,10 @@ public partial class WorldScene
 
 	public static void h()
 	{
-		CharacterList.j();
-		MobList.j();
-		NpcList.j();
-		ItemList.j();
+		CharacterList.Clear();
+		MobList.Clear();
+		NpcList.Clear();
+		ItemList.Clear();
 	}
 
 	public static void dx()
@@ -479,7 +479,7 @@ public partial class WorldScene
 
 	public static void di(string text, int x, int y, int dx, int dy, ColorCodes color)
 	{
-		DamageTexts.a(new DamageText(text, x, y, dx, dy, color));
+		DamageTexts.Add(new DamageText(text, x, y, dx, dy, color));
 	}
 
 	public void ae()
@@ -534,16 +534,16 @@ public partial class WorldScene
 		axo = true;
 		try
 		{
-			NetworkPacket data = new DataBlock(StringUtil.b(StringDecoder.DecodeWithExpiry("\u001b", 62380))).wf;
-			ayz = new db[data.g()];
+			NetworkPacket data = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("\u001b", 62380))).packet;
+			ayz = new db[data.ReadShort()];
 			for (int i = 0; i < ayz.Length; i++)
 			{
 				ayz[i] = new db();
-				ayz[i].pi = new db.Part[data.c()];
+				ayz[i].pi = new db.Part[data.ReadByte()];
 				for (int j = 0; j < ayz[i].pi.Length; j++)
 				{
 					ayz[i].pi[j] = new db.Part();
-					ayz[i].pi[j].id = data.g();
+					ayz[i].pi[j].id = data.ReadShort();
 				}
 			}
 		}
@@ -562,14 +562,14 @@ public partial class WorldScene
 
 	private static ByteBlock LoadImage(string name)
 	{
-		return UiManager.bl(name) ?? ByteBlock.j(new int[1], 1, 1, true);
+		return UiManager.bl(name) ?? ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
 	}
 
 	private static Skill FindSkill(sbyte templateId)
 	{
 		for (int i = 0; i < PlayerCharacter.k().vSkill.c(); i++)
 		{
-			Skill skill = (Skill)PlayerCharacter.k().vSkill.d(i);
+			Skill skill = (Skill)PlayerCharacter.k().vSkill.Get(i);
 			if (skill.template.id == templateId)
 			{
 				return skill;
@@ -614,7 +614,7 @@ public partial class WorldScene
 			{
 				for (int i = 0; i < bar.Length && i < fight.c(); i++)
 				{
-					bar[i] = (Skill)fight.d(i);
+					bar[i] = (Skill)fight.Get(i);
 				}
 			}
 		}
@@ -635,7 +635,7 @@ public partial class WorldScene
 		PlayerCharacter.k().skillTemplateId = skill.template.id;
 		if (send)
 		{
-			Network.a().bg(PlayerCharacter.k().skillTemplateId);
+			Network.GetInstance().SelectSkill(PlayerCharacter.k().skillTemplateId);
 		}
 	}
 
@@ -702,7 +702,7 @@ public partial class WorldScene
 			{
 				keyCapcha[i] = -1;
 				keyInput += strCapcha[i];
-				Network.a().Captcha(keyInput);
+				Network.GetInstance().Captcha(keyInput);
 				UiManager.bz();
 				return;
 			}
@@ -715,7 +715,7 @@ public partial class WorldScene
 		{
 			for (int i = 0; i < list.c(); i++)
 			{
-				ICounter target = list.d(i) as ICounter;
+				ICounter target = list.Get(i) as ICounter;
 				if (target != null && Math.Abs(target.GetFirst() - x) <= 20 && y <= target.GetSecond() + 10 && y >= target.GetSecond() - target.GetFourth() - 10)
 				{
 					return target;
@@ -776,7 +776,7 @@ public partial class WorldScene
 	{
 		for (int i = 0; i < MobList.c(); i++)
 		{
-			if (MobList.d(i) == mob)
+			if (MobList.Get(i) == mob)
 			{
 				return true;
 			}
@@ -844,7 +844,7 @@ public partial class WorldScene
 		EffectList menu = new EffectList();
 		for (int i = 0; i < options.Length; i++)
 		{
-			menu.a(new MenuItem(options[i], i, npc));
+			menu.Add(new MenuItem(options[i], i, npc));
 		}
 		UiManager.bnx.d(menu, 3);
 	}
@@ -874,8 +874,8 @@ public partial class WorldScene
 
 	public void ef(ItemInfo msg)
 	{
-		string number = msg.b().o();
-		oq = msg.b().o();
+		string number = msg.GetPacket().ReadString();
+		oq = msg.GetPacket().ReadString();
 		int n = number.Length;
 		winnumber = new int[n];
 		randomNumber = new int[n];

@@ -120,7 +120,7 @@ public partial class WorldScene : SceneBase, IStringSink {
         if (global::PlayerCharacter.k().ScreenX - global::PlayerCharacter.k().cxSend == 0 && global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().cySend == 0) {
             global::PlayerCharacter.k().cvy = -10;
         } else {
-            global::Network.a().au();
+            global::Network.GetInstance().SendPosition();
             global::PlayerCharacter.k().cvy = -10;
         }
 
@@ -262,7 +262,7 @@ public partial class WorldScene : SceneBase, IStringSink {
                 baj = 0;
                 kg = global::Clock.m();
                 int seconds = (int)(kg - kf) / 1000;
-                global::Network.a().at(seconds);
+                global::Network.GetInstance().at(seconds);
             }
 
             if (azb > 0) {
@@ -281,11 +281,11 @@ public partial class WorldScene : SceneBase, IStringSink {
 
             int i;
             for (i = 0; i < CharacterList.c(); ++i) {
-                ((PlayerCharacter)CharacterList.d(i)).fe();
+                ((PlayerCharacter)CharacterList.Get(i)).fe();
             }
 
             for (i = 0; i < global::Teleporter.Pool.c(); ++i) {
-                ((Teleporter)global::Teleporter.Pool.d(i)).Update();
+                ((Teleporter)global::Teleporter.Pool.Get(i)).Update();
             }
 
             global::PlayerCharacter.k().fe();
@@ -297,13 +297,13 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
 
             for (i = 0; i < MobList.c(); ++i) {
-                ((Mob)MobList.d(i)).fe();
+                ((Mob)MobList.Get(i)).fe();
             }
 
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62515), 0);
 
             for (i = 0; i < NpcList.c(); ++i) {
-                ((Npc)NpcList.d(i)).fe();
+                ((Npc)NpcList.Get(i)).fe();
             }
 
             this.jx = iv.Length;
@@ -336,39 +336,39 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59735), 0);
 
             for (i = 0; i < ItemList.c(); ++i) {
-                ((ItemDrop)ItemList.d(i)).b();
+                ((ItemDrop)ItemList.Get(i)).b();
             }
 
             for (i = DamageTexts.c() - 1; i >= 0; --i) {
-                ((DamageText)DamageTexts.d(i)).fe();
+                ((DamageText)DamageTexts.Get(i)).fe();
             }
 
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
             global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
 
             for (i = global::az.q.c() - 1; i >= 0; --i) {
-                global::az.p.i(global::az.q.d(i));
-                global::az.q.h(i);
+                global::az.p.Remove(global::az.q.Get(i));
+                global::az.q.RemoveAt(i);
             }
 
             for (i = 0; i < global::az.p.c(); ++i) {
-                ((global::az)global::az.p.d(i)).fe();
+                ((global::az)global::az.p.Get(i)).fe();
             }
 
             for (i = 0; i < global::az.r.c(); ++i) {
-                ((global::az)global::az.r.d(i)).fe();
+                ((global::az)global::az.r.Get(i)).fe();
             }
 
             for (i = 0; i < global::az.s.c(); ++i) {
-                ((global::az)global::az.s.d(i)).fe();
+                ((global::az)global::az.s.Get(i)).fe();
             }
 
             for (i = 0; i < global::az.t.c(); ++i) {
-                ((global::az)global::az.t.d(i)).fe();
+                ((global::az)global::az.t.Get(i)).fe();
             }
 
             for (i = 0; i < global::az.o.c(); ++i) {
-                ((global::az)global::az.o.d(i)).fe();
+                ((global::az)global::az.o.Get(i)).fe();
             }
 
             global::au.x();
@@ -429,10 +429,10 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             for (i = 0; i < global::PlayerCharacter.aue.c(); ++i) {
-                ((cp)global::PlayerCharacter.aue.d(i)).j();
+                ((cp)global::PlayerCharacter.aue.Get(i)).j();
             }
             for (i = 0; i < StatusIcons.c(); ++i) {
-                ((cp)StatusIcons.d(i)).j();
+                ((cp)StatusIcons.Get(i)).j();
             }
 
             eu();
@@ -454,7 +454,7 @@ public partial class WorldScene : SceneBase, IStringSink {
     public void DrawOverlays(Canvas canvas) {
         int i;
         for (i = 0; i < global::az.p.c(); ++i) {
-            az overlay = (az)global::az.p.d(i);
+            az overlay = (az)global::az.p.Get(i);
             if (!(overlay is global::DetailPanel)) {
                 overlay.ff(canvas);
             }
@@ -462,18 +462,18 @@ public partial class WorldScene : SceneBase, IStringSink {
 
         if (!global::UiManager.bme) {
             for (int j = 0; j < global::az.s.c(); ++j) {
-                ((global::az)global::az.s.d(j)).ff(canvas);
+                ((global::az)global::az.s.Get(j)).ff(canvas);
             }
         }
 
         for (i = 0; i < global::az.r.c(); ++i) {
-            ((global::az)global::az.r.d(i)).ff(canvas);
+            ((global::az)global::az.r.Get(i)).ff(canvas);
         }
     }
 
     public void DrawBackgroundLayer(Canvas canvas, int layer) {
         for (int i = 0; i < global::GameConfig.bm.c(); i++) {
-            bs tile = (bs)global::GameConfig.bm.d(i);
+            bs tile = (bs)global::GameConfig.bm.Get(i);
             if (tile.idImage != -1 && tile.layer == layer) {
                 tile.g(canvas);
             }

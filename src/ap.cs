@@ -17,17 +17,17 @@ public class ap
 
 	public static void a(ap part)
 	{
-		ap.agi.a(part);
-		ap.agj.e(part.ID + string.Empty, part);
+		ap.agi.Add(part);
+		ap.agj.Put(part.ID + string.Empty, part);
 	}
 
 	public static ap b(sbyte id)
 	{
-		return (ap)ap.agj.g((byte)id + string.Empty);
+		return (ap)ap.agj.Get((byte)id + string.Empty);
 	}
 
 	public static bool c(int id)
 	{
-		return ap.agj.h(id + string.Empty);
+		return ap.agj.ContainsKey(id + string.Empty);
 	}
 }

@@ -9,7 +9,7 @@ public class ar
 	{
 		if (--this.frames <= 0)
 		{
-			ar.agl.i(this);
+			ar.agl.Remove(this);
 		}
 	}
 }

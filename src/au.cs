@@ -13,7 +13,7 @@ public class au
 	{
 		au weather = new au();
 		weather.typeEff = type;
-		au.agm.a(weather);
+		au.agm.Add(weather);
 	}
 
 	public static void x()

@@ -4,7 +4,7 @@ public class ax
 
 	public static void a(Effect effect)
 	{
-		ax.aht.a(effect);
+		ax.aht.Add(effect);
 	}
 
 	public static void e(Canvas g)
@@ -26,7 +26,7 @@ public class ax
 	{
 		for (int k = 0; k < ax.aht.c(); k++)
 		{
-			Effect effect = (Effect)ax.aht.d(k);
+			Effect effect = (Effect)ax.aht.Get(k);
 			if (effect.layer >= from && effect.layer <= to)
 			{
 				effect.h(g);
@@ -38,9 +38,9 @@ public class ax
 	{
 		for (int k = ax.aht.c() - 1; k >= 0; k--)
 		{
-			if (((Effect)ax.aht.d(k)).i())
+			if (((Effect)ax.aht.Get(k)).i())
 			{
-				ax.aht.h(k);
+				ax.aht.RemoveAt(k);
 			}
 		}
 	}

@@ -45,7 +45,7 @@ public class az
 			this.y = (this.y + this.target.ScreenY) / 2;
 			if (System.Math.Abs(this.x - this.target.ScreenX) <= 1 && System.Math.Abs(this.y - this.target.ScreenY) <= 1)
 			{
-				az.q.a(this);
+				az.q.Add(this);
 			}
 			return;
 		}
@@ -56,7 +56,7 @@ public class az
 		}
 		if (--this.loop == 0)
 		{
-			az.q.a(this);
+			az.q.Add(this);
 		}
 	}
 

@@ -13,13 +13,13 @@ public class ba
 	{
 		NetworkPacket packet = new NetworkPacket(data);
 		this.width = this.height = 0;
-		for (int n = packet.f(); n > 0; n--)
+		for (int n = packet.ReadUnsignedByte(); n > 0; n--)
 		{
-			packet.c();
-			packet.g();
-			packet.g();
-			this.width = Math.Max(this.width, packet.g());
-			this.height = Math.Max(this.height, packet.g());
+			packet.ReadByte();
+			packet.ReadShort();
+			packet.ReadShort();
+			this.width = Math.Max(this.width, packet.ReadShort());
+			this.height = Math.Max(this.height, packet.ReadShort());
 		}
 	}
 

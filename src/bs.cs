@@ -31,15 +31,15 @@ public class bs
 
 	public static void a()
 	{
-		bs.ait.j();
-		bs.aiv.j();
+		bs.ait.Clear();
+		bs.aiv.Clear();
 	}
 
 	public static bool b(string key)
 	{
 		for (int i = 0; i < bs.aiu.c(); i++)
 		{
-			if (key.Equals(bs.aiu.d(i)))
+			if (key.Equals(bs.aiu.Get(i)))
 			{
 				return true;
 			}
@@ -55,7 +55,7 @@ public class bs
 
 	public void g(Canvas a)
 	{
-		ByteBlock img = (ByteBlock)bs.ait.g(this.idImage + string.Empty);
+		ByteBlock img = (ByteBlock)bs.ait.Get(this.idImage + string.Empty);
 		if (img != null)
 		{
 			a.x(img, 0, 0, Canvas.ap(img), Canvas.aq(img), this.trans, this.x, this.y, 0);

@@ -5,6 +5,6 @@ public class bt
 
 	public static void c(int id, ByteBlock image)
 	{
-		bt.images.e(id + string.Empty, image);
+		bt.images.Put(id + string.Empty, image);
 	}
 }

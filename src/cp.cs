@@ -20,7 +20,7 @@ public class cp
 	{
 		for (int i = 0; i < WorldScene.StatusIcons.c(); i++)
 		{
-			cp icon = (cp)WorldScene.StatusIcons.d(i);
+			cp icon = (cp)WorldScene.StatusIcons.Get(i);
 			if (icon.id == id)
 			{
 				return icon;
@@ -47,7 +47,7 @@ public class cp
 		this.left = this.time - (int)((Clock.m() - this.start) / 1000L);
 		if (this.left <= 0)
 		{
-			WorldScene.StatusIcons.i(this);
+			WorldScene.StatusIcons.Remove(this);
 		}
 	}
 

@@ -27,14 +27,14 @@ public class df
 
 	public static void d(df popup)
 	{
-		df.amj.a(popup);
+		df.amj.Add(popup);
 	}
 
 	public static void l()
 	{
 		for (int i = 0; i < df.amj.c(); i++)
 		{
-			((df)df.amj.d(i)).c();
+			((df)df.amj.Get(i)).c();
 		}
 	}
 
@@ -51,7 +51,7 @@ public class df
 	{
 		for (int i = 0; i < df.amj.c(); i++)
 		{
-			df popup = (df)df.amj.d(i);
+			df popup = (df)df.amj.Get(i);
 			if (popup.isPaint)
 			{
 				df.g(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);

@@ -12,7 +12,7 @@ public class dt
 	public static void a()
 	{
 		dt.ang = new ds[dt.anl];
-		dt.anh.j();
+		dt.anh.Clear();
 	}
 
 	public static void g()
@@ -32,7 +32,7 @@ public class dt
 		if (dt.ang[id] == null)
 		{
 			dt.ang[id] = new ds();
-			dt.anh.a(id + string.Empty);
+			dt.anh.Add(id + string.Empty);
 		}
 		ByteBlock img = dt.ang[id].img;
 		if (img != null)
@@ -47,8 +47,8 @@ public class dt
 		{
 			return;
 		}
-		int id = int.Parse((string)dt.anh.d(0));
-		dt.anh.h(0);
+		int id = int.Parse((string)dt.anh.Get(0));
+		dt.anh.RemoveAt(0);
 		if (dt.ang == null || id < 0 || id >= dt.ang.Length)
 		{
 			return;
@@ -58,14 +58,14 @@ public class dt
 		{
 			return;
 		}
-		sbyte[] data = Canvas.afd > 1 ? StringUtil.b(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + id) : null;
+		sbyte[] data = Canvas.afd > 1 ? StringUtil.LoadBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + id) : null;
 		if (data != null && (dt.anj == null || id >= dt.anj.Length || data.Length % 127 == dt.anj[id]))
 		{
-			image.img = ByteBlock.g(data, 0, data.Length);
+			image.img = ByteBlock.CreateImage(data, 0, data.Length);
 		}
 		else
 		{
-			image.img = ByteBlock.j(new int[1], 1, 1, true);
+			image.img = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
 		}
 	}
 }

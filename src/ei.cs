@@ -2,6 +2,6 @@ public class ei
 {
 	public static void a(ItemInfo msg)
 	{
-		Logger.h(msg.command + string.Empty);
+		Logger.Log(msg.command + string.Empty);
 	}
 }

@@ -25,7 +25,7 @@ public class fu : SceneBase
 	public void o()
 	{
 		fa();
-		Network.a().dy(1, null);
+		Network.GetInstance().ResourceUpdate(1, null);
 	}
 
 	public static void d(string text)

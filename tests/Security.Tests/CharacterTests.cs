@@ -36,9 +36,9 @@ public class CharacterTests
 		PlayerCharacter me = Me();
 		TestWire.Hand(-42, w =>
 		{
-			w.i(100); w.i(90); w.i(10); w.i(400); w.i(300); w.i(350); w.i(250);
-			w.c(5); w.c(1); w.c(2); w.c(3); w.i(12); w.i(4); w.c(6);
-			w.i(1); w.i(2); w.g(7); w.g(8); w.c(9);
+			w.WriteInt(100); w.WriteInt(90); w.WriteInt(10); w.WriteInt(400); w.WriteInt(300); w.WriteInt(350); w.WriteInt(250);
+			w.WriteByte(5); w.WriteByte(1); w.WriteByte(2); w.WriteByte(3); w.WriteInt(12); w.WriteInt(4); w.WriteByte(6);
+			w.WriteInt(1); w.WriteInt(2); w.WriteShort(7); w.WriteShort(8); w.WriteByte(9);
 		});
 		Assert.Equal((100, 90, 10, 400, 300), (me.cHPGoc, me.cMPGoc, me.cDamGoc, me.cHPFull, me.cMPFull));
 		Assert.Equal((350, 250, 5, 3), (me.Hp, me.Mp, me.cspeed, me.damFrom1000TiemNang));
@@ -51,11 +51,11 @@ public class CharacterTests
 	public void BagBodyAndBoxMessagesFillTheSlots()
 	{
 		PlayerCharacter me = Me();
-		TestWire.Hand(-37, w => { w.c(0); w.g(5); w.c(2); w.g(2); w.i(1); w.o("i"); w.o("c"); w.c(0); w.g(3); w.i(1); w.o(""); w.o(""); w.c(1); w.c(2); w.g(30); });
+		TestWire.Hand(-37, w => { w.WriteByte(0); w.WriteShort(5); w.WriteByte(2); w.WriteShort(2); w.WriteInt(1); w.WriteString("i"); w.WriteString("c"); w.WriteByte(0); w.WriteShort(3); w.WriteInt(1); w.WriteString(""); w.WriteString(""); w.WriteByte(1); w.WriteByte(2); w.WriteShort(30); });
 		Assert.Equal((5, 33, 44), (me.head, me.body, me.LegId));
 		Assert.Equal(30, me.arrItemBody[1].itemOption[0].param);
 
-		TestWire.Hand(-36, w => { w.c(0); w.c(3); w.g(1); w.i(5); w.o(""); w.o(""); w.c(0); w.g(-1); w.g(3); w.i(1); w.o(""); w.o(""); w.c(1); w.c(2); w.g(50); });
+		TestWire.Hand(-36, w => { w.WriteByte(0); w.WriteByte(3); w.WriteShort(1); w.WriteInt(5); w.WriteString(""); w.WriteString(""); w.WriteByte(0); w.WriteShort(-1); w.WriteShort(3); w.WriteInt(1); w.WriteString(""); w.WriteString(""); w.WriteByte(1); w.WriteByte(2); w.WriteShort(50); });
 		Assert.Equal(3, me.arrItemBag.Length);
 		Assert.Null(me.arrItemBag[1]);
 		Assert.Equal(2, me.arrItemBag[2].indexUI);
@@ -63,13 +63,13 @@ public class CharacterTests
 		Assert.Equal(5, WorldScene.ayv);
 
 		// Using potions lowers the potion count; a slot at zero is emptied.
-		TestWire.Hand(-36, w => { w.c(2); w.c(0); w.c(2); });
+		TestWire.Hand(-36, w => { w.WriteByte(2); w.WriteByte(0); w.WriteByte(2); });
 		Assert.Equal(2, WorldScene.ayv);
-		TestWire.Hand(-36, w => { w.c(2); w.c(0); w.c(0); });
+		TestWire.Hand(-36, w => { w.WriteByte(2); w.WriteByte(0); w.WriteByte(0); });
 		Assert.Null(me.arrItemBag[0]);
 		Assert.Equal(0, WorldScene.ayv);
 
-		TestWire.Hand(-35, w => { w.c(0); w.c(2); w.g(-1); w.g(4); w.i(3); w.o(""); w.o(""); w.c(0); });
+		TestWire.Hand(-35, w => { w.WriteByte(0); w.WriteByte(2); w.WriteShort(-1); w.WriteShort(4); w.WriteInt(3); w.WriteString(""); w.WriteString(""); w.WriteByte(0); });
 		Assert.Equal(3, me.arrItemBox[1].quantity);
 		Assert.Equal(1, UiManager.bny.hasUse);
 	}
@@ -78,12 +78,12 @@ public class CharacterTests
 	public void GoldMovesBetweenPurseAndBox()
 	{
 		PlayerCharacter me = Me();
-		TestWire.Hand(-30, w => { w.c(4); w.i(1000); w.i(20); w.i(77); w.i(66); w.i(5); });
+		TestWire.Hand(-30, w => { w.WriteByte(4); w.WriteInt(1000); w.WriteInt(20); w.WriteInt(77); w.WriteInt(66); w.WriteInt(5); });
 		Assert.Equal((1000, 20, 77, 66, 5), (me.xu, me.luong, me.Hp, me.Mp, me.luongKhoa));
 		me.xuInBox = 0;
-		TestWire.Hand(-30, w => { w.c(20); w.i(300); });
+		TestWire.Hand(-30, w => { w.WriteByte(20); w.WriteInt(300); });
 		Assert.Equal((700, 300), (me.xu, me.xuInBox));
-		TestWire.Hand(-30, w => { w.c(21); w.i(100); });
+		TestWire.Hand(-30, w => { w.WriteByte(21); w.WriteInt(100); });
 		Assert.Equal((800, 200), (me.xu, me.xuInBox));
 	}
 
@@ -99,18 +99,18 @@ public class CharacterTests
 		Attack(42, 0, 5, 1);
 		Attack(43, 1, 5, 0);
 		Skill kick = Attack(44, 4, 5, 2);
-		TestWire.Hand(-30, w => { w.c(2); w.c(4); w.g(41); w.g(42); w.g(43); w.g(44); });
+		TestWire.Hand(-30, w => { w.WriteByte(2); w.WriteByte(4); w.WriteShort(41); w.WriteShort(42); w.WriteShort(43); w.WriteShort(44); });
 		Assert.Equal(400, me.Hp);
 		Assert.Same(punch, me.myskill);
 		Assert.Equal(4, me.vSkill.c());
 		Assert.Equal(2, me.vSkillFight.c());
-		Assert.Same(kick, me.vSkillFight.d(1));
+		Assert.Same(kick, me.vSkillFight.Get(1));
 		Assert.Same(punch, WorldScene.iv[0]);
 
 		long before = Clock.m();
 		kick.lastTimeUseThisSkill = 0;
 		punch.lastTimeUseThisSkill = 0;
-		TestWire.Hand(-94, w => { w.g(44); w.i(2000); w.g(41); w.i(9000); });
+		TestWire.Hand(-94, w => { w.WriteShort(44); w.WriteInt(2000); w.WriteShort(41); w.WriteInt(9000); });
 		Assert.InRange(kick.lastTimeUseThisSkill, before - 3000, Clock.m() - 3000);
 		Assert.Equal(0, punch.lastTimeUseThisSkill);
 	}
@@ -119,7 +119,7 @@ public class CharacterTests
 	public void TaskMessagesSetAndAdvanceTheTask()
 	{
 		PlayerCharacter me = Me();
-		TestWire.Hand(40, w => { w.g(10); w.c(0); w.o("Explore"); w.o("Walk"); w.c(1); w.o("Find"); w.c(0); w.g(-1); w.o(""); w.g(2); w.g(1); });
+		TestWire.Hand(40, w => { w.WriteShort(10); w.WriteByte(0); w.WriteString("Explore"); w.WriteString("Walk"); w.WriteByte(1); w.WriteString("Find"); w.WriteByte(0); w.WriteShort(-1); w.WriteString(""); w.WriteShort(2); w.WriteShort(1); });
 		Assert.Equal(10, me.taskMaint.taskId);
 		Assert.Equal(2, me.taskMaint.count);
 		Assert.Equal("Find", me.taskMaint.subNames[0]);
@@ -170,11 +170,11 @@ public class CharacterTests
 	{
 		PlayerCharacter me = Me();
 		PlayerCharacter other = new PlayerCharacter { charID = 2, killCharId = 1 };
-		WorldScene.CharacterList.a(other);
+		WorldScene.CharacterList.Add(other);
 		UiManager.bny.bgh = "trade";
 		me.cTypePk = 3;
 		me.Hp = 90;
-		TestWire.Hand(-17, w => { w.c(2); w.g(3); w.g(-6); w.i(0); w.i(0); });
+		TestWire.Hand(-17, w => { w.WriteByte(2); w.WriteShort(3); w.WriteShort(-6); w.WriteInt(0); w.WriteInt(0); });
 		Assert.True(me.meDead);
 		Assert.Equal((5, 3, -6, 0, 0, 2), (me.statusMe, me.cvx, me.cvy, me.Hp, me.cTypePk, me.cPk));
 		Assert.Equal(-9999, other.killCharId);
@@ -185,7 +185,7 @@ public class CharacterTests
 		me.cMPFull = 200;
 		me.SetWalkDestination(60, 216);
 		WorldScene.bar = false;
-		az.p.j();
+		az.p.Clear();
 		TestWire.Hand(-16);
 		Assert.Equal((1, 400, 200, 60, 216), (me.statusMe, me.Hp, me.Mp, me.ScreenX, me.ScreenY));
 		Assert.Equal((0, 0), (me.WalkDestX, me.WalkDestY));
@@ -213,7 +213,7 @@ public class CharacterTests
 			Assert.True(me.UseHealingItem());
 			var (command, body) = peer.Next();
 			Assert.Equal(22, command);
-			Assert.Equal((0, 1, -1, 1), ((int)body.c(), (int)body.c(), (int)body.c(), (int)body.g()));
+			Assert.Equal((0, 1, -1, 1), ((int)body.ReadByte(), (int)body.ReadByte(), (int)body.ReadByte(), (int)body.ReadShort()));
 		}
 	}
 

@@ -11,11 +11,11 @@ public class ChatCommandsTests
 		ChatField.d().isShow = false;
 		ChatField.d().tfChat.aa(string.Empty);
 		UiManager.bne = 0;
-		WorldScene.CharacterList.j();
-		WorldScene.MobList.j();
-		WorldScene.NpcList.j();
-		WorldScene.ItemList.j();
-		Teleporter.Pool.j();
+		WorldScene.CharacterList.Clear();
+		WorldScene.MobList.Clear();
+		WorldScene.NpcList.Clear();
+		WorldScene.ItemList.Clear();
+		Teleporter.Pool.Clear();
 		PlayerCharacter me = PlayerCharacter.k();
 		me.cDamGoc = me.cHPGoc = me.cMPGoc = 0;
 		me.cTiemNang = 0;
@@ -24,7 +24,7 @@ public class ChatCommandsTests
 
 	private static void Pick(int index)
 	{
-		((MenuItem)UiManager.bnx.menuItems.d(index)).b();
+		((MenuItem)UiManager.bnx.menuItems.Get(index)).b();
 	}
 
 	// Types the text into the chat line, presses Enter and runs one tick of the world screen.
@@ -51,8 +51,8 @@ public class ChatCommandsTests
 			Type("60");
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(1, body.a());
-			Assert.Equal(3, body.i());
+			Assert.Equal(1, body.ReadSignedByte());
+			Assert.Equal(3, body.ReadInt());
 			Assert.False(ChatField.d().isShow);
 		}
 	}
@@ -68,14 +68,14 @@ public class ChatCommandsTests
 			me.cTiemNang = 501;
 			ChatCommands.ShowMainMenu();
 			Pick(0);   // status
-			Assert.Equal("1,500", ((MenuItem)UiManager.bnx.menuItems.d(1)).caption);
+			Assert.Equal("1,500", ((MenuItem)UiManager.bnx.menuItems.Get(1)).caption);
 			Pick(0);   // automatic mode on
 			Assert.True(ChatCommands.autoModeEnabled);
 			WorldScene.ac().fe();
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(2, body.a());
-			Assert.Equal(1, body.i());
+			Assert.Equal(2, body.ReadSignedByte());
+			Assert.Equal(1, body.ReadInt());
 		}
 	}
 
@@ -100,8 +100,8 @@ public class ChatCommandsTests
 			Type("7");   // damage is sent as typed
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(2, body.a());
-			Assert.Equal(7, body.i());
+			Assert.Equal(2, body.ReadSignedByte());
+			Assert.Equal(7, body.ReadInt());
 			Open(3);
 			Type("x1");
 			Assert.True(peer.Quiet());
@@ -141,8 +141,8 @@ public class ChatCommandsTests
 			ChatCommands.UpdateIfEnabled();
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(0, body.a());
-			Assert.Equal(1, body.i());
+			Assert.Equal(0, body.ReadSignedByte());
+			Assert.Equal(1, body.ReadInt());
 			me.cHPGoc = 5000;
 			me.cMPGoc = 101;   // MP needs more than 1000 points past it
 			ChatCommands.UpdateIfEnabled();
@@ -150,7 +150,7 @@ public class ChatCommandsTests
 			me.cMPGoc = 100;
 			ChatCommands.UpdateIfEnabled();
 			(command, body) = peer.Next();
-			Assert.Equal(1, body.a());
+			Assert.Equal(1, body.ReadSignedByte());
 			me.cMPGoc = 5000;
 			ChatCommands.UpdateIfEnabled();
 			Assert.True(peer.Quiet());

@@ -18,13 +18,13 @@ public class DataTests
 		WorldScene.hd = 5;
 		TestWire.Hand(-28, w =>
 		{
-			w.c(6); w.c(5);
-			w.c(1); w.o("ground");
-			w.c(1); w.o("Elder"); w.g(10); w.g(11); w.g(12);
-			w.c(1); w.c(2); w.o("Talk"); w.o("Shop");
-			w.c(2);
-			w.c(0); w.o("Wolf"); w.i(300); w.c(1); w.c(2); w.c(3);
-			w.c(4); w.o("Bat"); w.i(70000); w.c(5); w.c(6); w.c(7);
+			w.WriteByte(6); w.WriteByte(5);
+			w.WriteByte(1); w.WriteString("ground");
+			w.WriteByte(1); w.WriteString("Elder"); w.WriteShort(10); w.WriteShort(11); w.WriteShort(12);
+			w.WriteByte(1); w.WriteByte(2); w.WriteString("Talk"); w.WriteString("Shop");
+			w.WriteByte(2);
+			w.WriteByte(0); w.WriteString("Wolf"); w.WriteInt(300); w.WriteByte(1); w.WriteByte(2); w.WriteByte(3);
+			w.WriteByte(4); w.WriteString("Bat"); w.WriteInt(70000); w.WriteByte(5); w.WriteByte(6); w.WriteByte(7);
 		});
 		Assert.Equal(5, WorldScene.bba);
 		Assert.Equal(new[] { "ground" }, GameConfig.bn);
@@ -34,8 +34,8 @@ public class DataTests
 		Assert.Equal(2, Mob.bco.Length);
 		MobTemplate bat = Mob.bco[1];
 		Assert.Equal((1, 4, "Bat", 70000, 5, 6), (bat.mobTemplateId, bat.type, bat.name, bat.hp, bat.rangeMove, bat.speed));
-		Assert.Equal(new sbyte[] { 5 }, StringUtil.b(StringDecoder.DecodeWithExpiry("", 61629)));
-		Assert.False(NetworkState.pg);
+		Assert.Equal(new sbyte[] { 5 }, StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 61629)));
+		Assert.False(NetworkState.isNpcDataPending);
 	}
 
 	[Fact]
@@ -46,11 +46,11 @@ public class DataTests
 		WorldScene.he = 3;
 		TestWire.Hand(-28, w =>
 		{
-			w.c(7); w.c(3);
-			w.c(1); w.o("damage");
-			w.c(1); w.o("Fighter");
-			w.c(1); w.c(2); w.o("Punch"); w.c(7); w.c(0); w.c(1); w.g(500); w.o("x1"); w.o("Hits once");
-			w.c(1); w.g(901); w.c(1); w.i(0); w.i(5000); w.g(4); w.i(800); w.g(30); w.g(20); w.c(1); w.g(120); w.g(9); w.o("more");
+			w.WriteByte(7); w.WriteByte(3);
+			w.WriteByte(1); w.WriteString("damage");
+			w.WriteByte(1); w.WriteString("Fighter");
+			w.WriteByte(1); w.WriteByte(2); w.WriteString("Punch"); w.WriteByte(7); w.WriteByte(0); w.WriteByte(1); w.WriteShort(500); w.WriteString("x1"); w.WriteString("Hits once");
+			w.WriteByte(1); w.WriteShort(901); w.WriteByte(1); w.WriteInt(0); w.WriteInt(5000); w.WriteShort(4); w.WriteInt(800); w.WriteShort(30); w.WriteShort(20); w.WriteByte(1); w.WriteShort(120); w.WriteShort(9); w.WriteString("more");
 		});
 		Assert.Equal(3, WorldScene.bbb);
 		Assert.Equal("damage", Assert.Single(WorldScene.ac().sOptionTemplates).name);
@@ -59,7 +59,7 @@ public class DataTests
 		Skill skill = SkillDatabase.b(901);
 		Assert.Same(punch.skills[0], skill);
 		Assert.Equal((5000L, 800, (short)120, "more"), (skill.powRequire, skill.coolDown, skill.damage, skill.moreInfo));
-		Assert.Equal(new sbyte[] { 3 }, StringUtil.b(StringDecoder.DecodeWithExpiry("", 58843)));
+		Assert.Equal(new sbyte[] { 3 }, StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 58843)));
 	}
 
 	// -74: the resource files; the version stored when they are all in (action 3) decides at the next
@@ -72,21 +72,21 @@ public class DataTests
 		UiManager.bme = false;
 		using (Peer peer = new Peer())
 		{
-			TestWire.Hand(-74, w => { w.c(3); w.i(41); });
+			TestWire.Hand(-74, w => { w.WriteByte(3); w.WriteInt(41); });
 			var (command, body) = peer.Next();
-			Assert.Equal((-74, 3), ((int)command, (int)body.c()));
+			Assert.Equal((-74, 3), ((int)command, (int)body.ReadByte()));
 			Assert.True(fu.ue);
 
 			fu.up = false;
-			TestWire.Hand(-74, w => { w.c(0); w.i(41); });
+			TestWire.Hand(-74, w => { w.WriteByte(0); w.WriteInt(41); });
 			Assert.True(fu.up);
 			Assert.True(peer.Quiet());
 
-			TestWire.Hand(-74, w => { w.c(0); w.i(42); });
+			TestWire.Hand(-74, w => { w.WriteByte(0); w.WriteInt(42); });
 			Assert.False(fu.up);
 			Assert.Same(UiManager.fi, UiManager.bnw);
 			(command, body) = peer.Next();
-			Assert.Equal((-74, 1), ((int)command, (int)body.c()));
+			Assert.Equal((-74, 1), ((int)command, (int)body.ReadByte()));
 		}
 	}
 
@@ -103,12 +103,12 @@ public class DataTests
 			new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0, 0, 0, 13, 0x49, 0x48, 0x44, 0x52, 0, 0, 0, 3, 0, 0, 0, 2 }.CopyTo(png, 0);
 			foreach (sbyte check in new sbyte[] { 24, 25 })
 			{
-				TestWire.Hand(-77, w => { w.g(4); w.c(0); w.c(0); w.c(0); w.c(0); });
+				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); });
 				dt.i(new Canvas(), 3, 0, 0, 0, 0);
-				StringUtil.a(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + 3, new sbyte[0]);
-				TestWire.Hand(-67, w => { w.i(3); w.i(png.Length); foreach (byte b in png) w.c((sbyte)b); });
+				StringUtil.SaveBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + 3, new sbyte[0]);
+				TestWire.Hand(-67, w => { w.WriteInt(3); w.WriteInt(png.Length); foreach (byte b in png) w.WriteByte((sbyte)b); });
 				Assert.Equal(3, Canvas.ap(dt.ang[3].img));
-				TestWire.Hand(-77, w => { w.g(4); w.c(0); w.c(0); w.c(0); w.c(check); });
+				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(check); });
 				Assert.Null(dt.ang[3]);
 				dt.i(new Canvas(), 3, 0, 0, 0, 0);
 				dt.k();
@@ -131,13 +131,13 @@ public class DataTests
 		WorldScene.axo = false;
 		using (Peer peer = new Peer())
 		{
-			TestWire.Hand(-28, w => { w.c(4); w.c(2); w.c(2); w.c(2); w.c(2); w.c(0); w.c(1); w.i(0); w.i(9); });
+			TestWire.Hand(-28, w => { w.WriteByte(4); w.WriteByte(2); w.WriteByte(2); w.WriteByte(2); w.WriteByte(2); w.WriteByte(0); w.WriteByte(1); w.WriteInt(0); w.WriteInt(9); });
 			Assert.Equal(new long[] { 9 }, WorldScene.ge);
 			Assert.Equal(-1, WorldScene.bba);
 			for (int sub = 6; sub <= 7; sub++)
 			{
 				var (command, body) = peer.Next();
-				Assert.Equal((-28, sub), ((int)command, (int)body.c()));
+				Assert.Equal((-28, sub), ((int)command, (int)body.ReadByte()));
 			}
 			Assert.True(peer.Quiet());
 		}
@@ -150,11 +150,11 @@ public class DataTests
 		TestWire.Start();
 		WorldScene.gd = PlayerCharacter.k();
 		PlayerCharacter.k().arrItemBody = new ItemSlot[] { new ItemSlot(), new ItemSlot() };
-		TestWire.Hand(90, w => { w.c(1); w.i(77); w.c(2); w.c(5); w.g(100); w.c(-56); w.g(-1); });
+		TestWire.Hand(90, w => { w.WriteByte(1); w.WriteInt(77); w.WriteByte(2); w.WriteByte(5); w.WriteShort(100); w.WriteByte(-56); w.WriteShort(-1); });
 		ItemSlot slot = PlayerCharacter.k().arrItemBody[1];
 		Assert.Equal((77, 2, 2), (slot.saleCoinLock, slot.sys, slot.options.c()));
-		ItemOption second = (ItemOption)slot.options.d(1);
+		ItemOption second = (ItemOption)slot.options.Get(1);
 		Assert.Equal((200, 65535), (second.id, second.param));
-		Assert.Throws<EndOfStreamException>(() => new NetworkPacket(new sbyte[] { 1 }).g());
+		Assert.Throws<EndOfStreamException>(() => new NetworkPacket(new sbyte[] { 1 }).ReadShort());
 	}
 }

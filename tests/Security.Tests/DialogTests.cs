@@ -17,23 +17,23 @@ public class DialogTests
 		{
 			main.session = peer.Session;
 			PlayerCharacter.k().charFocus = new PlayerCharacter { charID = 21 };
-			TestWire.Hand(-30, w => { w.c(63); w.c(2); w.o("trade"); w.o("t2"); w.g(5); w.o("duel"); w.o("d2"); w.g(6); });
+			TestWire.Hand(-30, w => { w.WriteByte(63); w.WriteByte(2); w.WriteString("trade"); w.WriteString("t2"); w.WriteShort(5); w.WriteString("duel"); w.WriteString("d2"); w.WriteShort(6); });
 			Tap(main, 380, 250);   // the centred menu's second entry
 			var (command, body) = peer.Next();
 			Assert.Equal(30, command);
-			Assert.Equal(21, body.i());
-			Assert.Equal(6, body.g());
-			Assert.Equal(1, body.c());
-			TestWire.Hand(27, w => { w.o("title"); w.c(2); w.o("one"); w.g(7); w.o("two"); w.g(8); });
+			Assert.Equal(21, body.ReadInt());
+			Assert.Equal(6, body.ReadShort());
+			Assert.Equal(1, body.ReadByte());
+			TestWire.Hand(27, w => { w.WriteString("title"); w.WriteByte(2); w.WriteString("one"); w.WriteShort(7); w.WriteString("two"); w.WriteShort(8); });
 			Tap(main, 380, 460);   // the bottom menu's second entry
 			(command, body) = peer.Next();
 			Assert.Equal(32, command);
-			Assert.Equal(8, body.g());
-			TestWire.Hand(-34, w => { w.c(1); w.o("harvest"); w.o("upgrade"); });
+			Assert.Equal(8, body.ReadShort());
+			TestWire.Hand(-34, w => { w.WriteByte(1); w.WriteString("harvest"); w.WriteString("upgrade"); });
 			Tap(main, 380, 220);
 			(command, body) = peer.Next();
 			Assert.Equal(33, command);
-			Assert.Equal(0, body.c());
+			Assert.Equal(0, body.ReadByte());
 			// the -98 question's buttons (their captions are AppSettings texts, behind the expiry check)
 			UiManager.be("sure?", new MenuItem("yes", UiManager.bmm, 888397, "token"), new MenuItem("no", UiManager.bmm, 888396, null));
 			Assert.Equal("sure?", UiManager.dialogText);
@@ -43,7 +43,7 @@ public class DialogTests
 			Tap(main, 10, UiManager.bnl - 5);
 			(command, body) = peer.Next();
 			Assert.Equal(34, command);
-			Assert.Equal("token", body.o());
+			Assert.Equal("token", body.ReadString());
 		}
 	}
 
@@ -55,16 +55,16 @@ public class DialogTests
 		using (Peer peer = new Peer())
 		{
 			main.session = peer.Session;
-			TestWire.Hand(38, w => { w.g(0); w.o("welcome"); });
-			TestWire.Hand(-70, w => { w.g(1); w.o("notice"); w.c(2); });
-			TestWire.Hand(-57, w => { w.o("enter?"); w.i(300); w.i(100); });
+			TestWire.Hand(38, w => { w.WriteShort(0); w.WriteString("welcome"); });
+			TestWire.Hand(-70, w => { w.WriteShort(1); w.WriteString("notice"); w.WriteByte(2); });
+			TestWire.Hand(-57, w => { w.WriteString("enter?"); w.WriteInt(300); w.WriteInt(100); });
 			df popup = WorldScene.ac().popUpYesNo;
 			try
 			{
 				Assert.Equal("welcome", DetailPanel.ahq.text);
 				Assert.Equal("notice", DetailPanel.ahr.text);
 				Assert.Equal("enter?", popup.text);
-				Assert.Same(popup, df.amj.d(0));
+				Assert.Same(popup, df.amj.Get(0));
 				WorldScene.HideHud = true;
 				main.OnGUI();
 				World.Tap(main, 300, 90);
@@ -87,7 +87,7 @@ public class DialogTests
 	public void NoticeButtonTappedRunsIt()
 	{
 		Main main = World.Enter();
-		TestWire.Hand(-70, w => { w.g(1); w.o("notice"); w.c(1); w.o("act"); w.o("Go"); });
+		TestWire.Hand(-70, w => { w.WriteShort(1); w.WriteString("notice"); w.WriteByte(1); w.WriteString("act"); w.WriteString("Go"); });
 		MenuItem go = DetailPanel.ahr.cmdMsg1;
 		Assert.Equal("Go", go.caption);
 		Tap(main, go.x + 70, go.y + 15);
@@ -103,14 +103,14 @@ public class DialogTests
 		using (Peer peer = new Peer())
 		{
 			main.session = peer.Session;
-			TestWire.Hand(-85, w => { w.c(0); w.g(0); w.o("ab"); });
+			TestWire.Hand(-85, w => { w.WriteByte(0); w.WriteShort(0); w.WriteString("ab"); });
 			Tap(main, 415, 455);   // key "b" (the keys are centred, 30 px each)
 			Tap(main, 385, 455);
-			Assert.Equal("b", peer.Next().body.o());
+			Assert.Equal("b", peer.Next().body.ReadString());
 			var (command, body) = peer.Next();
 			Assert.Equal(38, command);
-			Assert.Equal("ba", body.o());
-			TestWire.Hand(-85, w => w.c(2));
+			Assert.Equal("ba", body.ReadString());
+			TestWire.Hand(-85, w => w.WriteByte(2));
 			World.Tick(main);
 			Assert.Null(WorldScene.ac().mobCapcha);
 			Tap(main, 415, 455);

@@ -7,10 +7,10 @@ public class FightTests
 	{
 		TestWire.Start();
 		WorldScene.h();
-		Mob.ap.j();
-		ax.aht.j();
+		Mob.ap.Clear();
+		ax.aht.Clear();
 		Mob mob = new Mob(0, false, false, false, false, false, 0, 0, hp, 1, hp, 200, 216, 5, 0);
-		WorldScene.MobList.a(mob);
+		WorldScene.MobList.Add(mob);
 		return mob;
 	}
 
@@ -26,19 +26,19 @@ public class FightTests
 	public void MobTakesTheDamageTheServerReports()
 	{
 		Mob mob = Slime(100);
-		TestWire.Hand(-9, w => { w.c(0); w.i(60); w.i(40); w.c(0); w.c(7); });
+		TestWire.Hand(-9, w => { w.WriteByte(0); w.WriteInt(60); w.WriteInt(40); w.WriteByte(0); w.WriteByte(7); });
 		Assert.Equal(60, mob.hp);
 		Assert.Equal(1, ax.aht.c());
-		Assert.Equal(7, ((Effect)ax.aht.d(0)).effId);
+		Assert.Equal(7, ((Effect)ax.aht.Get(0)).effId);
 
 		// A miss sends the mob home before the "miss" text (which reads AppSettings and stops there).
 		mob.bcr = 260;
-		TestWire.Hand(-9, w => { w.c(0); w.i(55); w.i(0); w.c(0); w.c(-1); });
+		TestWire.Hand(-9, w => { w.WriteByte(0); w.WriteInt(55); w.WriteInt(0); w.WriteByte(0); w.WriteByte(-1); });
 		Assert.Equal(55, mob.hp);
 		Assert.Equal(200, mob.bcr);
 
 		// An index with no mob is dropped.
-		TestWire.Hand(-9, w => { w.c(3); w.i(1); w.i(9); w.c(0); w.c(-1); });
+		TestWire.Hand(-9, w => { w.WriteByte(3); w.WriteInt(1); w.WriteInt(9); w.WriteByte(0); w.WriteByte(-1); });
 		Assert.Equal(55, mob.hp);
 	}
 
@@ -46,11 +46,11 @@ public class FightTests
 	public void MobDiesFallsAndDropsItsLoot()
 	{
 		Mob mob = Slime(100);
-		TestWire.Hand(-12, w => { w.c(0); w.i(100); w.c(0); w.c(1); w.g(5); w.g(0); w.g(210); w.g(216); w.i(1); });
+		TestWire.Hand(-12, w => { w.WriteByte(0); w.WriteInt(100); w.WriteByte(0); w.WriteByte(1); w.WriteShort(5); w.WriteShort(0); w.WriteShort(210); w.WriteShort(216); w.WriteInt(1); });
 		Assert.Equal(0, mob.hp);
 		Assert.True(mob.injureThenDie);
 		Assert.Equal(1, WorldScene.ItemList.c());
-		ItemDrop drop = (ItemDrop)WorldScene.ItemList.d(0);
+		ItemDrop drop = (ItemDrop)WorldScene.ItemList.Get(0);
 		Assert.Equal(5, drop.itemMapID);
 		Assert.Equal(1, drop.playerId);
 
@@ -69,7 +69,7 @@ public class FightTests
 		me.ScreenY = 216;
 		me.Hp = 500;
 		me.Mp = 50;
-		TestWire.Hand(-11, w => { w.c(0); w.i(30); w.i(5); });
+		TestWire.Hand(-11, w => { w.WriteByte(0); w.WriteInt(30); w.WriteInt(5); });
 		Assert.True(mob.isBusyAttackSomeOne);
 		Assert.Equal(500, me.Hp);
 
@@ -80,7 +80,7 @@ public class FightTests
 
 		// A mob still busy with its last blow lands this one at once.
 		mob.q(me);
-		TestWire.Hand(-11, w => { w.c(0); w.i(20); w.i(0); });
+		TestWire.Hand(-11, w => { w.WriteByte(0); w.WriteInt(20); w.WriteInt(0); });
 		Assert.Equal(450, me.Hp);
 	}
 
@@ -89,9 +89,9 @@ public class FightTests
 	{
 		Mob mob = Slime(100);
 		PlayerCharacter other = new PlayerCharacter { charID = 7, Hp = 80, ScreenX = 210, ScreenY = 216 };
-		WorldScene.CharacterList.a(other);
+		WorldScene.CharacterList.Add(other);
 		mob.q(other);
-		TestWire.Hand(-10, w => { w.c(0); w.i(7); w.i(65); w.i(3); });
+		TestWire.Hand(-10, w => { w.WriteByte(0); w.WriteInt(7); w.WriteInt(65); w.WriteInt(3); });
 		Assert.Equal(15, mob.dame);
 		Assert.Equal(65, other.Hp);
 		Assert.Equal(3, other.Mp);
@@ -103,14 +103,14 @@ public class FightTests
 	{
 		Slime(100);
 		PlayerCharacter.k().charID = 1;
-		WorldScene.DamageTexts.j();
+		WorldScene.DamageTexts.Clear();
 		PlayerCharacter other = new PlayerCharacter { charID = 7, Hp = 150, ScreenX = 210, ScreenY = 216 };
-		WorldScene.CharacterList.a(other);
-		TestWire.Hand(-95, w => { w.c(2); w.i(0); w.i(7); w.i(20); w.i(110); });
+		WorldScene.CharacterList.Add(other);
+		TestWire.Hand(-95, w => { w.WriteByte(2); w.WriteInt(0); w.WriteInt(7); w.WriteInt(20); w.WriteInt(110); });
 		Assert.Equal(150, other.Hp);
 		Frames(1);
 		Assert.Equal(110, other.Hp);
-		WorldScene.DamageText text = (WorldScene.DamageText)WorldScene.DamageTexts.d(0);
+		WorldScene.DamageText text = (WorldScene.DamageText)WorldScene.DamageTexts.Get(0);
 		Assert.Equal("-20", text.text);
 		int y = text.y;
 		Frames(1);
@@ -128,8 +128,8 @@ public class FightTests
 		me.ScreenX = 100;
 		me.Hp = 300;
 		PlayerCharacter attacker = new PlayerCharacter { charID = 9, ScreenX = 400, ScreenY = 216 };
-		WorldScene.CharacterList.a(attacker);
-		TestWire.Hand(-60, w => { w.i(9); w.c(0); w.c(1); w.i(1); w.c(1); w.c(0); w.i(120); w.c(0); w.c(1); });
+		WorldScene.CharacterList.Add(attacker);
+		TestWire.Hand(-60, w => { w.WriteInt(9); w.WriteByte(0); w.WriteByte(1); w.WriteInt(1); w.WriteByte(1); w.WriteByte(0); w.WriteInt(120); w.WriteByte(0); w.WriteByte(1); });
 		Assert.Same(me, attacker.charFocus);
 		Assert.Equal(-1, attacker.cdir);
 		Assert.Equal(180, me.Hp);
@@ -146,7 +146,7 @@ public class FightTests
 		me.cdir = 1;
 		me.ScreenX = 100;
 		me.ScreenY = 216;
-		TestWire.Hand(-95, w => { w.c(0); w.i(1); w.g(0); w.i(40); });
+		TestWire.Hand(-95, w => { w.WriteByte(0); w.WriteInt(1); w.WriteShort(0); w.WriteInt(40); });
 		Mob pet = me.mobMe;
 		Assert.NotNull(pet);
 		Assert.True(pet.isMobMe);
@@ -156,7 +156,7 @@ public class FightTests
 		Frames(1);
 		Assert.True(pet.bcs < 216);
 
-		TestWire.Hand(-95, w => { w.c(7); w.i(1); });
+		TestWire.Hand(-95, w => { w.WriteByte(7); w.WriteInt(1); });
 		Assert.Null(me.mobMe);
 		Assert.Null(WorldScene.FindMobById(1));
 	}
@@ -168,8 +168,8 @@ public class FightTests
 		mob.ad();
 		mob.status = 0;
 		mob.bcr = 260;
-		az.p.j();
-		TestWire.Hand(-13, w => { w.c(0); w.c(1); w.c(0); w.i(120); });
+		az.p.Clear();
+		TestWire.Hand(-13, w => { w.WriteByte(0); w.WriteByte(1); w.WriteByte(0); w.WriteInt(120); });
 		Assert.Equal(5, mob.status);
 		Assert.Equal(120, mob.hp);
 		Assert.Equal(120, mob.maxHp);
@@ -182,10 +182,10 @@ public class FightTests
 	public void LeaveEffectAdvancesAndEndsOnTheWorldUpdate()
 	{
 		Slime(100);
-		az.p.j();
-		az.q.j();
-		WorldScene.CharacterList.a(new PlayerCharacter { charID = 4, ScreenX = 120, ScreenY = 216 });
-		TestWire.Hand(-6, w => w.i(4));
+		az.p.Clear();
+		az.q.Clear();
+		WorldScene.CharacterList.Add(new PlayerCharacter { charID = 4, ScreenX = 120, ScreenY = 216 });
+		TestWire.Hand(-6, w => w.WriteInt(4));
 		Assert.Null(WorldScene.FindCharacterById(4));
 		Assert.Equal(1, az.p.c());
 

@@ -31,12 +31,12 @@ public class InputTests
 			main.session = peer.Session;
 			PlayerCharacter me = PlayerCharacter.k();
 			me.myskill = new Skill { template = new SkillTemplate() };
-			me.mobFocus = (Mob)WorldScene.MobList.d(0);
+			me.mobFocus = (Mob)WorldScene.MobList.Get(0);
 			OpenChat(main);
 			Type(main, "hx\bi\r");
 			var (command, body) = peer.Next();
 			Assert.Equal(23, command);
-			Assert.Equal("hi", body.o());
+			Assert.Equal("hi", body.ReadString());
 			Assert.False(ChatField.d().isShow);
 			Assert.Null(me.currentMovePoint);
 			Assert.Null(me.skillPaint);

@@ -11,11 +11,11 @@ public class MapTests
 	private static void Setup()
 	{
 		TestWire.Start();
-		TestWire.Hand(-82, w => { w.c(1); w.c(1); w.i(2); w.c(1); w.c(1); });
-		TestWire.Hand(-28, w => { w.c(6); w.c(1); w.c(1); w.o("Village"); w.c(1); w.o("Elder"); w.g(1); w.g(2); w.g(3); w.c(1); w.c(1); w.o("Talk"); w.c(1); w.c(0); w.o("Slime"); w.i(100); w.c(10); w.c(2); w.c(0); });
-		TestWire.Hand(40, w => { w.g(10); w.c(0); w.o("Explore"); w.o("Walk"); w.c(0); w.g(-1); });
+		TestWire.Hand(-82, w => { w.WriteByte(1); w.WriteByte(1); w.WriteInt(2); w.WriteByte(1); w.WriteByte(1); });
+		TestWire.Hand(-28, w => { w.WriteByte(6); w.WriteByte(1); w.WriteByte(1); w.WriteString("Village"); w.WriteByte(1); w.WriteString("Elder"); w.WriteShort(1); w.WriteShort(2); w.WriteShort(3); w.WriteByte(1); w.WriteByte(1); w.WriteString("Talk"); w.WriteByte(1); w.WriteByte(0); w.WriteString("Slime"); w.WriteInt(100); w.WriteByte(10); w.WriteByte(2); w.WriteByte(0); });
+		TestWire.Hand(40, w => { w.WriteShort(10); w.WriteByte(0); w.WriteString("Explore"); w.WriteString("Walk"); w.WriteByte(0); w.WriteShort(-1); });
 		UiManager.bnw = new SceneBase();
-		Teleporter.Pool.j();
+		Teleporter.Pool.Clear();
 		PlayerCharacter.k().charID = 1;
 		PlayerCharacter.k().cTypePk = 0;
 	}
@@ -32,10 +32,10 @@ public class MapTests
 	{
 		TestWire.Hand(-5, w =>
 		{
-			w.i(id); w.i(0);
-			w.c(1); w.c(0); w.c(0); w.c(0); w.c(0); w.g(1); w.o("Other"); w.i(100); w.i(100); w.g(2); w.g(3); w.c(0); w.c(0);
-			w.g(x); w.g(y); w.g(0); w.g(0); w.c(0);
-			w.c(teleportType); w.c(0); w.g(-1); w.c(0); w.c(0); w.g(-1);
+			w.WriteInt(id); w.WriteInt(0);
+			w.WriteByte(1); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteShort(1); w.WriteString("Other"); w.WriteInt(100); w.WriteInt(100); w.WriteShort(2); w.WriteShort(3); w.WriteByte(0); w.WriteByte(0);
+			w.WriteShort(x); w.WriteShort(y); w.WriteShort(0); w.WriteShort(0); w.WriteByte(0);
+			w.WriteByte(teleportType); w.WriteByte(0); w.WriteShort(-1); w.WriteByte(0); w.WriteByte(0); w.WriteShort(-1);
 		});
 	}
 
@@ -53,25 +53,25 @@ public class MapTests
 	{
 		return TestWire.Msg(-24, w =>
 		{
-			w.c((sbyte)MapId); w.c(0); w.c(0); w.c(0); w.c(0); w.o("Village"); w.c(0);
-			w.g(x); w.g(y);
-			w.c((sbyte)exits.Length);
+			w.WriteByte((sbyte)MapId); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteString("Village"); w.WriteByte(0);
+			w.WriteShort(x); w.WriteShort(y);
+			w.WriteByte((sbyte)exits.Length);
 			foreach (var e in exits)
 			{
-				w.g(e.minX); w.g(e.minY); w.g(e.maxX); w.g(e.maxY); w.c(e.enter ? (sbyte)1 : (sbyte)0); w.c(e.offline ? (sbyte)1 : (sbyte)0); w.o("Exit");
+				w.WriteShort(e.minX); w.WriteShort(e.minY); w.WriteShort(e.maxX); w.WriteShort(e.maxY); w.WriteByte(e.enter ? (sbyte)1 : (sbyte)0); w.WriteByte(e.offline ? (sbyte)1 : (sbyte)0); w.WriteString("Exit");
 			}
-			w.c(1); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.i(100); w.c(1); w.i(100); w.g(200); w.g(216); w.c(5); w.c(0); w.c(0);
-			w.c(0);
+			w.WriteByte(1); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteInt(100); w.WriteByte(1); w.WriteInt(100); w.WriteShort(200); w.WriteShort(216); w.WriteByte(5); w.WriteByte(0); w.WriteByte(0);
+			w.WriteByte(0);
 			npcs = npcs ?? new sbyte[] { 0 };
-			w.c((sbyte)npcs.Length);
+			w.WriteByte((sbyte)npcs.Length);
 			foreach (sbyte type in npcs)
 			{
-				w.c(0); w.g(50); w.g(216); w.c(type); w.g(0);
+				w.WriteByte(0); w.WriteShort(50); w.WriteShort(216); w.WriteByte(type); w.WriteShort(0);
 			}
-			w.c(1); w.g(1); w.g(0); w.g(150); w.g(216); w.i(-1);
-			w.g((short)(tile ? 1 : 0)); if (tile) { w.g(0); w.g(2); w.g(3); }
-			w.g(0);
-			w.c(0); w.c(mode);
+			w.WriteByte(1); w.WriteShort(1); w.WriteShort(0); w.WriteShort(150); w.WriteShort(216); w.WriteInt(-1);
+			w.WriteShort((short)(tile ? 1 : 0)); if (tile) { w.WriteShort(0); w.WriteShort(2); w.WriteShort(3); }
+			w.WriteShort(0);
+			w.WriteByte(0); w.WriteByte(mode);
 		});
 	}
 
@@ -80,10 +80,10 @@ public class MapTests
 	{
 		return TestWire.Msg(-28, w =>
 		{
-			w.c(10); w.c(16); w.c(10);
+			w.WriteByte(10); w.WriteByte(16); w.WriteByte(10);
 			for (int i = 0; i < 160; i++)
 			{
-				w.c(i >= 144 ? (sbyte)1 : (sbyte)0);
+				w.WriteByte(i >= 144 ? (sbyte)1 : (sbyte)0);
 			}
 		});
 	}
@@ -92,20 +92,20 @@ public class MapTests
 	public void EnteringAMapLoadsItAndShowsTheWorld()
 	{
 		Setup();
-		TestWire.Hand(-31, w => { w.g(1); w.g(5); w.c(1); w.g(0); w.g(0); w.c(0); });
+		TestWire.Hand(-31, w => { w.WriteShort(1); w.WriteShort(5); w.WriteByte(1); w.WriteShort(0); w.WriteShort(0); w.WriteByte(0); });
 		using (Peer peer = new Peer())
 		{
 			TestWire.Hand(EnterMap(100, 216, 0, null, true));
 			var (command, body) = peer.Next();
 			Assert.Equal(-28, command);
-			Assert.Equal(10, body.c());
-			Assert.Equal(MapId, body.c());
+			Assert.Equal(10, body.ReadByte());
+			Assert.Equal(MapId, body.ReadByte());
 			Assert.NotNull(CharacterPacketHandler.GetFirstInstance().messWait);
 
 			TestWire.Hand(Tiles());
 			(command, body) = peer.Next();
 			Assert.Equal(10, command);
-			Assert.Equal(5, body.g());
+			Assert.Equal(5, body.ReadShort());
 		}
 		Assert.Null(CharacterPacketHandler.GetFirstInstance().messWait);
 		Assert.Same(WorldScene.Instance, UiManager.bnw);
@@ -121,18 +121,18 @@ public class MapTests
 	public void OtherPlayersAppearMoveAndLeave()
 	{
 		Enter(100, 216, 0);
-		TestWire.Hand(-28, w => { w.c(7); w.c(1); w.c(0); w.c(1); w.o("Fighter"); w.c(0); });
+		TestWire.Hand(-28, w => { w.WriteByte(7); w.WriteByte(1); w.WriteByte(0); w.WriteByte(1); w.WriteString("Fighter"); w.WriteByte(0); });
 		Appear(500, 300, 216, 0);
 		Appear(500, 300, 216, 0);
 		Assert.Equal(1, WorldScene.CharacterList.c());
 		PlayerCharacter other = WorldScene.FindCharacterById(500);
 		Assert.Equal(300, other.ScreenX);
 
-		TestWire.Hand(-7, w => { w.i(500); w.g(340); w.g(216); });
+		TestWire.Hand(-7, w => { w.WriteInt(500); w.WriteShort(340); w.WriteShort(216); });
 		Tick(50, () => other.ScreenX == 340);
 		Assert.Equal(340, other.ScreenX);
 
-		TestWire.Hand(-6, w => w.i(500));
+		TestWire.Hand(-6, w => w.WriteInt(500));
 		Assert.Null(WorldScene.FindCharacterById(500));
 	}
 
@@ -141,7 +141,7 @@ public class MapTests
 	{
 		Enter(100, 216, 0, (300, 192, 340, 216, false, false));
 		Assert.Equal(1, GameConfig.bk.c());
-		TownPortal exit = (TownPortal)GameConfig.bk.d(0);
+		TownPortal exit = (TownPortal)GameConfig.bk.Get(0);
 		using (Peer peer = new Peer())
 		{
 			UiManager.Tap(exit.popup.x - WorldScene.CameraX, exit.popup.y - 12 - WorldScene.CameraY);
@@ -159,7 +159,7 @@ public class MapTests
 	{
 		Enter(100, 5, 1);
 		Assert.Equal(1, Teleporter.Pool.c());
-		Teleporter ship = (Teleporter)Teleporter.Pool.d(0);
+		Teleporter ship = (Teleporter)Teleporter.Pool.Get(0);
 		Assert.True(PlayerCharacter.k().isTeleport);
 		Tick(1);
 		Tick(200, () => !PlayerCharacter.k().isTeleport || PlayerCharacter.k().ScreenY != ship.PosY - 30);
@@ -169,11 +169,11 @@ public class MapTests
 		Assert.Equal(0, Teleporter.Pool.c());
 		Assert.Equal(216, PlayerCharacter.k().ScreenY);
 
-		TestWire.Hand(-65, w => { w.i(1); w.c(1); });
-		ship = (Teleporter)Teleporter.Pool.d(0);
+		TestWire.Hand(-65, w => { w.WriteInt(1); w.WriteByte(1); });
+		ship = (Teleporter)Teleporter.Pool.Get(0);
 		Tick(300, () => ship.isUp && ship.PosY < 100);
 		Assert.Equal(ship.PosY - WorldScene.axy, WorldScene.ayn);
-		Teleporter.Pool.j();
+		Teleporter.Pool.Clear();
 		Enter(100, 200, 0);
 		Assert.False(PlayerCharacter.k().isTeleport);
 	}
@@ -183,11 +183,11 @@ public class MapTests
 	public void SamePkTypeNearbyDropsTheNpcFocus()
 	{
 		Enter(100, 216, 0);
-		TestWire.Hand(-28, w => { w.c(7); w.c(1); w.c(0); w.c(1); w.o("Fighter"); w.c(0); });
+		TestWire.Hand(-28, w => { w.WriteByte(7); w.WriteByte(1); w.WriteByte(0); w.WriteByte(1); w.WriteString("Fighter"); w.WriteByte(0); });
 		Appear(500, 300, 216, 0);
 		PlayerCharacter.k().cTypePk = 3;
-		PlayerCharacter.k().npcFocus = (Npc)WorldScene.NpcList.d(0);
-		TestWire.Hand(-30, w => { w.c(35); w.i(500); w.c(3); });
+		PlayerCharacter.k().npcFocus = (Npc)WorldScene.NpcList.Get(0);
+		TestWire.Hand(-30, w => { w.WriteByte(35); w.WriteInt(500); w.WriteByte(3); });
 		Assert.Equal(3, WorldScene.FindCharacterById(500).cTypePk);
 		Assert.Null(PlayerCharacter.k().npcFocus);
 	}
@@ -198,7 +198,7 @@ public class MapTests
 	public void TappingAnEntranceWalksThereAndEnters()
 	{
 		Enter(100, 216, 0, (300, 192, 340, 216, true, false), (80, 192, 120, 216, true, false));
-		TownPortal exit = (TownPortal)GameConfig.bk.d(0);
+		TownPortal exit = (TownPortal)GameConfig.bk.Get(0);
 		using (Peer peer = new Peer())
 		{
 			UiManager.Tap(exit.popup.x - WorldScene.CameraX, exit.popup.y - 12 - WorldScene.CameraY);
@@ -214,10 +214,10 @@ public class MapTests
 	public void APlayerLeavingByShipGoesWithIt()
 	{
 		Enter(100, 216, 0);
-		TestWire.Hand(-28, w => { w.c(7); w.c(1); w.c(0); w.c(1); w.o("Fighter"); w.c(0); });
+		TestWire.Hand(-28, w => { w.WriteByte(7); w.WriteByte(1); w.WriteByte(0); w.WriteByte(1); w.WriteString("Fighter"); w.WriteByte(0); });
 		Appear(500, 300, 216, 0);
-		TestWire.Hand(-65, w => { w.i(500); w.c(1); });
-		TestWire.Hand(-6, w => w.i(500));
+		TestWire.Hand(-65, w => { w.WriteInt(500); w.WriteByte(1); });
+		TestWire.Hand(-6, w => w.WriteInt(500));
 		Assert.NotNull(WorldScene.FindCharacterById(500));
 		Tick(300, () => Teleporter.Pool.c() == 0);
 		Assert.Null(WorldScene.FindCharacterById(500));
@@ -229,7 +229,7 @@ public class MapTests
 	{
 		sbyte[] npcs = { 0, 6, 7, 16 };
 		Setup();
-		TestWire.Hand(40, w => { w.g(5); w.c(0); w.o("Explore"); w.o("Walk"); w.c(0); w.g(-1); });
+		TestWire.Hand(40, w => { w.WriteShort(5); w.WriteByte(0); w.WriteString("Explore"); w.WriteString("Walk"); w.WriteByte(0); w.WriteShort(-1); });
 		TestWire.Hand(EnterMap(100, 216, 0, npcs, false));
 		TestWire.Hand(Tiles());
 		Assert.Equal(1, WorldScene.NpcList.c());

@@ -9,19 +9,19 @@ public class PanelTests
 	{
 		TestWire.Hand(-96, w =>
 		{
-			w.c(topType);
-			w.o("power");
-			w.c(2);
+			w.WriteByte(topType);
+			w.WriteString("power");
+			w.WriteByte(2);
 			for (int i = 0; i < 2; i++)
 			{
-				w.i(i + 1);
-				w.i(500 + i);
-				w.g(1);
-				w.g(2);
-				w.g(3);
-				w.o("p" + i);
-				w.o("info" + i);
-				w.o("more" + i);
+				w.WriteInt(i + 1);
+				w.WriteInt(500 + i);
+				w.WriteShort(1);
+				w.WriteShort(2);
+				w.WriteShort(3);
+				w.WriteString("p" + i);
+				w.WriteString("info" + i);
+				w.WriteString("more" + i);
 			}
 		});
 	}
@@ -44,7 +44,7 @@ public class PanelTests
 			Assert.True(panel.isShow);
 			Assert.Equal(15, panel.type);
 			Assert.Equal(2, panel.currentListLength);
-			PlayerProfile second = (PlayerProfile)panel.vTop.d(1);
+			PlayerProfile second = (PlayerProfile)panel.vTop.Get(1);
 			Assert.Equal(2, second.rank);
 			Assert.Equal(501, second.pId);
 			Assert.Equal("p1", second.name);
@@ -56,8 +56,8 @@ public class PanelTests
 			main.Update();
 			var (command, body) = peer.Next();
 			Assert.Equal(13, command);
-			Assert.Equal("power", body.o());
-			Assert.Equal(1, body.c());
+			Assert.Equal("power", body.ReadString());
+			Assert.Equal(1, body.ReadByte());
 			main.Update();
 			Assert.True(peer.Quiet());
 		}
@@ -76,13 +76,13 @@ public class PanelTests
 			Assert.Equal(0, panel.selected);
 			Assert.True(peer.Quiet());
 
-			panel.SetValue(9999, panel.vTop.d(1));
+			panel.SetValue(9999, panel.vTop.Get(1));
 			var (command, body) = peer.Next();
 			Assert.Equal(21, command);
-			Assert.Equal(501, body.i());
+			Assert.Equal(501, body.ReadInt());
 			Assert.Equal(501, panel.charMenu.charID);
 			Assert.Equal("p1", panel.charMenu.cName);
-			TestWire.Hand(-79, w => { w.i(501); w.i(0); w.i(123456); w.o("master"); });
+			TestWire.Hand(-79, w => { w.WriteInt(501); w.WriteInt(0); w.WriteInt(123456); w.WriteString("master"); });
 			Assert.Equal(123456L, panel.charMenu.cPower);
 			Assert.Equal("master", panel.charMenu.currStrLevel);
 		}
@@ -99,7 +99,7 @@ public class PanelTests
 			main.Update();
 			// Leaving the clan (-53, id -1) in the world resets the panel's selection before the next tick.
 			WorldScene.ac().fa();
-			TestWire.Hand(-53, w => w.i(-1));
+			TestWire.Hand(-53, w => w.WriteInt(-1));
 			new SceneBase().fa();
 			Assert.Equal(-1, UiManager.bny.selected);
 			main.Update();
@@ -135,11 +135,11 @@ public class PanelTests
 			panel.Write("3", "");
 			var (command, body) = peer.Next();
 			Assert.Equal(19, command);
-			Assert.Equal(2, body.c());
-			Assert.Equal(-1, body.i());
-			Assert.Equal(6, body.c());
-			Assert.Equal(3, body.i());
-			Assert.Same(item, panel.MyGoodsList.d(0));
+			Assert.Equal(2, body.ReadByte());
+			Assert.Equal(-1, body.ReadInt());
+			Assert.Equal(6, body.ReadByte());
+			Assert.Equal(3, body.ReadInt());
+			Assert.Same(item, panel.MyGoodsList.Get(0));
 			Assert.False(panel.chatTField.isShow);
 		}
 	}
@@ -160,22 +160,22 @@ public class PanelTests
 				panel.SetValue(key, item);
 				var (command, body) = peer.Next();
 				Assert.Equal(22, command);
-				Assert.Equal((key, type, where, 2, 33), (key, (int)body.c(), (int)body.c(), (int)body.c(), (int)body.g()));
+				Assert.Equal((key, type, where, 2, 33), (key, (int)body.ReadByte(), (int)body.ReadByte(), (int)body.ReadByte(), (int)body.ReadShort()));
 			}
 
 			// trade: offering a single item sends it at once; accepting locks the deal
 			panel.SetValue(7000, item);
 			var (offer, offerBody) = peer.Next();
 			Assert.Equal(19, offer);
-			Assert.Equal(2, offerBody.c());
-			Assert.Equal(-1, offerBody.i());
-			Assert.Equal(2, offerBody.c());
-			Assert.Equal(1, offerBody.i());
-			Assert.Same(item, panel.MyGoodsList.d(0));
+			Assert.Equal(2, offerBody.ReadByte());
+			Assert.Equal(-1, offerBody.ReadInt());
+			Assert.Equal(2, offerBody.ReadByte());
+			Assert.Equal(1, offerBody.ReadInt());
+			Assert.Same(item, panel.MyGoodsList.Get(0));
 			panel.SetValue(7002, null);
 			var (accept, acceptBody) = peer.Next();
 			Assert.Equal(19, accept);
-			Assert.Equal(7, acceptBody.c());
+			Assert.Equal(7, acceptBody.ReadByte());
 			Assert.True(panel.isAccept);
 
 			// the shop's menus: buy with gold, sell the bag row, a consignment's buy with coins, a type 4 shop's second action
@@ -184,8 +184,8 @@ public class PanelTests
 			{
 				panel.SetValue(key, item);
 				var (sent, body) = peer.Next();
-				Assert.Equal((key, command, first), (key, (int)sent, (int)body.c()));
-				Assert.Equal(id, command == 41 ? body.c() : body.g());
+				Assert.Equal((key, command, first), (key, (int)sent, (int)body.ReadByte()));
+				Assert.Equal(id, command == 41 ? body.ReadByte() : body.ReadShort());
 			}
 		}
 	}
@@ -211,7 +211,7 @@ public class PanelTests
 			main.Update();
 			main.Update();
 			Assert.Equal((5, 6), (me.head, me.body));
-			TestWire.Hand(-86, w => w.c(7));
+			TestWire.Hand(-86, w => w.WriteByte(7));
 			Assert.Equal((1, 2), (me.head, me.body));
 		}
 	}
@@ -223,8 +223,8 @@ public class PanelTests
 		{
 			Main main = Start(peer);
 			TopList(1);
-			TestWire.Hand(-86, w => w.c(7));
-			Assert.Equal(-1, peer.Next().body.c());
+			TestWire.Hand(-86, w => w.WriteByte(7));
+			Assert.Equal(-1, peer.Next().body.ReadByte());
 			main.Update();
 			Assert.False(UiManager.bny.isShow);
 		}

@@ -8,14 +8,14 @@ public class SocialTests
 	{
 		TestWire.Hand(-51, w =>
 		{
-			w.c(0);
-			w.i(id);
-			w.i(77);
-			w.o(name);
-			w.c(1);
-			w.i(5);
-			w.o(text);
-			w.c(3);
+			w.WriteByte(0);
+			w.WriteInt(id);
+			w.WriteInt(77);
+			w.WriteString(name);
+			w.WriteByte(1);
+			w.WriteInt(5);
+			w.WriteString(text);
+			w.WriteByte(3);
 		});
 	}
 
@@ -42,8 +42,8 @@ public class SocialTests
 	public void WorldChatKeepsTheSender()
 	{
 		TestWire.Start();
-		TestWire.Hand(92, w => { w.o("ann"); w.o("hello"); w.i(901); w.g(1); w.g(2); w.g(-1); w.g(3); w.c(0); });
-		Assert.Contains("ann", (string)WorldScene.ig.lines.d(WorldScene.ig.lines.c() - 1));
+		TestWire.Hand(92, w => { w.WriteString("ann"); w.WriteString("hello"); w.WriteInt(901); w.WriteShort(1); w.WriteShort(2); w.WriteShort(-1); w.WriteShort(3); w.WriteByte(0); });
+		Assert.Contains("ann", (string)WorldScene.ig.lines.Get(WorldScene.ig.lines.c() - 1));
 	}
 
 	[Fact]
@@ -52,29 +52,29 @@ public class SocialTests
 		TestWire.Start();
 		fb first = new fb("a") { charInfo = new PlayerCharacter { charID = 11 } };
 		fb second = new fb("b") { charInfo = new PlayerCharacter { charID = 12 } };
-		UiManager.bny.vFriend.a(first);
-		UiManager.bny.vFriend.a(second);
-		TestWire.Hand(-80, w => { w.c(3); w.i(12); w.c(1); });
+		UiManager.bny.vFriend.Add(first);
+		UiManager.bny.vFriend.Add(second);
+		TestWire.Hand(-80, w => { w.WriteByte(3); w.WriteInt(12); w.WriteByte(1); });
 		Assert.False(first.isOnline);
 		Assert.True(second.isOnline);
-		TestWire.Hand(-80, w => { w.c(2); w.i(11); });
+		TestWire.Hand(-80, w => { w.WriteByte(2); w.WriteInt(11); });
 		Assert.Equal(1, UiManager.bny.vFriend.c());
-		Assert.Same(second, UiManager.bny.vFriend.d(0));
+		Assert.Same(second, UiManager.bny.vFriend.Get(0));
 
 		TestWire.Hand(-99, w =>
 		{
-			w.c(0);
-			w.c(1);
-			w.i(21);
-			w.g(1);
-			w.g(2);
-			w.g(3);
-			w.g(4);
-			w.o("foe");
-			w.o("info");
-			w.c(1);
+			w.WriteByte(0);
+			w.WriteByte(1);
+			w.WriteInt(21);
+			w.WriteShort(1);
+			w.WriteShort(2);
+			w.WriteShort(3);
+			w.WriteShort(4);
+			w.WriteString("foe");
+			w.WriteString("info");
+			w.WriteByte(1);
 		});
-		fb enemy = (fb)UiManager.bny.vEnemy.d(0);
+		fb enemy = (fb)UiManager.bny.vEnemy.Get(0);
 		Assert.Equal(1, UiManager.bny.vEnemy.c());
 		Assert.Equal("info", enemy.name);
 		Assert.Equal(21, enemy.charInfo.charID);
@@ -93,18 +93,18 @@ public class SocialTests
 		PlayerCharacter.k().charFocus = focus;
 		TestWire.Hand(-30, w =>
 		{
-			w.c(63);
-			w.c(2);
-			w.o("trade");
-			w.o("t2");
-			w.g(5);
-			w.o("duel");
-			w.o("d2");
-			w.g(6);
+			w.WriteByte(63);
+			w.WriteByte(2);
+			w.WriteString("trade");
+			w.WriteString("t2");
+			w.WriteShort(5);
+			w.WriteString("duel");
+			w.WriteString("d2");
+			w.WriteShort(6);
 		});
 		Assert.True(UiManager.bnx.showMenu);
 		Assert.Equal(2, UiManager.bnx.menuItems.c());
-		MenuItem duel = (MenuItem)UiManager.bnx.menuItems.d(1);
+		MenuItem duel = (MenuItem)UiManager.bnx.menuItems.Get(1);
 		Assert.Equal("duel", duel.caption);
 		Assert.Equal("d2", duel.caption2);
 		Assert.Equal(11115, duel.action);
@@ -117,15 +117,15 @@ public class SocialTests
 	public void StatusIconsAreAddedUpdatedAndRemovedById()
 	{
 		TestWire.Start();
-		WorldScene.StatusIcons.j();
-		TestWire.Hand(65, w => { w.c(4); w.o("shield"); w.g(30); });
-		TestWire.Hand(65, w => { w.c(5); w.o("haste"); w.g(0); });
+		WorldScene.StatusIcons.Clear();
+		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString("shield"); w.WriteShort(30); });
+		TestWire.Hand(65, w => { w.WriteByte(5); w.WriteString("haste"); w.WriteShort(0); });
 		cp shield = cp.d(4);
 		Assert.Equal(2, WorldScene.StatusIcons.c());
-		TestWire.Hand(65, w => { w.c(4); w.o("shield+"); w.g(60); });
+		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString("shield+"); w.WriteShort(60); });
 		Assert.Equal(2, WorldScene.StatusIcons.c());
 		Assert.Same(shield, cp.d(4));
-		TestWire.Hand(65, w => { w.c(4); w.o(""); w.g(0); });
+		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString(""); w.WriteShort(0); });
 		Assert.False(cp.e(4));
 		Assert.True(cp.e(5));
 	}
@@ -138,22 +138,22 @@ public class SocialTests
 		WorldScene.ac().magicTree = tree;
 		TestWire.Hand(-34, w =>
 		{
-			w.c(0);
-			w.g(9);
-			w.o("tree\\nlv 3");
-			w.g(110);
-			w.g(210);
-			w.c(3);
-			w.g(4);
-			w.g(7);
-			w.o("info");
-			w.i(120);
-			w.c(2);
-			w.c(-5);
-			w.c(6);
-			w.c(8);
-			w.c(-9);
-			w.c(1);
+			w.WriteByte(0);
+			w.WriteShort(9);
+			w.WriteString("tree\\nlv 3");
+			w.WriteShort(110);
+			w.WriteShort(210);
+			w.WriteByte(3);
+			w.WriteShort(4);
+			w.WriteShort(7);
+			w.WriteString("info");
+			w.WriteInt(120);
+			w.WriteByte(2);
+			w.WriteByte(-5);
+			w.WriteByte(6);
+			w.WriteByte(8);
+			w.WriteByte(-9);
+			w.WriteByte(1);
 		});
 		Assert.Equal(9, tree.id);
 		Assert.Equal("tree\nlv 3", tree.name);
@@ -170,7 +170,7 @@ public class SocialTests
 		Assert.True(tree.isUpdateTree);
 		Assert.False(tree.isPeasEffect);
 
-		TestWire.Hand(-34, w => { w.c(2); w.g(2); w.i(45); });
+		TestWire.Hand(-34, w => { w.WriteByte(2); w.WriteShort(2); w.WriteInt(45); });
 		Assert.Equal(2, tree.remainPeas);
 		Assert.Equal(45, tree.seconds);
 		Assert.True(tree.isPeasEffect);
@@ -182,14 +182,14 @@ public class SocialTests
 		TestWire.Start();
 		TestWire.Hand(112, w =>
 		{
-			w.c(1);
-			w.c(2);
-			w.o("fire");
-			w.c(1);
-			w.g(300);
-			w.o("burns");
-			w.o("ice");
-			w.c(0);
+			w.WriteByte(1);
+			w.WriteByte(2);
+			w.WriteString("fire");
+			w.WriteByte(1);
+			w.WriteShort(300);
+			w.WriteString("burns");
+			w.WriteString("ice");
+			w.WriteByte(0);
 		});
 		PanelWindow panel = UiManager.bny;
 		Assert.True(panel.isShow);
@@ -207,7 +207,7 @@ public class SocialTests
 	public void EffectCommandIsSkippedWhenEffectsAreOff()
 	{
 		int was = PanelWindow.bfb;
-		ax.aht.j();
+		ax.aht.Clear();
 		PanelWindow.bfb = 1;
 		try
 		{

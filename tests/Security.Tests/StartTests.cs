@@ -11,7 +11,7 @@ public class StartTests
 {
 	private static void SendFrame(Socket socket, ItemInfo msg)
 	{
-		byte[] payload = msg.b().ToArray();
+		byte[] payload = msg.GetPacket().ToArray();
 		byte[] frame = new byte[5 + payload.Length];
 		frame[0] = (byte)msg.command;
 		BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(1), payload.Length);
@@ -22,7 +22,7 @@ public class StartTests
 	// -28 / 36: the server names the zone the player is in.
 	private static ItemInfo Zone(sbyte id)
 	{
-		return TestWire.Msg(-28, w => { w.c(36); w.c(id); });
+		return TestWire.Msg(-28, w => { w.WriteByte(36); w.WriteByte(id); });
 	}
 
 	[Fact]
@@ -60,7 +60,7 @@ public class StartTests
 			WorldScene.id = 0;
 			PlayerCharacter.k().cStamina = 0;
 			peer.Send(Zone(1));
-			peer.Send(TestWire.Msg(-68, w => w.g(40)));
+			peer.Send(TestWire.Msg(-68, w => w.WriteShort(40)));
 			peer.Send(Zone(2));
 			Thread.Sleep(300);
 			Assert.Equal(0, WorldScene.id);

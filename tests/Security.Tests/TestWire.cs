@@ -20,7 +20,7 @@ public static class TestWire
 	public static ItemInfo Msg(sbyte command, Action<NetworkPacket> write = null)
 	{
 		ItemInfo msg = new ItemInfo(command);
-		write?.Invoke(msg.b());
+		write?.Invoke(msg.GetPacket());
 		return msg;
 	}
 
@@ -69,7 +69,7 @@ public sealed class Peer : IDisposable
 
 	public void Send(ItemInfo msg)
 	{
-		byte[] payload = msg.b().ToArray();
+		byte[] payload = msg.GetPacket().ToArray();
 		byte[] frame = new byte[5 + payload.Length];
 		frame[0] = (byte)msg.command;
 		BinaryPrimitives.WriteInt32BigEndian(frame.AsSpan(1), payload.Length);

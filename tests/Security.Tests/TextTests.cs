@@ -79,9 +79,9 @@ public class TextTests
 		string detail = "Walk to the village gate and talk to the guard standing there\\nThen come back";
 		TestWire.Hand(40, w =>
 		{
-			w.g(7); w.c(2); w.o("Find the old man by the well"); w.o(detail);
-			w.c(1); w.o("Gate"); w.c(3); w.g(11); w.o("talk");
-			w.g(0); w.g(4);
+			w.WriteShort(7); w.WriteByte(2); w.WriteString("Find the old man by the well"); w.WriteString(detail);
+			w.WriteByte(1); w.WriteString("Gate"); w.WriteByte(3); w.WriteShort(11); w.WriteString("talk");
+			w.WriteShort(0); w.WriteShort(4);
 		});
 		TaskData task = PlayerCharacter.k().taskMaint;
 		Assert.NotNull(task);

@@ -12,20 +12,20 @@ internal static class World
 		}
 		_ = UnityEngine.Input.inputString;
 		Mob.bco = new MobTemplate[] { new MobTemplate() };
-		TestWire.Hand(-82, w => { w.c(1); w.c(1); w.i(2); w.c(1); w.c(1); });
+		TestWire.Hand(-82, w => { w.WriteByte(1); w.WriteByte(1); w.WriteInt(2); w.WriteByte(1); w.WriteByte(1); });
 		TestWire.Hand(-24, w =>
 		{
-			w.c(102); w.c(0); w.c(0); w.c(0); w.c(0); w.o("Field"); w.c(0);
-			w.g(100); w.g(120); w.c(0);
-			w.c(1); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.c(0); w.i(100); w.c(1); w.i(100); w.g(200); w.g(120); w.c(5); w.c(0); w.c(0);
-			w.c(0); w.c(0); w.c(0); w.g(0); w.g(0); w.c(0); w.c(0);
+			w.WriteByte(102); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteString("Field"); w.WriteByte(0);
+			w.WriteShort(100); w.WriteShort(120); w.WriteByte(0);
+			w.WriteByte(1); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteInt(100); w.WriteByte(1); w.WriteInt(100); w.WriteShort(200); w.WriteShort(120); w.WriteByte(5); w.WriteByte(0); w.WriteByte(0);
+			w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteShort(0); w.WriteShort(0); w.WriteByte(0); w.WriteByte(0);
 		});
 		TestWire.Hand(-28, w =>
 		{
-			w.c(10); w.c(16); w.c(10);
+			w.WriteByte(10); w.WriteByte(16); w.WriteByte(10);
 			for (int i = 0; i < 160; i++)
 			{
-				w.c(i / 16 == 5 ? (sbyte)1 : (sbyte)0);
+				w.WriteByte(i / 16 == 5 ? (sbyte)1 : (sbyte)0);
 			}
 		});
 		WorldScene.HideHud = false;
@@ -87,8 +87,8 @@ public class WorldSceneTests
 	{
 		Main main = World.Enter();
 		WorldScene scene = WorldScene.ac();
-		Mob mob = (Mob)WorldScene.MobList.d(0);
-		az.p.j();
+		Mob mob = (Mob)WorldScene.MobList.Get(0);
+		az.p.Clear();
 		World.Tap(main, mob.bcr, mob.bcs);
 		Assert.Same(mob, PlayerCharacter.k().mobFocus);
 		Assert.Null(PlayerCharacter.k().currentMovePoint);
@@ -106,7 +106,7 @@ public class WorldSceneTests
 	public void TappedMobIsAttackedOncePerSkillCooldown()
 	{
 		Main main = World.Enter();
-		Mob mob = (Mob)WorldScene.MobList.d(0);
+		Mob mob = (Mob)WorldScene.MobList.Get(0);
 		Skill skill = new Skill { skillId = 5, coolDown = 60000, template = new SkillTemplate() };
 		PlayerCharacter.k().myskill = skill;
 		using (Peer peer = new Peer())
@@ -115,8 +115,8 @@ public class WorldSceneTests
 			World.Tap(main, mob.bcr, mob.bcs);
 			var (command, body) = peer.Next();
 			Assert.Equal(24, command);
-			Assert.Equal(5, body.g());
-			Assert.Equal(mob.mobId, body.i());
+			Assert.Equal(5, body.ReadShort());
+			Assert.Equal(mob.mobId, body.ReadInt());
 			Assert.Same(skill, PlayerCharacter.k().skillPaint);
 
 			World.Tick(main, 10);
@@ -153,7 +153,7 @@ public class WorldSceneTests
 			Assert.Equal(4, PlayerCharacter.k().skillTemplateId);
 			var (command, body) = peer.Next();
 			Assert.Equal(7, command);
-			Assert.Equal(4, body.c());
+			Assert.Equal(4, body.ReadByte());
 			Assert.Null(PlayerCharacter.k().currentMovePoint);
 
 			// An empty slot picks nothing.
