@@ -16,7 +16,7 @@ public class Canvas
 
 	private int ty;
 
-	private Rect clip = new Rect(0, 0, UiManager.bnk, UiManager.bnl);
+	private Rect clip = new Rect(0, 0, UiManager.screenWidth, UiManager.screenHeight);
 
 	public static int ap(ByteBlock a)
 	{

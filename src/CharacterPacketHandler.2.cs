@@ -3,7 +3,7 @@ using System;
 public partial class CharacterPacketHandler : IFlagSink {
     public void OnItemChanged(ItemInfo msg) {
         UiManager.cc.Clear();
-        UiManager.q(StringDecoder.DecodeWithExpiry("", 61244), 2);
+        UiManager.Log(StringDecoder.DecodeWithExpiry("", 61244), 2);
         try {
             ei.a(msg);
             switch (msg.command) {
@@ -65,9 +65,9 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -98: {
                 sbyte type = msg.GetPacket().ReadByte();
-                UiManager.bnx.showMenu = false;
+                UiManager.menu.showMenu = false;
                 if (type == 0) {
-                    UiManager.be(msg.GetPacket().ReadString(), new MenuItem(AppSettings.Text120, UiManager.bmm, 888397, msg.GetPacket().ReadString()), new MenuItem(AppSettings.apk, UiManager.bmm, 888396, null));
+                    UiManager.ShowYesNoDialog(msg.GetPacket().ReadString(), new MenuItem(AppSettings.Text120, UiManager.instance, 888397, msg.GetPacket().ReadString()), new MenuItem(AppSettings.apk, UiManager.instance, 888396, null));
                 }
                 break;
             }
@@ -112,7 +112,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         Skill skill = (Skill)PlayerCharacter.k().vSkill.Get(i);
                         if (skill != null && skill.skillId == skillId) {
                             if (cooldownLeft < skill.coolDown) {
-                                skill.lastTimeUseThisSkill = Clock.m() - (skill.coolDown - cooldownLeft);
+                                skill.lastTimeUseThisSkill = Clock.CurrentTimeMillis() - (skill.coolDown - cooldownLeft);
                             }
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 60623) + skill.template.id + StringDecoder.DecodeWithExpiry("", 61402) + cooldownLeft + StringDecoder.DecodeWithExpiry("", 62836) + skill.coolDown);
                         }
@@ -252,7 +252,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (character == null) {
                         return;
                     }
-                    if ((GameConfig.y(character.ScreenX, character.ScreenY) & 2) == 2) {
+                    if ((GameConfig.GetTileTypeAt(character.ScreenX, character.ScreenY) & 2) == 2) {
                         character.br(SkillDatabase.b(skillIndex), 0);
                     } else {
                         character.br(SkillDatabase.b(skillIndex), 1);
@@ -268,7 +268,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     character.mobFocus = target;
                     target.hp = hp;
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57690), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (damage == 0) {
                         target.bcr = target.xFirst;
                         target.bcs = target.yFirst;
@@ -316,7 +316,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 StringUtil.DeleteAll();
                 StringUtil.SaveInt(StringDecoder.DecodeWithExpiry("", 61877), Main.r);
                 StringUtil.SaveInt(StringDecoder.DecodeWithExpiry("", 59893), Canvas.afd);
-                UiManager.bc(AppSettings.Text214, 8885, null);
+                UiManager.ShowOneButtonDialog(AppSettings.Text214, 8885, null);
                 break;
             }
             case -91: {
@@ -386,8 +386,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -88: {
-                UiManager.aw();
-                UiManager.fi.fa();
+                UiManager.CloseDialog();
+                UiManager.fi.Activate();
                 break;
             }
             case -87: {
@@ -440,12 +440,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 6) {
                     UiManager.bny.isFriendLock = true;
-                    if (UiManager.bnz != null) {
-                        UiManager.bnz.isFriendLock = true;
+                    if (UiManager.secondPanel != null) {
+                        UiManager.secondPanel.isFriendLock = true;
                     }
                     UiManager.bny.vFriendGD.Clear();
-                    if (UiManager.bnz != null) {
-                        UiManager.bnz.vFriendGD.Clear();
+                    if (UiManager.secondPanel != null) {
+                        UiManager.secondPanel.vFriendGD.Clear();
                     }
                     int money = msg.GetPacket().ReadInt();
                     sbyte count = msg.GetPacket().ReadByte();
@@ -466,15 +466,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 }
                             }
                         }
-                        if (UiManager.bnz != null) {
-                            UiManager.bnz.vFriendGD.Add(item);
+                        if (UiManager.secondPanel != null) {
+                            UiManager.secondPanel.vFriendGD.Add(item);
                         } else {
                             UiManager.bny.vFriendGD.Add(item);
                         }
                     }
-                    if (UiManager.bnz != null) {
-                        UiManager.bnz.be(false);
-                        UiManager.bnz.friendMoneyGD = money;
+                    if (UiManager.secondPanel != null) {
+                        UiManager.secondPanel.be(false);
+                        UiManager.secondPanel.friendMoneyGD = money;
                     } else {
                         UiManager.bny.friendMoneyGD = money;
                         if (UiManager.bny.currentTabIndex == 2) {
@@ -581,18 +581,18 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -82: {
                 sbyte groupCount = msg.GetPacket().ReadByte();
-                GameConfig.cm = new int[groupCount][][];
-                GameConfig.cl = new int[groupCount][];
+                GameConfig.tileIdsByType = new int[groupCount][][];
+                GameConfig.tileTypeFlags = new int[groupCount][];
                 for (int i = 0; i < groupCount; i++) {
                     sbyte count = msg.GetPacket().ReadByte();
-                    GameConfig.cl[i] = new int[count];
-                    GameConfig.cm[i] = new int[count][];
+                    GameConfig.tileTypeFlags[i] = new int[count];
+                    GameConfig.tileIdsByType[i] = new int[count][];
                     for (int j = 0; j < count; j++) {
-                        GameConfig.cl[i][j] = msg.GetPacket().ReadInt();
+                        GameConfig.tileTypeFlags[i][j] = msg.GetPacket().ReadInt();
                         sbyte valueCount = msg.GetPacket().ReadByte();
-                        GameConfig.cm[i][j] = new int[valueCount];
+                        GameConfig.tileIdsByType[i][j] = new int[valueCount];
                         for (int k = 0; k < valueCount; k++) {
-                            GameConfig.cm[i][j][k] = msg.GetPacket().ReadByte();
+                            GameConfig.tileIdsByType[i][j][k] = msg.GetPacket().ReadByte();
                         }
                     }
                 }
@@ -804,15 +804,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (fu.tx) {
                     return;
                 }
-                if (!UiManager.bj()) {
+                if (!UiManager.IsHighGraphics()) {
                     Network.GetInstance().ResourceUpdate(3, null);
                     dt.a();
                     fw.vd = null;
                     if (StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 61420)) != null || StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc) != null) {
                         NetworkState.oz = true;
                     }
-                    UiManager.boa = new NetworkState();
-                    UiManager.boa.fa();
+                    UiManager.loginScene = new NetworkState();
+                    UiManager.loginScene.Activate();
                     return;
                 }
                 sbyte action = msg.GetPacket().ReadByte();
@@ -829,8 +829,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                         dt.a();
                         fw.vd = null;
                         fu.up = true;
-                        if (UiManager.bnw != UiManager.boa) {
-                            UiManager.fi.fa();
+                        if (UiManager.bnw != UiManager.loginScene) {
+                            UiManager.fi.Activate();
                         }
                     }
                 }
@@ -843,7 +843,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action == 2) {
                     try {
                         IsAutoSync = true;
-                        UiManager.aw();
+                        UiManager.CloseDialog();
                         fu.uj++;
                         fu.uf = fu.uj * 100 / fu.uh;
                         string path = msg.GetPacket().ReadString();
@@ -857,7 +857,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             StringUtil.SaveBytes(fileName, data);
                         }
                     } catch (Exception) {
-                        UiManager.bc(AppSettings.Text87, 8885, null);
+                        UiManager.ShowOneButtonDialog(AppSettings.Text87, 8885, null);
                     }
                 }
                 if (action == 3) {
@@ -866,15 +866,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 61671) + version);
                     StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58563), version + string.Empty);
                     Network.GetInstance().ResourceUpdate(3, null);
-                    UiManager.aw();
+                    UiManager.CloseDialog();
                     fw.vd = null;
                     dt.a();
-                    Clock.u();
+                    Clock.RequestUnload();
                     fu.ue = true;
                     fu.up = true;
                     WorldScene.ac().ae();
-                    if (UiManager.bnw != UiManager.boa) {
-                        UiManager.fi.fa();
+                    if (UiManager.bnw != UiManager.loginScene) {
+                        UiManager.fi.Activate();
                     }
                 }
                 break;
@@ -1161,7 +1161,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 MenuUI.f();
                 sbyte action = msg.GetPacket().ReadByte();
                 if (action == 1 || action == 3) {
-                    UiManager.aw();
+                    UiManager.CloseDialog();
                     ap.agi.Clear();
                     int count = msg.GetPacket().ReadUnsignedByte();
                     for (int i = 0; i < count; i++) {
@@ -1228,12 +1228,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 bool success = msg.GetPacket().ReadBool();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 59220) + success);
                 if (!success) {
-                    UiManager.ax(msg.GetPacket().ReadString());
+                    UiManager.ShowMessage(msg.GetPacket().ReadString());
                 } else {
-                    UiManager.boa.isLogin2 = false;
+                    UiManager.loginScene.isLogin2 = false;
                     StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc, string.Empty);
-                    UiManager.aw();
-                    UiManager.boa.OnRegistered();
+                    UiManager.CloseDialog();
+                    UiManager.loginScene.OnRegistered();
                 }
                 break;
             }
@@ -1244,9 +1244,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     WorldScene.ac().b();
                 }
                 bs.a();
-                UiManager.aw();
+                UiManager.CloseDialog();
                 et.ba = true;
-                et.a().fa();
+                et.a().Activate();
                 break;
             }
             case -107: {
@@ -1321,11 +1321,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                             PlayerCharacter.l().arrPetSkill[i].moreInfo = msg.GetPacket().ReadString();
                         }
                     }
-                    if (UiManager.bnk > 2 * PanelWindow.bge) {
-                        UiManager.bnz = new PanelWindow();
-                        UiManager.bnz.tabName[7] = new string[][] { new string[] { string.Empty } };
-                        UiManager.bnz.n();
-                        UiManager.bnz.at();
+                    if (UiManager.screenWidth > 2 * PanelWindow.bge) {
+                        UiManager.secondPanel = new PanelWindow();
+                        UiManager.secondPanel.tabName[7] = new string[][] { new string[] { string.Empty } };
+                        UiManager.secondPanel.n();
+                        UiManager.secondPanel.at();
                         UiManager.bny.tabName[21] = new string[][] { new string[] { string.Empty }, new string[] { string.Empty } };
                         UiManager.bny.ai();
                         UiManager.bny.at();
@@ -1487,7 +1487,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 60309) + charId);
                     if (PlayerCharacter.k().charID != charId) {
                         PlayerCharacter caster = WorldScene.FindCharacterById(charId);
-                        if (caster != null && (GameConfig.y(caster.ScreenX, caster.ScreenY) & 2) == 2) {
+                        if (caster != null && (GameConfig.GetTileTypeAt(caster.ScreenX, caster.ScreenY) & 2) == 2) {
                             caster.br(SkillDatabase.b(skillId), 0);
                         } else if (caster != null) {
                             caster.br(SkillDatabase.b(skillId), 1);
@@ -1507,7 +1507,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             Mob frozen = (Mob)WorldScene.MobList.Get(mobIndex);
                             frozen.isFreez = true;
                             frozen.seconds = seconds;
-                            frozen.last = frozen.cur = Clock.m();
+                            frozen.last = frozen.cur = Clock.CurrentTimeMillis();
                         }
                     }
                     sbyte charCount = msg.GetPacket().ReadByte();
@@ -1521,7 +1521,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                     WorldScene.ac().isFreez = true;
                                     PlayerCharacter.k().isFreez = true;
                                     PlayerCharacter.k().freezSeconds = seconds;
-                                    PlayerCharacter.k().lastFreez = PlayerCharacter.k().currFreez = Clock.m();
+                                    PlayerCharacter.k().lastFreez = PlayerCharacter.k().currFreez = Clock.CurrentTimeMillis();
                                     PlayerCharacter.k().isLockMove = true;
                                 }
                             } else {
@@ -1530,7 +1530,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                     target.isFreez = true;
                                     target.seconds = seconds;
                                     target.freezSeconds = seconds;
-                                    target.lastFreez = target.currFreez = Clock.m();
+                                    target.lastFreez = target.currFreez = Clock.CurrentTimeMillis();
                                 }
                             }
                         }
@@ -1551,7 +1551,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action == 4) {
                     if (charId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().seconds = msg.GetPacket().ReadShort() - 1000;
-                        PlayerCharacter.k().last = Clock.m();
+                        PlayerCharacter.k().last = Clock.CurrentTimeMillis();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 63281) + PlayerCharacter.k().seconds + StringDecoder.DecodeWithExpiry("", 61078) + PlayerCharacter.k().last);
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         int gender = WorldScene.FindCharacterById(charId).cgender;
@@ -1563,7 +1563,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         WorldScene.FindCharacterById(charId).skillTemplateId = skillId;
                         WorldScene.FindCharacterById(charId).isUseSkillAfterCharge = true;
                         WorldScene.FindCharacterById(charId).seconds = msg.GetPacket().ReadShort();
-                        WorldScene.FindCharacterById(charId).last = Clock.m();
+                        WorldScene.FindCharacterById(charId).last = Clock.CurrentTimeMillis();
                     }
                 }
                 if (action == 5) {
@@ -1585,11 +1585,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (charId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().seconds = msg.GetPacket().ReadShort();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 59505) + PlayerCharacter.k().seconds);
-                        PlayerCharacter.k().last = Clock.m();
+                        PlayerCharacter.k().last = Clock.CurrentTimeMillis();
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         WorldScene.FindCharacterById(charId).bv(true);
                         WorldScene.FindCharacterById(charId).seconds = msg.GetPacket().ReadShort();
-                        WorldScene.FindCharacterById(charId).last = Clock.m();
+                        WorldScene.FindCharacterById(charId).last = Clock.CurrentTimeMillis();
                         EffectPlayer.b().k();
                     }
                 }
@@ -1602,7 +1602,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -44: {
                 bool isWide = false;
-                if (UiManager.bnk > 2 * PanelWindow.bge) {
+                if (UiManager.screenWidth > 2 * PanelWindow.bge) {
                     isWide = true;
                 }
                 sbyte shopType = msg.GetPacket().ReadByte();
@@ -1689,15 +1689,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (isWide) {
                     if (shopType != 2) {
-                        UiManager.bnz = new PanelWindow();
-                        UiManager.bnz.tabName[7] = new string[][] { new string[] { string.Empty } };
-                        UiManager.bnz.n();
-                        UiManager.bnz.at();
-                        UiManager.bnz.bgf = 1;
+                        UiManager.secondPanel = new PanelWindow();
+                        UiManager.secondPanel.tabName[7] = new string[][] { new string[] { string.Empty } };
+                        UiManager.secondPanel.n();
+                        UiManager.secondPanel.at();
+                        UiManager.secondPanel.bgf = 1;
                     } else {
-                        UiManager.bnz = new PanelWindow();
-                        UiManager.bnz.l();
-                        UiManager.bnz.at();
+                        UiManager.secondPanel = new PanelWindow();
+                        UiManager.secondPanel.l();
+                        UiManager.secondPanel.at();
                     }
                 }
                 UiManager.bny.tabName[1] = UiManager.bny.shopTabName;
@@ -1749,7 +1749,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         tree.peaPostionY[i] = msg.GetPacket().ReadByte();
                     }
                     tree.isUpdate = msg.GetPacket().ReadBool();
-                    tree.last = tree.cur = Clock.m();
+                    tree.last = tree.cur = Clock.CurrentTimeMillis();
                     WorldScene.ac().magicTree.isUpdateTree = true;
                 }
                 if (action == 1) {
@@ -1757,25 +1757,25 @@ public partial class CharacterPacketHandler : IFlagSink {
                     try {
                         while (msg.GetPacket().Available() > 0) {
                             string caption = msg.GetPacket().ReadString();
-                            menu.Add(new MenuItem(caption, UiManager.bmm, 888392, null));
+                            menu.Add(new MenuItem(caption, UiManager.instance, 888392, null));
                         }
                     } catch (Exception ex) {
                         ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 63430) + ex.ToString());
                     }
-                    UiManager.bnx.d(menu, 3);
+                    UiManager.menu.d(menu, 3);
                 }
                 if (action == 2) {
                     WorldScene.ac().magicTree.remainPeas = msg.GetPacket().ReadShort();
                     WorldScene.ac().magicTree.seconds = msg.GetPacket().ReadInt();
                     cr tree = WorldScene.ac().magicTree;
-                    tree.last = tree.cur = Clock.m();
+                    tree.last = tree.cur = Clock.CurrentTimeMillis();
                     WorldScene.ac().magicTree.isUpdateTree = true;
                     WorldScene.ac().magicTree.isPeasEffect = true;
                 }
                 break;
             }
             case 11: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58103), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58103), 2);
                 int templateId = msg.GetPacket().ReadByte();
                 sbyte zoomLevel = msg.GetPacket().ReadByte();
                 if (zoomLevel != 0) {
@@ -1838,7 +1838,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -32: {
-                if (UiManager.bme && GameConfig.ba != 51 && GameConfig.ba != 103) {
+                if (UiManager.isLowGraphics && GameConfig.ba != 51 && GameConfig.ba != 103) {
                     return;
                 }
                 short imageId = msg.GetPacket().ReadShort();
@@ -1866,7 +1866,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 92: {
                 if (UiManager.bnw == WorldScene.Instance) {
-                    UiManager.aw();
+                    UiManager.CloseDialog();
                 }
                 string senderName = msg.GetPacket().ReadString();
                 string text = msg.GetPacket().ReadString();
@@ -1898,47 +1898,47 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -26: {
                 fu.uo = 2;
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 63250), 2);
-                UiManager.ax(msg.GetPacket().ReadString());
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 63250), 2);
+                UiManager.ShowMessage(msg.GetPacket().ReadString());
                 MenuUI.f();
                 NetworkState.oz = false;
                 PlayerCharacter.avd = false;
-                if (UiManager.bnw == UiManager.boa) {
-                    UiManager.fi.fa();
+                if (UiManager.bnw == UiManager.loginScene) {
+                    UiManager.fi.Activate();
                 }
                 break;
             }
             case -25:
             case 94: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 61092), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 61092), 2);
                 WorldScene.ie.i(msg.GetPacket().ReadString(), 0);
                 break;
             }
             case 47: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60633), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60633), 2);
                 WorldScene.ac().ar();
                 break;
             }
             case 81: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 63100), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 63100), 2);
                 Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 mob.isDisable = msg.GetPacket().ReadBool();
                 break;
             }
             case 82: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60212), 2);
                 Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 mob.isDontMove = msg.GetPacket().ReadBool();
                 break;
             }
             case 85: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60212), 2);
                 Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 mob.isFire = msg.GetPacket().ReadBool();
                 break;
             }
             case 86: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60212), 2);
                 Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 mob.isIce = msg.GetPacket().ReadBool();
                 if (!mob.isIce) {
@@ -1947,13 +1947,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 87: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60212), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60212), 2);
                 Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 mob.isWind = msg.GetPacket().ReadBool();
                 break;
             }
             case 56: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60421), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60421), 2);
                 PlayerCharacter character = null;
                 int charId = msg.GetPacket().ReadInt();
                 if (charId == PlayerCharacter.k().charID) {
@@ -2012,7 +2012,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 83: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59527), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59527), 2);
                 int charId = msg.GetPacket().ReadInt();
                 PlayerCharacter character;
                 if (charId == PlayerCharacter.k().charID) {
@@ -2048,7 +2048,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 46: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57970), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57970), 2);
                 ErrorLog.ReportError(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.avb);
                 PlayerCharacter.FusionReady = false;
                 PlayerCharacter.k().ad(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
@@ -2067,7 +2067,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 62: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 61959), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 61959), 2);
                 PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (character != null) {
                     character.killCharId = PlayerCharacter.k().charID;
@@ -2081,7 +2081,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 63: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59198), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59198), 2);
                 PlayerCharacter.k().killCharId = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().npcFocus = null;
                 PlayerCharacter.k().mobFocus = null;
@@ -2091,7 +2091,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 64: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 62511), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 62511), 2);
                 PlayerCharacter character = PlayerCharacter.k();
                 try {
                     character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
@@ -2104,7 +2104,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 39: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57720), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57720), 2);
                 WorldScene.ac().typeTradeOrder = 2;
                 if (WorldScene.ac().typeTrade >= 2 && WorldScene.ac().typeTradeOrder >= 2) {
                     MenuUI.b();
@@ -2112,14 +2112,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 57: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60240), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60240), 2);
                 EffectList menu = new EffectList();
-                menu.Add(new MenuItem(msg.GetPacket().ReadString(), UiManager.bmm, 88817, null));
-                UiManager.bnx.d(menu, 3);
+                menu.Add(new MenuItem(msg.GetPacket().ReadString(), UiManager.instance, 88817, null));
+                UiManager.menu.d(menu, 3);
                 break;
             }
             case 20: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59470), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59470), 2);
                 Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
                 int charId = msg.GetPacket().ReadInt();
                 PlayerCharacter character;
@@ -2138,7 +2138,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 58: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59470), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59470), 2);
                 int charId = msg.GetPacket().ReadInt();
                 PlayerCharacter mover;
                 if (charId == PlayerCharacter.k().charID) {
@@ -2174,7 +2174,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 88: {
                 string text = msg.GetPacket().ReadString();
                 short value = msg.GetPacket().ReadShort();
-                UiManager.boe.a(text, new MenuItem(AppSettings.Text129, UiManager.bmm, 88818, value), ChatInputField.zy);
+                UiManager.promptField.a(text, new MenuItem(AppSettings.Text129, UiManager.instance, 88818, value), ChatInputField.zy);
                 break;
             }
             case 27: {
@@ -2184,21 +2184,21 @@ public partial class CharacterPacketHandler : IFlagSink {
                 for (int i = 0; i < count; i++) {
                     string caption = msg.GetPacket().ReadString();
                     short value = msg.GetPacket().ReadShort();
-                    menu.Add(new MenuItem(caption, UiManager.bmm, 88819, value));
+                    menu.Add(new MenuItem(caption, UiManager.instance, 88819, value));
                 }
-                UiManager.bnx.b(menu, 3);
+                UiManager.menu.b(menu, 3);
                 break;
             }
             case 33: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58165), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58165), 2);
                 MenuUI.f();
-                UiManager.@as();
-                UiManager.ar();
+                UiManager.ClearKeys();
+                UiManager.ClearPointer();
                 EffectList menu = new EffectList();
                 try {
                     while (true) {
                         string caption = msg.GetPacket().ReadString();
-                        menu.Add(new MenuItem(caption, UiManager.bmm, 88822, null));
+                        menu.Add(new MenuItem(caption, UiManager.instance, 88822, null));
                     }
                 } catch (Exception ex) {
                     ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 57429) + ex.ToString());
@@ -2208,14 +2208,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 for (int i = 0; i < PlayerCharacter.k().npcFocus.template.menu.Length; i++) {
                     string[] entry = PlayerCharacter.k().npcFocus.template.menu[i];
-                    menu.Add(new MenuItem(entry[0], UiManager.bmm, 88820, entry));
+                    menu.Add(new MenuItem(entry[0], UiManager.instance, 88820, entry));
                 }
-                UiManager.bnx.d(menu, 3);
+                UiManager.menu.d(menu, 3);
                 break;
             }
             case 40: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58270), 2);
-                UiManager.bnf = 150;
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58270), 2);
+                UiManager.taskTimer = 150;
                 short taskId = msg.GetPacket().ReadShort();
                 sbyte index = msg.GetPacket().ReadByte();
                 string name = msg.GetPacket().ReadString();
@@ -2257,8 +2257,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 41: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58144), 2);
-                UiManager.bnf = 100;
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58144), 2);
+                UiManager.taskTimer = 100;
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 59983));
                 PlayerCharacter.k().taskMaint.index++;
                 PlayerCharacter.k().taskMaint.count = 0;
@@ -2282,8 +2282,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 43: {
-                UiManager.bnf = 50;
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59315), 2);
+                UiManager.taskTimer = 50;
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59315), 2);
                 PlayerCharacter.k().taskMaint.count = msg.GetPacket().ReadShort();
                 if (PlayerCharacter.k().npcFocus != null) {
                     Npc.b();
@@ -2291,17 +2291,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 90: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58470), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58470), 2);
                 this.ReadItems(msg);
                 break;
             }
             case 29: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59476), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59476), 2);
                 WorldScene.ac().ef(msg);
                 break;
             }
             case -21: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59189), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59189), 2);
                 short itemMapId = msg.GetPacket().ReadShort();
                 for (int i = 0; i < WorldScene.ItemList.c(); i++) {
                     if (((ItemDrop)WorldScene.ItemList.Get(i)).itemMapID == itemMapId) {
@@ -2312,7 +2312,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -20: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58681), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58681), 2);
                 PlayerCharacter.k().itemFocus = null;
                 short itemMapId = msg.GetPacket().ReadShort();
                 for (int i = 0; i < WorldScene.ItemList.c(); i++) {
@@ -2364,7 +2364,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -19: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60580), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60580), 2);
                 short itemMapId = msg.GetPacket().ReadShort();
                 PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 for (int i = 0; i < WorldScene.ItemList.c(); i++) {
@@ -2385,7 +2385,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -18: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58070), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58070), 2);
                 int bagIndex = msg.GetPacket().ReadByte();
                 WorldScene.ItemList.Add(new ItemDrop(msg.GetPacket().ReadShort(), PlayerCharacter.k().arrItemBag[bagIndex].template.id, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort()));
                 PlayerCharacter.k().arrItemBag[bagIndex] = null;
@@ -2393,7 +2393,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 68: {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 63243));
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59627), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59627), 2);
                 short itemMapId = msg.GetPacket().ReadShort();
                 short templateId = msg.GetPacket().ReadShort();
                 int x = msg.GetPacket().ReadShort();
@@ -2408,12 +2408,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 69: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57769), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57769), 2);
                 PlayerCharacter.k().arrItemBag[msg.GetPacket().ReadByte()].quantity = msg.GetPacket().ReadShort();
                 break;
             }
             case -14: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 61557), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 61557), 2);
                 PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (character == null) {
                     return;
@@ -2422,7 +2422,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -22: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 61270), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 61270), 2);
                 PlayerCharacter.FusionReady = true;
                 PlayerCharacter.avb = true;
                 WorldScene.ac().timeStartMap = 0;
@@ -2434,14 +2434,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 PlayerCharacter.k().focus.Clear();
                 PlayerCharacter.k().testCharId = -9999;
                 PlayerCharacter.k().killCharId = -9999;
-                UiManager.ab();
+                UiManager.CloseMenuAndDialog();
                 WorldScene.ac().ar();
                 WorldScene.ac().center = null;
                 break;
             }
             case -70: {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 57988));
-                UiManager.aw();
+                UiManager.CloseDialog();
                 int avatar = msg.GetPacket().ReadShort();
                 string text = msg.GetPacket().ReadString();
                 Npc npc = new Npc(-1, 0, 0, 0, 0, 0);
@@ -2450,23 +2450,23 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte type = msg.GetPacket().ReadByte();
                 if (type == 0) {
                     DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.Text110, DetailPanel.ahr, 1001, null);
-                    DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 35;
-                    DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
+                    DetailPanel.ahr.cmdMsg1.x = UiManager.screenWidth / 2 - 35;
+                    DetailPanel.ahr.cmdMsg1.y = UiManager.screenHeight - 35;
                 }
                 if (type == 1) {
                     string action = msg.GetPacket().ReadString();
                     string caption = msg.GetPacket().ReadString();
                     DetailPanel.ahr.cmdMsg1 = new MenuItem(caption, DetailPanel.ahr, 1000, action);
-                    DetailPanel.ahr.cmdMsg1.x = UiManager.bnk / 2 - 75;
-                    DetailPanel.ahr.cmdMsg1.y = UiManager.bnl - 35;
+                    DetailPanel.ahr.cmdMsg1.x = UiManager.screenWidth / 2 - 75;
+                    DetailPanel.ahr.cmdMsg1.y = UiManager.screenHeight - 35;
                     DetailPanel.ahr.cmdMsg2 = new MenuItem(AppSettings.Text110, DetailPanel.ahr, 1001, null);
-                    DetailPanel.ahr.cmdMsg2.x = UiManager.bnk / 2 + 11;
-                    DetailPanel.ahr.cmdMsg2.y = UiManager.bnl - 35;
+                    DetailPanel.ahr.cmdMsg2.x = UiManager.screenWidth / 2 + 11;
+                    DetailPanel.ahr.cmdMsg2.y = UiManager.screenHeight - 35;
                 }
                 break;
             }
             case 38: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 61032), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 61032), 2);
                 MenuUI.f();
                 int npcTemplateId = msg.GetPacket().ReadShort();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 63308) + npcTemplateId);
@@ -2494,7 +2494,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 32: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57457), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57457), 2);
                 int npcTemplateId = msg.GetPacket().ReadShort();
                 for (int i = 0; i < WorldScene.NpcList.c(); i++) {
                     Npc npc = (Npc)WorldScene.NpcList.Get(i);
@@ -2527,7 +2527,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 24: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59006), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59006), 2);
                 PlayerCharacter.k().xuInBox = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().arrItemBox = new ItemSlot[msg.GetPacket().ReadUnsignedByte()];
                 for (int i = 0; i < PlayerCharacter.k().arrItemBox.Length; i++) {
@@ -2555,35 +2555,35 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 6: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 62019), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 62019), 2);
                 PlayerCharacter.k().xu = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().luong = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().luongKhoa = msg.GetPacket().ReadInt();
-                UiManager.aw();
+                UiManager.CloseDialog();
                 break;
             }
             case -24: {
                 PlayerCharacter.avd = true;
                 ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 60312));
                 WorldScene.ac().magicTree = null;
-                UiManager.bmg = true;
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 62407), 2);
+                UiManager.isLoadingMap = true;
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 62407), 2);
                 WorldScene.h();
-                UiManager.aw();
-                GameConfig.bk.Clear();
+                UiManager.CloseDialog();
+                GameConfig.townPortals.Clear();
                 df.amj.Clear();
-                Clock.u();
+                Clock.RequestUnload();
                 GameConfig.ba = msg.GetPacket().ReadUnsignedByte();
                 GameConfig.bh = msg.GetPacket().ReadByte();
-                GameConfig.bls = msg.GetPacket().ReadByte();
-                GameConfig.bd = msg.GetPacket().ReadByte();
+                GameConfig.tilesetId = msg.GetPacket().ReadByte();
+                GameConfig.bgType = msg.GetPacket().ReadByte();
                 ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 62331) + GameConfig.bh + StringDecoder.DecodeWithExpiry("", 62181) + GameConfig.be + StringDecoder.DecodeWithExpiry("", 58207));
                 GameConfig.bg = msg.GetPacket().ReadByte();
-                GameConfig.ay = msg.GetPacket().ReadString();
+                GameConfig.mapName = msg.GetPacket().ReadString();
                 GameConfig.bc = msg.GetPacket().ReadByte();
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58526), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58526), 2);
                 try {
-                    GameConfig.v(GameConfig.ba);
+                    GameConfig.LoadSavedMap(GameConfig.ba);
                 } catch (Exception) {
                     Network.GetInstance().RequestMapData(GameConfig.ba);
                     messWait = msg;
@@ -2600,10 +2600,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -31: {
-                if (UiManager.bme && GameConfig.ba != 51) {
+                if (UiManager.isLowGraphics && GameConfig.ba != 51) {
                     return;
                 }
-                GameConfig.bl.Clear();
+                GameConfig.backgroundTemplates.Clear();
                 short count = msg.GetPacket().ReadShort();
                 ErrorLog.WriteError(StringDecoder.DecodeWithExpiry("", 58551) + count);
                 for (int i = 0; i < count; i++) {
@@ -2620,23 +2620,23 @@ public partial class CharacterPacketHandler : IFlagSink {
                         background.tileX[j] = msg.GetPacket().ReadByte();
                         background.tileY[j] = msg.GetPacket().ReadByte();
                     }
-                    GameConfig.bl.Add(background);
+                    GameConfig.backgroundTemplates.Add(background);
                 }
                 break;
             }
             case -4: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 63529), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 63529), 2);
                 PlayerCharacter attacker = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (attacker == null) {
                     return;
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58005), 2);
-                if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58005), 2);
+                if ((GameConfig.GetTileTypeAt(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
                     attacker.br(SkillDatabase.b(msg.GetPacket().ReadUnsignedByte()), 0);
                 } else {
                     attacker.br(SkillDatabase.b(msg.GetPacket().ReadUnsignedByte()), 1);
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 62887), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 62887), 2);
                 attacker.attMobs = new Mob[msg.GetPacket().ReadByte()];
                 for (int i = 0; i < attacker.attMobs.Length; i++) {
                     Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
@@ -2649,7 +2649,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58388), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58388), 2);
                 attacker.charFocus = null;
                 attacker.mobFocus = attacker.attMobs[0];
                 PlayerCharacter[] targets = new PlayerCharacter[10];
@@ -2675,7 +2675,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 } catch (Exception ex) {
                     ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 63120) + ex.ToString());
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 62656), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 62656), 2);
                 if (count > 0) {
                     attacker.attChars = new PlayerCharacter[count];
                     for (int i = 0; i < attacker.attChars.Length; i++) {
@@ -2684,7 +2684,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     attacker.charFocus = attacker.attChars[0];
                     attacker.mobFocus = null;
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60014), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60014), 2);
                 break;
             }
             case 54: {
@@ -2693,18 +2693,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                     return;
                 }
                 int skillIndex = msg.GetPacket().ReadUnsignedByte();
-                if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
+                if ((GameConfig.GetTileTypeAt(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
                     attacker.br(SkillDatabase.b(skillIndex), 0);
                 } else {
                     attacker.br(SkillDatabase.b(skillIndex), 1);
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57848), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57848), 2);
                 Mob[] targets = new Mob[10];
                 int count = 0;
                 try {
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 60232), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 60232), 2);
                     for (count = 0; count < targets.Length; count++) {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57872) + count, 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 57872) + count, 2);
                         Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
                         targets[count] = target;
                         if (count == 0 && target != null) {
@@ -2714,12 +2714,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 attacker.cdir = -1;
                             }
                         }
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62004) + count, 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 62004) + count, 2);
                     }
                 } catch (Exception ex) {
                     ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 57354) + ex.ToString());
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57679), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57679), 2);
                 if (count > 0) {
                     attacker.attMobs = new Mob[count];
                     for (int i = 0; i < attacker.attMobs.Length; i++) {
@@ -2731,7 +2731,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -60: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 63348), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 63348), 2);
                 int attackerId = msg.GetPacket().ReadInt();
                 int targetId = -1;
                 if (attackerId != PlayerCharacter.k().charID) {
@@ -2746,7 +2746,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     int skillIndex = msg.GetPacket().ReadUnsignedByte();
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 58266) + skillIndex);
-                    if ((GameConfig.y(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
+                    if ((GameConfig.GetTileTypeAt(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
                         attacker.br(SkillDatabase.b(skillIndex), 0);
                     } else {
                         attacker.br(SkillDatabase.b(skillIndex), 1);
@@ -2834,21 +2834,21 @@ public partial class CharacterPacketHandler : IFlagSink {
 
             switch (msg.command) {
             case -2: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 22);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60160), 22);
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().yen += amount;
                 WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
                 break;
             }
             case 95: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 22);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60160), 22);
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
                 WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
                 break;
             }
             case 96: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59424), 22);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59424), 22);
                 PlayerCharacter.k().taskOrders.Add(new TaskInfo(msg.GetPacket().ReadByte(), msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), msg.GetPacket().ReadString(), msg.GetPacket().ReadString(), msg.GetPacket().ReadByte(), msg.GetPacket().ReadByte()));
                 break;
             }
@@ -2864,7 +2864,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -1: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60160), 222);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60160), 222);
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
                 PlayerCharacter.k().yen -= amount;
@@ -2872,7 +2872,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -3: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57704), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57704), 2);
                 sbyte type = msg.GetPacket().ReadByte();
                 int amount = msg.GetPacket().ReadInt();
                 if (type == 0) {
@@ -2896,7 +2896,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -5: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60109), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60109), 2);
                 int charId = msg.GetPacket().ReadInt();
                 int clanId = msg.GetPacket().ReadInt();
                 PlayerCharacter character;
@@ -2970,7 +2970,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -7: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60432), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60432), 2);
                 int charId = msg.GetPacket().ReadInt();
                 ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 61995) + charId);
                 for (int i = 0; i < WorldScene.CharacterList.c(); i++) {
@@ -2986,16 +2986,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (character.charID != charId) {
                         continue;
                     }
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 61986) + i, 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 61986) + i, 2);
                     character.SetMoveState(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), 0);
-                    character.lastUpdateTime = Clock.m();
+                    character.lastUpdateTime = Clock.CurrentTimeMillis();
                     break;
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58056), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58056), 2);
                 break;
             }
             case -6: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58846), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58846), 2);
                 int charId = msg.GetPacket().ReadInt();
                 for (int i = 0; i < WorldScene.CharacterList.c(); i++) {
                     PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(i);
@@ -3012,7 +3012,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -13: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59570), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59570), 2);
                 int index = msg.GetPacket().ReadUnsignedByte();
                 if (index > WorldScene.MobList.c() - 1 || index < 0) {
                     return;
@@ -3033,13 +3033,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -9: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60069), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60069), 2);
                 Mob mob = null;
                 try {
                     mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception) {
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60439), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60439), 2);
                 if (mob != null) {
                     mob.hp = msg.ReadInt();
                     int damage = msg.ReadInt();
@@ -3055,7 +3055,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (effectId != -1) {
                         ax.a(new Effect(effectId, mob.bcr, mob.GetSecond(), 3, 1, -1));
                     }
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57690), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (isCritical) {
                         WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.adq);
                     } else if (damage == 0) {
@@ -3066,12 +3066,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                         WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.ads);
                     }
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 59627), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 59627), 2);
                 break;
             }
             case -12: {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 60525));
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58261), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58261), 2);
                 Mob mob = null;
                 try {
                     mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
@@ -3106,7 +3106,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -11: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 62482), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 62482), 2);
                 Mob mob = null;
                 try {
                     int index = msg.GetPacket().ReadUnsignedByte();
@@ -3135,40 +3135,40 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -10: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60794), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60794), 2);
                 Mob mob = null;
                 try {
                     mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 } catch (Exception) {
                 }
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58212), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58212), 2);
                 if (mob != null) {
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 59617), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 59617), 2);
                     PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                     if (character == null) {
                         return;
                     }
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57789), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 57789), 2);
                     int hpLeft = msg.ReadInt();
                     mob.dame = character.Hp - hpLeft;
                     character.cHPNew = hpLeft;
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 59707), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 59707), 2);
                     try {
                         character.Mp = msg.ReadInt();
                     } catch (Exception) {
                     }
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 62332), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 62332), 2);
                     if (mob.isBusyAttackSomeOne) {
                         character.dl(mob.dame, 0, false, true);
                     } else {
                         mob.q(character);
                     }
-                    UiManager.q(StringDecoder.DecodeWithExpiry("", 57680), 2);
+                    UiManager.Log(StringDecoder.DecodeWithExpiry("", 57680), 2);
                 }
                 break;
             }
             case -17: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 63027), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 63027), 2);
                 PlayerCharacter.k().meDead = true;
                 PlayerCharacter.k().cPk = msg.GetPacket().ReadByte();
                 PlayerCharacter.k().Revive(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
@@ -3182,7 +3182,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -8: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 62697), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 62697), 2);
                 PlayerCharacter character = WorldScene.FindCharacterById(msg.GetPacket().ReadInt());
                 if (character == null) {
                     return;
@@ -3192,7 +3192,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -16: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 60834), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 60834), 2);
                 if (PlayerCharacter.k().WalkDestX != 0 || PlayerCharacter.k().WalkDestY != 0) {
                     PlayerCharacter.k().ScreenX = PlayerCharacter.k().WalkDestX;
                     PlayerCharacter.k().ScreenY = PlayerCharacter.k().WalkDestY;
@@ -3231,7 +3231,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 45: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 57983), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 57983), 2);
                 Mob mob = null;
                 try {
                     mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
@@ -3245,7 +3245,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 74: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 58261), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 58261), 2);
                 Mob mob = null;
                 try {
                     mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
@@ -3268,7 +3268,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 44: {
-                UiManager.q(StringDecoder.DecodeWithExpiry("", 61113), 2);
+                UiManager.Log(StringDecoder.DecodeWithExpiry("", 61113), 2);
                 int charId = msg.GetPacket().ReadInt();
                 string text = msg.GetPacket().ReadString();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 59356) + charId + StringDecoder.DecodeWithExpiry("", 61351) + text);
@@ -3296,7 +3296,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.ScreenX = x;
                         character.ScreenY = y;
                         character.Hp = character.cHPShow = hp;
-                        character.lastUpdateTime = Clock.m();
+                        character.lastUpdateTime = Clock.CurrentTimeMillis();
                     }
                 }
                 break;
@@ -3307,7 +3307,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             }
-            UiManager.q(StringDecoder.DecodeWithExpiry("", 58165), 2);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 58165), 2);
         } catch (Exception ex) {
             ErrorLog.LogException(ex.ToString());
         } finally {

@@ -47,7 +47,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 WorldScene.azs[j].skillTemplates[t].iconId = packet.ReadShort();
                 WorldScene.azs[j].skillTemplates[t].damInfo = packet.ReadString();
                 int descriptionWidth = 130;
-                if (UiManager.bnk == 128 || UiManager.bnl <= 208) {
+                if (UiManager.screenWidth == 128 || UiManager.screenHeight <= 208) {
                     descriptionWidth = 100;
                 }
                 WorldScene.azs[j].skillTemplates[t].description = ColorCodes.ai.q(packet.ReadString(), descriptionWidth);
@@ -219,8 +219,8 @@ public partial class CharacterPacketHandler : IFlagSink {
             WorldScene.ac().b();
         }
         WorldScene.ah(false, ((mode != 1) ? -1 : PlayerCharacter.k().ScreenX), ((mode != 0) ? 0 : -1));
-        GameConfig.af();
-        GameConfig.l(GameConfig.bls);
+        GameConfig.BuildTileTypes();
+        GameConfig.LoadTilesetImages(GameConfig.tilesetId);
         Logger.Log(StringDecoder.DecodeWithExpiry("[$\u0014L6@}(MLK\u0002C\u0014O\\HJA\0H\0", 57610));
         PlayerCharacter.k().cvx = 0;
         PlayerCharacter.k().statusMe = 4;
@@ -232,14 +232,14 @@ public partial class CharacterPacketHandler : IFlagSink {
         PlayerCharacter.k().skillPaint = null;
         PlayerCharacter.k().cc(false);
         PlayerCharacter.k().skillPaintRandomPaint = null;
-        UiManager.bz();
-        if (PlayerCharacter.k().ScreenY >= GameConfig.blr - 100) {
+        UiManager.ClearInput();
+        if (PlayerCharacter.k().ScreenY >= GameConfig.pixelHeight - 100) {
             PlayerCharacter.k().isFlyUp = true;
             PlayerCharacter.k().ScreenX += Logger.Abs(Logger.RandomRange(0, 80));
             Network.GetInstance().SendPosition();
         }
         WorldScene.ac().ae();
-        UiManager.ad(GameConfig.bd);
+        UiManager.LoadBackgroundImages(GameConfig.bgType);
         PlayerCharacter.FusionReady = false;
         Logger.Log(StringDecoder.DecodeWithExpiry("B\nG^]\u0013L@P*@]ZP\nImX*@]!Z\u001eA*OCO^A\u0005\\R^IL\u0002O*LNZG\\CLL\rF", 61701) + PlayerCharacter.k().ScreenY + StringDecoder.DecodeWithExpiry("NmsK", 59355));
         for (int k = 0; k < PlayerCharacter.k().vEff.c(); k++) {
@@ -249,12 +249,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
         }
-        UiManager.@as();
-        UiManager.ar();
+        UiManager.ClearKeys();
+        UiManager.ClearPointer();
         WorldScene.ac().dHP = PlayerCharacter.k().Hp;
         WorldScene.ac().dMP = PlayerCharacter.k().Mp;
         PlayerCharacter.avb = false;
-        WorldScene.ac().fa();
+        WorldScene.ac().Activate();
         PlayerCharacter.k().isTeleport = false;
         if (PlayerCharacter.k().ScreenY <= 10 && mode != 0 && mode != 2) {
             Teleporter teleporter = new Teleporter(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, PlayerCharacter.k().head, PlayerCharacter.k().cdir, 1, true, (mode != 1) ? mode : PlayerCharacter.k().cgender);
@@ -273,12 +273,12 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
         }
         MenuUI.f();
-        MenuUI.a(GameConfig.ay, AppSettings.Text178 + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
-        UiManager.aw();
-        UiManager.bmg = false;
+        MenuUI.a(GameConfig.mapName, AppSettings.Text178 + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
+        UiManager.CloseDialog();
+        UiManager.isLoadingMap = false;
         ce.e();
         ce.c();
-        UiManager.q(StringDecoder.DecodeWithExpiry("XYV\\GHGARE\u0018XD\\\u001dM", 61193), 2);
+        UiManager.Log(StringDecoder.DecodeWithExpiry("XYV\\GHGARE\u0018XD\\\u001dM", 61193), 2);
     }
 
     public void ReadMapData(ItemInfo message) {
@@ -297,10 +297,10 @@ public partial class CharacterPacketHandler : IFlagSink {
             Logger.Log(StringDecoder.DecodeWithExpiry("K>OY[TU#HRWY\0Z\0af", 63653) + PlayerCharacter.k().head + StringDecoder.DecodeWithExpiry("+[\u0004PC\u0004\"", 57401) + PlayerCharacter.k().body + StringDecoder.DecodeWithExpiry("g<\tRW\t\"", 62445) + PlayerCharacter.k().LegId + StringDecoder.DecodeWithExpiry(">9L]\t", 61966) + PlayerCharacter.k().ScreenX + StringDecoder.DecodeWithExpiry("dwup\u0001S@P?t\u0006t\"", 60181) + PlayerCharacter.k().ScreenY + StringDecoder.DecodeWithExpiry("RB\\R@J\u0006Y_\\\\Y\u0002K", 59567) + PlayerCharacter.k().cgender);
             if (PlayerCharacter.k().ScreenX >= 0 && PlayerCharacter.k().ScreenX <= 100) {
                 PlayerCharacter.k().cdir = 1;
-            } else if (PlayerCharacter.k().ScreenX >= GameConfig.blo - 100 && PlayerCharacter.k().ScreenX <= GameConfig.blo) {
+            } else if (PlayerCharacter.k().ScreenX >= GameConfig.widthInTiles - 100 && PlayerCharacter.k().ScreenX <= GameConfig.widthInTiles) {
                 PlayerCharacter.k().cdir = -1;
             }
-            UiManager.q(StringDecoder.DecodeWithExpiry("Load map success.", 63010), 2);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("Load map success.", 63010), 2);
             int count = message.GetPacket().ReadByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("L:L[UUP%ECAYLQSP\bU\b", 58309) + count);
             if (!WorldScene.ie.isDone) {
@@ -312,7 +312,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             Resources.UnloadUnusedAssets();
             GC.Collect();
-            UiManager.q(StringDecoder.DecodeWithExpiry("G???C3OB@<_GY[^dC", 61388), 2);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("G???C3OB@<_GY[^dC", 61388), 2);
             count = message.GetPacket().ReadByte();
             Mob.ap.Clear();
             for (sbyte b = 0; b < count; b++) {
@@ -372,7 +372,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 WorldScene.MobList.Add(PlayerCharacter.k().mobMe);
             }
             count = message.GetPacket().ReadByte();
-            UiManager.q(StringDecoder.DecodeWithExpiry("Ild^dwljz^6d|rgz", 59655), 2);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("Ild^dwljz^6d|rgz", 59655), 2);
             count = message.GetPacket().ReadByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("HRV]P'@ZPJ,R^YYRJ\u0003Z\0MNYD", 60757) + count);
             for (int l = 0; l < count; l++) {
@@ -401,7 +401,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     WorldScene.NpcList.Add(npc);
                 }
             }
-            UiManager.q(StringDecoder.DecodeWithExpiry("un\u007fn}qk.5&(+/7?!-\u001b1 $\u001d\u001e )\u0019\u001f\u0014\u001b", 57514), 2);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("un\u007fn}qk.5&(+/7?!-\u001b1 $\u001d\u001e )\u0019\u001f\u0014\u001b", 57514), 2);
             count = message.GetPacket().ReadByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("[_QW~G[UIlaY@WwGO", 62412) + count);
             for (int i2 = 0; i2 < count; i2++) {
@@ -427,9 +427,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     WorldScene.ItemList.Add(value);
                 }
             }
-            if (!UiManager.bme || (UiManager.bme && (GameConfig.ba == 51 || GameConfig.ba == 103))) {
+            if (!UiManager.isLowGraphics || (UiManager.isLowGraphics && (GameConfig.ba == 51 || GameConfig.ba == 103))) {
                 short tileCount = message.GetPacket().ReadShort();
-                GameConfig.bm.Clear();
+                GameConfig.backgroundItems.Clear();
                 if (Canvas.afd == 1) {
                     bs.a();
                 }
@@ -439,17 +439,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                     short id = message.GetPacket().ReadShort();
                     short x = message.GetPacket().ReadShort();
                     short y = message.GetPacket().ReadShort();
-                    if (GameConfig.c(id) != null) {
-                        bs template = GameConfig.c(id);
+                    if (GameConfig.FindBackgroundTemplate(id) != null) {
+                        bs template = GameConfig.FindBackgroundTemplate(id);
                         bs tile = new bs();
                         tile.id = id;
                         tile.idImage = template.idImage;
                         tile.dx = template.dx;
                         tile.dy = template.dy;
-                        tile.x = x * GameConfig.an;
-                        tile.y = y * GameConfig.an;
+                        tile.x = x * GameConfig.TileSize;
+                        tile.y = y * GameConfig.TileSize;
                         tile.layer = template.layer;
-                        if (GameConfig.i(tile.id)) {
+                        if (GameConfig.HasNoTilePositions(tile.id)) {
                             tile.trans = ((k2 % 2 == 0) ? 0 : 2);
                             if (GameConfig.ba == 45) {
                                 tile.trans = 0;
@@ -500,7 +500,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             bs.aiu.Add(string.Concat(tile.idImage) + "");
                         }
                         tile.f();
-                        GameConfig.bm.Add(tile);
+                        GameConfig.backgroundItems.Add(tile);
                     }
                 }
                 for (int l2 = 0; l2 < bs.aiv.c(); l2++) {
@@ -553,7 +553,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             sbyte mode = message.GetPacket().ReadByte();
             this.FinishMapLoad(mode);
             PlayerCharacter.avd = false;
-            UiManager.q(StringDecoder.DecodeWithExpiry("g\u0003\u007fg[fx+<$%!(''=!", 57532), 2);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("g\u0003\u007fg[fx+<$%!(''=!", 57532), 2);
             Resources.UnloadUnusedAssets();
             GC.Collect();
             ErrorLog.LogException(StringDecoder.DecodeWithExpiry("b*\u00000\u0017C\u0010)\n!,\u0011", 61748));

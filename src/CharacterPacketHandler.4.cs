@@ -10,23 +10,23 @@ public partial class CharacterPacketHandler : IFlagSink
 
     public void HandlePacket(ItemInfo a)
     {
-        UiManager.q(StringDecoder.DecodeWithExpiry("", 57834), 2);
+        UiManager.Log(StringDecoder.DecodeWithExpiry("", 57834), 2);
         try
         {
             switch (a.GetPacket().ReadByte())
             {
-                case 16: fl.a().fa(); break;
-                case 17: UiManager.q(StringDecoder.DecodeWithExpiry("", 61051), 2); PlayerCharacter.k().DropTaskItems(); break;
-                case 18: { UiManager.bmg = false; UiManager.aw(); int xVal = a.GetPacket().ReadInt(); UiManager.boe.a(AppSettings.Text75, new MenuItem(AppSettings.Text125, UiManager.bmm, 88829, xVal), ChatInputField.zy); } break;
+                case 16: fl.a().Activate(); break;
+                case 17: UiManager.Log(StringDecoder.DecodeWithExpiry("", 61051), 2); PlayerCharacter.k().DropTaskItems(); break;
+                case 18: { UiManager.isLoadingMap = false; UiManager.CloseDialog(); int xVal = a.GetPacket().ReadInt(); UiManager.promptField.a(AppSettings.Text75, new MenuItem(AppSettings.Text125, UiManager.instance, 88829, xVal), ChatInputField.zy); } break;
                 case 20: PlayerCharacter.k().cPk = a.GetPacket().ReadByte(); WorldScene.ie.i(AppSettings.Text144 + StringDecoder.DecodeWithExpiry("", 61218) + PlayerCharacter.k().cPk, 0); break;
                 case 33: break;
-                case 35: UiManager.aw(); WorldScene.ac().ar(); WorldScene.ie.i(a.GetPacket().ReadString(), 0); break;
+                case 35: UiManager.CloseDialog(); WorldScene.ac().ar(); WorldScene.ie.i(a.GetPacket().ReadString(), 0); break;
                 case 36: WorldScene.id = a.GetPacket().ReadByte(); Logger.Log(StringDecoder.DecodeWithExpiry("", 61870) + WorldScene.id); break;
                 case 4:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 61669), 2); UiManager.boa.OnLoginAccepted(); WorldScene.jt = false; WorldScene.ju = false; NetworkState.pe = true; NetworkState.isResourceDataPending = true; NetworkState.isNpcDataPending = true; NetworkState.isSkillDataPending = true; NetworkState.isItemDataPending = true;
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 61669), 2); UiManager.loginScene.OnLoginAccepted(); WorldScene.jt = false; WorldScene.ju = false; NetworkState.pe = true; NetworkState.isResourceDataPending = true; NetworkState.isNpcDataPending = true; NetworkState.isSkillDataPending = true; NetworkState.isItemDataPending = true;
                         WorldScene.hc = a.GetPacket().ReadByte(); WorldScene.hd = a.GetPacket().ReadByte(); WorldScene.he = a.GetPacket().ReadByte(); WorldScene.hf = a.GetPacket().ReadByte(); sbyte d = a.GetPacket().ReadByte();
-                        if (UiManager.boa.isLogin2) { StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 63154), string.Empty); StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58814), string.Empty); }
+                        if (UiManager.loginScene.isLogin2) { StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 63154), string.Empty); StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58814), string.Empty); }
                         else { StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58919) + fu.uc, string.Empty); }
                         if (WorldScene.hc != WorldScene.gy) { WorldScene.axo = false; Network.GetInstance().RequestResourceData(); }
                         else { try { NetworkState.isResourceDataPending = false; } catch (Exception) { WorldScene.gy = -1; Network.GetInstance().RequestResourceData(); } }
@@ -71,19 +71,19 @@ public partial class CharacterPacketHandler : IFlagSink
                     {
                         try
                         {
-                            PlayerCharacter.avd = true; Logger.Log(StringDecoder.DecodeWithExpiry("", 59568)); UiManager.bmg = true; GameConfig.blu = null; GameConfig.blv = null; Clock.u(); UiManager.q(StringDecoder.DecodeWithExpiry("", 62479), 2);
-                            GameConfig.blo = a.GetPacket().ReadByte(); GameConfig.blp = a.GetPacket().ReadByte(); GameConfig.blu = new int[GameConfig.blo * GameConfig.blp];
-                            Logger.Log(StringDecoder.DecodeWithExpiry("", 60775) + (GameConfig.blo * GameConfig.blp));
-                            for (int i = 0; i < GameConfig.blu.Length; i++) { int r = a.GetPacket().ReadByte(); if (r < 0) { r += 256; } GameConfig.blu[i] = (ushort)r; }
-                            GameConfig.blv = new int[GameConfig.blu.Length]; this.ReadMapData(messWait);
+                            PlayerCharacter.avd = true; Logger.Log(StringDecoder.DecodeWithExpiry("", 59568)); UiManager.isLoadingMap = true; GameConfig.mapTiles = null; GameConfig.tileTypes = null; Clock.RequestUnload(); UiManager.Log(StringDecoder.DecodeWithExpiry("", 62479), 2);
+                            GameConfig.widthInTiles = a.GetPacket().ReadByte(); GameConfig.heightInTiles = a.GetPacket().ReadByte(); GameConfig.mapTiles = new int[GameConfig.widthInTiles * GameConfig.heightInTiles];
+                            Logger.Log(StringDecoder.DecodeWithExpiry("", 60775) + (GameConfig.widthInTiles * GameConfig.heightInTiles));
+                            for (int i = 0; i < GameConfig.mapTiles.Length; i++) { int r = a.GetPacket().ReadByte(); if (r < 0) { r += 256; } GameConfig.mapTiles[i] = (ushort)r; }
+                            GameConfig.tileTypes = new int[GameConfig.mapTiles.Length]; this.ReadMapData(messWait);
                             try { sbyte s = messWait.GetPacket().ReadByte(); GameConfig.ax = ((s == 0) ? 0 : 1) != 0; } catch (Exception) { }
                         }
                         catch (Exception e) { ErrorLog.LogException(StringDecoder.DecodeWithExpiry("", 60782) + e.ToString()); }
                         a.Cleanup(); messWait.Cleanup(); this.messWait = null; a = null;
                         break;
                     }
-                case 12: UiManager.q(StringDecoder.DecodeWithExpiry("", 59567), 2); break;
-                case 9: UiManager.q(StringDecoder.DecodeWithExpiry("", 61242), 2); break;
+                case 12: UiManager.Log(StringDecoder.DecodeWithExpiry("", 59567), 2); break;
+                case 9: UiManager.Log(StringDecoder.DecodeWithExpiry("", 61242), 2); break;
             }
         }
         catch (Exception) { ErrorLog.LogException(StringDecoder.DecodeWithExpiry("", 57767) + a.command); }

@@ -5,7 +5,7 @@ public partial class CharacterPacketHandler : IFlagSink
     {
         try
         {
-            UiManager.q(StringDecoder.DecodeWithExpiry("", 60959), 2);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 60959), 2);
             sbyte messageId = varg.GetPacket().ReadByte();
             switch (messageId)
             {
@@ -34,7 +34,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 1:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 60834), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 60834), 2);
                         PlayerCharacter.k().nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
                         PlayerCharacter.k().cTiemNang = varg.GetPacket().ReadLong();
                         PlayerCharacter.k().vSkill.Clear();
@@ -44,7 +44,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 2:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62619), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 62619), 2);
                         if (PlayerCharacter.k().statusMe != 14 && PlayerCharacter.k().statusMe != 5)
                         {
                             PlayerCharacter.k().Hp = PlayerCharacter.k().cHPFull;
@@ -70,13 +70,13 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 19:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 61457), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 61457), 2);
                         PlayerCharacter.k().o();
                         break;
                     }
                 case 20:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62309), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 62309), 2);
                         int amount = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().xu -= amount;
                         PlayerCharacter.k().xuInBox += amount;
@@ -84,7 +84,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 21:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 61571), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 61571), 2);
                         int amount = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().xuInBox -= amount;
                         PlayerCharacter.k().xu += amount;
@@ -92,7 +92,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 0:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57454), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 57454), 2);
                         GameState.sd = new EffectList();
                         Teleporter.Pool.Clear();
                         WorldScene.CharacterList.Clear();
@@ -264,7 +264,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         WorldScene.ie.charId[PlayerCharacter.k().cgender][2] = varg.GetPacket().ReadShort();
                         PlayerCharacter.k().isNhapThe = (varg.GetPacket().ReadByte() == 1);
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 57581) + PlayerCharacter.k().isNhapThe);
-                        WorldScene.iy = Clock.m() - varg.GetPacket().ReadInt() * 1000L;
+                        WorldScene.iy = Clock.CurrentTimeMillis() - varg.GetPacket().ReadInt() * 1000L;
                         WorldScene.ox = varg.GetPacket().ReadByte();
                         Network.GetInstance().ae((sbyte)PlayerCharacter.k().cgender);
                         Network.GetInstance().c();
@@ -279,7 +279,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 4:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 63518), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 63518), 2);
                         PlayerCharacter.k().xu = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().luong = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().Hp = varg.ReadInt();
@@ -289,7 +289,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 5:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57893), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 57893), 2);
                         int hp2 = PlayerCharacter.k().Hp;
                         PlayerCharacter.k().Hp = varg.ReadInt();
                         if (PlayerCharacter.k().Hp > hp2 && PlayerCharacter.k().cTypePk != 4)
@@ -310,7 +310,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 6:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62261), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 62261), 2);
                         if (PlayerCharacter.k().statusMe == 14 || PlayerCharacter.k().statusMe == 5)
                         {
                             return;
@@ -359,7 +359,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 8:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 59334), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 59334), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -371,7 +371,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 9:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62812), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 62812), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -384,7 +384,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 10:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 57355), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 57355), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -404,7 +404,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 11:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 60475), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 60475), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -424,7 +424,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 12:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 61060), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 61060), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -444,7 +444,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 13:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 59039), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 59039), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -459,7 +459,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 14:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 62621), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 62621), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -485,7 +485,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 15:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 59293), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 59293), 2);
                         int charId = varg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
@@ -503,7 +503,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 35:
                     {
-                        UiManager.q(StringDecoder.DecodeWithExpiry("", 60780), 2);
+                        UiManager.Log(StringDecoder.DecodeWithExpiry("", 60780), 2);
                         int charId = varg.GetPacket().ReadInt();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 63492) + charId);
                         if (GameConfig.ba == 130)
@@ -726,7 +726,7 @@ public partial class CharacterPacketHandler : IFlagSink
             charInMap.ScreenY = varg.GetPacket().ReadShort();
             charInMap.xSd = charInMap.ScreenX;
             charInMap.BottomY = charInMap.ScreenY;
-            if (charInMap.ScreenY >= GameConfig.blr - 100)
+            if (charInMap.ScreenY >= GameConfig.pixelHeight - 100)
             {
                 charInMap.isFlyUp = true;
             }
@@ -759,10 +759,10 @@ public partial class CharacterPacketHandler : IFlagSink
             sbyte actionMAX = varg.GetPacket().ReadByte();
             sbyte[] data = Format.ReadByteArray(varg);
             ByteBlock item = this.CreateImage(data);
-            FileStore.a(Title, item, actionMAX);
+            FileStore.CacheImage(Title, item, actionMAX);
             if (data != null)
             {
-                FileStore.d(Title, actionMAX, data);
+                FileStore.SaveImageData(Title, actionMAX, data);
             }
         }
         catch (Exception)

@@ -53,19 +53,19 @@ public partial class CharacterPacketHandler : IFlagSink
 	public void SetBusy(bool value)
 	{
 		CharacterPacketHandler.IsSyncing = value;
-		Clock.w();
+		Clock.OnConnected();
 	}
 
 	public void SetEnabled(bool value)
 	{
 		CharacterPacketHandler.IsSyncing = value;
-		Clock.x();
+		Clock.OnConnectFailed();
 	}
 
 	public void SetVisible(bool value)
 	{
 		CharacterPacketHandler.IsSyncing = value;
-		Clock.y();
+		Clock.OnDisconnected();
 	}
 
 	public void ReadItems(ItemInfo message)

@@ -167,7 +167,7 @@ public class ChatCommands : IValueSink, IStringSink {
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",62220),ChatCommands.Instance(),1,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59243),ChatCommands.Instance(),2,null));
-		UiManager.bnx.d(menu,3);
+		UiManager.menu.d(menu,3);
 	}
 	public static void ShowStatusMenu() {
 		EffectList menu = new EffectList();
@@ -175,7 +175,7 @@ public class ChatCommands : IValueSink, IStringSink {
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61994) + Format.FormatNumber(ChatCommands.damageThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),4,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59410) + Format.FormatNumber(ChatCommands.hpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),5,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",58803) + Format.FormatNumber(ChatCommands.mpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),6,null));
-		UiManager.bnx.d(menu,3);
+		UiManager.menu.d(menu,3);
 	}
 	public static void ShowUpgradeMenu() {
 		EffectList menu = new EffectList();
@@ -184,13 +184,13 @@ public class ChatCommands : IValueSink, IStringSink {
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",63597),ChatCommands.Instance(),9,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",62394),ChatCommands.Instance(),10,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59709),ChatCommands.Instance(),11,null));
-		UiManager.bnx.d(menu,3);
+		UiManager.menu.d(menu,3);
 	}
 	public static void ShowUpgradeConfirm(int kind) {
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59259),ChatCommands.Instance(),12,kind));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61993),ChatCommands.Instance(),13,kind));
-		UiManager.bnx.d(menu,3);
+		UiManager.menu.d(menu,3);
 	}
 	static void ResetChatInput() {
 		ChatField.d().strChat = StringDecoder.DecodeWithExpiry("",63150);
@@ -203,16 +203,16 @@ public class ChatCommands : IValueSink, IStringSink {
 		if(PlayerCharacter.k().cDamGoc < ChatCommands.damageThreshold) {
 			long potential = PlayerCharacter.k().cTiemNang;
 			long cost = PlayerCharacter.k().cDamGoc * 100;
-			if(potential > cost && UiManager.bne % 20 == 0) {
+			if(potential > cost && UiManager.frameCount % 20 == 0) {
 				Network.GetInstance().UpgradeStat(2,1);
 			}
 		}
 		else if(PlayerCharacter.k().cHPGoc < ChatCommands.hpThreshold) {
-			if((PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cHPGoc + 1000) && UiManager.bne % 20 == 0) {
+			if((PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cHPGoc + 1000) && UiManager.frameCount % 20 == 0) {
 				Network.GetInstance().UpgradeStat(0,1);
 			}
 		}
-		else if((PlayerCharacter.k().cMPGoc < ChatCommands.mpThreshold) && (PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cMPGoc + 1000) && UiManager.bne % 20 == 0) {
+		else if((PlayerCharacter.k().cMPGoc < ChatCommands.mpThreshold) && (PlayerCharacter.k().cTiemNang > PlayerCharacter.k().cMPGoc + 1000) && UiManager.frameCount % 20 == 0) {
 			Network.GetInstance().UpgradeStat(1,1);
 		}
 	}

@@ -66,7 +66,7 @@ public class ChatField
 	{
 		if (this.isShow)
 		{
-			ColorCodes.aa.h(a, this.strChat + this.tfChat.y(), 5, UiManager.bnl - 20, 0);
+			ColorCodes.aa.h(a, this.strChat + this.tfChat.y(), 5, UiManager.screenHeight - 20, 0);
 		}
 	}
 
@@ -75,7 +75,7 @@ public class ChatField
 		if (this.isShow)
 		{
 			a.q(0);
-			a.p(0, UiManager.bnl - 30, UiManager.bnk, 30);
+			a.p(0, UiManager.screenHeight - 30, UiManager.screenWidth, 30);
 			this.k(a);
 		}
 	}

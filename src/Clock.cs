@@ -7,18 +7,18 @@ public class Clock
 
 	private static bool unload;
 
-	public static long m()
+	public static long CurrentTimeMillis()
 	{
 		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 	}
 
 	// Asks for the unused images and memory to be freed at the next frame step.
-	public static void u()
+	public static void RequestUnload()
 	{
 		Clock.unload = true;
 	}
 
-	public static void i()
+	public static void UnloadIfRequested()
 	{
 		if (Clock.unload)
 		{
@@ -28,7 +28,7 @@ public class Clock
 		}
 	}
 
-	public static void aa(Canvas a)
+	public static void PaintDamageTexts(Canvas a)
 	{
 		for (int i = 0; i < WorldScene.DamageTexts.c(); i++)
 		{
@@ -36,18 +36,18 @@ public class Clock
 		}
 	}
 
-	public static ByteBlock ad(string name)
+	public static ByteBlock LoadImage(string name)
 	{
 		return UiManager.bl(name);
 	}
 
 	// A sheet of square frames one above the other, loaded once by name.
-	public static AnimationSprite abn(string name)
+	public static AnimationSprite GetAnimationSprite(string name)
 	{
 		AnimationSprite sprite = (AnimationSprite)Clock.sprites.Get(name);
 		if (sprite == null)
 		{
-			ByteBlock img = Clock.ad(name);
+			ByteBlock img = Clock.LoadImage(name);
 			int size = Math.Max(1, Canvas.ap(img));
 			sprite = new AnimationSprite(img, Math.Max(1, Canvas.aq(img) / size), size);
 			Clock.sprites.Put(name, sprite);
@@ -56,22 +56,22 @@ public class Clock
 	}
 
 	// Connected: the wait for the server ends.
-	public static void w()
+	public static void OnConnected()
 	{
-		UiManager.aw();
+		UiManager.CloseDialog();
 	}
 
 	// The connection could not be made.
-	public static void x()
+	public static void OnConnectFailed()
 	{
-		Clock.y();
+		Clock.OnDisconnected();
 	}
 
 	// The connection is lost: back to the login screen.
-	public static void y()
+	public static void OnDisconnected()
 	{
-		UiManager.aw();
-		UiManager.boa = new NetworkState();
-		UiManager.boa.fa();
+		UiManager.CloseDialog();
+		UiManager.loginScene = new NetworkState();
+		UiManager.loginScene.Activate();
 	}
 }

@@ -42,9 +42,9 @@ public class DetailPanel : IValueSink
 	{
 		foreach (MenuItem command in new MenuItem[] { this.cmdMsg1, this.cmdMsg2 })
 		{
-			if (command != null && UiManager.ap(command.x, command.y, 64, MenuUI.ITEM_H))
+			if (command != null && UiManager.IsPointerIn(command.x, command.y, 64, MenuUI.ITEM_H))
 			{
-				UiManager.ar();
+				UiManager.ClearPointer();
 				command.b();
 				return;
 			}
@@ -53,7 +53,7 @@ public class DetailPanel : IValueSink
 
 	public void Paint(Canvas a)
 	{
-		UiManager.PaintDialogBox(a, this.text, UiManager.bnl - 35);
+		UiManager.PaintDialogBox(a, this.text, UiManager.screenHeight - 35);
 		foreach (MenuItem command in new MenuItem[] { this.cmdMsg1, this.cmdMsg2 })
 		{
 			if (command != null)

@@ -2,13 +2,13 @@ using System.Collections.Generic;
 
 public class GameConfig
 {
-	public const int an = 24;
+	public const int TileSize = 24;
 
 	public static int ba;
 
 	public static sbyte bc;
 
-	public static sbyte bd;
+	public static sbyte bgType;
 
 	public static sbyte be;
 
@@ -16,114 +16,114 @@ public class GameConfig
 
 	public static sbyte bh;
 
-	public static sbyte bls;
+	public static sbyte tilesetId;
 
 	public static int bi;
 
-	public static string ay;
+	public static string mapName;
 
 	public static bool ax;
 
-	public static int blo;
+	public static int widthInTiles;
 
-	public static int blp;
+	public static int heightInTiles;
 
-	public static int blq;
+	public static int pixelWidth;
 
-	public static int blr;
+	public static int pixelHeight;
 
-	public static int[] blu;
+	public static int[] mapTiles;
 
-	public static int[] blv;
+	public static int[] tileTypes;
 
-	public static EffectList bk = new EffectList();
+	public static EffectList townPortals = new EffectList();
 
-	public static EffectList bl = new EffectList();
+	public static EffectList backgroundTemplates = new EffectList();
 
-	public static EffectList bm = new EffectList();
+	public static EffectList backgroundItems = new EffectList();
 
 	public static string[] bn;
 
-	public static int[][] cl;
+	public static int[][] tileTypeFlags;
 
-	public static int[][][] cm;
+	public static int[][][] tileIdsByType;
 
-	public static ByteBlock cn;
+	public static ByteBlock parallaxImage;
 
 	private static ByteBlock tiles;
 
-	public static void v(int id)
+	public static void LoadSavedMap(int id)
 	{
 		sbyte[] data = StringUtil.LoadBytes("map" + id);
 		if (data == null)
 		{
 			throw new KeyNotFoundException();
 		}
-		blo = data[0];
-		blp = data[1];
-		blu = new int[blo * blp];
-		for (int i = 0; i < blu.Length; i++)
+		widthInTiles = data[0];
+		heightInTiles = data[1];
+		mapTiles = new int[widthInTiles * heightInTiles];
+		for (int i = 0; i < mapTiles.Length; i++)
 		{
-			blu[i] = data[i + 2] & 0xFF;
+			mapTiles[i] = data[i + 2] & 0xFF;
 		}
-		blv = new int[blu.Length];
+		tileTypes = new int[mapTiles.Length];
 	}
 
-	public static void af()
+	public static void BuildTileTypes()
 	{
-		blq = blo * an;
-		blr = blp * an;
-		if (blu == null)
+		pixelWidth = widthInTiles * TileSize;
+		pixelHeight = heightInTiles * TileSize;
+		if (mapTiles == null)
 		{
 			return;
 		}
-		blv = new int[blu.Length];
-		if (cl == null || bls < 0 || bls >= cl.Length)
+		tileTypes = new int[mapTiles.Length];
+		if (tileTypeFlags == null || tilesetId < 0 || tilesetId >= tileTypeFlags.Length)
 		{
 			return;
 		}
-		for (int i = 0; i < blu.Length; i++)
+		for (int i = 0; i < mapTiles.Length; i++)
 		{
-			for (int j = 0; j < cl[bls].Length; j++)
+			for (int j = 0; j < tileTypeFlags[tilesetId].Length; j++)
 			{
-				foreach (int tile in cm[bls][j])
+				foreach (int tile in tileIdsByType[tilesetId][j])
 				{
-					if ((tile & 0xFF) == blu[i])
+					if ((tile & 0xFF) == mapTiles[i])
 					{
-						blv[i] |= cl[bls][j];
+						tileTypes[i] |= tileTypeFlags[tilesetId][j];
 					}
 				}
 			}
 		}
 	}
 
-	public static void l(int tileset)
+	public static void LoadTilesetImages(int tileset)
 	{
 		tiles = UiManager.bl("t" + tileset + ".png");
-		cn = UiManager.bl("c" + tileset + ".png");
+		parallaxImage = UiManager.bl("c" + tileset + ".png");
 	}
 
-	public static int y(int x, int y)
+	public static int GetTileTypeAt(int x, int y)
 	{
-		int tx = x / an;
-		int ty = y / an;
-		if (blv == null || x < 0 || y < 0 || tx >= blo || ty >= blp)
+		int tx = x / TileSize;
+		int ty = y / TileSize;
+		if (tileTypes == null || x < 0 || y < 0 || tx >= widthInTiles || ty >= heightInTiles)
 		{
 			return 0;
 		}
-		return blv[ty * blo + tx];
+		return tileTypes[ty * widthInTiles + tx];
 	}
 
-	public static bool z(int x, int y, int type)
+	public static bool IsTileTypeAt(int x, int y, int type)
 	{
-		return (GameConfig.y(x, y) & type) == type;
+		return (GameConfig.GetTileTypeAt(x, y) & type) == type;
 	}
 
-	public static bs c(int id)
+	public static bs FindBackgroundTemplate(int id)
 	{
-		for (int i = 0; i < bl.c(); i++)
+		for (int i = 0; i < backgroundTemplates.c(); i++)
 		{
-			bs template = (bs)bl.Get(i);
+			bs template = (bs)backgroundTemplates.Get(i);
 			if (template.id == id)
 			{
 				return template;
@@ -132,53 +132,53 @@ public class GameConfig
 		return null;
 	}
 
-	public static bool i(int id)
+	public static bool HasNoTilePositions(int id)
 	{
-		bs template = c(id);
+		bs template = FindBackgroundTemplate(id);
 		return template != null && template.tileX.Length == 0;
 	}
 
 	public static bool b()
 	{
-		return bd == 2;
+		return bgType == 2;
 	}
 
 	public static bool m()
 	{
-		return bd == 1;
+		return bgType == 1;
 	}
 
 	public static bool d()
 	{
-		return bd == 3;
+		return bgType == 3;
 	}
 
-	public static void s(Canvas a)
+	public static void DrawSolidTiles(Canvas a)
 	{
 		DrawTiles(a, true);
 	}
 
-	public static void u(Canvas a)
+	public static void DrawNonSolidTiles(Canvas a)
 	{
 		DrawTiles(a, false);
 	}
 
 	private static void DrawTiles(Canvas a, bool solid)
 	{
-		if (blu == null || blv == null || blv.Length != blu.Length)
+		if (mapTiles == null || tileTypes == null || tileTypes.Length != mapTiles.Length)
 		{
 			return;
 		}
-		int x1 = System.Math.Min(blo, (WorldScene.CameraX + UiManager.bnk) / an + 1);
-		int y1 = System.Math.Min(blp, (WorldScene.CameraY + UiManager.bnl) / an + 1);
-		for (int ty = System.Math.Max(0, WorldScene.CameraY / an); ty < y1; ty++)
+		int x1 = System.Math.Min(widthInTiles, (WorldScene.CameraX + UiManager.screenWidth) / TileSize + 1);
+		int y1 = System.Math.Min(heightInTiles, (WorldScene.CameraY + UiManager.screenHeight) / TileSize + 1);
+		for (int ty = System.Math.Max(0, WorldScene.CameraY / TileSize); ty < y1; ty++)
 		{
-			for (int tx = System.Math.Max(0, WorldScene.CameraX / an); tx < x1; tx++)
+			for (int tx = System.Math.Max(0, WorldScene.CameraX / TileSize); tx < x1; tx++)
 			{
-				int i = ty * blo + tx;
-				if (blu[i] != 0 && (blv[i] != 0) == solid)
+				int i = ty * widthInTiles + tx;
+				if (mapTiles[i] != 0 && (tileTypes[i] != 0) == solid)
 				{
-					a.x(tiles, 0, (blu[i] - 1) * an, an, an, 0, tx * an, ty * an, 0);
+					a.x(tiles, 0, (mapTiles[i] - 1) * TileSize, TileSize, TileSize, 0, tx * TileSize, ty * TileSize, 0);
 				}
 			}
 		}

@@ -4,7 +4,7 @@ public class GameState : SceneBase
 
 	private static GameState instance;
 
-	public static GameState a()
+	public static GameState GetInstance()
 	{
 		if (instance == null)
 		{

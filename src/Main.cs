@@ -8,7 +8,7 @@ public class Main : MonoBehaviour
 
 	public static bool abv;
 
-	public static bool abw;
+	public static bool isPC;
 
 	public static bool l;
 
@@ -33,71 +33,71 @@ public class Main : MonoBehaviour
 	public void Update()
 	{
 		this.session.Update();
-		UiManager.bz();
+		UiManager.ClearInput();
 		if (Input.GetMouseButtonDown(0))
 		{
 			UiManager.Tap((int)Input.mousePosition.x, Screen.height - (int)Input.mousePosition.y);
 		}
-		bool chat = ChatField.d().isShow || UiManager.boe.isShow || UiManager.bny.chatTField?.isShow == true || UiManager.bnz?.chatTField?.isShow == true;
+		bool chat = ChatField.d().isShow || UiManager.promptField.isShow || UiManager.bny.chatTField?.isShow == true || UiManager.secondPanel?.chatTField?.isShow == true;
 		foreach (char a in Input.inputString)
 		{
 			if (chat)
 			{
 				ChatInputField.a(a);
 			}
-			else if (a < UiManager.bmo.Length)
+			else if (a < UiManager.keyPressed.Length)
 			{
-				UiManager.bmo[a] = UiManager.bmq[a] = true;
+				UiManager.keyPressed[a] = UiManager.keyHeld[a] = true;
 			}
 		}
 		ChatField.d().i();
-		UiManager.boe.i();
-		UiManager.bne++;
-		UiManager.bmc = Environment.TickCount64;
-		UiManager.bnx.Update();
-		if (UiManager.boc != null && UiManager.bms && UiManager.bmt && UiManager.ap(0, UiManager.bnl - MenuUI.ITEM_H, UiManager.bnk, MenuUI.ITEM_H))
+		UiManager.promptField.i();
+		UiManager.frameCount++;
+		UiManager.frameTickCount = Environment.TickCount64;
+		UiManager.menu.Update();
+		if (UiManager.dialogCommands != null && UiManager.isPointerReleased && UiManager.isPointerClicked && UiManager.IsPointerIn(0, UiManager.screenHeight - MenuUI.ITEM_H, UiManager.screenWidth, MenuUI.ITEM_H))
 		{
-			MenuItem command = UiManager.boc[UiManager.bmz * UiManager.boc.Length / UiManager.bnk];
-			UiManager.aw();
-			UiManager.ar();
+			MenuItem command = UiManager.dialogCommands[UiManager.pointerX * UiManager.dialogCommands.Length / UiManager.screenWidth];
+			UiManager.CloseDialog();
+			UiManager.ClearPointer();
 			command.b();
 		}
-		if (DetailPanel.ahr != null && UiManager.bms && UiManager.bmt)
+		if (DetailPanel.ahr != null && UiManager.isPointerReleased && UiManager.isPointerClicked)
 		{
 			DetailPanel.ahr.Update();
 		}
-		if (DetailPanel.ahq != null && UiManager.bms && UiManager.bmt)
+		if (DetailPanel.ahq != null && UiManager.isPointerReleased && UiManager.isPointerClicked)
 		{
 			DetailPanel.ahq = null;
-			UiManager.ar();
+			UiManager.ClearPointer();
 		}
 		if (UiManager.bny.isShow)
 		{
 			UiManager.bny.TickUpdate();
 		}
-		if (UiManager.bnz != null && UiManager.bnz.isShow)
+		if (UiManager.secondPanel != null && UiManager.secondPanel.isShow)
 		{
-			UiManager.bnz.TickUpdate();
+			UiManager.secondPanel.TickUpdate();
 		}
-		UiManager.bnw.fe();
+		UiManager.bnw.Update();
 	}
 
 	public void OnGUI()
 	{
-		UiManager.bnw.ff(new Canvas());
+		UiManager.bnw.Paint(new Canvas());
 		Canvas a = new Canvas();
 		if (UiManager.bny.isShow)
 		{
 			UiManager.bny.Paint(a);
 		}
-		if (UiManager.bnz != null && UiManager.bnz.isShow)
+		if (UiManager.secondPanel != null && UiManager.secondPanel.isShow)
 		{
-			UiManager.bnz.Paint(a);
+			UiManager.secondPanel.Paint(a);
 		}
 		UiManager.PaintDialog(a);
-		if (UiManager.bnx.showMenu)
+		if (UiManager.menu.showMenu)
 		{
-			UiManager.bnx.Paint(a);
+			UiManager.menu.Paint(a);
 		}
 	}
 }

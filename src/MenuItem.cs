@@ -32,7 +32,7 @@ public class MenuItem
 
 	public void b()
 	{
-		IValueSink target = this.sink ?? UiManager.bmm;
+		IValueSink target = this.sink ?? UiManager.instance;
 		if (target != null)
 		{
 			target.SetValue(this.action, this.param);

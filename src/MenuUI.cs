@@ -24,12 +24,12 @@ public class MenuUI
 
 	public void d(EffectList menu, int pos)
 	{
-		this.c(menu, (UiManager.bnk - ITEM_W) / 2, (UiManager.bnl - menu.c() * ITEM_H) / 2);
+		this.c(menu, (UiManager.screenWidth - ITEM_W) / 2, (UiManager.screenHeight - menu.c() * ITEM_H) / 2);
 	}
 
 	public void b(EffectList menu, int pos)
 	{
-		this.c(menu, (UiManager.bnk - ITEM_W) / 2, UiManager.bnl - menu.c() * ITEM_H);
+		this.c(menu, (UiManager.screenWidth - ITEM_W) / 2, UiManager.screenHeight - menu.c() * ITEM_H);
 	}
 
 	public void Update()
@@ -38,15 +38,15 @@ public class MenuUI
 		{
 			return;
 		}
-		if (!UiManager.bms || !UiManager.bmt)
+		if (!UiManager.isPointerReleased || !UiManager.isPointerClicked)
 		{
 			return;
 		}
 		for (int i = 0; i < this.menuItems.c(); i++)
 		{
-			if (UiManager.ap(this.menuX, this.menuY + i * ITEM_H, ITEM_W, ITEM_H))
+			if (UiManager.IsPointerIn(this.menuX, this.menuY + i * ITEM_H, ITEM_W, ITEM_H))
 			{
-				UiManager.bms = (UiManager.bmt = false);
+				UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 				MenuItem item = (MenuItem)this.menuItems.Get(i);
 				this.selected = i;
 				MenuUI.b();
@@ -54,19 +54,19 @@ public class MenuUI
 				return;
 			}
 		}
-		UiManager.bms = (UiManager.bmt = false);
+		UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 		MenuUI.f();
 	}
 
 	public static void f()
 	{
-		UiManager.bnx.showMenu = false;
+		UiManager.menu.showMenu = false;
 	}
 
 	public static void b()
 	{
 		MenuUI.f();
-		UiManager.bnx.menuItems = null;
+		UiManager.menu.menuItems = null;
 	}
 
 	public static void a(string map, string zone, int time)
@@ -87,8 +87,8 @@ public class MenuUI
 		if (MenuUI.bannerTime > 0)
 		{
 			MenuUI.bannerTime--;
-			ColorCodes.aa.l(canvas, MenuUI.bannerMap, UiManager.bnk / 2, UiManager.bnl / 3, 2, ColorCodes.ak);
-			ColorCodes.aa.l(canvas, MenuUI.bannerZone, UiManager.bnk / 2, UiManager.bnl / 3 + 14, 2, ColorCodes.ak);
+			ColorCodes.aa.l(canvas, MenuUI.bannerMap, UiManager.screenWidth / 2, UiManager.screenHeight / 3, 2, ColorCodes.ak);
+			ColorCodes.aa.l(canvas, MenuUI.bannerZone, UiManager.screenWidth / 2, UiManager.screenHeight / 3 + 14, 2, ColorCodes.ak);
 		}
 	}
 

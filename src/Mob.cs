@@ -213,7 +213,7 @@ public class Mob : ICounter
 		}
 		if (this.isFreez)
 		{
-			this.cur = Clock.m();
+			this.cur = Clock.CurrentTimeMillis();
 			if (this.cur - this.last < this.seconds * 1000L)
 			{
 				return;

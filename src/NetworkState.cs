@@ -22,7 +22,7 @@ public class NetworkState : SceneBase
 	// After a registration the login screen shows again.
 	public void OnRegistered()
 	{
-		this.fa();
+		this.Activate();
 	}
 
 	// The login was accepted: this screen, which draws nothing here, has nothing to change.

@@ -313,7 +313,7 @@ public partial class PanelWindow
 
 	public void at()
 	{
-		this.OriginX = (this == UiManager.bnz) ? UiManager.bnk - PanelWindow.bge : 0;
+		this.OriginX = (this == UiManager.secondPanel) ? UiManager.screenWidth - PanelWindow.bge : 0;
 		this.xScroll = this.OriginX;
 		this.wScroll = PanelWindow.bge;
 		this.isClose = false;
@@ -375,16 +375,16 @@ public partial class PanelWindow
 
 	private void ci()
 	{
-		if (!UiManager.bms || !UiManager.bmt)
+		if (!UiManager.isPointerReleased || !UiManager.isPointerClicked)
 		{
 			return;
 		}
 		for (int i = 0; this.currentTabName != null && i < this.currentTabName.Length; i++)
 		{
 			int w = this.wScroll / this.currentTabName.Length;
-			if (UiManager.ap(this.xScroll + i * w, this.yScroll - this.ITEM_HEIGHT, w, this.ITEM_HEIGHT))
+			if (UiManager.IsPointerIn(this.xScroll + i * w, this.yScroll - this.ITEM_HEIGHT, w, this.ITEM_HEIGHT))
 			{
-				UiManager.bms = (UiManager.bmt = false);
+				UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 				this.currentTabIndex = i;
 				this.be(true);
 				return;
@@ -392,15 +392,15 @@ public partial class PanelWindow
 		}
 		for (int i = 0; i < this.currentListLength; i++)
 		{
-			if (UiManager.ap(this.xScroll, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY, this.wScroll, this.ITEM_HEIGHT))
+			if (UiManager.IsPointerIn(this.xScroll, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY, this.wScroll, this.ITEM_HEIGHT))
 			{
-				UiManager.bms = (UiManager.bmt = false);
+				UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 				this.selected = i;
 				this.bht = 2;
 				return;
 			}
 		}
-		if (!UiManager.bny.InBox() && UiManager.bnz?.InBox() != true)
+		if (!UiManager.bny.InBox() && UiManager.secondPanel?.InBox() != true)
 		{
 			this.CloseForType();
 		}
@@ -408,7 +408,7 @@ public partial class PanelWindow
 
 	private bool InBox()
 	{
-		return this.isShow && UiManager.ap(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.bnl - this.yScroll + this.ITEM_HEIGHT);
+		return this.isShow && UiManager.IsPointerIn(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.screenHeight - this.yScroll + this.ITEM_HEIGHT);
 	}
 
 	private void gg()
@@ -478,7 +478,7 @@ public partial class PanelWindow
 		this.charMenu = entry.charInfo;
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(AppSettings.TextList6[0], this, 9999, entry));
-		UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+		UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
 		this.DetailView = entry;
 	}
 
@@ -493,7 +493,7 @@ public partial class PanelWindow
 		{
 			EffectList menu = new EffectList();
 			menu.Add(new MenuItem(action == 2002 ? AppSettings.Text275 : action == 2001 ? AppSettings.Text118 : AppSettings.Text276, this, action, this.currItem));
-			UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+			UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
 			this.al(this.currItem);
 		}
 	}
@@ -699,7 +699,7 @@ public partial class PanelWindow
 			menu.Add(this.vPlayerMenu.Get(i));
 		}
 		this.vPlayerMenu.Clear();
-		UiManager.bnx.d(menu, 3);
+		UiManager.menu.d(menu, 3);
 	}
 
 	public void em()
@@ -718,7 +718,7 @@ public partial class PanelWindow
 	public void Paint(Canvas a)
 	{
 		a.q(0);
-		a.p(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.bnl - this.yScroll + this.ITEM_HEIGHT);
+		a.p(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.screenHeight - this.yScroll + this.ITEM_HEIGHT);
 		for (int i = 0; this.currentTabName != null && i < this.currentTabName.Length; i++)
 		{
 			int w = this.wScroll / this.currentTabName.Length;
@@ -730,7 +730,7 @@ public partial class PanelWindow
 		}
 		if (this.DetailView != null)
 		{
-			ColorCodes.aa.h(a, (this.DetailView is MailData mail) ? mail.content : PanelWindow.Caption(this.DetailView), this.xScroll + 4, UiManager.bnl - this.ITEM_HEIGHT + 9, 0);
+			ColorCodes.aa.h(a, (this.DetailView is MailData mail) ? mail.content : PanelWindow.Caption(this.DetailView), this.xScroll + 4, UiManager.screenHeight - this.ITEM_HEIGHT + 9, 0);
 		}
 	}
 

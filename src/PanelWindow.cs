@@ -28,13 +28,13 @@ public partial class PanelWindow : IValueSink, IStringSink
         WorldScene.kq = true;
         GameConfig.bi = -1;
         PanelWindow.SharedBackground = null;
-        Clock.u();
+        Clock.RequestUnload();
         this.bgm = false;
         this.isClose = true;
         ce.c();
-        UiManager.bnz = null;
-        UiManager.bz();
-        UiManager.ar();
+        UiManager.secondPanel = null;
+        UiManager.ClearInput();
+        UiManager.ClearPointer();
         this.bhn = (this.bho = 0);
         this.bhq = false;
         this.isShow = false;
@@ -82,7 +82,7 @@ public partial class PanelWindow : IValueSink, IStringSink
             PanelWindow.SharedBackground.texture = null;
             PanelWindow.SharedBackground = null;
         }
-        Clock.u();
+        Clock.RequestUnload();
         this.bgm = false;
 
         if (type == 4)
@@ -126,9 +126,9 @@ public partial class PanelWindow : IValueSink, IStringSink
         }
 
         ce.c();
-        UiManager.bnz = null;
-        UiManager.bz();
-        UiManager.ar();
+        UiManager.secondPanel = null;
+        UiManager.ClearInput();
+        UiManager.ClearPointer();
         this.bhn = (this.bho = 0);
         this.bhq = false;
 
@@ -163,7 +163,7 @@ public partial class PanelWindow : IValueSink, IStringSink
                 this.chatTField.isShow = true;
                 this.chatTField.tfChat.af(ChatInputField.zz);
                 this.chatTField.tfChat.ad(9);
-                if (UiManager.bmh)
+                if (UiManager.isTouchScreen)
                 {
                     this.chatTField.tfChat.b();
                 }
@@ -171,7 +171,7 @@ public partial class PanelWindow : IValueSink, IStringSink
                 {
                     this.chatTField.tfChat.strInfo = this.chatTField.strChat;
                 }
-                if (!Main.abw)
+                if (!Main.isPC)
                 {
                     this.chatTField.g(this, string.Empty);
                 }
@@ -192,7 +192,7 @@ public partial class PanelWindow : IValueSink, IStringSink
                 this.chatTField.isShow = true;
                 this.chatTField.tfChat.af(ChatInputField.zz);
                 this.chatTField.tfChat.ad(9);
-                if (UiManager.bmh)
+                if (UiManager.isTouchScreen)
                 {
                     this.chatTField.tfChat.b();
                 }
@@ -200,7 +200,7 @@ public partial class PanelWindow : IValueSink, IStringSink
                 {
                     this.chatTField.tfChat.strInfo = this.chatTField.strChat;
                 }
-                if (!Main.abw)
+                if (!Main.isPC)
                 {
                     this.chatTField.g(this, string.Empty);
                 }
@@ -254,7 +254,7 @@ switch (this.type)
         this.SelectType14();
         break;
     case 7:
-        if (this.Equals(UiManager.bnz) && UiManager.bny.type == 2)
+        if (this.Equals(UiManager.secondPanel) && UiManager.bny.type == 2)
         {
             this.gc();
             return;
@@ -341,7 +341,7 @@ switch (this.type)
             if (this.currItem != null)
             {
                 menu.Add(new MenuItem(AppSettings.Text276, this, 2006, this.currItem));
-                UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
                 this.al(this.currItem);
             }
             else
@@ -366,7 +366,7 @@ switch (this.type)
         }
         if (this.selected == 5)
         {
-            UiManager.be(AppSettings.Text402, new MenuItem(AppSettings.Text120, 888351), new MenuItem(AppSettings.apk, 2001));
+            UiManager.ShowYesNoDialog(AppSettings.Text402, new MenuItem(AppSettings.Text120, 888351), new MenuItem(AppSettings.apk, 2001));
             return;
         }
         Network.GetInstance().SetPetStatus((sbyte)this.selected);
@@ -388,7 +388,7 @@ switch (this.type)
         }
         EffectList menu = new EffectList(string.Empty);
         menu.Add(new MenuItem(AppSettings.TextList6[0], this, 9999, this.vTop.Get(this.selected)));
-        UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+        UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
         this.ap((PlayerProfile)this.vTop.Get(this.selected));
     }
     private void SelectType14()
@@ -402,11 +402,11 @@ switch (this.type)
             this.SelectInventoryItem();
             return;
         }
-        if ((this.currentTabIndex == 0 && this.Equals(UiManager.bnz)) || this.currentTabIndex == 2)
+        if ((this.currentTabIndex == 0 && this.Equals(UiManager.secondPanel)) || this.currentTabIndex == 2)
         {
-            if (this.Equals(UiManager.bnz))
+            if (this.Equals(UiManager.secondPanel))
             {
-                this.currItem = (ItemSlot)UiManager.bnz.vFriendGD.Get(this.selected);
+                this.currItem = (ItemSlot)UiManager.secondPanel.vFriendGD.Get(this.selected);
             }
             else
             {
@@ -417,7 +417,7 @@ switch (this.type)
             menu.Add(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
             if (this.currItem != null)
             {
-                UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
                 this.al(this.currItem);
             }
             else
@@ -460,7 +460,7 @@ switch (this.type)
             {
                 if (this.isLock && !this.isAccept && this.isFriendLock)
                 {
-                    UiManager.be(AppSettings.Text307, new MenuItem(AppSettings.Text120, this, 7002, null), new MenuItem(AppSettings.apk, this, 4005, null));
+                    UiManager.ShowYesNoDialog(AppSettings.Text307, new MenuItem(AppSettings.Text120, this, 7002, null), new MenuItem(AppSettings.apk, this, 4005, null));
                 }
             }
             else
@@ -474,7 +474,7 @@ switch (this.type)
                 myMenu.Add(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
                 if (this.currItem != null)
                 {
-                    UiManager.bnx.c(myMenu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                    UiManager.menu.c(myMenu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
                     this.al(this.currItem);
                 }
                 else
@@ -483,7 +483,7 @@ switch (this.type)
                 }
             }
         }
-        if (UiManager.bmh)
+        if (UiManager.isTouchScreen)
         {
             this.selected = -1;
         }
@@ -503,7 +503,7 @@ switch (this.type)
             if (this.selected == this.vItemCombine.c())
             {
                 this.bhx = -1;
-                this.selected = (UiManager.bmh ? -1 : 0);
+                this.selected = (UiManager.isTouchScreen ? -1 : 0);
                 MenuUI.b();
                 Network.GetInstance().CombineItems(1, this.vItemCombine);
                 return;
@@ -517,7 +517,7 @@ switch (this.type)
             menu.Add(new MenuItem(AppSettings.Text275, this, 6001, this.currItem));
             if (this.currItem != null)
             {
-                UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
                 this.al(this.currItem);
             }
             else
@@ -548,7 +548,7 @@ switch (this.type)
             return;
         }
         EffectList menu = new EffectList();
-        if (this.currentTabIndex < this.currentTabName.Length - (UiManager.bnz != null ? 0 : 1) && this.type != 17)
+        if (this.currentTabIndex < this.currentTabName.Length - (UiManager.secondPanel != null ? 0 : 1) && this.type != 17)
         {
             this.currItem = PlayerCharacter.k().arrItemShop[this.currentTabIndex][this.selected];
             if (this.currItem != null)
@@ -667,7 +667,7 @@ switch (this.type)
         if (this.currItem != null)
         {
             PlayerCharacter.k().SetEquipment(this.currItem.headTemp, this.currItem.bodyTemp, this.currItem.legTemp, this.currItem.bagTemp);
-            UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+            UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
             this.al(this.currItem);
             return;
         }
@@ -683,7 +683,7 @@ switch (this.type)
         {
             if (!PlayerCharacter.k().arrArchive[this.selected].isRecieve)
             {
-                if (!UiManager.bmh || UiManager.bmv > this.xScroll + this.wScroll - 40)
+                if (!UiManager.isTouchScreen || UiManager.bmv > this.xScroll + this.wScroll - 40)
                 {
                     Network.GetInstance().ClaimArchiveReward(this.selected);
                 }
@@ -821,7 +821,7 @@ switch (this.type)
                     menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 59397), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, (short)this.currItem.indexUI, false, true)));
                 }
             }
-            UiManager.bnx.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+            UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
             this.al(this.currItem);
         }
         else
@@ -835,11 +835,11 @@ switch (this.type)
         if (GameState.sd == null || GameState.sd.c() == 0)
         {
             Network.GetInstance().et(0, -1);
-            GameState.a().fa();
+            GameState.GetInstance().Activate();
         }
         else
         {
-            GameState.a().fa();
+            GameState.GetInstance().Activate();
         }
     }
 }

@@ -410,7 +410,7 @@ public partial class PlayerCharacter
 
 	public static bool db(PlayerCharacter c)
 	{
-		return c.ScreenX >= WorldScene.CameraX && c.ScreenX <= WorldScene.CameraX + UiManager.bnk;
+		return c.ScreenX >= WorldScene.CameraX && c.ScreenX <= WorldScene.CameraX + UiManager.screenWidth;
 	}
 
 	public bool bz()
@@ -553,10 +553,10 @@ public partial class PlayerCharacter
 
 	public void df()
 	{
-		if (this.myskill != null && this.HasFocus() && Clock.m() - this.myskill.lastTimeUseThisSkill >= this.myskill.coolDown)
+		if (this.myskill != null && this.HasFocus() && Clock.CurrentTimeMillis() - this.myskill.lastTimeUseThisSkill >= this.myskill.coolDown)
 		{
-			this.myskill.lastTimeUseThisSkill = Clock.m();
-			this.br(this.myskill, ((GameConfig.y(this.ScreenX, this.ScreenY) & 2) == 2) ? 0 : 1);
+			this.myskill.lastTimeUseThisSkill = Clock.CurrentTimeMillis();
+			this.br(this.myskill, ((GameConfig.GetTileTypeAt(this.ScreenX, this.ScreenY) & 2) == 2) ? 0 : 1);
 			if (this.mobFocus != null)
 			{
 				Network.GetInstance().AttackMob(this.myskill, this.mobFocus);
@@ -619,9 +619,9 @@ public partial class PlayerCharacter
 
 	private TownPortal PortalHere(bool enter)
 	{
-		for (int i = 0; i < GameConfig.bk.c(); i++)
+		for (int i = 0; i < GameConfig.townPortals.c(); i++)
 		{
-			TownPortal p = (TownPortal)GameConfig.bk.Get(i);
+			TownPortal p = (TownPortal)GameConfig.townPortals.Get(i);
 			if ((enter ? p.isEnter : p.isOffline) && this.ScreenX >= p.minX && this.ScreenX <= p.maxX && this.ScreenY >= p.minY && this.ScreenY <= p.maxY)
 			{
 				return p;
@@ -651,7 +651,7 @@ public partial class PlayerCharacter
 		{
 			this.skillPaint = null;
 		}
-		this.currFreez = Clock.m();
+		this.currFreez = Clock.CurrentTimeMillis();
 		if (this.isFreez && this.currFreez - this.lastFreez >= this.freezSeconds * 1000L)
 		{
 			this.isFreez = false;
@@ -661,7 +661,7 @@ public partial class PlayerCharacter
 				WorldScene.ac().isFreez = false;
 			}
 		}
-		if (this.seconds > 0 && Clock.m() - this.last >= this.seconds)
+		if (this.seconds > 0 && Clock.CurrentTimeMillis() - this.last >= this.seconds)
 		{
 			this.bu();
 		}
@@ -695,15 +695,15 @@ public partial class PlayerCharacter
 			{
 				this.statusMe = 4;
 			}
-			if (this.cvy > 0 && ((GameConfig.y(this.ScreenX, this.ScreenY) & 2) == 2 || this.ScreenY >= GameConfig.blr))
+			if (this.cvy > 0 && ((GameConfig.GetTileTypeAt(this.ScreenX, this.ScreenY) & 2) == 2 || this.ScreenY >= GameConfig.pixelHeight))
 			{
 				this.cvx = 0;
 				this.cvy = 0;
-				this.ScreenY -= this.ScreenY % GameConfig.an;
+				this.ScreenY -= this.ScreenY % GameConfig.TileSize;
 				this.statusMe = (this.statusMe == 5 || this.statusMe == 14) ? 14 : 1;
 			}
 		}
-		else if (this.statusMe == 1 && (GameConfig.y(this.ScreenX, this.ScreenY) & 2) != 2 && this.delayFall == 0 && !this.awd && this.currentMovePoint == null && this.ScreenY < GameConfig.blr)
+		else if (this.statusMe == 1 && (GameConfig.GetTileTypeAt(this.ScreenX, this.ScreenY) & 2) != 2 && this.delayFall == 0 && !this.awd && this.currentMovePoint == null && this.ScreenY < GameConfig.pixelHeight)
 		{
 			this.statusMe = 4;
 		}

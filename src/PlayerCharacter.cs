@@ -19,9 +19,9 @@ public partial class PlayerCharacter : ICounter
 			{
 				UiManager.bny.bgh = null;
 			}
-			if (UiManager.bnz != null && UiManager.bnz.bgh != null)
+			if (UiManager.secondPanel != null && UiManager.secondPanel.bgh != null)
 			{
-				UiManager.bnz.bgh = null;
+				UiManager.secondPanel.bgh = null;
 			}
 		}
 		this.statusMe = 5;
@@ -179,7 +179,7 @@ public partial class PlayerCharacter : ICounter
 
 	public void DrawOverhead(int kind)
 	{
-		if (!UiManager.bme)
+		if (!UiManager.isLowGraphics)
 		{
 			if (kind == 1)
 			{
@@ -195,7 +195,7 @@ public partial class PlayerCharacter : ICounter
 				{
 					return;
 				}
-				if (this.isNhapThe && UiManager.bne % 5 == 0)
+				if (this.isNhapThe && UiManager.frameCount % 5 == 0)
 				{
 					global::ax.a(new Effect(22, this.ScreenX - 5, this.ScreenY + 35, 2, 1, -1));
 					return;
@@ -236,12 +236,12 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (this.cFlag != 0 && this.cFlag != -1)
 			{
-				global::dt.i(canvas, this.flagImage, this.ScreenX - 10, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.bne % 20 <= 10) ? 0 : (UiManager.bne % 4 / 2)), 2, 0);
+				global::dt.i(canvas, this.flagImage, this.ScreenX - 10, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 2, 0);
 			}
 		}
 		else if (this.cFlag != 0 && this.cFlag != -1)
 		{
-			global::dt.i(canvas, this.flagImage, this.ScreenX, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.bne % 20 <= 10) ? 0 : (UiManager.bne % 4 / 2)), 0, 0);
+			global::dt.i(canvas, this.flagImage, this.ScreenX, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 0, 0);
 		}
 	}
 
@@ -301,9 +301,9 @@ public partial class PlayerCharacter : ICounter
 			{
 				UiManager.bny.en();
 			}
-			if (UiManager.bnz != null)
+			if (UiManager.secondPanel != null)
 			{
-				UiManager.bnz.en();
+				UiManager.secondPanel.en();
 			}
 		}
 	}
@@ -479,13 +479,13 @@ public partial class PlayerCharacter : ICounter
 	{
 		if (this.head == 934)
 		{
-			if (UiManager.bmc - this.awm > 0L)
+			if (UiManager.frameTickCount - this.awm > 0L)
 			{
 				this.awk++;
 				if (this.awk > this.awp.Length - 1)
 				{
 					this.awk = 0;
-					this.awm = UiManager.bmc + Logger.RandomRange(2000, 3500);
+					this.awm = UiManager.frameTickCount + Logger.RandomRange(2000, 3500);
 					this.awp = this.awo;
 					if (Logger.RandomBelow(2) == 0)
 					{
@@ -512,7 +512,7 @@ public partial class PlayerCharacter : ICounter
 		}
 		if (PlayerCharacter.AuraSprite == null || PlayerCharacter.AuraSprite.imgFrame == null)
 		{
-			PlayerCharacter.AuraSprite = new AnimationSprite(Clock.ad(StringDecoder.DecodeWithExpiry("¢G£b¤p¥¤", 60074)), 14, 10);
+			PlayerCharacter.AuraSprite = new AnimationSprite(Clock.LoadImage(StringDecoder.DecodeWithExpiry("¢G£b¤p¥¤", 60074)), 14, 10);
 			return;
 		}
 		if (this.awp[this.awk] == -1)
@@ -582,9 +582,9 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (!UiManager.bny.isShow)
 			{
-				if (Clock.m() - this.avp > 0L)
+				if (Clock.CurrentTimeMillis() - this.avp > 0L)
 				{
-					AnimationSprite sprite = Clock.abn(string.Concat(new object[]
+					AnimationSprite sprite = Clock.GetAnimationSprite(string.Concat(new object[]
 					{
 						this.aws,
 						this.idAuraEff,
@@ -592,7 +592,7 @@ public partial class PlayerCharacter : ICounter
 					}));
 					if (sprite != null)
 					{
-						sprite.a(UiManager.bne / 4 % sprite.nFrame, this.ScreenX, this.ScreenY, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+						sprite.a(UiManager.frameCount / 4 % sprite.nFrame, this.ScreenX, this.ScreenY, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
 					}
 				}
 			}
@@ -611,28 +611,28 @@ public partial class PlayerCharacter : ICounter
 		}
 		if (this.statusMe == 1 || this.statusMe == 6)
 		{
-			if (!UiManager.bny.isShow && !UiManager.bme)
+			if (!UiManager.bny.isShow && !UiManager.isLowGraphics)
 			{
 				bool flag = false;
-				if (Clock.m() - this.avp > -1000L && this.avr)
+				if (Clock.CurrentTimeMillis() - this.avp > -1000L && this.avr)
 				{
 					flag = true;
 					this.avr = false;
 				}
-				if (Clock.m() - this.avp > -500L && this.avs)
+				if (Clock.CurrentTimeMillis() - this.avp > -500L && this.avs)
 				{
 					flag = true;
 					this.avs = false;
 				}
 				if (flag)
 				{
-					UiManager.c().bo(-1, this.ScreenX - -8, this.ScreenY);
-					UiManager.c().bo(1, this.ScreenX - 8, this.ScreenY);
+					UiManager.GetEffectPlayer().bo(-1, this.ScreenX - -8, this.ScreenY);
+					UiManager.GetEffectPlayer().bo(1, this.ScreenX - 8, this.ScreenY);
 					this.DrawOverhead(1);
 				}
-				if (Clock.m() - this.avp > 0L)
+				if (Clock.CurrentTimeMillis() - this.avp > 0L)
 				{
-					AnimationSprite sprite = Clock.abn(string.Concat(new object[]
+					AnimationSprite sprite = Clock.GetAnimationSprite(string.Concat(new object[]
 					{
 						this.aws,
 						this.idAuraEff,
@@ -640,14 +640,14 @@ public partial class PlayerCharacter : ICounter
 					}));
 					if (sprite != null)
 					{
-						sprite.a(UiManager.bne / 4 % sprite.nFrame, this.ScreenX, this.ScreenY + 2, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+						sprite.a(UiManager.frameCount / 4 % sprite.nFrame, this.ScreenX, this.ScreenY + 2, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
 					}
 				}
 			}
 		}
 		else
 		{
-			this.avp = Clock.m() + 1500L;
+			this.avp = Clock.CurrentTimeMillis() + 1500L;
 			this.avr = true;
 			this.avs = true;
 		}

@@ -1,18 +1,18 @@
 public class SceneBase
 {
-	public static int ta;
+	public static int touchedButton;
 
 	public static int tb;
 
-	public virtual void fe()
+	public virtual void Update()
 	{
 	}
 
-	public virtual void ff(Canvas a)
+	public virtual void Paint(Canvas a)
 	{
 	}
 
-	public void fa()
+	public void Activate()
 	{
 		UiManager.bnw = this;
 	}

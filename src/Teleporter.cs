@@ -40,7 +40,7 @@ public class Teleporter
             for (int index = 0; index < 100; ++index)
             {
                 this.TargetY += 12;
-                if (GameConfig.z(x, this.TargetY, 2))
+                if (GameConfig.IsTileTypeAt(x, this.TargetY, 2))
                 {
                     if (this.TargetY % 24 != 0)
                         this.TargetY -= this.TargetY % 24;
@@ -61,7 +61,7 @@ public class Teleporter
             }
             else if (Teleporter.FireImages[planet] == null)
                 Teleporter.FireImages[planet] = UiManager.bl("P" + (planet + 1).ToString() + StringDecoder.DecodeWithExpiry("Ñ", 59813));
-            if (x <= WorldScene.CameraX || x >= WorldScene.CameraX + UiManager.bnk || this.TargetY <= 100 || EffectPlayer.b().ar() || EffectPlayer.b().aq())
+            if (x <= WorldScene.CameraX || x >= WorldScene.CameraX + UiManager.screenWidth || this.TargetY <= 100 || EffectPlayer.b().ar() || EffectPlayer.b().aq())
                 return;
             this.soundStarted = true;
             EffectPlayer.b().@as();
@@ -82,7 +82,7 @@ public class Teleporter
         {
             if (PlayerCharacter.avd)
                 return;
-            if (this.PosX < WorldScene.CameraX || this.PosX > WorldScene.CameraX + UiManager.bnk)
+            if (this.PosX < WorldScene.CameraX || this.PosX > WorldScene.CameraX + UiManager.screenWidth)
                 return;
             db head = WorldScene.ayz[this.headId];
             int offsetX = 0;
@@ -134,10 +134,10 @@ public class Teleporter
             {
                 if (this.isDown && this.phaseTicks == 0)
                 {
-                    if (UiManager.bne % 3 == 0)
+                    if (UiManager.frameCount % 3 == 0)
                         PacketSender.AddEffect(1, this.PosX, this.PosY, 1, 0);
                 }
-                else if (this.isUp && UiManager.bne % 3 == 0)
+                else if (this.isUp && UiManager.frameCount % 3 == 0)
                     PacketSender.AddEffect(1, this.PosX, this.PosY + 16, 1, 1);
             }
 
@@ -161,7 +161,7 @@ public class Teleporter
                 }
                 else
                 {
-                    if (UiManager.bne % 2 == 0)
+                    if (UiManager.frameCount % 2 == 0)
                         ++this.fallSpeed;
                     if (this.TargetY - this.PosY < this.fallSpeed)
                     {
@@ -189,7 +189,7 @@ public class Teleporter
                     WorldScene.FindCharacterById(this.id).statusMe = 4;
                 }
 
-                if (Logger.Abs(this.PosY - this.TargetY) < 50 && GameConfig.z(this.PosX, this.PosY, 2))
+                if (Logger.Abs(this.PosY - this.TargetY) < 50 && GameConfig.IsTileTypeAt(this.PosX, this.PosY, 2))
                 {
                     this.landed = true;
                     if (this.planet < 3)
@@ -332,7 +332,7 @@ public class Teleporter
                 }
             }
 
-            if (!this.paintFire || this.planet >= 3 || Logger.Abs(this.PosY - this.TargetY) > 50 || UiManager.bne % 5 != 0)
+            if (!this.paintFire || this.planet >= 3 || Logger.Abs(this.PosY - this.TargetY) > 50 || UiManager.frameCount % 5 != 0)
                 return;
             ax.a(new Effect(19, this.PosX, this.TargetY + 20, 2, 1, -1));
         }

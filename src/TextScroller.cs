@@ -32,7 +32,7 @@ public class TextScroller
         else
             font.h(canvas, s, x + w / 2, y, 2);
 
-        UiManager.l(canvas);
+        UiManager.ResetClip(canvas);
         if (TextScroller.textWidth > w)
         {
             if (!TextScroller.isWrapping)

@@ -61,7 +61,7 @@ public class TownPortal : IValueSink
                 df.d(popup);
             }
 
-            GameConfig.bk.Add(this);
+            GameConfig.townPortals.Add(this);
         }
 
         public void SetValue(int n, object o)
@@ -96,8 +96,8 @@ public class TownPortal : IValueSink
                         Network.GetInstance().aq();
                         PlayerCharacter.FusionReady = true;
                         PlayerCharacter.avb = true;
-                        UiManager.@as();
-                        UiManager.ar();
+                        UiManager.ClearKeys();
+                        UiManager.ClearPointer();
                         MenuUI.b();
                     }
                     else

@@ -2,59 +2,59 @@ using System.Diagnostics;
 
 public class UiManager : IValueSink
 {
-	public static UiManager bmm;
+	public static UiManager instance;
 
-	public static long bmc;
+	public static long frameTickCount;
 
-	public static bool bme;
+	public static bool isLowGraphics;
 
-	public static bool bmg;
+	public static bool isLoadingMap;
 
-	public static bool bmh = true;
+	public static bool isTouchScreen = true;
 
-	public static bool bmi = true;
+	public static bool hasTouchControls = true;
 
-	public static bool[] bmo = new bool[30];
+	public static bool[] keyPressed = new bool[30];
 
-	public static bool[] bmq = new bool[30];
+	public static bool[] keyHeld = new bool[30];
 
-	public static bool bms;
+	public static bool isPointerReleased;
 
-	public static bool bmt;
+	public static bool isPointerClicked;
 
-	public static bool ef;
+	public static bool isPointerDown;
 
 	public static int bmv;
 
-	public static int bmz;
+	public static int pointerX;
 
 	private static int pointerY;
 
-	public static int bne;
+	public static int frameCount;
 
-	public static int bnf;
+	public static int taskTimer;
 
-	public static int bnk = 800;
+	public static int screenWidth = 800;
 
-	public static int bnl = 480;
+	public static int screenHeight = 480;
 
 	public static int dj;
 
 	public static SceneBase bnw = new SceneBase();
 
-	public static MenuUI bnx;
+	public static MenuUI menu;
 
 	public static PanelWindow bny;
 
-	public static PanelWindow bnz;
+	public static PanelWindow secondPanel;
 
-	public static NetworkState boa;
+	public static NetworkState loginScene;
 
-	public static MenuItem[] boc;
+	public static MenuItem[] dialogCommands;
 
 	public static string dialogText;
 
-	public static ChatField boe;
+	public static ChatField promptField;
 
 	public static ChatField boi;
 
@@ -62,46 +62,46 @@ public class UiManager : IValueSink
 
 	public static EffectList cc = new EffectList();
 
-	public static ByteBlock[] bok;
+	public static ByteBlock[] bgImages;
 
-	public static int[] boo;
+	public static int[] bgImageWidths;
 
-	public static int[] bop;
+	public static int[] bgImageHeights;
 
 	public UiManager()
 	{
-		bmm = this;
-		bnx = new MenuUI();
+		instance = this;
+		menu = new MenuUI();
 		bny = new PanelWindow();
-		boa = new NetworkState();
+		loginScene = new NetworkState();
 		fi = new fu();
-		boe = boi = new ChatField();
+		promptField = boi = new ChatField();
 	}
 
 	public void SetValue(int key, object value)
 	{
-		aw();
+		CloseDialog();
 		switch (key)
 		{
 		case 11115:
 			PlayerCharacter character = (PlayerCharacter)value;
-			Network.GetInstance().PlayerMenu(character.charID, character.menuSelect, bnx.selected);
+			Network.GetInstance().PlayerMenu(character.charID, character.menuSelect, menu.selected);
 			break;
 		case 88817:
 			Network.GetInstance().MenuEntry();
 			break;
 		case 88818:
-			Network.GetInstance().ServerPrompt((short)value, boe.tfChat.y());
+			Network.GetInstance().ServerPrompt((short)value, promptField.tfChat.y());
 			break;
 		case 88819:
 			Network.GetInstance().ServerMenu((short)value);
 			break;
 		case 88820:
 		case 88822:
-			Network.GetInstance().NpcMenu(PlayerCharacter.k().npcFocus.template.npcTemplateId, bnx.selected);
+			Network.GetInstance().NpcMenu(PlayerCharacter.k().npcFocus.template.npcTemplateId, menu.selected);
 			break;
 		case 88829:
-			Network.GetInstance().Prompt((int)value, boe.tfChat.y());
+			Network.GetInstance().Prompt((int)value, promptField.tfChat.y());
 			break;
 		case 88830:
 			bny.aj();
@@ -114,7 +114,7 @@ public class UiManager : IValueSink
 			Network.GetInstance().SetPetStatus(5);
 			break;
 		case 888392:
-			Network.GetInstance().MagicTree(bnx.selected);
+			Network.GetInstance().MagicTree(menu.selected);
 			break;
 		case 888397:
 			Network.GetInstance().Confirm((string)value);
@@ -130,65 +130,65 @@ public class UiManager : IValueSink
 
 	public static void Tap(int x, int y)
 	{
-		bmv = bmz = x;
+		bmv = pointerX = x;
 		pointerY = y;
-		bms = bmt = ef = true;
+		isPointerReleased = isPointerClicked = isPointerDown = true;
 	}
 
-	public static bool ap(int x, int y, int w, int h)
+	public static bool IsPointerIn(int x, int y, int w, int h)
 	{
-		return bmz >= x && bmz < x + w && pointerY >= y && pointerY < y + h;
+		return pointerX >= x && pointerX < x + w && pointerY >= y && pointerY < y + h;
 	}
 
-	public static void ar()
+	public static void ClearPointer()
 	{
-		bms = bmt = ef = false;
+		isPointerReleased = isPointerClicked = isPointerDown = false;
 	}
 
-	public static void @as()
+	public static void ClearKeys()
 	{
-		System.Array.Clear(bmo);
-		System.Array.Clear(bmq);
+		System.Array.Clear(keyPressed);
+		System.Array.Clear(keyHeld);
 	}
 
-	public static void bz()
+	public static void ClearInput()
 	{
-		@as();
-		ar();
+		ClearKeys();
+		ClearPointer();
 	}
 
-	public static void ab()
+	public static void CloseMenuAndDialog()
 	{
-		bnx.showMenu = false;
-		aw();
-		bz();
+		menu.showMenu = false;
+		CloseDialog();
+		ClearInput();
 	}
 
-	public static void be(string text, MenuItem yes, MenuItem no)
+	public static void ShowYesNoDialog(string text, MenuItem yes, MenuItem no)
 	{
 		dialogText = text;
-		boc = new MenuItem[] { yes, no };
+		dialogCommands = new MenuItem[] { yes, no };
 	}
 
-	public static void bc(string text, int action, object value)
+	public static void ShowOneButtonDialog(string text, int action, object value)
 	{
-		boc = new MenuItem[] { new MenuItem(AppSettings.Text120, bmm, action, value) };
+		dialogCommands = new MenuItem[] { new MenuItem(AppSettings.Text120, instance, action, value) };
 		dialogText = text;
 	}
 
-	public static void ax(string text)
+	public static void ShowMessage(string text)
 	{
-		bc(text, 0, null);
+		ShowOneButtonDialog(text, 0, null);
 	}
 
-	public static void aw()
+	public static void CloseDialog()
 	{
-		boc = null;
+		dialogCommands = null;
 	}
 
-	public static bool bj()
+	public static bool IsHighGraphics()
 	{
-		return !bme;
+		return !isLowGraphics;
 	}
 
 	public static ByteBlock bl(string name)
@@ -197,37 +197,37 @@ public class UiManager : IValueSink
 		return texture == null ? null : new ByteBlock { texture = texture };
 	}
 
-	public static void ad(int bg)
+	public static void LoadBackgroundImages(int bg)
 	{
-		bok = new ByteBlock[] { bl("bg" + bg) };
-		boo = new int[] { Canvas.ap(bok[0]) };
-		bop = new int[] { Canvas.aq(bok[0]) };
+		bgImages = new ByteBlock[] { bl("bg" + bg) };
+		bgImageWidths = new int[] { Canvas.ap(bgImages[0]) };
+		bgImageHeights = new int[] { Canvas.aq(bgImages[0]) };
 	}
 
-	public static void aa(Canvas a)
+	public static void FillScreen(Canvas a)
 	{
-		a.p(0, 0, bnk, bnl);
+		a.p(0, 0, screenWidth, screenHeight);
 	}
 
-	public static void l(Canvas a)
+	public static void ResetClip(Canvas a)
 	{
-		a.f(-a.d(), -a.e(), bnk, bnl);
+		a.f(-a.d(), -a.e(), screenWidth, screenHeight);
 	}
 
-	public static EffectPlayer c()
+	public static EffectPlayer GetEffectPlayer()
 	{
 		return EffectPlayer.b();
 	}
 
-	public static void u()
+	public static void TickTaskTimer()
 	{
-		if (bnf > 0)
+		if (taskTimer > 0)
 		{
-			bnf--;
+			taskTimer--;
 		}
 	}
 
-	public static void q(string text, int level)
+	public static void Log(string text, int level)
 	{
 		Debug.WriteLine(text, level.ToString());
 	}
@@ -242,22 +242,22 @@ public class UiManager : IValueSink
 		{
 			DetailPanel.ahr.Paint(a);
 		}
-		if (boc != null)
+		if (dialogCommands != null)
 		{
-			PaintDialogBox(a, dialogText, bnl - MenuUI.ITEM_H);
-			for (int i = 0; i < boc.Length; i++)
+			PaintDialogBox(a, dialogText, screenHeight - MenuUI.ITEM_H);
+			for (int i = 0; i < dialogCommands.Length; i++)
 			{
-				ColorCodes.aa.h(a, boc[i].caption, bnk * (2 * i + 1) / (2 * boc.Length), bnl - MenuUI.ITEM_H + 9, 2);
+				ColorCodes.aa.h(a, dialogCommands[i].caption, screenWidth * (2 * i + 1) / (2 * dialogCommands.Length), screenHeight - MenuUI.ITEM_H + 9, 2);
 			}
 		}
 	}
 
 	public static void PaintDialogBox(Canvas a, string text, int y)
 	{
-		string[] lines = ColorCodes.aa.q(text, bnk - 20);
+		string[] lines = ColorCodes.aa.q(text, screenWidth - 20);
 		int top = y - lines.Length * 12 - 10;
 		a.q(0);
-		a.p(0, top, bnk, bnl - top);
+		a.p(0, top, screenWidth, screenHeight - top);
 		for (int i = 0; i < lines.Length; i++)
 		{
 			ColorCodes.aa.h(a, lines[i], 10, top + 5 + i * 12, 0);

@@ -2,21 +2,21 @@ using System;
 using UnityEngine;
 public partial class WorldScene : SceneBase, IStringSink
 {
-	public override void ff(Canvas a)
+	public override void Paint(Canvas a)
 	{
 		io = 0;
 		if (!kq)
 		{
 			return;
 		}
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58631), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58631), 1);
 		if (isFreez || (isUseFreez && global::DetailPanel.ahq == null))
 		{
 			dem++;
-			if (dem < 30 && dem >= 0 && global::UiManager.bne % 4 == 0 || ((dem >= 30 && dem <= 50 && global::UiManager.bne % 3 == 0) || dem > 50))
+			if (dem < 30 && dem >= 0 && global::UiManager.frameCount % 4 == 0 || ((dem >= 30 && dem <= 50 && global::UiManager.frameCount % 3 == 0) || dem > 50))
 			{
 				a.q(16777215);
-				a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+				a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 				if (dem > 50)
 				{
 					if (isUseFreez)
@@ -36,7 +36,7 @@ public partial class WorldScene : SceneBase, IStringSink
 					a.b(-CameraX, -CameraY);
 					a.b(0, global::UiManager.dj);
 					global::PlayerCharacter.k().ff(a);
-					global::Clock.aa(a);
+					global::Clock.PaintDamageTexts(a);
 					ResetDrawOffset(a);
 					this.dg(a);
 					return;
@@ -44,16 +44,16 @@ public partial class WorldScene : SceneBase, IStringSink
 				return;
 			}
 		}
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58529), 1);
-		global::UiManager.aa(a);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58529), 1);
+		global::UiManager.FillScreen(a);
 		if (isRongThanXuatHien || isFireWorks)
 		{
-			if (global::GameConfig.bd != 3)
+			if (global::GameConfig.bgType != 3)
 			{
 				this.DrawFullscreenImage(a);
 			}
 		}
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 57636), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57636), 1);
 		if (kr > 0)
 		{
 			a.b(-CameraX + WorldScene.ks[kr % WorldScene.ks.Length], -CameraY + WorldScene.kt[kr % WorldScene.kt.Length]);
@@ -65,13 +65,13 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		if (isSuperPower)
 		{
-			int i = ((global::UiManager.bne % 3 == 0) ? 3 : -3);
+			int i = ((global::UiManager.frameCount % 3 == 0) ? 3 : -3);
 			a.b(i, 0);
 		}
 		global::au.t(a);
 		global::ax.e(a);
-		global::GameConfig.s(a);
-		global::GameConfig.u(a);
+		global::GameConfig.DrawSolidTiles(a);
+		global::GameConfig.DrawNonSolidTiles(a);
 		for (int j = 0; j < WorldScene.CharacterList.c(); j++)
 		{
 			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(j);
@@ -85,9 +85,9 @@ public partial class WorldScene : SceneBase, IStringSink
 			global::PlayerCharacter.k().cr(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY, 0);
 		}
 		this.DrawBackgroundLayer(a, 2);
-		if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.bmh)
+		if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.isTouchScreen)
 		{
-			if (global::SceneBase.ta == 20)
+			if (global::SceneBase.touchedButton == 20)
 			{
 				a.af(WorldScene.hk, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.aen | global::Canvas.aeo);
 			}
@@ -96,8 +96,8 @@ public partial class WorldScene : SceneBase, IStringSink
 				a.af(WorldScene.hj, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.aen | global::Canvas.aeo);
 			}
 		}
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 62665), 1);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59531), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 62665), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59531), 1);
 		global::au.w(a);
 		for (int k = 0; k < global::az.t.c(); k++)
 		{
@@ -120,8 +120,8 @@ public partial class WorldScene : SceneBase, IStringSink
 			((Npc)WorldScene.NpcList.Get(n)).ff(a);
 		}
 		a.b(0, global::UiManager.dj);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60356), 1);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60199), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60356), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60199), 1);
 		for (int o = 0; o < WorldScene.CharacterList.c(); o++)
 		{
 			PlayerCharacter character = null;
@@ -206,11 +206,11 @@ public partial class WorldScene : SceneBase, IStringSink
 			((ItemDrop)WorldScene.ItemList.Get(t)).c(a);
 		}
 		a.b(0, -global::UiManager.dj);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
 		this.DrawTaskArrows(a);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61047), 1);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61568), 1);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 60885), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61047), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61568), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60885), 1);
 		this.DrawOverlays(a);
 		this.DrawBackgroundLayer(a, 3);
 		for (int u = 0; u < WorldScene.NpcList.c(); u++)
@@ -246,9 +246,9 @@ public partial class WorldScene : SceneBase, IStringSink
 			global::PlayerCharacter.k().chatInfo.b(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().HeightOffset, global::PlayerCharacter.k().cdir);
 		}
 		global::au.u(a);
-		for (int x = 0; x < global::GameConfig.bm.c(); x++)
+		for (int x = 0; x < global::GameConfig.backgroundItems.c(); x++)
 		{
-			bs bgItem = (bs)global::GameConfig.bm.Get(x);
+			bs bgItem = (bs)global::GameConfig.backgroundItems.Get(x);
 			if (bgItem.idImage != -1 && bgItem.layer > 3)
 			{
 				bgItem.g(a);
@@ -260,25 +260,25 @@ public partial class WorldScene : SceneBase, IStringSink
 			if (percentMabu != 100)
 			{
 				int lv = percentMabu * global::Canvas.ap(WorldScene.im) / 100;
-				a.af(WorldScene.im, global::GameConfig.blq / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
-				a.f(global::GameConfig.blq / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, lv, 10);
-				a.af(WorldScene.ij, global::GameConfig.blq / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
-				a.f(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+				a.af(WorldScene.im, global::GameConfig.pixelWidth / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
+				a.f(global::GameConfig.pixelWidth / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, lv, 10);
+				a.af(WorldScene.ij, global::GameConfig.pixelWidth / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
+				a.f(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 			}
 			if (mabuEff)
 			{
 				tMabuEff++;
-				if (global::UiManager.bne % 3 == 0)
+				if (global::UiManager.frameCount % 3 == 0)
 				{
-					global::ax.a(new Effect(19, global::Logger.RandomRange(global::GameConfig.blq / 2 - 50, global::GameConfig.blq / 2 + 50), 340, 2, 1, -1));
+					global::ax.a(new Effect(19, global::Logger.RandomRange(global::GameConfig.pixelWidth / 2 - 50, global::GameConfig.pixelWidth / 2 + 50), 340, 2, 1, -1));
 				}
-				if (global::UiManager.bne % 15 == 0)
+				if (global::UiManager.frameCount % 15 == 0)
 				{
-					global::ax.a(new Effect(18, global::Logger.RandomRange(global::GameConfig.blq / 2 - 5, global::GameConfig.blq / 2 + 5), global::Logger.RandomRange(300, 320), 2, 1, -1));
+					global::ax.a(new Effect(18, global::Logger.RandomRange(global::GameConfig.pixelWidth / 2 - 5, global::GameConfig.pixelWidth / 2 + 5), global::Logger.RandomRange(300, 320), 2, 1, -1));
 				}
 				if (tMabuEff == 100)
 				{
-					this.bh(global::GameConfig.blq / 2, 300);
+					this.bh(global::GameConfig.pixelWidth / 2, 300);
 				}
 				if (tMabuEff == 110)
 				{
@@ -303,31 +303,31 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		if (flag && !isRongThanXuatHien)
 		{
-			int cloudCount = global::GameConfig.blq / (global::Canvas.ap(global::GameConfig.cn) + 50);
+			int cloudCount = global::GameConfig.pixelWidth / (global::Canvas.ap(global::GameConfig.parallaxImage) + 50);
 			if (cloudCount <= 0)
 			{
 				cloudCount = 1;
 			}
-			if (global::GameConfig.bls != 28)
+			if (global::GameConfig.tilesetId != 28)
 			{
 				for (int z = 0; z < cloudCount; z++)
 				{
-					int cloudX = 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2;
+					int cloudX = 100 + z * (global::Canvas.ap(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2;
 					int cloudY = -20;
-					int cloudWidth = global::Canvas.ap(global::GameConfig.cn);
-					if (cloudX + cloudWidth >= WorldScene.CameraX && cloudX <= WorldScene.CameraX + global::UiManager.bnk && cloudY + global::Canvas.aq(global::GameConfig.cn) >= WorldScene.CameraY && cloudY <= WorldScene.CameraY + global::UiManager.bnl)
+					int cloudWidth = global::Canvas.ap(global::GameConfig.parallaxImage);
+					if (cloudX + cloudWidth >= WorldScene.CameraX && cloudX <= WorldScene.CameraX + global::UiManager.screenWidth && cloudY + global::Canvas.aq(global::GameConfig.parallaxImage) >= WorldScene.CameraY && cloudY <= WorldScene.CameraY + global::UiManager.screenHeight)
 					{
-						a.af(global::GameConfig.cn, 100 + z * (global::Canvas.ap(global::GameConfig.cn) + 50) - WorldScene.CameraX / 2, cloudY, 0);
+						a.af(global::GameConfig.parallaxImage, 100 + z * (global::Canvas.ap(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2, cloudY, 0);
 					}
 				}
 			}
 		}
-		global::Clock.aa(a);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58662), 1);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 63537), 1);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 59189), 1);
+		global::Clock.PaintDamageTexts(a);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58662), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 63537), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59189), 1);
 		this.DrawOffscreenArrow(a);
-		global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 57796), 1);
+		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57796), 1);
 		if (!WorldScene.HideHud && WorldScene.kl == 1 && !global::UiManager.bny.isShow)
 		{
 			this.de(a);
@@ -340,8 +340,8 @@ public partial class WorldScene : SceneBase, IStringSink
 		if (!WorldScene.HideHud)
 		{
 			global::AutomationController.DrawInfoOverlay(a);
-			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 58016), 1);
-			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61376), 1);
+			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58016), 1);
+			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61376), 1);
 			a.b(-a.d(), -a.e());
 			if (global::GameConfig.ba == 128 || global::GameConfig.ba == 127)
 			{
@@ -361,10 +361,10 @@ public partial class WorldScene : SceneBase, IStringSink
 			if (global::PlayerCharacter.k().isFusion)
 			{
 				global::PlayerCharacter.k().tFusion++;
-				if (global::UiManager.bne % 3 == 0)
+				if (global::UiManager.frameCount % 3 == 0)
 				{
 					a.q(16777215);
-					a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+					a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 				}
 				if (global::PlayerCharacter.k().tFusion >= 100)
 				{
@@ -384,10 +384,10 @@ public partial class WorldScene : SceneBase, IStringSink
 				if (character != null && character.isFusion && global::PlayerCharacter.db(character))
 				{
 					character.tFusion++;
-					if (global::UiManager.bne % 3 == 0)
+					if (global::UiManager.frameCount % 3 == 0)
 					{
 						a.q(16777215);
-						a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+						a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 					}
 					if (character.tFusion >= 100)
 					{
@@ -396,21 +396,21 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 			}
 			global::UiManager.boi.j(a);
-			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 61633), 1);
-			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 57597), 1);
+			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61633), 1);
+			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57597), 1);
 			ResetDrawOffset(a);
 			this.dg(a);
-			global::UiManager.q(global::StringDecoder.DecodeWithExpiry(string.Empty, 63242), 1);
+			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 63242), 1);
 			ResetDrawOffset(a);
-			if (global::UiManager.bmh && global::UiManager.bmi)
+			if (global::UiManager.isTouchScreen && global::UiManager.hasTouchControls)
 			{
 				this.DrawMenuButton(a);
 			}
 			ResetDrawOffset(a);
 			this.et(a);
-			if (!global::UiManager.bny.isShow && global::UiManager.boc == null && global::DetailPanel.ahq == null && global::DetailPanel.ahr == null && global::UiManager.bnw.Equals(WorldScene.Instance))
+			if (!global::UiManager.bny.isShow && global::UiManager.dialogCommands == null && global::DetailPanel.ahq == null && global::DetailPanel.ahr == null && global::UiManager.bnw.Equals(WorldScene.Instance))
 			{
-				base.ff(a);
+				base.Paint(a);
 				if (global::SceneBase.tb == 1 && this.cmdMenu != null)
 				{
 					a.af(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, 3);
@@ -422,7 +422,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				int leftCount = 0;
 				int rightCount = 0;
-				int maxRows = (global::UiManager.bnl - 100 - 60) / 12;
+				int maxRows = (global::UiManager.screenHeight - 100 - 60) / 12;
 				for (int i2 = 0; i2 < WorldScene.CharacterList.c(); i2++)
 				{
 					PlayerCharacter member = (PlayerCharacter)WorldScene.CharacterList.Get(i2);
@@ -444,15 +444,15 @@ public partial class WorldScene : SceneBase, IStringSink
 						}
 						else if (member.bz() && member.ScreenX > global::PlayerCharacter.k().ScreenX && rightCount <= maxRows)
 						{
-							global::ColorCodes.an.l(a, member.cName, global::UiManager.bnk - 25, start - 12 + rightCount * 12, global::ColorCodes.adl, global::ColorCodes.ak);
-							member.ch(a, global::UiManager.bnk - 15, start + rightCount * 12 - 5);
+							global::ColorCodes.an.l(a, member.cName, global::UiManager.screenWidth - 25, start - 12 + rightCount * 12, global::ColorCodes.adl, global::ColorCodes.ak);
+							member.ch(a, global::UiManager.screenWidth - 15, start + rightCount * 12 - 5);
 							rightCount++;
 						}
 					}
 				}
 			}
 			global::ChatField.d().k(a);
-			if (WorldScene.jm && !global::UiManager.bny.isShow && global::UiManager.bne % 4 == 0)
+			if (WorldScene.jm && !global::UiManager.bny.isShow && global::UiManager.frameCount % 4 == 0)
 			{
 				a.af(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.aes | global::Canvas.aen);
 			}
@@ -476,16 +476,16 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 				else
 				{
-					if ((this.xPower - this.tPower > 0 || this.tPower < global::GameConfig.blq) && this.tPower > 0)
+					if ((this.xPower - this.tPower > 0 || this.tPower < global::GameConfig.pixelWidth) && this.tPower > 0)
 					{
 						a.q(16777215);
-						if (!global::UiManager.bme)
+						if (!global::UiManager.isLowGraphics)
 						{
-							a.az(0, 0, global::UiManager.bnk, global::UiManager.bnl, 0, 0);
+							a.az(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight, 0, 0);
 						}
 						else
 						{
-							a.p(0, 0, global::UiManager.bnk, global::UiManager.bnl);
+							a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 						}
 					}
 					else
@@ -505,8 +505,8 @@ public partial class WorldScene : SceneBase, IStringSink
 			this.DrawWinNumbers(a);
 			if (global::AppSettings.CurrentMode == 1)
 			{
-				long totalSeconds = global::Clock.m() + iy;
-				global::ColorCodes.aej.l(a, global::Format.FormatTime(totalSeconds), 10, global::UiManager.bnl - 65, 0, global::ColorCodes.aa);
+				long totalSeconds = global::Clock.CurrentTimeMillis() + iy;
+				global::ColorCodes.aej.l(a, global::Format.FormatTime(totalSeconds), 10, global::UiManager.screenHeight - 65, 0, global::ColorCodes.aa);
 			}
 			if (!this.oy.Equals(string.Empty))
 			{
@@ -599,16 +599,16 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			return;
 		}
-		for (int i = 0; i < global::GameConfig.bk.c(); i++)
+		for (int i = 0; i < global::GameConfig.townPortals.c(); i++)
 		{
-			TownPortal portal = (TownPortal)global::GameConfig.bk.Get(i);
-			if (portal.minY == 0 || portal.maxY >= global::GameConfig.blr - 24)
+			TownPortal portal = (TownPortal)global::GameConfig.townPortals.Get(i);
+			if (portal.minY == 0 || portal.maxY >= global::GameConfig.pixelHeight - 24)
 			{
-				if (portal.maxY <= global::GameConfig.blr / 2)
+				if (portal.maxY <= global::GameConfig.pixelHeight / 2)
 				{
 					int arrowX = portal.minX + (portal.maxX - portal.minX) / 2;
 					int arrowY = portal.minY + (portal.maxY - portal.minY) / 2 + this.runArrow;
-					if (global::UiManager.bmh)
+					if (global::UiManager.isTouchScreen)
 					{
 						arrowY = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
 					}
@@ -616,7 +616,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 				else
 				{
-					if (portal.minY >= global::GameConfig.blr / 2)
+					if (portal.minY >= global::GameConfig.pixelHeight / 2)
 					{
 						a.x(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::fx.g);
 					}
@@ -626,7 +626,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				if (portal.minX >= 0 && portal.minX < 24)
 				{
-					if (!global::UiManager.bmh)
+					if (!global::UiManager.isTouchScreen)
 					{
 						a.x(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::fx.g);
 					}
@@ -637,9 +637,9 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 				else
 				{
-					if (portal.minX <= global::GameConfig.blo * 24 && portal.minX >= global::GameConfig.blo * 24 - 48)
+					if (portal.minX <= global::GameConfig.widthInTiles * 24 && portal.minX >= global::GameConfig.widthInTiles * 24 - 48)
 					{
-						if (!global::UiManager.bmh)
+						if (!global::UiManager.isTouchScreen)
 						{
 							a.x(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::fx.g);
 						}
@@ -739,7 +739,7 @@ public partial class WorldScene : SceneBase, IStringSink
 					}
 					if (closest != null)
 					{
-						if (closest.statusMe != 15 && (closest.ScreenX <= global::WorldScene.CameraX || closest.ScreenX >= global::WorldScene.CameraX + global::WorldScene.ViewWidth || closest.ScreenY <= global::WorldScene.CameraY || closest.ScreenY >= global::WorldScene.CameraY + global::WorldScene.ViewHeight) && global::UiManager.bne % 10 >= 5)
+						if (closest.statusMe != 15 && (closest.ScreenX <= global::WorldScene.CameraX || closest.ScreenX >= global::WorldScene.CameraX + global::WorldScene.ViewWidth || closest.ScreenY <= global::WorldScene.CameraY || closest.ScreenY >= global::WorldScene.CameraY + global::WorldScene.ViewHeight) && global::UiManager.frameCount % 10 >= 5)
 						{
 							int dx = closest.ScreenX - global::PlayerCharacter.k().ScreenX;
 							int dy = closest.ScreenY - global::PlayerCharacter.k().ScreenY;
@@ -752,7 +752,7 @@ public partial class WorldScene : SceneBase, IStringSink
 								{
 									arrowX = global::WorldScene.ViewWidth - 10;
 									arrowY = global::WorldScene.ViewHeight / 2 + 30;
-									if (global::UiManager.bmh)
+									if (global::UiManager.isTouchScreen)
 									{
 										arrowY = global::WorldScene.ViewHeight / 2 + 10;
 									}
@@ -773,7 +773,7 @@ public partial class WorldScene : SceneBase, IStringSink
 									{
 										arrowX = global::WorldScene.ViewWidth - 10;
 										arrowY = global::WorldScene.ViewHeight / 2 + 30;
-										if (global::UiManager.bmh)
+										if (global::UiManager.isTouchScreen)
 										{
 											arrowY = global::WorldScene.ViewHeight / 2 + 10;
 										}
@@ -793,7 +793,7 @@ public partial class WorldScene : SceneBase, IStringSink
 								{
 									arrowX = 10;
 									arrowY = global::WorldScene.ViewHeight / 2 + 30;
-									if (global::UiManager.bmh)
+									if (global::UiManager.isTouchScreen)
 									{
 										arrowY = global::WorldScene.ViewHeight / 2 + 10;
 									}
@@ -814,7 +814,7 @@ public partial class WorldScene : SceneBase, IStringSink
 									{
 										arrowX = 10;
 										arrowY = global::WorldScene.ViewHeight / 2 + 30;
-										if (global::UiManager.bmh)
+										if (global::UiManager.isTouchScreen)
 										{
 											arrowY = global::WorldScene.ViewHeight / 2 + 10;
 										}
@@ -843,7 +843,7 @@ public partial class WorldScene : SceneBase, IStringSink
 	public static void ResetDrawOffset(Canvas a)
 	{
 		a.b(-a.d(), -a.e());
-		a.f(0, -200, global::UiManager.bnk, 200 + global::UiManager.bnl);
+		a.f(0, -200, global::UiManager.screenWidth, 200 + global::UiManager.screenHeight);
 	}
 	private void DrawMenuButton(Canvas a)
 	{
@@ -856,13 +856,13 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			return;
 		}
-		if (global::SceneBase.ta == 15 || global::SceneBase.tb == 15)
+		if (global::SceneBase.touchedButton == 15 || global::SceneBase.tb == 15)
 		{
-			a.af((!Main.abw) ? WorldScene.hk : WorldScene.ir, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
+			a.af((!Main.isPC) ? WorldScene.hk : WorldScene.ir, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
 		}
 		else
 		{
-			a.af((!Main.abw) ? WorldScene.hj : WorldScene.iq, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
+			a.af((!Main.isPC) ? WorldScene.hj : WorldScene.iq, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
 		}
 	}
 }

@@ -423,18 +423,18 @@ public partial class WorldScene
 
 	private static int ClampX(int x)
 	{
-		return Math.Max(0, Math.Min(x, GameConfig.blq - ViewWidth));
+		return Math.Max(0, Math.Min(x, GameConfig.pixelWidth - ViewWidth));
 	}
 
 	private static int ClampY(int y)
 	{
-		return Math.Max(0, Math.Min(y, GameConfig.blr - ViewHeight));
+		return Math.Max(0, Math.Min(y, GameConfig.pixelHeight - ViewHeight));
 	}
 
 	public static void ah(bool fullScreen, int cx, int cy)
 	{
-		ViewWidth = UiManager.bnk;
-		ViewHeight = UiManager.bnl;
+		ViewWidth = UiManager.screenWidth;
+		ViewHeight = UiManager.screenHeight;
 		axs = ViewWidth / 2;
 		axy = ViewHeight / 2;
 		aym = ClampX((cx == -1 ? PlayerCharacter.k().ScreenX : cx) - axs);
@@ -445,8 +445,8 @@ public partial class WorldScene
 
 	public void dj()
 	{
-		ViewWidth = UiManager.bnk;
-		ViewHeight = UiManager.bnl;
+		ViewWidth = UiManager.screenWidth;
+		ViewHeight = UiManager.screenHeight;
 		axs = ViewWidth / 2;
 		axy = ViewHeight / 2;
 		if (!PlayerCharacter.k().isTeleport)
@@ -501,7 +501,7 @@ public partial class WorldScene
 	public void ar()
 	{
 		kq = true;
-		fa();
+		Activate();
 	}
 
 	public void b()
@@ -622,7 +622,7 @@ public partial class WorldScene
 
 	public void i()
 	{
-		int slot = Array.IndexOf(Main.abw ? iu : iv, PlayerCharacter.k().myskill);
+		int slot = Array.IndexOf(Main.isPC ? iu : iv, PlayerCharacter.k().myskill);
 		if (slot >= 0)
 		{
 			jy = slot;
@@ -641,30 +641,30 @@ public partial class WorldScene
 
 	public void eo()
 	{
-		@is = UiManager.bmh ? 1 : 0;
-		lf = UiManager.bnk - 50;
-		lg = UiManager.bnl - 50;
-		kx = UiManager.bnk - 40;
+		@is = UiManager.isTouchScreen ? 1 : 0;
+		lf = UiManager.screenWidth - 50;
+		lg = UiManager.screenHeight - 50;
+		kx = UiManager.screenWidth - 40;
 		ky = 10;
 		cmdMenu.x = 30;
 		cmdMenu.y = 25;
 		PlayerCharacter.k().cmdMenu = cmdMenu;
-		if (!Main.abw)
+		if (!Main.isPC)
 		{
 			lj[0] = 10;
-			lk[0] = UiManager.bnl - ix - 10;
+			lk[0] = UiManager.screenHeight - ix - 10;
 		}
 	}
 
 	public void by()
 	{
-		lj[0] = (UiManager.bnk - iu.Length * ix) / 2;
-		lk[0] = UiManager.bnl - ix;
+		lj[0] = (UiManager.screenWidth - iu.Length * ix) / 2;
+		lk[0] = UiManager.screenHeight - ix;
 	}
 
 	public bool br()
 	{
-		return UiManager.bnx.showMenu || UiManager.bny.isShow;
+		return UiManager.menu.showMenu || UiManager.bny.isShow;
 	}
 
 	public bool dt()
@@ -697,13 +697,13 @@ public partial class WorldScene
 		}
 		for (int i = 0; i < strCapcha.Length && i < keyCapcha.Length; i++)
 		{
-			int x = (UiManager.bnk - strCapcha.Length * kp) / 2 + i * kp;
-			if (keyCapcha[i] != -1 && UiManager.ap(x, UiManager.bnl - 25 - kp / 2, kp, kp) && UiManager.bms && UiManager.bmt)
+			int x = (UiManager.screenWidth - strCapcha.Length * kp) / 2 + i * kp;
+			if (keyCapcha[i] != -1 && UiManager.IsPointerIn(x, UiManager.screenHeight - 25 - kp / 2, kp, kp) && UiManager.isPointerReleased && UiManager.isPointerClicked)
 			{
 				keyCapcha[i] = -1;
 				keyInput += strCapcha[i];
 				Network.GetInstance().Captcha(keyInput);
-				UiManager.bz();
+				UiManager.ClearInput();
 				return;
 			}
 		}
@@ -727,17 +727,17 @@ public partial class WorldScene
 
 	public void dq()
 	{
-		if (!UiManager.bms || !UiManager.bmt || UiManager.bny.isShow)
+		if (!UiManager.isPointerReleased || !UiManager.isPointerClicked || UiManager.bny.isShow)
 		{
 			return;
 		}
 		int py = 0;
-		while (py < UiManager.bnl && !UiManager.ap(0, py, UiManager.bnk, 1))
+		while (py < UiManager.screenHeight && !UiManager.IsPointerIn(0, py, UiManager.screenWidth, 1))
 		{
 			py++;
 		}
-		UiManager.bz();
-		clickX = UiManager.bmz + CameraX;
+		UiManager.ClearInput();
+		clickX = UiManager.pointerX + CameraX;
 		clickY = py + CameraY;
 		clickMoving = true;
 		PlayerCharacter me = PlayerCharacter.k();
@@ -834,7 +834,7 @@ public partial class WorldScene
 	public void al(string text, int x, int y)
 	{
 		popUpYesNo = new df(text, x, y);
-		popUpYesNo.command = new MenuItem(null, UiManager.bmm, 88831, null);
+		popUpYesNo.command = new MenuItem(null, UiManager.instance, 88831, null);
 		popUpYesNo.isPaint = true;
 		global::df.d(popUpYesNo);
 	}
@@ -846,7 +846,7 @@ public partial class WorldScene
 		{
 			menu.Add(new MenuItem(options[i], i, npc));
 		}
-		UiManager.bnx.d(menu, 3);
+		UiManager.menu.d(menu, 3);
 	}
 
 	public void ej(int first, int second, string text, sbyte type)
@@ -888,7 +888,7 @@ public partial class WorldScene
 		}
 		moveIndex = 0;
 		kk = 0;
-		ki = Clock.m();
+		ki = Clock.CurrentTimeMillis();
 		@or = 100;
 	}
 
@@ -914,14 +914,14 @@ public partial class WorldScene
 
 	public void dg(Canvas a)
 	{
-		ie.Draw(a, UiManager.bnk / 2, 40, 2);
-		ig.Draw(a, 10, UiManager.bnl - 80 - ig.lines.c() * 12, 0);
+		ie.Draw(a, UiManager.screenWidth / 2, 40, 2);
+		ig.Draw(a, 10, UiManager.screenHeight - 80 - ig.lines.c() * 12, 0);
 		MenuUI.DrawBanner(a);
 	}
 
 	public void et(Canvas a)
 	{
-		Skill[] bar = Main.abw ? iu : iv;
+		Skill[] bar = Main.isPC ? iu : iv;
 		int x = bbc + lj[0] - ix / 2 + 12;
 		int y = lk[0] - ix / 2 + 12;
 		for (int i = 0; i < bar.Length; i++)

@@ -6,55 +6,55 @@ public partial class WorldScene : SceneBase, IStringSink {
 		if (dt()) {
             return;
         }
-		global::SceneBase.ta = -1;
-		if (global::UiManager.bmi) {
-			if (global::UiManager.ap(0, 0, 60, 50) && global::UiManager.bms && global::UiManager.bmt) {
+		global::SceneBase.touchedButton = -1;
+		if (global::UiManager.hasTouchControls) {
+			if (global::UiManager.IsPointerIn(0, 0, 60, 50) && global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
 				if (global::PlayerCharacter.k().cmdMenu != null) {
 					global::PlayerCharacter.k().cmdMenu.b();
 				}
 				global::PlayerCharacter.k().currentMovePoint = null;
-				global::UiManager.bz();
+				global::UiManager.ClearInput();
 				flareFindFocus = true;
 				kd = 5;
 				return;
 			}
-			if (Main.abw) {
+			if (Main.isPC) {
 				by();
 			}
-			if (!global::GameConfig.d() && global::UiManager.ap(kx, ky, 34, 34)) {
-				global::SceneBase.ta = 15;
-				global::UiManager.ef = false;
+			if (!global::GameConfig.d() && global::UiManager.IsPointerIn(kx, ky, 34, 34)) {
+				global::SceneBase.touchedButton = 15;
+				global::UiManager.isPointerDown = false;
 				isPointerDowning = false;
-				if (global::UiManager.bms && global::UiManager.bmt) {
+				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
 					global::ChatField.d().strChat = global::StringDecoder.DecodeWithExpiry("", 57560);
 					global::ChatField.d().tfChat.name = global::StringDecoder.DecodeWithExpiry("", 58465);
 					global::ChatField.d().f(this, string.Empty);
 					global::EffectPlayer.b().af();
 					global::PlayerCharacter.k().currentMovePoint = null;
-					global::UiManager.bz();
+					global::UiManager.ClearInput();
 					return;
 				}
 			}
-			if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.ap(global::PlayerCharacter.k().cmdMenu.x - 17, global::PlayerCharacter.k().cmdMenu.y - 17, 34, 34)) {
-				global::SceneBase.ta = 20;
-				global::UiManager.ef = false;
+			if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.IsPointerIn(global::PlayerCharacter.k().cmdMenu.x - 17, global::PlayerCharacter.k().cmdMenu.y - 17, 34, 34)) {
+				global::SceneBase.touchedButton = 20;
+				global::UiManager.isPointerDown = false;
 				isPointerDowning = false;
-				if (global::UiManager.bms && global::UiManager.bmt) {
-					global::UiManager.bz();
+				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
+					global::UiManager.ClearInput();
 					global::PlayerCharacter.k().cmdMenu.b();
 					return;
 				}
 			}
 			eo();
-			if ((@is != 0 ? global::UiManager.ap(lf, lg, 34, 34) : global::UiManager.ap(lf, lg, 40, 40)) && global::PlayerCharacter.k().statusMe != 14 && mobCapcha == null) {
-				global::SceneBase.ta = 10;
-				global::UiManager.ef = false;
+			if ((@is != 0 ? global::UiManager.IsPointerIn(lf, lg, 34, 34) : global::UiManager.IsPointerIn(lf, lg, 40, 40)) && global::PlayerCharacter.k().statusMe != 14 && mobCapcha == null) {
+				global::SceneBase.touchedButton = 10;
+				global::UiManager.isPointerDown = false;
 				isPointerDowning = false;
-				if (global::UiManager.bms && global::UiManager.bmt) {
-					global::UiManager.bmo[10] = true;
-					global::UiManager.bmt = false;
-					global::UiManager.ef = false;
-					global::UiManager.bms = false;
+				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
+					global::UiManager.keyPressed[10] = true;
+					global::UiManager.isPointerClicked = false;
+					global::UiManager.isPointerDown = false;
+					global::UiManager.isPointerReleased = false;
 				}
 			}
 		}
@@ -65,20 +65,20 @@ public partial class WorldScene : SceneBase, IStringSink {
 				return;
 			}
             keyTouchSkill = -1;
-            if (global::UiManager.ap(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, iv.Length * ix, ix) || !global::UiManager.bmi && global::UiManager.ap(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, ix, iv.Length * ix)) {
-                global::UiManager.ef = false;
+            if (global::UiManager.IsPointerIn(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, iv.Length * ix, ix) || !global::UiManager.hasTouchControls && global::UiManager.IsPointerIn(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, ix, iv.Length * ix)) {
+                global::UiManager.isPointerDown = false;
                 isPointerDowning = false;
-				int slot = (global::UiManager.bmz - (bbc + lj[0] - ix / 2 + 12)) / ix;
+				int slot = (global::UiManager.pointerX - (bbc + lj[0] - ix / 2 + 12)) / ix;
                 keyTouchSkill = slot;
-				if (global::UiManager.bms && global::UiManager.bmt) {
-					global::UiManager.bmt = false;
-					global::UiManager.ef = false;
-					global::UiManager.bms = false;
+				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
+					global::UiManager.isPointerClicked = false;
+					global::UiManager.isPointerDown = false;
+					global::UiManager.isPointerReleased = false;
 					jy = slot;
 					if (azv < 0) {
 						azv = 0;
 					}
-					if (!Main.abw) {
+					if (!Main.isPC) {
 						if (jy > iv.Length - 1) {
 							jy = iv.Length - 1;
 						}
@@ -86,7 +86,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 						jy = iu.Length - 1;
 					}
                     Skill skill;
-                    if (!Main.abw) {
+                    if (!Main.isPC) {
                         skill = iv[jy];
                     } else {
                         skill = iu[jy];
@@ -97,15 +97,15 @@ public partial class WorldScene : SceneBase, IStringSink {
                 }
             }
         }
-        if (global::UiManager.bmt) {
-            if (global::UiManager.bmq[1] || global::UiManager.bmq[(!Main.abw ? 2 : 21)] || global::UiManager.bmq[3] || global::UiManager.bmq[(!Main.abw ? 4 : 23)] || global::UiManager.bmq[(!Main.abw ? 6 : 24)]) {
-				global::UiManager.bmt = false;
+        if (global::UiManager.isPointerClicked) {
+            if (global::UiManager.keyHeld[1] || global::UiManager.keyHeld[(!Main.isPC ? 2 : 21)] || global::UiManager.keyHeld[3] || global::UiManager.keyHeld[(!Main.isPC ? 4 : 23)] || global::UiManager.keyHeld[(!Main.isPC ? 6 : 24)]) {
+				global::UiManager.isPointerClicked = false;
             }
-            global::UiManager.bmq[1] = false;
-            global::UiManager.bmq[(!Main.abw ? 2 : 21)] = false;
-            global::UiManager.bmq[3] = false;
-            global::UiManager.bmq[(!Main.abw ? 4 : 23)] = false;
-			global::UiManager.bmq[(!Main.abw ? 6 : 24)] = false;
+            global::UiManager.keyHeld[1] = false;
+            global::UiManager.keyHeld[(!Main.isPC ? 2 : 21)] = false;
+            global::UiManager.keyHeld[3] = false;
+            global::UiManager.keyHeld[(!Main.isPC ? 4 : 23)] = false;
+			global::UiManager.keyHeld[(!Main.isPC ? 6 : 24)] = false;
 		}
     }
 
@@ -139,13 +139,13 @@ public partial class WorldScene : SceneBase, IStringSink {
             this.azc = -2;
         }
 
-        if (this.azd < global::UiManager.bnl + 3) {
+        if (this.azd < global::UiManager.screenHeight + 3) {
             this.azd += 4;
         } else {
-            this.azd = global::UiManager.bnl + 2;
+            this.azd = global::UiManager.screenHeight + 2;
         }
 
-        if (this.azc <= -2 && this.azd >= global::UiManager.bnl + 2) {
+        if (this.azc <= -2 && this.azd >= global::UiManager.screenHeight + 2) {
             this.azf = false;
         }
     }
@@ -160,9 +160,9 @@ public partial class WorldScene : SceneBase, IStringSink {
         if (@or == 0) {
             return;
         }
-        kj = global::Clock.m();
+        kj = global::Clock.CurrentTimeMillis();
         if (kj - ki > 1000L) {
-            ki = global::Clock.m();
+            ki = global::Clock.CurrentTimeMillis();
             ++kk;
         }
 
@@ -202,7 +202,7 @@ public partial class WorldScene : SceneBase, IStringSink {
                     this.tMove[this.moveIndex] = -1;
                     ++this.moveIndex;
                 }
-            } else if (global::UiManager.bne % 5 == 0) {
+            } else if (global::UiManager.frameCount % 5 == 0) {
                 ++this.tMove[this.moveIndex];
             }
         }
@@ -221,19 +221,19 @@ public partial class WorldScene : SceneBase, IStringSink {
         }
     }
 
-    public override void fe() {
-        if (global::UiManager.bmo[16]) {
-            global::UiManager.bmo[16] = false;
+    public override void Update() {
+        if (global::UiManager.keyPressed[16]) {
+            global::UiManager.keyPressed[16] = false;
             global::PlayerCharacter.k().df();
         }
 
-        if (global::UiManager.bmo[13] && !global::UiManager.bny.isShow) {
-            global::UiManager.bmo[13] = false;
+        if (global::UiManager.keyPressed[13] && !global::UiManager.bny.isShow) {
+            global::UiManager.keyPressed[13] = false;
             global::PlayerCharacter.k().df();
         }
 
-        if (global::UiManager.bmo[17]) {
-            global::UiManager.bmo[17] = false;
+        if (global::UiManager.keyPressed[17]) {
+            global::UiManager.keyPressed[17] = false;
             global::PlayerCharacter.k().cy();
             if (global::PlayerCharacter.k().itemFocus != null) {
                 this.bq();
@@ -241,12 +241,12 @@ public partial class WorldScene : SceneBase, IStringSink {
         }
 
 
-		if (global::UiManager.bne % 100 == 0 && global::GameConfig.ba == 137) {
+		if (global::UiManager.frameCount % 100 == 0 && global::GameConfig.ba == 137) {
 			kr = 30;
 		}
 
 		UpdateNumberRoll();
-		global::Clock.i();
+		global::Clock.UnloadIfRequested();
 		global::dt.k();
 
         try {
@@ -255,12 +255,12 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             if (baj == 1) {
-                kf = global::Clock.m();
+                kf = global::Clock.CurrentTimeMillis();
             }
 
             if (baj == 100) {
                 baj = 0;
-                kg = global::Clock.m();
+                kg = global::Clock.CurrentTimeMillis();
                 int seconds = (int)(kg - kf) / 1000;
                 global::Network.GetInstance().at(seconds);
             }
@@ -273,11 +273,11 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             this.PreUpdate();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 60001), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 60001), 0);
             this.HandleTouch();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 61758), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61758), 0);
             global::ChatField.d().i();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59269), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59269), 0);
 
             int i;
             for (i = 0; i < CharacterList.c(); ++i) {
@@ -294,13 +294,13 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             global::ax.i();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
 
             for (i = 0; i < MobList.c(); ++i) {
                 ((Mob)MobList.Get(i)).fe();
             }
 
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62515), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62515), 0);
 
             for (i = 0; i < NpcList.c(); ++i) {
                 ((Npc)NpcList.Get(i)).fe();
@@ -317,23 +317,23 @@ public partial class WorldScene : SceneBase, IStringSink {
                 --this.jx;
             }
 
-            if (this.jx == 1 && global::UiManager.bmh) {
+            if (this.jx == 1 && global::UiManager.isTouchScreen) {
                 bbc = -200;
             } else if (bbc < 0) {
                 ai();
             }
 
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 58134), 0);
-            global::UiManager.c().bs();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 58134), 0);
+            global::UiManager.GetEffectPlayer().bs();
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
             dj();
             global::df.l();
             dm();
             dq();
-            global::UiManager.u();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 58566), 0);
+            global::UiManager.TickTaskTimer();
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 58566), 0);
             ProcessClickMove();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59735), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59735), 0);
 
             for (i = 0; i < ItemList.c(); ++i) {
                 ((ItemDrop)ItemList.Get(i)).b();
@@ -343,8 +343,8 @@ public partial class WorldScene : SceneBase, IStringSink {
                 ((DamageText)DamageTexts.Get(i)).fe();
             }
 
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
 
             for (i = global::az.q.c() - 1; i >= 0; --i) {
                 global::az.p.Remove(global::az.q.Get(i));
@@ -374,7 +374,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::au.x();
             ie.g();
             ig.g();
-            global::UiManager.q(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
+            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
             if (gd != null && !gd.Equals(global::PlayerCharacter.k())) {
                 gd.fe();
             }
@@ -439,7 +439,7 @@ public partial class WorldScene : SceneBase, IStringSink {
         } catch (Exception) {
         }
 
-        if (global::UiManager.bne % 4000 == 1000) {
+        if (global::UiManager.frameCount % 4000 == 1000) {
             bbf();
         }
 	}
@@ -460,7 +460,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
         }
 
-        if (!global::UiManager.bme) {
+        if (!global::UiManager.isLowGraphics) {
             for (int j = 0; j < global::az.s.c(); ++j) {
                 ((global::az)global::az.s.Get(j)).ff(canvas);
             }
@@ -472,31 +472,31 @@ public partial class WorldScene : SceneBase, IStringSink {
     }
 
     public void DrawBackgroundLayer(Canvas canvas, int layer) {
-        for (int i = 0; i < global::GameConfig.bm.c(); i++) {
-            bs tile = (bs)global::GameConfig.bm.Get(i);
+        for (int i = 0; i < global::GameConfig.backgroundItems.c(); i++) {
+            bs tile = (bs)global::GameConfig.backgroundItems.Get(i);
             if (tile.idImage != -1 && tile.layer == layer) {
                 tile.g(canvas);
             }
         }
 
-        if (global::GameConfig.ba == 48 && layer == 3 && !global::UiManager.bme && global::UiManager.boo != null && global::UiManager.boo[0] != 0) {
-            for (int x = 0; x < (global::GameConfig.blq / global::UiManager.boo[0]) + 1; x++) {
-                canvas.af(global::UiManager.bok[0], x * global::UiManager.boo[0], (global::GameConfig.blr - global::UiManager.bop[0]) - 70, 0);
+        if (global::GameConfig.ba == 48 && layer == 3 && !global::UiManager.isLowGraphics && global::UiManager.bgImageWidths != null && global::UiManager.bgImageWidths[0] != 0) {
+            for (int x = 0; x < (global::GameConfig.pixelWidth / global::UiManager.bgImageWidths[0]) + 1; x++) {
+                canvas.af(global::UiManager.bgImages[0], x * global::UiManager.bgImageWidths[0], (global::GameConfig.pixelHeight - global::UiManager.bgImageHeights[0]) - 70, 0);
             }
         }
     }
 
 	public void DrawFullscreenImage(Canvas canvas) {
-		if (global::UiManager.bme) {
+		if (global::UiManager.isLowGraphics) {
 			return;
 		}
-		canvas.au(jr, 0, 0, global::UiManager.bnk, global::UiManager.bnl);
+		canvas.au(jr, 0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
     }
 
     public void DrawCaptcha(Canvas canvas) {
         global::ct.b(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
         canvas.b(-canvas.d(), -canvas.e());
-        if (global::UiManager.bnx.showMenu) {
+        if (global::UiManager.menu.showMenu) {
             return;
         }
         if (global::UiManager.bny.isShow) {
@@ -505,15 +505,15 @@ public partial class WorldScene : SceneBase, IStringSink {
         if (global::DetailPanel.ahq != null) {
             return;
         }
-        if (global::UiManager.bmh) {
+        if (global::UiManager.isTouchScreen) {
             for (int i = 0; i < strCapcha.Length; i++) {
-                int x = (global::UiManager.bnk - (strCapcha.Length * kp)) / 2 + (i * kp) + (kp / 2);
+                int x = (global::UiManager.screenWidth - (strCapcha.Length * kp)) / 2 + (i * kp) + (kp / 2);
                 if (keyCapcha[i] == -1) {
-                    canvas.af(km, x, global::UiManager.bnl - 25, 3);
-                    global::ColorCodes.aa.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.bnl - 30, 2);
+                    canvas.af(km, x, global::UiManager.screenHeight - 25, 3);
+                    global::ColorCodes.aa.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 } else {
-                    canvas.af(kn, x, global::UiManager.bnl - 25, 3);
-                    global::ColorCodes.ab.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.bnl - 30, 2);
+                    canvas.af(kn, x, global::UiManager.screenHeight - 25, 3);
+                    global::ColorCodes.ab.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 }
             }
         }

@@ -35,7 +35,7 @@ public class cp
 		this.info = info;
 		this.time = time;
 		this.left = time;
-		this.start = Clock.m();
+		this.start = Clock.CurrentTimeMillis();
 	}
 
 	public void j()
@@ -44,7 +44,7 @@ public class cp
 		{
 			return;
 		}
-		this.left = this.time - (int)((Clock.m() - this.start) / 1000L);
+		this.left = this.time - (int)((Clock.CurrentTimeMillis() - this.start) / 1000L);
 		if (this.left <= 0)
 		{
 			WorldScene.StatusIcons.Remove(this);

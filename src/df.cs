@@ -40,9 +40,9 @@ public class df
 
 	public void c()
 	{
-		if (this.command != null && UiManager.bms && UiManager.bmt && UiManager.ap(this.x - W / 2 - WorldScene.CameraX, this.y - H - WorldScene.CameraY, W, H))
+		if (this.command != null && UiManager.isPointerReleased && UiManager.isPointerClicked && UiManager.IsPointerIn(this.x - W / 2 - WorldScene.CameraX, this.y - H - WorldScene.CameraY, W, H))
 		{
-			UiManager.bms = (UiManager.bmt = false);
+			UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 			this.command.b();
 		}
 	}

@@ -24,12 +24,12 @@ public class fu : SceneBase
 
 	public void o()
 	{
-		fa();
+		Activate();
 		Network.GetInstance().ResourceUpdate(1, null);
 	}
 
 	public static void d(string text)
 	{
-		UiManager.ax(text);
+		UiManager.ShowMessage(text);
 	}
 }

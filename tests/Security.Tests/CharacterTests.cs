@@ -107,11 +107,11 @@ public class CharacterTests
 		Assert.Same(kick, me.vSkillFight.Get(1));
 		Assert.Same(punch, WorldScene.iv[0]);
 
-		long before = Clock.m();
+		long before = Clock.CurrentTimeMillis();
 		kick.lastTimeUseThisSkill = 0;
 		punch.lastTimeUseThisSkill = 0;
 		TestWire.Hand(-94, w => { w.WriteShort(44); w.WriteInt(2000); w.WriteShort(41); w.WriteInt(9000); });
-		Assert.InRange(kick.lastTimeUseThisSkill, before - 3000, Clock.m() - 3000);
+		Assert.InRange(kick.lastTimeUseThisSkill, before - 3000, Clock.CurrentTimeMillis() - 3000);
 		Assert.Equal(0, punch.lastTimeUseThisSkill);
 	}
 

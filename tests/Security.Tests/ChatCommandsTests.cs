@@ -10,7 +10,7 @@ public class ChatCommandsTests
 		ChatCommands.autoModeEnabled = false;
 		ChatField.d().isShow = false;
 		ChatField.d().tfChat.aa(string.Empty);
-		UiManager.bne = 0;
+		UiManager.frameCount = 0;
 		WorldScene.CharacterList.Clear();
 		WorldScene.MobList.Clear();
 		WorldScene.NpcList.Clear();
@@ -24,7 +24,7 @@ public class ChatCommandsTests
 
 	private static void Pick(int index)
 	{
-		((MenuItem)UiManager.bnx.menuItems.Get(index)).b();
+		((MenuItem)UiManager.menu.menuItems.Get(index)).b();
 	}
 
 	// Types the text into the chat line, presses Enter and runs one tick of the world screen.
@@ -35,7 +35,7 @@ public class ChatCommandsTests
 			ChatInputField.a(ch);
 		}
 		ChatInputField.a(13);
-		WorldScene.ac().fe();
+		WorldScene.ac().Update();
 	}
 
 	[Fact]
@@ -68,10 +68,10 @@ public class ChatCommandsTests
 			me.cTiemNang = 501;
 			ChatCommands.ShowMainMenu();
 			Pick(0);   // status
-			Assert.Equal("1,500", ((MenuItem)UiManager.bnx.menuItems.Get(1)).caption);
+			Assert.Equal("1,500", ((MenuItem)UiManager.menu.menuItems.Get(1)).caption);
 			Pick(0);   // automatic mode on
 			Assert.True(ChatCommands.autoModeEnabled);
-			WorldScene.ac().fe();
+			WorldScene.ac().Update();
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
 			Assert.Equal(2, body.ReadSignedByte());
@@ -134,10 +134,10 @@ public class ChatCommandsTests
 			Assert.True(peer.Quiet());
 			me.cDamGoc = 10;
 			me.cTiemNang = 1101;
-			UiManager.bne = 7;
+			UiManager.frameCount = 7;
 			ChatCommands.UpdateIfEnabled();   // only every 20th tick
 			Assert.True(peer.Quiet());
-			UiManager.bne = 40;
+			UiManager.frameCount = 40;
 			ChatCommands.UpdateIfEnabled();
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);

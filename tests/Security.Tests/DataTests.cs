@@ -69,7 +69,7 @@ public class DataTests
 	{
 		TestWire.Start();
 		fu.tx = false;
-		UiManager.bme = false;
+		UiManager.isLowGraphics = false;
 		using (Peer peer = new Peer())
 		{
 			TestWire.Hand(-74, w => { w.WriteByte(3); w.WriteInt(41); });

@@ -35,12 +35,12 @@ public class DialogTests
 			Assert.Equal(33, command);
 			Assert.Equal(0, body.ReadByte());
 			// the -98 question's buttons (their captions are AppSettings texts, behind the expiry check)
-			UiManager.be("sure?", new MenuItem("yes", UiManager.bmm, 888397, "token"), new MenuItem("no", UiManager.bmm, 888396, null));
+			UiManager.ShowYesNoDialog("sure?", new MenuItem("yes", UiManager.instance, 888397, "token"), new MenuItem("no", UiManager.instance, 888396, null));
 			Assert.Equal("sure?", UiManager.dialogText);
-			Tap(main, UiManager.bnk - 10, UiManager.bnl - 5);
+			Tap(main, UiManager.screenWidth - 10, UiManager.screenHeight - 5);
 			Assert.True(peer.Quiet());
-			UiManager.be("sure?", new MenuItem("yes", UiManager.bmm, 888397, "token"), new MenuItem("no", UiManager.bmm, 888396, null));
-			Tap(main, 10, UiManager.bnl - 5);
+			UiManager.ShowYesNoDialog("sure?", new MenuItem("yes", UiManager.instance, 888397, "token"), new MenuItem("no", UiManager.instance, 888396, null));
+			Tap(main, 10, UiManager.screenHeight - 5);
 			(command, body) = peer.Next();
 			Assert.Equal(34, command);
 			Assert.Equal("token", body.ReadString());
@@ -129,13 +129,13 @@ public class DialogTests
 		Assert.Equal(0, UiManager.bny.type);
 		Assert.Equal(5, UiManager.bny.currentListLength);
 		Tap(main, 100, 400);   // inside the panel's box, below its rows
-		UiManager.bnz = new PanelWindow();
-		UiManager.bnz.at();
+		UiManager.secondPanel = new PanelWindow();
+		UiManager.secondPanel.at();
 		Tap(main, 700, 300);   // inside the right panel's box
 		Assert.True(UiManager.bny.isShow);
 		Tap(main, 400, 300);
 		Assert.False(UiManager.bny.isShow);
-		Assert.Null(UiManager.bnz);
+		Assert.Null(UiManager.secondPanel);
 		Assert.Null(PlayerCharacter.k().currentMovePoint);
 		World.Tap(main, 300, 120);
 		Assert.Equal(300, PlayerCharacter.k().currentMovePoint.xEnd);

@@ -18,7 +18,7 @@ public class FightTests
 	{
 		for (int i = 0; i < n; i++)
 		{
-			WorldScene.ac().fe();
+			WorldScene.ac().Update();
 		}
 	}
 

@@ -64,7 +64,7 @@ public class InputTests
 	{
 		Main main = World.Enter();
 		ChatCommands.ShowStatusMenu();
-		MenuUI menu = UiManager.bnx;
+		MenuUI menu = UiManager.menu;
 		Assert.True(menu.showMenu);
 		Input.Tap(menu.menuX + 5, menu.menuY + 5);
 		main.Update();
@@ -80,9 +80,9 @@ public class InputTests
 		Main main = World.Enter();
 		ChatCommands.ShowStatusMenu();
 		PlayerCharacter.k().currentMovePoint = null;
-		Input.Tap(UiManager.bnx.menuX - 20, UiManager.bnx.menuY + 5);
+		Input.Tap(UiManager.menu.menuX - 20, UiManager.menu.menuY + 5);
 		main.Update();
-		Assert.False(UiManager.bnx.showMenu);
+		Assert.False(UiManager.menu.showMenu);
 		Assert.False(ChatCommands.autoModeEnabled);
 		Assert.Null(PlayerCharacter.k().currentMovePoint);
 	}

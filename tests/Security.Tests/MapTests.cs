@@ -43,7 +43,7 @@ public class MapTests
 	{
 		for (int i = 0; i < n && (until == null || !until()); i++)
 		{
-			WorldScene.ac().fe();
+			WorldScene.ac().Update();
 		}
 	}
 
@@ -113,8 +113,8 @@ public class MapTests
 		Assert.Equal(1, WorldScene.NpcList.c());
 		Assert.Equal(1, WorldScene.ItemList.c());
 		Assert.Equal(216, PlayerCharacter.k().ScreenY);
-		Assert.True(GameConfig.z(100, 220, 2));
-		Assert.False(GameConfig.z(100, 200, 2));
+		Assert.True(GameConfig.IsTileTypeAt(100, 220, 2));
+		Assert.False(GameConfig.IsTileTypeAt(100, 200, 2));
 	}
 
 	[Fact]
@@ -140,8 +140,8 @@ public class MapTests
 	public void TappingAnExitWalksThere()
 	{
 		Enter(100, 216, 0, (300, 192, 340, 216, false, false));
-		Assert.Equal(1, GameConfig.bk.c());
-		TownPortal exit = (TownPortal)GameConfig.bk.Get(0);
+		Assert.Equal(1, GameConfig.townPortals.c());
+		TownPortal exit = (TownPortal)GameConfig.townPortals.Get(0);
 		using (Peer peer = new Peer())
 		{
 			UiManager.Tap(exit.popup.x - WorldScene.CameraX, exit.popup.y - 12 - WorldScene.CameraY);
@@ -198,7 +198,7 @@ public class MapTests
 	public void TappingAnEntranceWalksThereAndEnters()
 	{
 		Enter(100, 216, 0, (300, 192, 340, 216, true, false), (80, 192, 120, 216, true, false));
-		TownPortal exit = (TownPortal)GameConfig.bk.Get(0);
+		TownPortal exit = (TownPortal)GameConfig.townPortals.Get(0);
 		using (Peer peer = new Peer())
 		{
 			UiManager.Tap(exit.popup.x - WorldScene.CameraX, exit.popup.y - 12 - WorldScene.CameraY);

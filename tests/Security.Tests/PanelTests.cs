@@ -29,7 +29,7 @@ public class PanelTests
 	private static Main Start(Peer peer)
 	{
 		TestWire.Start();
-		new SceneBase().fa();
+		new SceneBase().Activate();
 		return new Main { session = peer.Session };
 	}
 
@@ -98,9 +98,9 @@ public class PanelTests
 			UnityEngine.Input.Tap(10, 55);
 			main.Update();
 			// Leaving the clan (-53, id -1) in the world resets the panel's selection before the next tick.
-			WorldScene.ac().fa();
+			WorldScene.ac().Activate();
 			TestWire.Hand(-53, w => w.WriteInt(-1));
-			new SceneBase().fa();
+			new SceneBase().Activate();
 			Assert.Equal(-1, UiManager.bny.selected);
 			main.Update();
 			Assert.True(peer.Quiet());
@@ -239,14 +239,14 @@ public class PanelTests
 			PanelWindow panel = UiManager.bny;
 			panel.isAccept = false;
 			// the trade's yes/no dialog (PanelWindow.cs:463), tapped on its second button
-			UiManager.be("accept?", new MenuItem("yes", panel, 7002, null), new MenuItem("no", panel, 4005, null));
-			UnityEngine.Input.Tap(UiManager.bnk - 10, UiManager.bnl - 5);
+			UiManager.ShowYesNoDialog("accept?", new MenuItem("yes", panel, 7002, null), new MenuItem("no", panel, 4005, null));
+			UnityEngine.Input.Tap(UiManager.screenWidth - 10, UiManager.screenHeight - 5);
 			main.Update();
-			Assert.Null(UiManager.boc);
+			Assert.Null(UiManager.dialogCommands);
 			Assert.False(panel.isAccept);
 			Assert.True(peer.Quiet());
-			UiManager.be("accept?", new MenuItem("yes", panel, 7002, null), new MenuItem("no", panel, 4005, null));
-			UnityEngine.Input.Tap(10, UiManager.bnl - 5);
+			UiManager.ShowYesNoDialog("accept?", new MenuItem("yes", panel, 7002, null), new MenuItem("no", panel, 4005, null));
+			UnityEngine.Input.Tap(10, UiManager.screenHeight - 5);
 			main.Update();
 			Assert.Equal(19, peer.Next().command);
 			Assert.True(panel.isAccept);

@@ -102,9 +102,9 @@ public class SocialTests
 			w.WriteString("d2");
 			w.WriteShort(6);
 		});
-		Assert.True(UiManager.bnx.showMenu);
-		Assert.Equal(2, UiManager.bnx.menuItems.c());
-		MenuItem duel = (MenuItem)UiManager.bnx.menuItems.Get(1);
+		Assert.True(UiManager.menu.showMenu);
+		Assert.Equal(2, UiManager.menu.menuItems.c());
+		MenuItem duel = (MenuItem)UiManager.menu.menuItems.Get(1);
 		Assert.Equal("duel", duel.caption);
 		Assert.Equal("d2", duel.caption2);
 		Assert.Equal(11115, duel.action);

@@ -80,7 +80,7 @@ public class StartTests
 		peer.Dispose();
 		Assert.True(SpinWait.SpinUntil(() => { peer.Session.Update(); return UiManager.bnw is NetworkState; }, 5000));
 		Assert.False(CharacterPacketHandler.IsSyncing);
-		Assert.Same(UiManager.boa, UiManager.bnw);
+		Assert.Same(UiManager.loginScene, UiManager.bnw);
 
 		TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
 		closed.Start();

@@ -33,8 +33,8 @@ internal static class World
 		WorldScene.iv = new Skill[5];
 		ChatCommands.autoModeEnabled = false;
 		ChatField.d().isShow = false;
-		UiManager.bmh = UiManager.bmi = true;
-		Main.abw = false;
+		UiManager.isTouchScreen = UiManager.hasTouchControls = true;
+		Main.isPC = false;
 		PlayerCharacter.k().cspeed = 4;
 		Main main = new Main();
 		main.session = new Session(CharacterPacketHandler.GetFirstInstance());
