@@ -13,8 +13,8 @@ public class AnimationSprite
 		this.frameHeight = frameHeight;
 	}
 
-	public void a(int frame, int x, int y, int trans, int anchor, Canvas canvas)
+	public void DrawFrame(int frame, int x, int y, int trans, int anchor, Canvas canvas)
 	{
-		canvas.x(this.imgFrame, 0, frame * this.frameHeight, Canvas.ap(this.imgFrame), this.frameHeight, trans, x, y, anchor);
+		canvas.DrawRegion(this.imgFrame, 0, frame * this.frameHeight, Canvas.GetImageWidth(this.imgFrame), this.frameHeight, trans, x, y, anchor);
 	}
 }

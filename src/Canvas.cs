@@ -2,86 +2,86 @@ using UnityEngine;
 
 public class Canvas
 {
-	public static int aen = 1;
+	public static int anchorHCenter = 1;
 
-	public static int aeo = 2;
+	public static int anchorVCenter = 2;
 
-	public static int aes = 32;
+	public static int anchorBottom = 32;
 
-	public static int afd = 1;
+	public static int zoomLevel = 1;
 
 	public static int afq;
 
-	private int tx;
+	private int translateX;
 
-	private int ty;
+	private int translateY;
 
 	private Rect clip = new Rect(0, 0, UiManager.screenWidth, UiManager.screenHeight);
 
-	public static int ap(ByteBlock a)
+	public static int GetImageWidth(ByteBlock a)
 	{
 		return a == null ? 0 : a.texture.width;
 	}
 
-	public static int aq(ByteBlock a)
+	public static int GetImageHeight(ByteBlock a)
 	{
 		return a == null ? 0 : a.texture.height;
 	}
 
-	public int d()
+	public int GetTranslateX()
 	{
-		return this.tx;
+		return this.translateX;
 	}
 
-	public int e()
+	public int GetTranslateY()
 	{
-		return this.ty;
+		return this.translateY;
 	}
 
-	public void b(int x, int y)
+	public void Translate(int x, int y)
 	{
-		this.tx += x;
-		this.ty += y;
+		this.translateX += x;
+		this.translateY += y;
 	}
 
-	public void f(int x, int y, int w, int h)
+	public void SetClip(int x, int y, int w, int h)
 	{
-		this.clip = new Rect(x + this.tx, y + this.ty, w, h);
+		this.clip = new Rect(x + this.translateX, y + this.translateY, w, h);
 	}
 
-	public void q(int rgb)
+	public void SetColor(int rgb)
 	{
 	}
 
-	public void p(int x, int y, int w, int h)
+	public void FillRect(int x, int y, int w, int h)
 	{
-		Rect r = new Rect(x + this.tx, y + this.ty, w, h);
+		Rect r = new Rect(x + this.translateX, y + this.translateY, w, h);
 		if (this.Visible(r))
 		{
 			GUI.DrawTexture(r, null);
 		}
 	}
 
-	public void az(int x, int y, int w, int h, int arcW, int arcH)
+	public void FillRoundRect(int x, int y, int w, int h, int arcW, int arcH)
 	{
-		this.p(x, y, w, h);
+		this.FillRect(x, y, w, h);
 	}
 
-	public void af(ByteBlock img, int x, int y, int anchor)
+	public void DrawImage(ByteBlock img, int x, int y, int anchor)
 	{
-		this.x(img, 0, 0, ap(img), aq(img), 0, x, y, anchor);
+		this.DrawRegion(img, 0, 0, GetImageWidth(img), GetImageHeight(img), 0, x, y, anchor);
 	}
 
-	public void au(ByteBlock img, int x, int y, int w, int h)
+	public void DrawImageStretched(ByteBlock img, int x, int y, int w, int h)
 	{
-		Rect r = new Rect(x + this.tx, y + this.ty, w, h);
+		Rect r = new Rect(x + this.translateX, y + this.translateY, w, h);
 		if (img != null && this.Visible(r))
 		{
 			GUI.DrawTexture(r, img.texture);
 		}
 	}
 
-	public void x(ByteBlock img, int sx, int sy, int w, int h, int transform, int x, int y, int anchor)
+	public void DrawRegion(ByteBlock img, int sx, int sy, int w, int h, int transform, int x, int y, int anchor)
 	{
 		if (img == null)
 		{
@@ -89,12 +89,12 @@ public class Canvas
 		}
 		int dw = transform >= 4 ? h : w;
 		int dh = transform >= 4 ? w : h;
-		x += this.tx - ((anchor & aen) != 0 ? dw / 2 : (anchor & 8) != 0 ? dw : 0);
-		y += this.ty - ((anchor & aeo) != 0 ? dh / 2 : (anchor & aes) != 0 ? dh : 0);
+		x += this.translateX - ((anchor & anchorHCenter) != 0 ? dw / 2 : (anchor & 8) != 0 ? dw : 0);
+		y += this.translateY - ((anchor & anchorVCenter) != 0 ? dh / 2 : (anchor & anchorBottom) != 0 ? dh : 0);
 		Rect r = transform == 2 ? new Rect(x + dw, y, -dw, dh) : new Rect(x, y, dw, dh);
 		if (this.Visible(new Rect(x, y, dw, dh)))
 		{
-			float tw = ap(img), th = aq(img);
+			float tw = GetImageWidth(img), th = GetImageHeight(img);
 			GUI.DrawTextureWithTexCoords(r, img.texture, new Rect(sx / tw, 1 - (sy + h) / th, w / tw, h / th));
 		}
 	}

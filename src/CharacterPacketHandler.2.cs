@@ -129,7 +129,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     int ownerId = msg.GetPacket().ReadInt();
                     short templateId = msg.GetPacket().ReadShort();
                     int hp = msg.ReadInt();
-                    EffectPlayer.b().s();
+                    EffectPlayer.GetInstance().s();
                     if (ownerId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().mobMe = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)(PlayerCharacter.k().ScreenX + (PlayerCharacter.k().cdir != 1 ? -40 : 40)), (short)PlayerCharacter.k().ScreenY, 4, 0);
                         PlayerCharacter.k().mobMe.isMobMe = true;
@@ -231,9 +231,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                             if (damage == 0) {
                                 mob.bcr = mob.xFirst;
                                 mob.bcs = mob.yFirst;
-                                WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
+                                WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.noDamageFont);
                             } else {
-                                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.ads);
+                                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.damageFont);
                             }
                         }
                     }
@@ -272,9 +272,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (damage == 0) {
                         target.bcr = target.xFirst;
                         target.bcs = target.yFirst;
-                        WorldScene.di(AppSettings.Text207, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.adr);
+                        WorldScene.di(AppSettings.Text207, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.noDamageFont);
                     } else {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.ads);
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.damageFont);
                     }
                 }
                 if (action == 6) {
@@ -315,7 +315,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Main.r = msg.GetPacket().ReadByte();
                 StringUtil.DeleteAll();
                 StringUtil.SaveInt(StringDecoder.DecodeWithExpiry("", 61877), Main.r);
-                StringUtil.SaveInt(StringDecoder.DecodeWithExpiry("", 59893), Canvas.afd);
+                StringUtil.SaveInt(StringDecoder.DecodeWithExpiry("", 59893), Canvas.zoomLevel);
                 UiManager.ShowOneButtonDialog(AppSettings.Text214, 8885, null);
                 break;
             }
@@ -558,7 +558,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         WorldScene.ac().bi(true);
                     } else if (GameConfig.ba == mapId && GameConfig.bc == zoneId) {
                         WorldScene.ac().bi(false);
-                    } else if (Canvas.afd > 1) {
+                    } else if (Canvas.zoomLevel > 1) {
                         WorldScene.ac().bk();
                     }
                     WorldScene.ac().mapRID = mapId;
@@ -604,8 +604,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     string info = msg.GetPacket().ReadString();
                     string topInfo = msg.GetPacket().ReadString();
                     UiManager.bny.ae();
-                    UiManager.bny.combineInfo = ColorCodes.aei.q(info, PanelWindow.bge);
-                    UiManager.bny.combineTopInfo = ColorCodes.af.q(topInfo, PanelWindow.bge);
+                    UiManager.bny.combineInfo = ColorCodes.combineInfoFont.WrapText(info, PanelWindow.bge);
+                    UiManager.bny.combineTopInfo = ColorCodes.af.WrapText(topInfo, PanelWindow.bge);
                     UiManager.bny.at();
                 }
                 if (action == 1) {
@@ -849,7 +849,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         string path = msg.GetPacket().ReadString();
                         string[] parts = Logger.Split(path, StringDecoder.DecodeWithExpiry("", 58604), 0);
                         string baseName = parts[parts.Length - 1];
-                        string fileName = StringDecoder.DecodeWithExpiry("", 57641) + Canvas.afd + baseName;
+                        string fileName = StringDecoder.DecodeWithExpiry("", 57641) + Canvas.zoomLevel + baseName;
                         int length = msg.GetPacket().ReadInt();
                         sbyte[] data = new sbyte[length];
                         msg.GetPacket().ReadBytes(ref data, 0, length);
@@ -1542,7 +1542,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action == 3) {
                     if (charId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().isCharge = false;
-                        EffectPlayer.b().ap();
+                        EffectPlayer.GetInstance().ap();
                         PlayerCharacter.k().ac();
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         WorldScene.FindCharacterById(charId).isCharge = false;
@@ -1578,7 +1578,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         PlayerCharacter.k().bw(SkillDatabase.b(skillId), 0);
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         WorldScene.FindCharacterById(charId).bw(SkillDatabase.b(skillId), 0);
-                        EffectPlayer.b().k();
+                        EffectPlayer.GetInstance().k();
                     }
                 }
                 if (action == 7) {
@@ -1590,7 +1590,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         WorldScene.FindCharacterById(charId).bv(true);
                         WorldScene.FindCharacterById(charId).seconds = msg.GetPacket().ReadShort();
                         WorldScene.FindCharacterById(charId).last = Clock.CurrentTimeMillis();
-                        EffectPlayer.b().k();
+                        EffectPlayer.GetInstance().k();
                     }
                 }
                 if (action == 8 && charId != PlayerCharacter.k().charID) {
@@ -1823,15 +1823,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                     data = null;
                     dt.ang[imageId].img = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                 }
-                if (data != null && Canvas.afd > 1) {
-                    StringUtil.SaveBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + imageId, data);
+                if (data != null && Canvas.zoomLevel > 1) {
+                    StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + imageId, data);
                 }
                 break;
             }
             case -66: {
                 short effectId = msg.GetPacket().ReadShort();
                 sbyte[] frameData = Format.ReadByteArray(msg);
-                ba effectData = Effect.c(effectId);
+                ba effectData = Effect.GetData(effectId);
                 effectData.f(frameData);
                 sbyte[] imageData = Format.ReadByteArray(msg);
                 effectData.img = ByteBlock.CreateImage(imageData, 0, imageData.Length);
@@ -1857,8 +1857,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     bs.ait.Put(imageId + string.Empty, ByteBlock.CreateRgbImage(new int[1], 1, 1, true));
                 }
                 if (data != null) {
-                    if (Canvas.afd > 1) {
-                        StringUtil.SaveBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 60629) + imageId, data);
+                    if (Canvas.zoomLevel > 1) {
+                        StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 60629) + imageId, data);
                     }
                     bt.c(imageId, image);
                 }
@@ -1976,9 +1976,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     if (PlayerCharacter.k().cTypePk != 4) {
                         if (damage == 0) {
-                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adu);
+                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.selfNoDamageFont);
                         } else {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.adq : ColorCodes.adn);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.criticalDamageFont : ColorCodes.adn);
                         }
                     }
                 } else {
@@ -2003,9 +2003,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     if (character.cTypePk != 4) {
                         if (damage == 0) {
-                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.adr);
+                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.noDamageFont);
                         } else {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.adq : ColorCodes.ads);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.criticalDamageFont : ColorCodes.damageFont);
                         }
                     }
                 }
@@ -2337,17 +2337,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                         if (text.Equals(string.Empty)) {
                             if (drop.template.type == 9) {
-                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.ado);
-                                EffectPlayer.b().l();
+                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.moneyGainFont);
+                                EffectPlayer.GetInstance().PlayPickupSound();
                             } else if (drop.template.type == 10) {
                                 WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adp);
-                                EffectPlayer.b().l();
+                                EffectPlayer.GetInstance().PlayPickupSound();
                             } else if (drop.template.type == 34) {
                                 WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adn);
-                                EffectPlayer.b().l();
+                                EffectPlayer.GetInstance().PlayPickupSound();
                             } else {
                                 WorldScene.ie.i(AppSettings.Text147 + StringDecoder.DecodeWithExpiry("", 62121) + (amount <= 0 ? string.Empty : amount + StringDecoder.DecodeWithExpiry("", 62121)) + drop.template.name, 0);
-                                EffectPlayer.b().l();
+                                EffectPlayer.GetInstance().PlayPickupSound();
                             }
                             if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 4683) {
                                 PacketSender.AddEffect(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
@@ -2837,14 +2837,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 60160), 22);
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().yen += amount;
-                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
+                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
                 break;
             }
             case 95: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 60160), 22);
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
-                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
+                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
                 break;
             }
             case 96: {
@@ -2868,7 +2868,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
                 PlayerCharacter.k().yen -= amount;
-                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.ado);
+                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
                 break;
             }
             case -3: {
@@ -3057,13 +3057,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (isCritical) {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.adq);
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.criticalDamageFont);
                     } else if (damage == 0) {
                         mob.bcr = mob.xFirst;
                         mob.bcs = mob.yFirst;
-                        WorldScene.di(AppSettings.Text207, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.adr);
+                        WorldScene.di(AppSettings.Text207, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.noDamageFont);
                     } else {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.ads);
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.damageFont);
                     }
                 }
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 59627), 2);
@@ -3084,9 +3084,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         int damage = msg.ReadInt();
                         bool isCritical = msg.GetPacket().ReadBool();
                         if (isCritical) {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adq);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.criticalDamageFont);
                         } else {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.ads);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.damageFont);
                         }
                         sbyte dropCount = msg.GetPacket().ReadByte();
                         for (int i = 0; i < dropCount; i++) {
@@ -3240,7 +3240,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (mob != null) {
                     mob.hp = msg.GetPacket().ReadInt();
-                    WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.adr);
+                    WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.noDamageFont);
                 }
                 break;
             }

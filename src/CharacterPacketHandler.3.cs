@@ -50,7 +50,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (UiManager.screenWidth == 128 || UiManager.screenHeight <= 208) {
                     descriptionWidth = 100;
                 }
-                WorldScene.azs[j].skillTemplates[t].description = ColorCodes.ai.q(packet.ReadString(), descriptionWidth);
+                WorldScene.azs[j].skillTemplates[t].description = ColorCodes.skillDescriptionFont.WrapText(packet.ReadString(), descriptionWidth);
                 WorldScene.azs[j].skillTemplates[t].skills = new Skill[packet.ReadByte()];
                 for (int k = 0; k < WorldScene.azs[j].skillTemplates[t].skills.Length; k++) {
                     WorldScene.azs[j].skillTemplates[t].skills[k] = new Skill();
@@ -161,8 +161,8 @@ public partial class CharacterPacketHandler : IFlagSink {
             if (type == 0) {
                 string text = message.GetPacket().ReadString();
                 WorldScene.jm = true;
-                if (ColorCodes.af.s(text) > PanelWindow.bge - 60) {
-                    entry.chat = ColorCodes.af.q(text, PanelWindow.bge - 10);
+                if (ColorCodes.af.GetWidth(text) > PanelWindow.bge - 60) {
+                    entry.chat = ColorCodes.af.WrapText(text, PanelWindow.bge - 10);
                 } else {
                     entry.chat = new string[1];
                     entry.chat[0] = text;
@@ -214,7 +214,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         WorldScene.ig.isUpdate = false;
         WorldScene.azb = 0;
         UiManager.bny.isShow = false;
-        EffectPlayer.b().av();
+        EffectPlayer.GetInstance().PlayMapLoadedSound();
         if (!WorldScene.axo && !et.ba) {
             WorldScene.ac().b();
         }
@@ -268,7 +268,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             if (GameConfig.ba == WorldScene.ac().mapRID && GameConfig.bc == WorldScene.ac().zoneRID) {
                 WorldScene.ac().bl(WorldScene.ac().xR, WorldScene.ac().yR);
             }
-            if (Canvas.afd > 1) {
+            if (Canvas.zoomLevel > 1) {
                 WorldScene.ac().bk();
             }
         }
@@ -283,7 +283,7 @@ public partial class CharacterPacketHandler : IFlagSink {
 
     public void ReadMapData(ItemInfo message) {
         try {
-            if (Canvas.afd == 1) {
+            if (Canvas.zoomLevel == 1) {
                 dt.g();
             }
             short focusX = message.GetPacket().ReadShort();
@@ -430,7 +430,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             if (!UiManager.isLowGraphics || (UiManager.isLowGraphics && (GameConfig.ba == 51 || GameConfig.ba == 103))) {
                 short tileCount = message.GetPacket().ReadShort();
                 GameConfig.backgroundItems.Clear();
-                if (Canvas.afd == 1) {
+                if (Canvas.zoomLevel == 1) {
                     bs.a();
                 }
                 bs.aiu.Clear();
@@ -457,7 +457,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                         ByteBlock image = null;
                         if (!bs.ait.ContainsKey(string.Concat(tile.idImage) + "")) {
-                            if (Canvas.afd == 1) {
+                            if (Canvas.zoomLevel == 1) {
                                 image = UiManager.bl(StringDecoder.DecodeWithExpiry("c2Ue2Ue", 58985) + tile.idImage + StringDecoder.DecodeWithExpiry(".png", 61131));
                                 if (image == null) {
                                     image = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
@@ -466,7 +466,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 bs.ait.Put(string.Concat(tile.idImage) + "", image);
                             } else {
                                 bool reload = false;
-                                sbyte[] data = StringUtil.LoadBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("I\u007fo\\mF5\"", 58681) + tile.idImage);
+                                sbyte[] data = StringUtil.LoadBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("I\u007fo\\mF5\"", 58681) + tile.idImage);
                                 if (data != null) {
                                     if (bs.aiz != null) {
                                         Logger.Log(StringDecoder.DecodeWithExpiry("0t(8+v07>-w/>\u000b?*#\u007f+|.\u001b*\u000f ,#", 59585) + data.Length % 127 + StringDecoder.DecodeWithExpiry("H$]", 62220) + bs.aiz[tile.idImage]);
@@ -521,18 +521,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                 au.bd = 0;
                 ax.aht.Clear();
                 au.agm.Clear();
-                Effect.ap.Clear();
+                Effect.usedEffectKeys.Clear();
                 short commandCount = message.GetPacket().ReadShort();
                 for (int i3 = 0; i3 < commandCount; i3++) {
                     string firstPath = message.GetPacket().ReadString();
                     string secondPath = message.GetPacket().ReadString();
                     this.HandleCommand(firstPath, secondPath);
                 }
-                for (int j3 = 0; j3 < Effect.ao.c(); j3++) {
-                    string effectKey = (string)Effect.ao.Get(j3);
-                    if (!Effect.d(effectKey)) {
-                        Effect.a(int.Parse(effectKey));
-                        Effect.ao.RemoveAt(j3);
+                for (int j3 = 0; j3 < Effect.cachedDataKeys.c(); j3++) {
+                    string effectKey = (string)Effect.cachedDataKeys.Get(j3);
+                    if (!Effect.IsUsed(effectKey)) {
+                        Effect.RemoveData(int.Parse(effectKey));
+                        Effect.cachedDataKeys.RemoveAt(j3);
                         j3--;
                     }
                 }

@@ -294,16 +294,16 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().Hp = varg.ReadInt();
                         if (PlayerCharacter.k().Hp > hp2 && PlayerCharacter.k().cTypePk != 4)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
-                            EffectPlayer.b().f();
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.hpChangeFont);
+                            EffectPlayer.GetInstance().f();
                             if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5003)
                             {
-                                EffectFactory.b(PlayerCharacter.k().petFollow.cmx + ((PlayerCharacter.k().petFollow.dir != 1) ? -10 : 10), PlayerCharacter.k().petFollow.cmy + 10, true, -1, -1, PlayerCharacter.k(), 29);
+                                EffectFactory.Create(PlayerCharacter.k().petFollow.cmx + ((PlayerCharacter.k().petFollow.dir != 1) ? -10 : 10), PlayerCharacter.k().petFollow.cmy + 10, true, -1, -1, PlayerCharacter.k(), 29);
                             }
                         }
                         if (PlayerCharacter.k().Hp < hp2)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (hp2 - PlayerCharacter.k().Hp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.adw);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (hp2 - PlayerCharacter.k().Hp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.hpChangeFont);
                         }
                         WorldScene.ac().dHP = PlayerCharacter.k().Hp;
                         break;
@@ -319,16 +319,16 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().Mp = varg.ReadInt();
                         if (PlayerCharacter.k().Mp > mpme)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
-                            EffectPlayer.b().f();
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.mpChangeFont);
+                            EffectPlayer.GetInstance().f();
                             if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5001)
                             {
-                                EffectFactory.b(PlayerCharacter.k().petFollow.cmx + ((PlayerCharacter.k().petFollow.dir != 1) ? -10 : 10), PlayerCharacter.k().petFollow.cmy + 10, true, -1, -1, PlayerCharacter.k(), 29);
+                                EffectFactory.Create(PlayerCharacter.k().petFollow.cmx + ((PlayerCharacter.k().petFollow.dir != 1) ? -10 : 10), PlayerCharacter.k().petFollow.cmy + 10, true, -1, -1, PlayerCharacter.k(), 29);
                             }
                         }
                         if (PlayerCharacter.k().Mp < mpme)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.adz);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.mpChangeFont);
                         }
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 59211) + PlayerCharacter.k().Mp);
                         WorldScene.ac().dMP = PlayerCharacter.k().Mp;

@@ -47,7 +47,7 @@ public class ChatEntry
 	{
 		for (int i = 0; i < this.chat.Length; i++)
 		{
-			ColorCodes.aa.h(a, this.chat[i], x, y - (this.chat.Length - i) * 12, 2);
+			ColorCodes.defaultFont.DrawString(a, this.chat[i], x, y - (this.chat.Length - i) * 12, 2);
 		}
 	}
 }

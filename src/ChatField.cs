@@ -66,7 +66,7 @@ public class ChatField
 	{
 		if (this.isShow)
 		{
-			ColorCodes.aa.h(a, this.strChat + this.tfChat.y(), 5, UiManager.screenHeight - 20, 0);
+			ColorCodes.defaultFont.DrawString(a, this.strChat + this.tfChat.y(), 5, UiManager.screenHeight - 20, 0);
 		}
 	}
 
@@ -74,8 +74,8 @@ public class ChatField
 	{
 		if (this.isShow)
 		{
-			a.q(0);
-			a.p(0, UiManager.screenHeight - 30, UiManager.screenWidth, 30);
+			a.SetColor(0);
+			a.FillRect(0, UiManager.screenHeight - 30, UiManager.screenWidth, 30);
 			this.k(a);
 		}
 	}

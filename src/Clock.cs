@@ -48,8 +48,8 @@ public class Clock
 		if (sprite == null)
 		{
 			ByteBlock img = Clock.LoadImage(name);
-			int size = Math.Max(1, Canvas.ap(img));
-			sprite = new AnimationSprite(img, Math.Max(1, Canvas.aq(img) / size), size);
+			int size = Math.Max(1, Canvas.GetImageWidth(img));
+			sprite = new AnimationSprite(img, Math.Max(1, Canvas.GetImageHeight(img) / size), size);
 			Clock.sprites.Put(name, sprite);
 		}
 		return sprite;

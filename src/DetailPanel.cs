@@ -58,7 +58,7 @@ public class DetailPanel : IValueSink
 		{
 			if (command != null)
 			{
-				ColorCodes.aa.h(a, command.caption, command.x + 32, command.y + 10, 2);
+				ColorCodes.defaultFont.DrawString(a, command.caption, command.x + 32, command.y + 10, 2);
 			}
 		}
 	}

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 
 public class Effect
 {
-	public static EffectList ao = new EffectList();
+	public static EffectList cachedDataKeys = new EffectList();
 
-	public static EffectList ap = new EffectList();
+	public static EffectList usedEffectKeys = new EffectList();
 
 	private static readonly Dictionary<int, ba> datas = new Dictionary<int, ba>();
 
@@ -35,29 +35,29 @@ public class Effect
 		this.y = y;
 		this.layer = layer;
 		this.loop = loop;
-		if (!Effect.d(effId.ToString()))
+		if (!Effect.IsUsed(effId.ToString()))
 		{
-			Effect.ap.Add(effId.ToString());
+			Effect.usedEffectKeys.Add(effId.ToString());
 		}
 	}
 
-	public static ba c(int id)
+	public static ba GetData(int id)
 	{
 		ba data;
 		if (!Effect.datas.TryGetValue(id, out data))
 		{
 			data = new ba();
 			Effect.datas[id] = data;
-			Effect.ao.Add(id.ToString());
+			Effect.cachedDataKeys.Add(id.ToString());
 		}
 		return data;
 	}
 
-	public static bool d(string key)
+	public static bool IsUsed(string key)
 	{
-		for (int i = 0; i < Effect.ap.c(); i++)
+		for (int i = 0; i < Effect.usedEffectKeys.c(); i++)
 		{
-			if (key.Equals(Effect.ap.Get(i)))
+			if (key.Equals(Effect.usedEffectKeys.Get(i)))
 			{
 				return true;
 			}
@@ -65,12 +65,12 @@ public class Effect
 		return false;
 	}
 
-	public static void a(int id)
+	public static void RemoveData(int id)
 	{
 		Effect.datas.Remove(id);
 	}
 
-	public bool i()
+	public bool Update()
 	{
 		if (++this.frame <= this.indexTo)
 		{
@@ -80,12 +80,12 @@ public class Effect
 		return this.loop > 0 && --this.loop == 0;
 	}
 
-	public void h(Canvas g)
+	public void Draw(Canvas g)
 	{
-		ByteBlock img = Effect.c(this.effId).img;
+		ByteBlock img = Effect.GetData(this.effId).img;
 		if (img != null)
 		{
-			g.af(img, this.x, this.y, Canvas.aen | Canvas.aeo);
+			g.DrawImage(img, this.x, this.y, Canvas.anchorHCenter | Canvas.anchorVCenter);
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class EffectPlayer
 		}
 	}
 
-	public static EffectPlayer b()
+	public static EffectPlayer GetInstance()
 	{
 		if (EffectPlayer.instance == null)
 		{
@@ -38,12 +38,12 @@ public class EffectPlayer
 		this.sounds[2].Play();
 	}
 
-	public void l()
+	public void PlayPickupSound()
 	{
 		this.sounds[3].Play();
 	}
 
-	public void av()
+	public void PlayMapLoadedSound()
 	{
 		this.sounds[4].Play();
 	}
@@ -53,7 +53,7 @@ public class EffectPlayer
 		this.sounds[5].Play();
 	}
 
-	public void ae()
+	public void PlayPanelCloseSound()
 	{
 		this.sounds[6].Play();
 	}
@@ -63,17 +63,17 @@ public class EffectPlayer
 		this.sounds[7].Play();
 	}
 
-	public void @as()
+	public void PlayTeleportSound()
 	{
 		this.sounds[8].Play();
 	}
 
-	public void at()
+	public void PlayLandingSound()
 	{
 		this.sounds[9].Play();
 	}
 
-	public void au()
+	public void PlayTakeoffSound()
 	{
 		this.sounds[10].Play();
 	}
@@ -83,17 +83,17 @@ public class EffectPlayer
 		this.sounds[11].Play();
 	}
 
-	public void bs()
+	public void Update()
 	{
 		// The engine stand-in plays nothing, so no sound has a frame to step.
 	}
 
-	public bool aq()
+	public bool IsTeleportSoundPlaying()
 	{
 		return this.sounds[8].isPlaying;
 	}
 
-	public bool ar()
+	public bool IsTakeoffSoundPlaying()
 	{
 		return this.sounds[10].isPlaying;
 	}

@@ -178,7 +178,7 @@ public class GameConfig
 				int i = ty * widthInTiles + tx;
 				if (mapTiles[i] != 0 && (tileTypes[i] != 0) == solid)
 				{
-					a.x(tiles, 0, (mapTiles[i] - 1) * TileSize, TileSize, TileSize, 0, tx * TileSize, ty * TileSize, 0);
+					a.DrawRegion(tiles, 0, (mapTiles[i] - 1) * TileSize, TileSize, TileSize, 0, tx * TileSize, ty * TileSize, 0);
 				}
 			}
 		}

@@ -84,12 +84,12 @@ public class ItemDrop : ICounter
 
 	public int GetThird()
 	{
-		return Canvas.ap(this.Icon());
+		return Canvas.GetImageWidth(this.Icon());
 	}
 
 	public int GetFourth()
 	{
-		return Canvas.aq(this.Icon());
+		return Canvas.GetImageHeight(this.Icon());
 	}
 
 	public void Increment()

@@ -87,18 +87,18 @@ public class MenuUI
 		if (MenuUI.bannerTime > 0)
 		{
 			MenuUI.bannerTime--;
-			ColorCodes.aa.l(canvas, MenuUI.bannerMap, UiManager.screenWidth / 2, UiManager.screenHeight / 3, 2, ColorCodes.ak);
-			ColorCodes.aa.l(canvas, MenuUI.bannerZone, UiManager.screenWidth / 2, UiManager.screenHeight / 3 + 14, 2, ColorCodes.ak);
+			ColorCodes.defaultFont.DrawOutlined(canvas, MenuUI.bannerMap, UiManager.screenWidth / 2, UiManager.screenHeight / 3, 2, ColorCodes.outlineFont);
+			ColorCodes.defaultFont.DrawOutlined(canvas, MenuUI.bannerZone, UiManager.screenWidth / 2, UiManager.screenHeight / 3 + 14, 2, ColorCodes.outlineFont);
 		}
 	}
 
 	public void Paint(Canvas a)
 	{
-		a.q(0);
-		a.p(this.menuX, this.menuY, ITEM_W, this.menuItems.c() * ITEM_H);
+		a.SetColor(0);
+		a.FillRect(this.menuX, this.menuY, ITEM_W, this.menuItems.c() * ITEM_H);
 		for (int i = 0; i < this.menuItems.c(); i++)
 		{
-			ColorCodes.aa.h(a, ((MenuItem)this.menuItems.Get(i)).caption, this.menuX + ITEM_W / 2, this.menuY + i * ITEM_H + 9, 2);
+			ColorCodes.defaultFont.DrawString(a, ((MenuItem)this.menuItems.Get(i)).caption, this.menuX + ITEM_W / 2, this.menuY + i * ITEM_H + 9, 2);
 		}
 	}
 }

@@ -281,7 +281,7 @@ public class Mob : ICounter
 		MobTemplate template = this.Template();
 		if (this.status != 0 && template != null && template.data != null)
 		{
-			a.af(template.data.img, this.bcr, this.bcs, fx.d);
+			a.DrawImage(template.data.img, this.bcr, this.bcs, fx.d);
 		}
 	}
 

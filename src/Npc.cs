@@ -52,10 +52,10 @@ public class Npc : PlayerCharacter
 		{
 			return;
 		}
-		ColorCodes.aa.h(a, this.template.name, this.ScreenX, this.ScreenY - this.HeightOffset - 20, 2);
+		ColorCodes.defaultFont.DrawString(a, this.template.name, this.ScreenX, this.ScreenY - this.HeightOffset - 20, 2);
 		if (this.template.npcTemplateId == taskNpc)
 		{
-			a.x(WorldScene.kv, 0, 0, 13, 16, 4, this.ScreenX, this.ScreenY - this.HeightOffset - 36, fx.g);
+			a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 4, this.ScreenX, this.ScreenY - this.HeightOffset - 36, fx.g);
 		}
 	}
 }

@@ -717,20 +717,20 @@ public partial class PanelWindow
 
 	public void Paint(Canvas a)
 	{
-		a.q(0);
-		a.p(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.screenHeight - this.yScroll + this.ITEM_HEIGHT);
+		a.SetColor(0);
+		a.FillRect(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.screenHeight - this.yScroll + this.ITEM_HEIGHT);
 		for (int i = 0; this.currentTabName != null && i < this.currentTabName.Length; i++)
 		{
 			int w = this.wScroll / this.currentTabName.Length;
-			ColorCodes.aa.h(a, this.currentTabName[i][0], this.xScroll + i * w + w / 2, this.yScroll - this.ITEM_HEIGHT + 9, 2);
+			ColorCodes.defaultFont.DrawString(a, this.currentTabName[i][0], this.xScroll + i * w + w / 2, this.yScroll - this.ITEM_HEIGHT + 9, 2);
 		}
 		for (int i = 0; i < this.currentListLength; i++)
 		{
-			ColorCodes.aa.h(a, PanelWindow.Caption(this.Row(i)), this.xScroll + 4, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY + 9, 0);
+			ColorCodes.defaultFont.DrawString(a, PanelWindow.Caption(this.Row(i)), this.xScroll + 4, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY + 9, 0);
 		}
 		if (this.DetailView != null)
 		{
-			ColorCodes.aa.h(a, (this.DetailView is MailData mail) ? mail.content : PanelWindow.Caption(this.DetailView), this.xScroll + 4, UiManager.screenHeight - this.ITEM_HEIGHT + 9, 0);
+			ColorCodes.defaultFont.DrawString(a, (this.DetailView is MailData mail) ? mail.content : PanelWindow.Caption(this.DetailView), this.xScroll + 4, UiManager.screenHeight - this.ITEM_HEIGHT + 9, 0);
 		}
 	}
 

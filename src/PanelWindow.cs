@@ -24,7 +24,7 @@ public partial class PanelWindow : IValueSink, IStringSink
             Network.GetInstance().Trade(3, -1, -1, -1);
         }
         Logger.Log(StringDecoder.DecodeWithExpiry("", 57769));
-        EffectPlayer.b().ae();
+        EffectPlayer.GetInstance().PlayPanelCloseSound();
         WorldScene.kq = true;
         GameConfig.bi = -1;
         PanelWindow.SharedBackground = null;
@@ -74,7 +74,7 @@ public partial class PanelWindow : IValueSink, IStringSink
             Network.GetInstance().eo(-1);
         }
 
-        EffectPlayer.b().ae();
+        EffectPlayer.GetInstance().PlayPanelCloseSound();
         WorldScene.kq = true;
         GameConfig.bi = -1;
         if (PanelWindow.SharedBackground != null)

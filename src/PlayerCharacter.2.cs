@@ -585,7 +585,7 @@ public partial class PlayerCharacter
 		{
 			this.dm();
 		}
-		WorldScene.di(string.Empty + (-damage), this.ScreenX, this.ScreenY - this.HeightOffset, 0, -2, crit ? ColorCodes.adq : ColorCodes.adn);
+		WorldScene.di(string.Empty + (-damage), this.ScreenX, this.ScreenY - this.HeightOffset, 0, -2, crit ? ColorCodes.criticalDamageFont : ColorCodes.adn);
 	}
 
 	public void dm()
@@ -758,22 +758,22 @@ public partial class PlayerCharacter
 
 	public virtual void cl(Canvas g)
 	{
-		g.q(0);
-		g.p(this.xSd - 8, this.BottomY - 1, 16, 3);
+		g.SetColor(0);
+		g.FillRect(this.xSd - 8, this.BottomY - 1, 16, 3);
 	}
 
 	public void ch(Canvas g, int x, int y)
 	{
-		g.q(0);
-		g.p(x, y, 20, 3);
-		g.q(16711680);
-		g.p(x, y, (this.cHPFull <= 0) ? 0 : (int)(20L * this.Hp / this.cHPFull), 3);
+		g.SetColor(0);
+		g.FillRect(x, y, 20, 3);
+		g.SetColor(16711680);
+		g.FillRect(x, y, (this.cHPFull <= 0) ? 0 : (int)(20L * this.Hp / this.cHPFull), 3);
 	}
 
 	public void cr(Canvas g, int x, int y, int anchor)
 	{
-		g.q(16711680);
-		g.p(x - 12, y - 40 + anchor, 24, 40);
+		g.SetColor(16711680);
+		g.FillRect(x - 12, y - 40 + anchor, 24, 40);
 	}
 
 	public void ct(Canvas g)
@@ -783,7 +783,7 @@ public partial class PlayerCharacter
 
 	public void bf(Canvas g)
 	{
-		g.q(16777215);
-		g.p(this.ScreenX + this.cdir * 10, this.ScreenY - 20, 4 + this.indexSkill * 2, 4);
+		g.SetColor(16777215);
+		g.FillRect(this.ScreenX + this.cdir * 10, this.ScreenY - 20, 4 + this.indexSkill * 2, 4);
 	}
 }

@@ -444,7 +444,7 @@ public partial class PlayerCharacter : ICounter
 			Effect effect = (Effect)this.vEffChar.Get(i);
 			if (effect.layer == 0 && (effect.isStand != 0 || this.statusMe == 1 || this.statusMe == 6))
 			{
-				effect.h(canvas);
+				effect.Draw(canvas);
 			}
 		}
 	}
@@ -456,7 +456,7 @@ public partial class PlayerCharacter : ICounter
 			Effect effect = (Effect)this.vEffChar.Get(i);
 			if (effect.layer == 1 && (effect.isStand != 0 || this.statusMe == 1 || this.statusMe == 6))
 			{
-				effect.h(canvas);
+				effect.Draw(canvas);
 			}
 		}
 	}
@@ -466,7 +466,7 @@ public partial class PlayerCharacter : ICounter
 		for (int i = 0; i < this.vEffChar.c(); i++)
 		{
 			Effect effect = (Effect)this.vEffChar.Get(i);
-			effect.i();
+			effect.Update();
 		}
 	}
 
@@ -525,7 +525,7 @@ public partial class PlayerCharacter : ICounter
 		{
 			offsetX = -8;
 		}
-		PlayerCharacter.AuraSprite.a(this.awp[this.awk], x + offsetX, y + offsetY, dir, sp, canvas);
+		PlayerCharacter.AuraSprite.DrawFrame(this.awp[this.awk], x + offsetX, y + offsetY, dir, sp, canvas);
 	}
 
 	public bool IsMonkeyForm(int idHead)
@@ -592,7 +592,7 @@ public partial class PlayerCharacter : ICounter
 					}));
 					if (sprite != null)
 					{
-						sprite.a(UiManager.frameCount / 4 % sprite.nFrame, this.ScreenX, this.ScreenY, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+						sprite.DrawFrame(UiManager.frameCount / 4 % sprite.nFrame, this.ScreenX, this.ScreenY, (this.cdir != 1) ? 2 : 0, Canvas.anchorBottom | Canvas.anchorHCenter, canvas);
 					}
 				}
 			}
@@ -640,7 +640,7 @@ public partial class PlayerCharacter : ICounter
 					}));
 					if (sprite != null)
 					{
-						sprite.a(UiManager.frameCount / 4 % sprite.nFrame, this.ScreenX, this.ScreenY + 2, (this.cdir != 1) ? 2 : 0, Canvas.aes | Canvas.aen, canvas);
+						sprite.DrawFrame(UiManager.frameCount / 4 % sprite.nFrame, this.ScreenX, this.ScreenY + 2, (this.cdir != 1) ? 2 : 0, Canvas.anchorBottom | Canvas.anchorHCenter, canvas);
 					}
 				}
 			}

@@ -61,10 +61,10 @@ public class Teleporter
             }
             else if (Teleporter.FireImages[planet] == null)
                 Teleporter.FireImages[planet] = UiManager.bl("P" + (planet + 1).ToString() + StringDecoder.DecodeWithExpiry("Ñ", 59813));
-            if (x <= WorldScene.CameraX || x >= WorldScene.CameraX + UiManager.screenWidth || this.TargetY <= 100 || EffectPlayer.b().ar() || EffectPlayer.b().aq())
+            if (x <= WorldScene.CameraX || x >= WorldScene.CameraX + UiManager.screenWidth || this.TargetY <= 100 || EffectPlayer.GetInstance().IsTakeoffSoundPlaying() || EffectPlayer.GetInstance().IsTeleportSoundPlaying())
                 return;
             this.soundStarted = true;
-            EffectPlayer.b().@as();
+            EffectPlayer.GetInstance().PlayTeleportSound();
         }
 
         public static void Recycle(Teleporter teleporter)
@@ -75,7 +75,7 @@ public class Teleporter
         public void DrawFlag(Canvas canvas)
         {
             if (this.planet > 2 && this.landed)
-                canvas.af(Teleporter.FireImage, this.PosX, this.TargetY + 20, fx.d);
+                canvas.DrawImage(Teleporter.FireImage, this.PosX, this.TargetY + 20, fx.d);
         }
 
         public void DrawBody(Canvas canvas)
@@ -109,22 +109,22 @@ public class Teleporter
                 dt.i(canvas, head.pi[PlayerCharacter.auq[0][0][0]].id, this.PosX + (this.dir != 1 ? -offsetX : offsetX), this.PosY - offsetY,
                     this.dir != 1 ? 2 : 0, fx.a);
             if (this.planet < 3)
-                canvas.x(Teleporter.FireImages[this.planet], 0, 0, Canvas.ap(Teleporter.FireImages[this.planet]), Canvas.aq(Teleporter.FireImages[this.planet]),
+                canvas.DrawRegion(Teleporter.FireImages[this.planet], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[this.planet]), Canvas.GetImageHeight(Teleporter.FireImages[this.planet]),
                     this.dir != 1 ? 0 : 2, this.PosX, this.PosY, fx.d);
             else if (this.isDown)
             {
                 if (this.phaseTicks <= 10)
-                    canvas.x(Teleporter.FireImages[3], 0, 0, Canvas.ap(Teleporter.FireImages[3]), Canvas.aq(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX,
+                    canvas.DrawRegion(Teleporter.FireImages[3], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[3]), Canvas.GetImageHeight(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX,
                         this.PosY, fx.d);
                 else
-                    canvas.x(Teleporter.FireImages[4], 0, 0, Canvas.ap(Teleporter.FireImages[4]), Canvas.aq(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
+                    canvas.DrawRegion(Teleporter.FireImages[4], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[4]), Canvas.GetImageHeight(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
                         this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, fx.d);
             }
             else if (this.phaseTicks >= 20)
-                canvas.x(Teleporter.FireImages[3], 0, 0, Canvas.ap(Teleporter.FireImages[3]), Canvas.aq(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX, this.PosY,
+                canvas.DrawRegion(Teleporter.FireImages[3], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[3]), Canvas.GetImageHeight(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX, this.PosY,
                     fx.d);
             else
-                canvas.x(Teleporter.FireImages[4], 0, 0, Canvas.ap(Teleporter.FireImages[4]), Canvas.aq(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
+                canvas.DrawRegion(Teleporter.FireImages[4], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[4]), Canvas.GetImageHeight(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
                     this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, fx.d);
         }
 
@@ -194,7 +194,7 @@ public class Teleporter
                     this.landed = true;
                     if (this.planet < 3)
                     {
-                        EffectPlayer.b().at();
+                        EffectPlayer.GetInstance().PlayLandingSound();
                         if (this.PosY % 24 != 0)
                             this.PosY -= this.PosY % 24;
                         ++this.phaseTicks;
@@ -259,7 +259,7 @@ public class Teleporter
                 else
                 {
                     if (this.phaseTicks == 14 && this.soundStarted)
-                        EffectPlayer.b().au();
+                        EffectPlayer.GetInstance().PlayTakeoffSound();
                     if (this.phaseTicks > 0 && this.type == 0)
                     {
                         if (this.isMe)

@@ -17,20 +17,20 @@ public class TextScroller
 
     public static void DrawScrollingText(Canvas canvas, string s, int x, int y, int w, int h, ColorCodes font)
     {
-        if (TextScroller.textWidth != font.s(s) || !TextScroller.lastText.Equals(s))
+        if (TextScroller.textWidth != font.GetWidth(s) || !TextScroller.lastText.Equals(s))
         {
             TextScroller.lastText = s;
             TextScroller.scrollOffset = 0;
-            TextScroller.textWidth = font.s(s);
+            TextScroller.textWidth = font.GetWidth(s);
             TextScroller.isWrapping = false;
             TextScroller.pauseTicks = 0;
         }
 
-        canvas.f(x, y, w, h);
+        canvas.SetClip(x, y, w, h);
         if (TextScroller.textWidth > w)
-            font.h(canvas, s, x - (TextScroller.scrollOffset), y, 0);
+            font.DrawString(canvas, s, x - (TextScroller.scrollOffset), y, 0);
         else
-            font.h(canvas, s, x + w / 2, y, 2);
+            font.DrawString(canvas, s, x + w / 2, y, 2);
 
         UiManager.ResetClip(canvas);
         if (TextScroller.textWidth > w)

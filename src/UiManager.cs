@@ -200,23 +200,23 @@ public class UiManager : IValueSink
 	public static void LoadBackgroundImages(int bg)
 	{
 		bgImages = new ByteBlock[] { bl("bg" + bg) };
-		bgImageWidths = new int[] { Canvas.ap(bgImages[0]) };
-		bgImageHeights = new int[] { Canvas.aq(bgImages[0]) };
+		bgImageWidths = new int[] { Canvas.GetImageWidth(bgImages[0]) };
+		bgImageHeights = new int[] { Canvas.GetImageHeight(bgImages[0]) };
 	}
 
 	public static void FillScreen(Canvas a)
 	{
-		a.p(0, 0, screenWidth, screenHeight);
+		a.FillRect(0, 0, screenWidth, screenHeight);
 	}
 
 	public static void ResetClip(Canvas a)
 	{
-		a.f(-a.d(), -a.e(), screenWidth, screenHeight);
+		a.SetClip(-a.GetTranslateX(), -a.GetTranslateY(), screenWidth, screenHeight);
 	}
 
 	public static EffectPlayer GetEffectPlayer()
 	{
-		return EffectPlayer.b();
+		return EffectPlayer.GetInstance();
 	}
 
 	public static void TickTaskTimer()
@@ -247,20 +247,20 @@ public class UiManager : IValueSink
 			PaintDialogBox(a, dialogText, screenHeight - MenuUI.ITEM_H);
 			for (int i = 0; i < dialogCommands.Length; i++)
 			{
-				ColorCodes.aa.h(a, dialogCommands[i].caption, screenWidth * (2 * i + 1) / (2 * dialogCommands.Length), screenHeight - MenuUI.ITEM_H + 9, 2);
+				ColorCodes.defaultFont.DrawString(a, dialogCommands[i].caption, screenWidth * (2 * i + 1) / (2 * dialogCommands.Length), screenHeight - MenuUI.ITEM_H + 9, 2);
 			}
 		}
 	}
 
 	public static void PaintDialogBox(Canvas a, string text, int y)
 	{
-		string[] lines = ColorCodes.aa.q(text, screenWidth - 20);
+		string[] lines = ColorCodes.defaultFont.WrapText(text, screenWidth - 20);
 		int top = y - lines.Length * 12 - 10;
-		a.q(0);
-		a.p(0, top, screenWidth, screenHeight - top);
+		a.SetColor(0);
+		a.FillRect(0, top, screenWidth, screenHeight - top);
 		for (int i = 0; i < lines.Length; i++)
 		{
-			ColorCodes.aa.h(a, lines[i], 10, top + 5 + i * 12, 0);
+			ColorCodes.defaultFont.DrawString(a, lines[i], 10, top + 5 + i * 12, 0);
 		}
 	}
 }

@@ -15,8 +15,8 @@ public partial class WorldScene : SceneBase, IStringSink
 			dem++;
 			if (dem < 30 && dem >= 0 && global::UiManager.frameCount % 4 == 0 || ((dem >= 30 && dem <= 50 && global::UiManager.frameCount % 3 == 0) || dem > 50))
 			{
-				a.q(16777215);
-				a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+				a.SetColor(16777215);
+				a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 				if (dem > 50)
 				{
 					if (isUseFreez)
@@ -33,8 +33,8 @@ public partial class WorldScene : SceneBase, IStringSink
 						}
 					}
 					this.de(a);
-					a.b(-CameraX, -CameraY);
-					a.b(0, global::UiManager.dj);
+					a.Translate(-CameraX, -CameraY);
+					a.Translate(0, global::UiManager.dj);
 					global::PlayerCharacter.k().ff(a);
 					global::Clock.PaintDamageTexts(a);
 					ResetDrawOffset(a);
@@ -56,17 +56,17 @@ public partial class WorldScene : SceneBase, IStringSink
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57636), 1);
 		if (kr > 0)
 		{
-			a.b(-CameraX + WorldScene.ks[kr % WorldScene.ks.Length], -CameraY + WorldScene.kt[kr % WorldScene.kt.Length]);
+			a.Translate(-CameraX + WorldScene.ks[kr % WorldScene.ks.Length], -CameraY + WorldScene.kt[kr % WorldScene.kt.Length]);
 			kr--;
 		}
 		else
 		{
-			a.b(-CameraX, -CameraY);
+			a.Translate(-CameraX, -CameraY);
 		}
 		if (isSuperPower)
 		{
 			int i = ((global::UiManager.frameCount % 3 == 0) ? 3 : -3);
-			a.b(i, 0);
+			a.Translate(i, 0);
 		}
 		global::au.t(a);
 		global::ax.e(a);
@@ -89,11 +89,11 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			if (global::SceneBase.touchedButton == 20)
 			{
-				a.af(WorldScene.hk, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.aen | global::Canvas.aeo);
+				a.DrawImage(WorldScene.hk, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 			}
 			else
 			{
-				a.af(WorldScene.hj, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.aen | global::Canvas.aeo);
+				a.DrawImage(WorldScene.hj, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 			}
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 62665), 1);
@@ -119,7 +119,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			((Npc)WorldScene.NpcList.Get(n)).ff(a);
 		}
-		a.b(0, global::UiManager.dj);
+		a.Translate(0, global::UiManager.dj);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60356), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60199), 1);
 		for (int o = 0; o < WorldScene.CharacterList.c(); o++)
@@ -205,7 +205,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			((ItemDrop)WorldScene.ItemList.Get(t)).c(a);
 		}
-		a.b(0, -global::UiManager.dj);
+		a.Translate(0, -global::UiManager.dj);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
 		this.DrawTaskArrows(a);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61047), 1);
@@ -259,11 +259,11 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			if (percentMabu != 100)
 			{
-				int lv = percentMabu * global::Canvas.ap(WorldScene.im) / 100;
-				a.af(WorldScene.im, global::GameConfig.pixelWidth / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
-				a.f(global::GameConfig.pixelWidth / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, lv, 10);
-				a.af(WorldScene.ij, global::GameConfig.pixelWidth / 2 - global::Canvas.ap(WorldScene.im) / 2, 220, 0);
-				a.f(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+				int lv = percentMabu * global::Canvas.GetImageWidth(WorldScene.im) / 100;
+				a.DrawImage(WorldScene.im, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.im) / 2, 220, 0);
+				a.SetClip(global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.im) / 2, 220, lv, 10);
+				a.DrawImage(WorldScene.ij, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.im) / 2, 220, 0);
+				a.SetClip(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 			}
 			if (mabuEff)
 			{
@@ -297,13 +297,13 @@ public partial class WorldScene : SceneBase, IStringSink
 				break;
 			}
 		}
-		if (global::Canvas.afd <= 1 || Main.abu || Main.abv)
+		if (global::Canvas.zoomLevel <= 1 || Main.abu || Main.abv)
 		{
 			flag = false;
 		}
 		if (flag && !isRongThanXuatHien)
 		{
-			int cloudCount = global::GameConfig.pixelWidth / (global::Canvas.ap(global::GameConfig.parallaxImage) + 50);
+			int cloudCount = global::GameConfig.pixelWidth / (global::Canvas.GetImageWidth(global::GameConfig.parallaxImage) + 50);
 			if (cloudCount <= 0)
 			{
 				cloudCount = 1;
@@ -312,12 +312,12 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				for (int z = 0; z < cloudCount; z++)
 				{
-					int cloudX = 100 + z * (global::Canvas.ap(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2;
+					int cloudX = 100 + z * (global::Canvas.GetImageWidth(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2;
 					int cloudY = -20;
-					int cloudWidth = global::Canvas.ap(global::GameConfig.parallaxImage);
-					if (cloudX + cloudWidth >= WorldScene.CameraX && cloudX <= WorldScene.CameraX + global::UiManager.screenWidth && cloudY + global::Canvas.aq(global::GameConfig.parallaxImage) >= WorldScene.CameraY && cloudY <= WorldScene.CameraY + global::UiManager.screenHeight)
+					int cloudWidth = global::Canvas.GetImageWidth(global::GameConfig.parallaxImage);
+					if (cloudX + cloudWidth >= WorldScene.CameraX && cloudX <= WorldScene.CameraX + global::UiManager.screenWidth && cloudY + global::Canvas.GetImageHeight(global::GameConfig.parallaxImage) >= WorldScene.CameraY && cloudY <= WorldScene.CameraY + global::UiManager.screenHeight)
 					{
-						a.af(global::GameConfig.parallaxImage, 100 + z * (global::Canvas.ap(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2, cloudY, 0);
+						a.DrawImage(global::GameConfig.parallaxImage, 100 + z * (global::Canvas.GetImageWidth(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2, cloudY, 0);
 					}
 				}
 			}
@@ -342,20 +342,20 @@ public partial class WorldScene : SceneBase, IStringSink
 			global::AutomationController.DrawInfoOverlay(a);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58016), 1);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61376), 1);
-			a.b(-a.d(), -a.e());
+			a.Translate(-a.GetTranslateX(), -a.GetTranslateY());
 			if (global::GameConfig.ba == 128 || global::GameConfig.ba == 127)
 			{
 				if (WorldScene.ow != 0)
 				{
 					int barX = 30;
 					int barY = 200;
-					a.q(0);
-					a.p(barX - 27, barY - 112, 54, 8);
-					a.q(16711680);
-					a.f(barX - 25, barY - 110, WorldScene.ow, 4);
-					a.p(barX - 25, barY - 110, 50, 4);
-					a.f(0, 0, 3000, 3000);
-					global::ColorCodes.aej.l(a, global::StringDecoder.DecodeWithExpiry(string.Empty, 63358), barX, barY - 112 + 10, 2, global::ColorCodes.aa);
+					a.SetColor(0);
+					a.FillRect(barX - 27, barY - 112, 54, 8);
+					a.SetColor(16711680);
+					a.SetClip(barX - 25, barY - 110, WorldScene.ow, 4);
+					a.FillRect(barX - 25, barY - 110, 50, 4);
+					a.SetClip(0, 0, 3000, 3000);
+					global::ColorCodes.aej.DrawOutlined(a, global::StringDecoder.DecodeWithExpiry(string.Empty, 63358), barX, barY - 112 + 10, 2, global::ColorCodes.defaultFont);
 				}
 			}
 			if (global::PlayerCharacter.k().isFusion)
@@ -363,8 +363,8 @@ public partial class WorldScene : SceneBase, IStringSink
 				global::PlayerCharacter.k().tFusion++;
 				if (global::UiManager.frameCount % 3 == 0)
 				{
-					a.q(16777215);
-					a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+					a.SetColor(16777215);
+					a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 				}
 				if (global::PlayerCharacter.k().tFusion >= 100)
 				{
@@ -386,8 +386,8 @@ public partial class WorldScene : SceneBase, IStringSink
 					character.tFusion++;
 					if (global::UiManager.frameCount % 3 == 0)
 					{
-						a.q(16777215);
-						a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+						a.SetColor(16777215);
+						a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 					}
 					if (character.tFusion >= 100)
 					{
@@ -413,7 +413,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				base.Paint(a);
 				if (global::SceneBase.tb == 1 && this.cmdMenu != null)
 				{
-					a.af(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, 3);
+					a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, 3);
 				}
 			}
 			ResetDrawOffset(a);
@@ -437,14 +437,14 @@ public partial class WorldScene : SceneBase, IStringSink
 							}
 							if (leftCount <= leftRows)
 							{
-								global::ColorCodes.an.l(a, member.cName, 20, start - 12 + leftCount * 12, global::ColorCodes.adk, global::ColorCodes.ak);
+								global::ColorCodes.clanMemberFont.DrawOutlined(a, member.cName, 20, start - 12 + leftCount * 12, global::ColorCodes.alignLeft, global::ColorCodes.outlineFont);
 								member.ch(a, 10, start + leftCount * 12 - 5);
 								leftCount++;
 							}
 						}
 						else if (member.bz() && member.ScreenX > global::PlayerCharacter.k().ScreenX && rightCount <= maxRows)
 						{
-							global::ColorCodes.an.l(a, member.cName, global::UiManager.screenWidth - 25, start - 12 + rightCount * 12, global::ColorCodes.adl, global::ColorCodes.ak);
+							global::ColorCodes.clanMemberFont.DrawOutlined(a, member.cName, global::UiManager.screenWidth - 25, start - 12 + rightCount * 12, global::ColorCodes.alignRight, global::ColorCodes.outlineFont);
 							member.ch(a, global::UiManager.screenWidth - 15, start + rightCount * 12 - 5);
 							rightCount++;
 						}
@@ -454,7 +454,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			global::ChatField.d().k(a);
 			if (WorldScene.jm && !global::UiManager.bny.isShow && global::UiManager.frameCount % 4 == 0)
 			{
-				a.af(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.aes | global::Canvas.aen);
+				a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.anchorBottom | global::Canvas.anchorHCenter);
 			}
 			if (this.isSuperPower)
 			{
@@ -478,14 +478,14 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if ((this.xPower - this.tPower > 0 || this.tPower < global::GameConfig.pixelWidth) && this.tPower > 0)
 					{
-						a.q(16777215);
+						a.SetColor(16777215);
 						if (!global::UiManager.isLowGraphics)
 						{
-							a.az(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight, 0, 0);
+							a.FillRoundRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight, 0, 0);
 						}
 						else
 						{
-							a.p(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+							a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 						}
 					}
 					else
@@ -506,13 +506,13 @@ public partial class WorldScene : SceneBase, IStringSink
 			if (global::AppSettings.CurrentMode == 1)
 			{
 				long totalSeconds = global::Clock.CurrentTimeMillis() + iy;
-				global::ColorCodes.aej.l(a, global::Format.FormatTime(totalSeconds), 10, global::UiManager.screenHeight - 65, 0, global::ColorCodes.aa);
+				global::ColorCodes.aej.DrawOutlined(a, global::Format.FormatTime(totalSeconds), 10, global::UiManager.screenHeight - 65, 0, global::ColorCodes.defaultFont);
 			}
 			if (!this.oy.Equals(string.Empty))
 			{
 				for (int i5 = 0; i5 < this.bbe.Length; i5++)
 				{
-					global::ColorCodes.aej.l(a, this.bbe[i5], 5, 85 + i5 * 18, 0, global::ColorCodes.aa);
+					global::ColorCodes.aej.DrawOutlined(a, this.bbe[i5], 5, 85 + i5 * 18, 0, global::ColorCodes.defaultFont);
 				}
 			}
 		}
@@ -529,8 +529,8 @@ public partial class WorldScene : SceneBase, IStringSink
 			text = text + this.randomNumber[i] + global::StringDecoder.DecodeWithExpiry(string.Empty, 62350);
 		}
 		global::df.g(a, 20, 45, 95, 35, 16777215, false);
-		global::ColorCodes.aa.h(a, global::AppSettings.Text10, 68, 50, 2);
-		global::ColorCodes.aa.h(a, text + string.Empty, 68, 65, 2);
+		global::ColorCodes.defaultFont.DrawString(a, global::AppSettings.Text10, 68, 50, 2);
+		global::ColorCodes.defaultFont.DrawString(a, text + string.Empty, 68, 65, 2);
 	}
 	private void HandleFocusClick(ICounter a)
 	{
@@ -612,13 +612,13 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						arrowY = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
 					}
-					a.x(WorldScene.kv, 0, 0, 13, 16, 6, arrowX, arrowY, global::fx.g);
+					a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 6, arrowX, arrowY, global::fx.g);
 				}
 				else
 				{
 					if (portal.minY >= global::GameConfig.pixelHeight / 2)
 					{
-						a.x(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::fx.g);
+						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::fx.g);
 					}
 				}
 			}
@@ -628,11 +628,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (!global::UiManager.isTouchScreen)
 					{
-						a.x(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::fx.g);
+						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::fx.g);
 					}
 					else
 					{
-						a.x(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::fx.g);
+						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::fx.g);
 					}
 				}
 				else
@@ -641,16 +641,16 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						if (!global::UiManager.isTouchScreen)
 						{
-							a.x(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::fx.g);
+							a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::fx.g);
 						}
 						else
 						{
-							a.x(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::fx.g);
+							a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::fx.g);
 						}
 					}
 					else
 					{
-						a.x(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::fx.g);
+						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::fx.g);
 					}
 				}
 			}
@@ -829,7 +829,7 @@ public partial class WorldScene : SceneBase, IStringSink
 								}
 							}
 							ResetDrawOffset(a);
-							a.x(global::WorldScene.kv, 0, 0, 13, 16, transform, arrowX, arrowY, global::fx.g);
+							a.DrawRegion(global::WorldScene.kv, 0, 0, 13, 16, transform, arrowX, arrowY, global::fx.g);
 						}
 					}
 				}
@@ -842,8 +842,8 @@ public partial class WorldScene : SceneBase, IStringSink
 	}
 	public static void ResetDrawOffset(Canvas a)
 	{
-		a.b(-a.d(), -a.e());
-		a.f(0, -200, global::UiManager.screenWidth, 200 + global::UiManager.screenHeight);
+		a.Translate(-a.GetTranslateX(), -a.GetTranslateY());
+		a.SetClip(0, -200, global::UiManager.screenWidth, 200 + global::UiManager.screenHeight);
 	}
 	private void DrawMenuButton(Canvas a)
 	{
@@ -858,11 +858,11 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		if (global::SceneBase.touchedButton == 15 || global::SceneBase.tb == 15)
 		{
-			a.af((!Main.isPC) ? WorldScene.hk : WorldScene.ir, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
+			a.DrawImage((!Main.isPC) ? WorldScene.hk : WorldScene.ir, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 		}
 		else
 		{
-			a.af((!Main.isPC) ? WorldScene.hj : WorldScene.iq, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.aen | global::Canvas.aeo);
+			a.DrawImage((!Main.isPC) ? WorldScene.hj : WorldScene.iq, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 		}
 	}
 }

@@ -46,7 +46,7 @@ public partial class WorldScene
 		{
 			for (int n = 0; isUpdate && n < lines.c(); n++)
 			{
-				ColorCodes.aa.l(a, (string)lines.Get(n), x, y + n * 12, align, ColorCodes.ak);
+				ColorCodes.defaultFont.DrawOutlined(a, (string)lines.Get(n), x, y + n * 12, align, ColorCodes.outlineFont);
 			}
 		}
 	}
@@ -89,7 +89,7 @@ public partial class WorldScene
 
 		public void ff(Canvas a)
 		{
-			color.h(a, text, x, y, 2);
+			color.DrawString(a, text, x, y, 2);
 		}
 	}
 
@@ -898,18 +898,18 @@ public partial class WorldScene
 		ResetDrawOffset(a);
 		DrawBar(a, 10, dHP, me.Hp, me.cHPFull, 16711680);
 		DrawBar(a, 22, dMP, me.Mp, me.cMPFull, 255);
-		ColorCodes.aa.l(a, me.Hp + "/" + me.cHPFull, 116, 8, 0, ColorCodes.ak);
-		ColorCodes.aa.l(a, me.Mp + "/" + me.cMPFull, 116, 20, 0, ColorCodes.ak);
+		ColorCodes.defaultFont.DrawOutlined(a, me.Hp + "/" + me.cHPFull, 116, 8, 0, ColorCodes.outlineFont);
+		ColorCodes.defaultFont.DrawOutlined(a, me.Mp + "/" + me.cMPFull, 116, 20, 0, ColorCodes.outlineFont);
 	}
 
 	private static void DrawBar(Canvas a, int y, int shown, int now, int full, int color)
 	{
-		a.q(0);
-		a.p(10, y, 102, 10);
-		a.q(16777215);
-		a.p(11, y + 1, full <= 0 ? 0 : (int)(100L * shown / full), 8);
-		a.q(color);
-		a.p(11, y + 1, full <= 0 ? 0 : (int)(100L * now / full), 8);
+		a.SetColor(0);
+		a.FillRect(10, y, 102, 10);
+		a.SetColor(16777215);
+		a.FillRect(11, y + 1, full <= 0 ? 0 : (int)(100L * shown / full), 8);
+		a.SetColor(color);
+		a.FillRect(11, y + 1, full <= 0 ? 0 : (int)(100L * now / full), 8);
 	}
 
 	public void dg(Canvas a)
@@ -926,11 +926,11 @@ public partial class WorldScene
 		int y = lk[0] - ix / 2 + 12;
 		for (int i = 0; i < bar.Length; i++)
 		{
-			a.q(i == keyTouchSkill ? 16777215 : i == jy ? 16776960 : 0);
-			a.p(x + i * ix, y, ix - 2, ix - 2);
+			a.SetColor(i == keyTouchSkill ? 16777215 : i == jy ? 16776960 : 0);
+			a.FillRect(x + i * ix, y, ix - 2, ix - 2);
 			if (bar[i] != null)
 			{
-				global::dt.i(a, bar[i].template.iconId, x + i * ix + ix / 2 - 1, y + ix / 2 - 1, 0, Canvas.aen | Canvas.aeo);
+				global::dt.i(a, bar[i].template.iconId, x + i * ix + ix / 2 - 1, y + ix / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 			}
 		}
 	}

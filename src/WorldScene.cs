@@ -29,7 +29,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 					global::ChatField.d().strChat = global::StringDecoder.DecodeWithExpiry("", 57560);
 					global::ChatField.d().tfChat.name = global::StringDecoder.DecodeWithExpiry("", 58465);
 					global::ChatField.d().f(this, string.Empty);
-					global::EffectPlayer.b().af();
+					global::EffectPlayer.GetInstance().af();
 					global::PlayerCharacter.k().currentMovePoint = null;
 					global::UiManager.ClearInput();
 					return;
@@ -324,7 +324,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 58134), 0);
-            global::UiManager.GetEffectPlayer().bs();
+            global::UiManager.GetEffectPlayer().Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
             dj();
             global::df.l();
@@ -481,7 +481,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 
         if (global::GameConfig.ba == 48 && layer == 3 && !global::UiManager.isLowGraphics && global::UiManager.bgImageWidths != null && global::UiManager.bgImageWidths[0] != 0) {
             for (int x = 0; x < (global::GameConfig.pixelWidth / global::UiManager.bgImageWidths[0]) + 1; x++) {
-                canvas.af(global::UiManager.bgImages[0], x * global::UiManager.bgImageWidths[0], (global::GameConfig.pixelHeight - global::UiManager.bgImageHeights[0]) - 70, 0);
+                canvas.DrawImage(global::UiManager.bgImages[0], x * global::UiManager.bgImageWidths[0], (global::GameConfig.pixelHeight - global::UiManager.bgImageHeights[0]) - 70, 0);
             }
         }
     }
@@ -490,12 +490,12 @@ public partial class WorldScene : SceneBase, IStringSink {
 		if (global::UiManager.isLowGraphics) {
 			return;
 		}
-		canvas.au(jr, 0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+		canvas.DrawImageStretched(jr, 0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
     }
 
     public void DrawCaptcha(Canvas canvas) {
         global::ct.b(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
-        canvas.b(-canvas.d(), -canvas.e());
+        canvas.Translate(-canvas.GetTranslateX(), -canvas.GetTranslateY());
         if (global::UiManager.menu.showMenu) {
             return;
         }
@@ -509,11 +509,11 @@ public partial class WorldScene : SceneBase, IStringSink {
             for (int i = 0; i < strCapcha.Length; i++) {
                 int x = (global::UiManager.screenWidth - (strCapcha.Length * kp)) / 2 + (i * kp) + (kp / 2);
                 if (keyCapcha[i] == -1) {
-                    canvas.af(km, x, global::UiManager.screenHeight - 25, 3);
-                    global::ColorCodes.aa.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
+                    canvas.DrawImage(km, x, global::UiManager.screenHeight - 25, 3);
+                    global::ColorCodes.defaultFont.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 } else {
-                    canvas.af(kn, x, global::UiManager.screenHeight - 25, 3);
-                    global::ColorCodes.ab.h(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
+                    canvas.DrawImage(kn, x, global::UiManager.screenHeight - 25, 3);
+                    global::ColorCodes.ab.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 }
             }
         }

@@ -29,7 +29,7 @@ public class ax
 			Effect effect = (Effect)ax.aht.Get(k);
 			if (effect.layer >= from && effect.layer <= to)
 			{
-				effect.h(g);
+				effect.Draw(g);
 			}
 		}
 	}
@@ -38,7 +38,7 @@ public class ax
 	{
 		for (int k = ax.aht.c() - 1; k >= 0; k--)
 		{
-			if (((Effect)ax.aht.Get(k)).i())
+			if (((Effect)ax.aht.Get(k)).Update())
 			{
 				ax.aht.RemoveAt(k);
 			}

@@ -62,10 +62,10 @@ public class az
 
 	public void ff(Canvas g)
 	{
-		ByteBlock img = Effect.c(this.id).img;
+		ByteBlock img = Effect.GetData(this.id).img;
 		if (img != null)
 		{
-			g.x(img, 0, 0, Canvas.ap(img), Canvas.aq(img), this.dir, this.x, this.y, Canvas.aen | Canvas.aeo);
+			g.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), this.dir, this.x, this.y, Canvas.anchorHCenter | Canvas.anchorVCenter);
 		}
 	}
 }

@@ -27,7 +27,7 @@ public class ba
 	public void g(sbyte[] data, sbyte zoom)
 	{
 		this.f(data);
-		this.width = this.width * Canvas.afd / zoom;
-		this.height = this.height * Canvas.afd / zoom;
+		this.width = this.width * Canvas.zoomLevel / zoom;
+		this.height = this.height * Canvas.zoomLevel / zoom;
 	}
 }

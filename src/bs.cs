@@ -58,7 +58,7 @@ public class bs
 		ByteBlock img = (ByteBlock)bs.ait.Get(this.idImage + string.Empty);
 		if (img != null)
 		{
-			a.x(img, 0, 0, Canvas.ap(img), Canvas.aq(img), this.trans, this.x, this.y, 0);
+			a.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), this.trans, this.x, this.y, 0);
 		}
 	}
 }

@@ -53,11 +53,11 @@ public class cp
 
 	public void h(Canvas a, int x, int y)
 	{
-		dt.i(a, this.id, x, y, 0, Canvas.aen | Canvas.aeo);
+		dt.i(a, this.id, x, y, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 	}
 
 	public void i(Canvas a, int x, int y)
 	{
-		ColorCodes.aej.l(a, this.time > 0 ? this.info + " " + this.left : this.info, x, y, 0, ColorCodes.aa);
+		ColorCodes.aej.DrawOutlined(a, this.time > 0 ? this.info + " " + this.left : this.info, x, y, 0, ColorCodes.defaultFont);
 	}
 }

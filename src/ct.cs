@@ -9,7 +9,7 @@ public class ct
 	{
 		if (WorldScene.ko != null)
 		{
-			a.af(WorldScene.ko, x, y - 60, Canvas.aen | Canvas.aes);
+			a.DrawImage(WorldScene.ko, x, y - 60, Canvas.anchorHCenter | Canvas.anchorBottom);
 		}
 	}
 }

@@ -55,14 +55,14 @@ public class df
 			if (popup.isPaint)
 			{
 				df.g(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
-				ColorCodes.aa.h(a, popup.text, popup.x, popup.y - H + 6, 2);
+				ColorCodes.defaultFont.DrawString(a, popup.text, popup.x, popup.y - H + 6, 2);
 			}
 		}
 	}
 
 	public static void g(Canvas a, int x, int y, int w, int h, int color, bool wayPoint)
 	{
-		a.q(color);
-		a.p(x, y, w, h);
+		a.SetColor(color);
+		a.FillRect(x, y, w, h);
 	}
 }

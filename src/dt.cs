@@ -37,7 +37,7 @@ public class dt
 		ByteBlock img = dt.ang[id].img;
 		if (img != null)
 		{
-			a.x(img, 0, 0, Canvas.ap(img), Canvas.aq(img), trans, x, y, anchor);
+			a.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), trans, x, y, anchor);
 		}
 	}
 
@@ -58,7 +58,7 @@ public class dt
 		{
 			return;
 		}
-		sbyte[] data = Canvas.afd > 1 ? StringUtil.LoadBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + id) : null;
+		sbyte[] data = Canvas.zoomLevel > 1 ? StringUtil.LoadBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + id) : null;
 		if (data != null && (dt.anj == null || id >= dt.anj.Length || data.Length % 127 == dt.anj[id]))
 		{
 			image.img = ByteBlock.CreateImage(data, 0, data.Length);

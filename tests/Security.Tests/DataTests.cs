@@ -96,7 +96,7 @@ public class DataTests
 	public void SmallImagesAreKeptWhileTheirCheckMatches()
 	{
 		TestWire.Start();
-		Canvas.afd = 2;
+		Canvas.zoomLevel = 2;
 		try
 		{
 			byte[] png = new byte[24];
@@ -105,19 +105,19 @@ public class DataTests
 			{
 				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); });
 				dt.i(new Canvas(), 3, 0, 0, 0, 0);
-				StringUtil.SaveBytes(Canvas.afd + StringDecoder.DecodeWithExpiry("", 59061) + 3, new sbyte[0]);
+				StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + 3, new sbyte[0]);
 				TestWire.Hand(-67, w => { w.WriteInt(3); w.WriteInt(png.Length); foreach (byte b in png) w.WriteByte((sbyte)b); });
-				Assert.Equal(3, Canvas.ap(dt.ang[3].img));
+				Assert.Equal(3, Canvas.GetImageWidth(dt.ang[3].img));
 				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(check); });
 				Assert.Null(dt.ang[3]);
 				dt.i(new Canvas(), 3, 0, 0, 0, 0);
 				dt.k();
-				Assert.Equal(check == 24 ? 3 : 1, Canvas.ap(dt.ang[3].img));
+				Assert.Equal(check == 24 ? 3 : 1, Canvas.GetImageWidth(dt.ang[3].img));
 			}
 		}
 		finally
 		{
-			Canvas.afd = 1;
+			Canvas.zoomLevel = 1;
 		}
 	}
 

@@ -7,7 +7,7 @@ public class TextTests
 	{
 		for (int i = 0; i < times; i++)
 		{
-			TextScroller.DrawScrollingText(canvas, text, 10, 10, 60, 12, ColorCodes.aa);
+			TextScroller.DrawScrollingText(canvas, text, 10, 10, 60, 12, ColorCodes.defaultFont);
 		}
 	}
 
@@ -66,7 +66,7 @@ public class TextTests
 	{
 		foreach (string line in lines)
 		{
-			Assert.True(ColorCodes.af.s(line) <= width, line);
+			Assert.True(ColorCodes.af.GetWidth(line) <= width, line);
 		}
 		Assert.Equal(text.Replace("\n", " "), string.Join(" ", lines));
 	}
@@ -102,7 +102,7 @@ public class TextTests
 		Assert.Equal(new[] { "go", new string('w', 25), new string('w', 25), new string('w', 10) + " now" }, task.names);
 		foreach (string line in task.names)
 		{
-			Assert.True(ColorCodes.ab.s(line) <= width);
+			Assert.True(ColorCodes.ab.GetWidth(line) <= width);
 		}
 		Assert.Equal(new[] { string.Empty }, task.details);
 	}
