@@ -133,7 +133,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (ownerId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().mobMe = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)(PlayerCharacter.k().ScreenX + (PlayerCharacter.k().cdir != 1 ? -40 : 40)), (short)PlayerCharacter.k().ScreenY, 4, 0);
                         PlayerCharacter.k().mobMe.isMobMe = true;
-                        ax.a(new Effect(18, PlayerCharacter.k().mobMe.bcr, PlayerCharacter.k().mobMe.bcs, 2, 10, -1));
+                        ax.a(new Effect(18, PlayerCharacter.k().mobMe.x, PlayerCharacter.k().mobMe.y, 2, 10, -1));
                         PlayerCharacter.k().tMobMeBorn = 30;
                         WorldScene.MobList.Add(PlayerCharacter.k().mobMe);
                     } else {
@@ -159,12 +159,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 61748) + ownerId);
                     if (ownerId == PlayerCharacter.k().charID) {
                         if (WorldScene.FindMobById(targetId) != null) {
-                            PlayerCharacter.k().mobMe.ae(WorldScene.FindMobById(targetId));
+                            PlayerCharacter.k().mobMe.AttackMob(WorldScene.FindMobById(targetId));
                         }
                     } else {
                         character = WorldScene.FindCharacterById(ownerId);
                         if (character != null && WorldScene.FindMobById(targetId) != null) {
-                            character.mobMe.ae(WorldScene.FindMobById(targetId));
+                            character.mobMe.AttackMob(WorldScene.FindMobById(targetId));
                         }
                     }
                 }
@@ -179,10 +179,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                         if (character != null) {
                             character.cHPNew = hpLeft;
                             if (PlayerCharacter.k().mobMe.isBusyAttackSomeOne) {
-                                character.dl(damage, 0, false, true);
+                                character.TakeDamage(damage, 0, false, true);
                             } else {
                                 PlayerCharacter.k().mobMe.dame = damage;
-                                PlayerCharacter.k().mobMe.q(character);
+                                PlayerCharacter.k().mobMe.AttackCharacter(character);
                             }
                         }
                     } else {
@@ -191,20 +191,20 @@ public partial class CharacterPacketHandler : IFlagSink {
                             if (victimId == PlayerCharacter.k().charID) {
                                 PlayerCharacter.k().cHPNew = hpLeft;
                                 if (mob.isBusyAttackSomeOne) {
-                                    PlayerCharacter.k().dl(damage, 0, false, true);
+                                    PlayerCharacter.k().TakeDamage(damage, 0, false, true);
                                 } else {
                                     mob.dame = damage;
-                                    mob.q(PlayerCharacter.k());
+                                    mob.AttackCharacter(PlayerCharacter.k());
                                 }
                             } else {
                                 character = WorldScene.FindCharacterById(victimId);
                                 if (character != null) {
                                     character.cHPNew = hpLeft;
                                     if (mob.isBusyAttackSomeOne) {
-                                        character.dl(damage, 0, false, true);
+                                        character.TakeDamage(damage, 0, false, true);
                                     } else {
                                         mob.dame = damage;
-                                        mob.q(character);
+                                        mob.AttackCharacter(character);
                                     }
                                 }
                             }
@@ -224,16 +224,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (character != null) {
                         mob = WorldScene.FindMobById(mobId);
                         if (character.mobMe != null) {
-                            character.mobMe.ae(mob);
+                            character.mobMe.AttackMob(mob);
                         }
                         if (mob != null) {
                             mob.hp = hp;
                             if (damage == 0) {
-                                mob.bcr = mob.xFirst;
-                                mob.bcs = mob.yFirst;
-                                WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.noDamageFont);
+                                mob.x = mob.xFirst;
+                                mob.y = mob.yFirst;
+                                WorldScene.di(AppSettings.Text207, mob.x, mob.y - mob.height, 0, -2, ColorCodes.noDamageFont);
                             } else {
-                                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.damageFont);
+                                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.damageFont);
                             }
                         }
                     }
@@ -253,15 +253,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                         return;
                     }
                     if ((GameConfig.GetTileTypeAt(character.ScreenX, character.ScreenY) & 2) == 2) {
-                        character.br(SkillDatabase.b(skillIndex), 0);
+                        character.StartSkillPaint(SkillDatabase.FindSkillById(skillIndex), 0);
                     } else {
-                        character.br(SkillDatabase.b(skillIndex), 1);
+                        character.StartSkillPaint(SkillDatabase.FindSkillById(skillIndex), 1);
                     }
                     Mob target = WorldScene.FindMobById(mobId);
                     if (target == null) {
                         return;
                     }
-                    if (character.ScreenX <= target.bcr) {
+                    if (character.ScreenX <= target.x) {
                         character.cdir = 1;
                     } else {
                         character.cdir = -1;
@@ -270,21 +270,21 @@ public partial class CharacterPacketHandler : IFlagSink {
                     target.hp = hp;
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (damage == 0) {
-                        target.bcr = target.xFirst;
-                        target.bcs = target.yFirst;
-                        WorldScene.di(AppSettings.Text207, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.noDamageFont);
+                        target.x = target.xFirst;
+                        target.y = target.yFirst;
+                        WorldScene.di(AppSettings.Text207, target.x, target.y - target.height, 0, -2, ColorCodes.noDamageFont);
                     } else {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.bcr, target.bcs - target.bcu, 0, -2, ColorCodes.damageFont);
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.x, target.y - target.height, 0, -2, ColorCodes.damageFont);
                     }
                 }
                 if (action == 6) {
                     int ownerId = msg.GetPacket().ReadInt();
                     if (ownerId == PlayerCharacter.k().charID) {
-                        PlayerCharacter.k().mobMe.ad();
+                        PlayerCharacter.k().mobMe.StartDying();
                     } else {
                         character = WorldScene.FindCharacterById(ownerId);
                         if (character != null) {
-                            character.mobMe.ad();
+                            character.mobMe.StartDying();
                         }
                     }
                 }
@@ -518,11 +518,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
                     sbyte index = msg.GetPacket().ReadByte();
-                    WorldScene.GetMobByIndex(index).d();
+                    WorldScene.GetMobByIndex(index).ReturnToStart();
                 }
                 if (action == 1) {
                     sbyte index = msg.GetPacket().ReadByte();
-                    WorldScene.GetMobByIndex(index).c(msg.GetPacket().ReadShort());
+                    WorldScene.GetMobByIndex(index).MoveHomeTo(msg.GetPacket().ReadShort());
                 }
                 break;
             }
@@ -925,7 +925,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                         if (type == 2) {
                             WorldScene.azb = 50;
-                            PlayerCharacter.k().ak();
+                            PlayerCharacter.k().BecomeInvisible();
                         }
                     } else {
                         PlayerCharacter other = WorldScene.FindCharacterById(charId);
@@ -938,7 +938,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             }
                         }
                         if (type == 2 && other != null) {
-                            other.ak();
+                            other.BecomeInvisible();
                         }
                     }
                 }
@@ -1238,7 +1238,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 2: {
-                PlayerCharacter.avd = true;
+                PlayerCharacter.isLoadingMap = true;
                 NetworkState.qh = false;
                 if (!WorldScene.axo) {
                     WorldScene.ac().b();
@@ -1259,66 +1259,66 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 2) {
                     MenuUI.f();
-                    PlayerCharacter.l().head = msg.GetPacket().ReadShort();
-                    PlayerCharacter.l().bk();
+                    PlayerCharacter.GetMyPet().head = msg.GetPacket().ReadShort();
+                    PlayerCharacter.GetMyPet().ResetMonkeyOverlay();
                     int bodyCount = msg.GetPacket().ReadUnsignedByte();
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
-                    PlayerCharacter.l().arrItemBody = new ItemSlot[bodyCount];
+                    PlayerCharacter.GetMyPet().arrItemBody = new ItemSlot[bodyCount];
                     for (int i = 0; i < bodyCount; i++) {
                         short templateId = msg.GetPacket().ReadShort();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 57841) + templateId);
                         if (templateId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 63391));
-                            PlayerCharacter.l().arrItemBody[i] = new ItemSlot();
-                            PlayerCharacter.l().arrItemBody[i].template = ItemTable.b(templateId);
-                            int type = PlayerCharacter.l().arrItemBody[i].template.type;
-                            PlayerCharacter.l().arrItemBody[i].quantity = msg.GetPacket().ReadInt();
+                            PlayerCharacter.GetMyPet().arrItemBody[i] = new ItemSlot();
+                            PlayerCharacter.GetMyPet().arrItemBody[i].template = ItemTable.b(templateId);
+                            int type = PlayerCharacter.GetMyPet().arrItemBody[i].template.type;
+                            PlayerCharacter.GetMyPet().arrItemBody[i].quantity = msg.GetPacket().ReadInt();
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 63223));
-                            PlayerCharacter.l().arrItemBody[i].info = msg.GetPacket().ReadString();
-                            PlayerCharacter.l().arrItemBody[i].content = msg.GetPacket().ReadString();
+                            PlayerCharacter.GetMyPet().arrItemBody[i].info = msg.GetPacket().ReadString();
+                            PlayerCharacter.GetMyPet().arrItemBody[i].content = msg.GetPacket().ReadString();
                             int optionCount = msg.GetPacket().ReadUnsignedByte();
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 62923) + optionCount);
                             if (optionCount != 0) {
-                                PlayerCharacter.l().arrItemBody[i].itemOption = new ItemOption[optionCount];
-                                for (int j = 0; j < PlayerCharacter.l().arrItemBody[i].itemOption.Length; j++) {
+                                PlayerCharacter.GetMyPet().arrItemBody[i].itemOption = new ItemOption[optionCount];
+                                for (int j = 0; j < PlayerCharacter.GetMyPet().arrItemBody[i].itemOption.Length; j++) {
                                     int optionId = msg.GetPacket().ReadUnsignedByte();
                                     int param = msg.GetPacket().ReadUnsignedShort();
                                     if (optionId != -1) {
-                                        PlayerCharacter.l().arrItemBody[i].itemOption[j] = new ItemOption(optionId, param);
+                                        PlayerCharacter.GetMyPet().arrItemBody[i].itemOption[j] = new ItemOption(optionId, param);
                                     }
                                 }
                             }
                             if (type == 0) {
-                                PlayerCharacter.l().body = PlayerCharacter.l().arrItemBody[i].template.part;
+                                PlayerCharacter.GetMyPet().body = PlayerCharacter.GetMyPet().arrItemBody[i].template.part;
                             } else if (type == 1) {
-                                PlayerCharacter.l().LegId = PlayerCharacter.l().arrItemBody[i].template.part;
+                                PlayerCharacter.GetMyPet().LegId = PlayerCharacter.GetMyPet().arrItemBody[i].template.part;
                             }
                         }
                     }
-                    PlayerCharacter.l().Hp = msg.ReadInt();
-                    PlayerCharacter.l().cHPFull = msg.ReadInt();
-                    PlayerCharacter.l().Mp = msg.ReadInt();
-                    PlayerCharacter.l().cMPFull = msg.ReadInt();
-                    PlayerCharacter.l().cDamFull = msg.ReadInt();
-                    PlayerCharacter.l().cName = msg.GetPacket().ReadString();
-                    PlayerCharacter.l().currStrLevel = msg.GetPacket().ReadString();
-                    PlayerCharacter.l().cPower = msg.GetPacket().ReadLong();
-                    PlayerCharacter.l().cTiemNang = msg.GetPacket().ReadLong();
-                    PlayerCharacter.l().petStatus = msg.GetPacket().ReadByte();
-                    PlayerCharacter.l().cStamina = msg.GetPacket().ReadShort();
-                    PlayerCharacter.l().cMaxStamina = msg.GetPacket().ReadShort();
-                    PlayerCharacter.l().cCriticalFull = msg.GetPacket().ReadByte();
-                    PlayerCharacter.l().cDefull = msg.GetPacket().ReadShort();
-                    PlayerCharacter.l().arrPetSkill = new Skill[msg.GetPacket().ReadByte()];
-                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60049) + PlayerCharacter.l().arrPetSkill);
-                    for (int i = 0; i < PlayerCharacter.l().arrPetSkill.Length; i++) {
+                    PlayerCharacter.GetMyPet().Hp = msg.ReadInt();
+                    PlayerCharacter.GetMyPet().cHPFull = msg.ReadInt();
+                    PlayerCharacter.GetMyPet().Mp = msg.ReadInt();
+                    PlayerCharacter.GetMyPet().cMPFull = msg.ReadInt();
+                    PlayerCharacter.GetMyPet().cDamFull = msg.ReadInt();
+                    PlayerCharacter.GetMyPet().cName = msg.GetPacket().ReadString();
+                    PlayerCharacter.GetMyPet().currStrLevel = msg.GetPacket().ReadString();
+                    PlayerCharacter.GetMyPet().cPower = msg.GetPacket().ReadLong();
+                    PlayerCharacter.GetMyPet().cTiemNang = msg.GetPacket().ReadLong();
+                    PlayerCharacter.GetMyPet().petStatus = msg.GetPacket().ReadByte();
+                    PlayerCharacter.GetMyPet().cStamina = msg.GetPacket().ReadShort();
+                    PlayerCharacter.GetMyPet().cMaxStamina = msg.GetPacket().ReadShort();
+                    PlayerCharacter.GetMyPet().cCriticalFull = msg.GetPacket().ReadByte();
+                    PlayerCharacter.GetMyPet().cDefull = msg.GetPacket().ReadShort();
+                    PlayerCharacter.GetMyPet().arrPetSkill = new Skill[msg.GetPacket().ReadByte()];
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60049) + PlayerCharacter.GetMyPet().arrPetSkill);
+                    for (int i = 0; i < PlayerCharacter.GetMyPet().arrPetSkill.Length; i++) {
                         short skillId = msg.GetPacket().ReadShort();
                         if (skillId != -1) {
-                            PlayerCharacter.l().arrPetSkill[i] = SkillDatabase.b(skillId);
+                            PlayerCharacter.GetMyPet().arrPetSkill[i] = SkillDatabase.FindSkillById(skillId);
                         } else {
-                            PlayerCharacter.l().arrPetSkill[i] = new Skill();
-                            PlayerCharacter.l().arrPetSkill[i].template = null;
-                            PlayerCharacter.l().arrPetSkill[i].moreInfo = msg.GetPacket().ReadString();
+                            PlayerCharacter.GetMyPet().arrPetSkill[i] = new Skill();
+                            PlayerCharacter.GetMyPet().arrPetSkill[i].template = null;
+                            PlayerCharacter.GetMyPet().arrPetSkill[i].moreInfo = msg.GetPacket().ReadString();
                         }
                     }
                     if (UiManager.screenWidth > 2 * PanelWindow.bge) {
@@ -1342,7 +1342,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 58691) + action);
                 if (action == 0) {
                     PlayerCharacter.k().head = msg.GetPacket().ReadShort();
-                    PlayerCharacter.k().bk();
+                    PlayerCharacter.k().ResetMonkeyOverlay();
                     int bodyCount = msg.GetPacket().ReadUnsignedByte();
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 62017) + bodyCount);
                     PlayerCharacter.k().arrItemBody = new ItemSlot[bodyCount];
@@ -1488,13 +1488,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (PlayerCharacter.k().charID != charId) {
                         PlayerCharacter caster = WorldScene.FindCharacterById(charId);
                         if (caster != null && (GameConfig.GetTileTypeAt(caster.ScreenX, caster.ScreenY) & 2) == 2) {
-                            caster.br(SkillDatabase.b(skillId), 0);
+                            caster.StartSkillPaint(SkillDatabase.FindSkillById(skillId), 0);
                         } else if (caster != null) {
-                            caster.br(SkillDatabase.b(skillId), 1);
+                            caster.StartSkillPaint(SkillDatabase.FindSkillById(skillId), 1);
                             caster.delayFall = 20;
                         }
                     } else {
-                        PlayerCharacter.k().ac();
+                        PlayerCharacter.k().ResetCharge();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 60358));
                     }
                     sbyte mobCount = msg.GetPacket().ReadByte();
@@ -1543,7 +1543,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (charId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().isCharge = false;
                         EffectPlayer.GetInstance().ap();
-                        PlayerCharacter.k().ac();
+                        PlayerCharacter.k().ResetCharge();
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         WorldScene.FindCharacterById(charId).isCharge = false;
                     }
@@ -1556,9 +1556,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     } else if (WorldScene.FindCharacterById(charId) != null) {
                         int gender = WorldScene.FindCharacterById(charId).cgender;
                         if (gender == 0) {
-                            WorldScene.FindCharacterById(charId).bv(false);
+                            WorldScene.FindCharacterById(charId).SetChargeMode(false);
                         } else if (gender == 1) {
-                            WorldScene.FindCharacterById(charId).bv(true);
+                            WorldScene.FindCharacterById(charId).SetChargeMode(true);
                         }
                         WorldScene.FindCharacterById(charId).skillTemplateId = skillId;
                         WorldScene.FindCharacterById(charId).isUseSkillAfterCharge = true;
@@ -1568,16 +1568,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 5) {
                     if (charId == PlayerCharacter.k().charID) {
-                        PlayerCharacter.k().bu();
+                        PlayerCharacter.k().StopCharge();
                     } else if (WorldScene.FindCharacterById(charId) != null) {
-                        WorldScene.FindCharacterById(charId).bu();
+                        WorldScene.FindCharacterById(charId).StopCharge();
                     }
                 }
                 if (action == 6) {
                     if (charId == PlayerCharacter.k().charID) {
-                        PlayerCharacter.k().bw(SkillDatabase.b(skillId), 0);
+                        PlayerCharacter.k().ReleaseChargedSkill(SkillDatabase.FindSkillById(skillId), 0);
                     } else if (WorldScene.FindCharacterById(charId) != null) {
-                        WorldScene.FindCharacterById(charId).bw(SkillDatabase.b(skillId), 0);
+                        WorldScene.FindCharacterById(charId).ReleaseChargedSkill(SkillDatabase.FindSkillById(skillId), 0);
                         EffectPlayer.GetInstance().k();
                     }
                 }
@@ -1587,7 +1587,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 59505) + PlayerCharacter.k().seconds);
                         PlayerCharacter.k().last = Clock.CurrentTimeMillis();
                     } else if (WorldScene.FindCharacterById(charId) != null) {
-                        WorldScene.FindCharacterById(charId).bv(true);
+                        WorldScene.FindCharacterById(charId).SetChargeMode(true);
                         WorldScene.FindCharacterById(charId).seconds = msg.GetPacket().ReadShort();
                         WorldScene.FindCharacterById(charId).last = Clock.CurrentTimeMillis();
                         EffectPlayer.GetInstance().k();
@@ -1595,7 +1595,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 8 && charId != PlayerCharacter.k().charID) {
                     if (WorldScene.FindCharacterById(charId) != null) {
-                        WorldScene.FindCharacterById(charId).bw(SkillDatabase.b(skillId), 0);
+                        WorldScene.FindCharacterById(charId).ReleaseChargedSkill(SkillDatabase.FindSkillById(skillId), 0);
                     }
                 }
                 break;
@@ -1779,20 +1779,20 @@ public partial class CharacterPacketHandler : IFlagSink {
                 int templateId = msg.GetPacket().ReadByte();
                 sbyte zoomLevel = msg.GetPacket().ReadByte();
                 if (zoomLevel != 0) {
-                    Mob.bco[templateId].data.g(Format.ReadByteArray(msg), zoomLevel);
+                    Mob.templates[templateId].data.g(Format.ReadByteArray(msg), zoomLevel);
                 } else {
-                    Mob.bco[templateId].data.f(Format.ReadByteArray(msg));
+                    Mob.templates[templateId].data.f(Format.ReadByteArray(msg));
                 }
                 for (int i = 0; i < WorldScene.MobList.c(); i++) {
                     Mob mob = (Mob)WorldScene.MobList.Get(i);
                     if (mob.templateId == templateId) {
-                        mob.bct = Mob.bco[templateId].data.width;
-                        mob.bcu = Mob.bco[templateId].data.height;
+                        mob.width = Mob.templates[templateId].data.width;
+                        mob.height = Mob.templates[templateId].data.height;
                     }
                 }
                 sbyte[] imageData = Format.ReadByteArray(msg);
                 ByteBlock image = ByteBlock.CreateImage(imageData, 0, imageData.Length);
-                Mob.bco[templateId].data.img = image;
+                Mob.templates[templateId].data.img = image;
                 int hasFrames = msg.GetPacket().ReadByte();
                 if (hasFrames == 1) {
                     this.ReceiveJaggedTable(msg, templateId);
@@ -1902,7 +1902,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.ShowMessage(msg.GetPacket().ReadString());
                 MenuUI.f();
                 NetworkState.oz = false;
-                PlayerCharacter.avd = false;
+                PlayerCharacter.isLoadingMap = false;
                 if (UiManager.bnw == UiManager.loginScene) {
                     UiManager.fi.Activate();
                 }
@@ -1942,7 +1942,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Mob mob = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 mob.isIce = msg.GetPacket().ReadBool();
                 if (!mob.isIce) {
-                    PacketSender.AddEffect(77, mob.bcr, mob.bcs - 9, 1);
+                    PacketSender.AddEffect(77, mob.x, mob.y - 9, 1);
                 }
                 break;
             }
@@ -1963,7 +1963,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     int damage = msg.ReadInt();
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 59433) + damage);
                     if (damage != 0) {
-                        character.dm();
+                        character.CancelSkillAndMove();
                     }
                     try {
                         isCritical = msg.GetPacket().ReadBoolean();
@@ -1990,7 +1990,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     bool isCritical = false;
                     int damage = msg.ReadInt();
                     if (damage != 0) {
-                        character.dm();
+                        character.CancelSkillAndMove();
                     }
                     try {
                         isCritical = msg.GetPacket().ReadBoolean();
@@ -2025,7 +2025,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadUnsignedByte());
                 if (character.mobMe != null) {
-                    character.mobMe.ae(target);
+                    character.mobMe.AttackMob(target);
                 }
                 break;
             }
@@ -2049,9 +2049,9 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 46: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 57970), 2);
-                ErrorLog.ReportError(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.avb);
+                ErrorLog.ReportError(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.isChangingMap);
                 PlayerCharacter.FusionReady = false;
-                PlayerCharacter.k().ad(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
+                PlayerCharacter.k().SetPosition(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                 break;
             }
             case -29: {
@@ -2133,8 +2133,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 character.moveFast = new short[3];
                 character.moveFast[0] = 0;
-                character.moveFast[1] = (short)mob.bcr;
-                character.moveFast[2] = (short)mob.bcs;
+                character.moveFast[1] = (short)mob.x;
+                character.moveFast[2] = (short)mob.y;
                 break;
             }
             case 58: {
@@ -2251,9 +2251,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 PlayerCharacter.k().taskMaint = new TaskData(taskId, index, name, detail, subNames, counts, count, contents);
                 if (PlayerCharacter.k().npcFocus != null) {
-                    Npc.b();
+                    Npc.RefreshTaskNpc();
                 }
-                PlayerCharacter.d(false);
+                PlayerCharacter.ShowTaskUpdateEffect(false);
                 break;
             }
             case 41: {
@@ -2262,8 +2262,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 59983));
                 PlayerCharacter.k().taskMaint.index++;
                 PlayerCharacter.k().taskMaint.count = 0;
-                Npc.b();
-                PlayerCharacter.d(true);
+                Npc.RefreshTaskNpc();
+                PlayerCharacter.ShowTaskUpdateEffect(true);
                 break;
             }
             case 50: {
@@ -2286,7 +2286,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 59315), 2);
                 PlayerCharacter.k().taskMaint.count = msg.GetPacket().ReadShort();
                 if (PlayerCharacter.k().npcFocus != null) {
-                    Npc.b();
+                    Npc.RefreshTaskNpc();
                 }
                 break;
             }
@@ -2318,7 +2318,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 for (int i = 0; i < WorldScene.ItemList.c(); i++) {
                     ItemDrop drop = (ItemDrop)WorldScene.ItemList.Get(i);
                     if (drop.itemMapID == itemMapId) {
-                        drop.a(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - 10);
+                        drop.StartPickUp(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - 10);
                         string text = msg.GetPacket().ReadString();
                         int amount = 0;
                         try {
@@ -2373,7 +2373,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         if (character == null) {
                             return;
                         }
-                        drop.a(character.ScreenX, character.ScreenY - 10);
+                        drop.StartPickUp(character.ScreenX, character.ScreenY - 10);
                         if (drop.x < character.ScreenX) {
                             character.cdir = -1;
                         } else if (drop.x > character.ScreenX) {
@@ -2424,7 +2424,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -22: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 61270), 2);
                 PlayerCharacter.FusionReady = true;
-                PlayerCharacter.avb = true;
+                PlayerCharacter.isChangingMap = true;
                 WorldScene.ac().timeStartMap = 0;
                 WorldScene.ac().timeLengthMap = 0;
                 PlayerCharacter.k().mobFocus = null;
@@ -2563,7 +2563,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -24: {
-                PlayerCharacter.avd = true;
+                PlayerCharacter.isLoadingMap = true;
                 ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 60312));
                 WorldScene.ac().magicTree = null;
                 UiManager.isLoadingMap = true;
@@ -2632,9 +2632,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 58005), 2);
                 if ((GameConfig.GetTileTypeAt(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
-                    attacker.br(SkillDatabase.b(msg.GetPacket().ReadUnsignedByte()), 0);
+                    attacker.StartSkillPaint(SkillDatabase.FindSkillById(msg.GetPacket().ReadUnsignedByte()), 0);
                 } else {
-                    attacker.br(SkillDatabase.b(msg.GetPacket().ReadUnsignedByte()), 1);
+                    attacker.StartSkillPaint(SkillDatabase.FindSkillById(msg.GetPacket().ReadUnsignedByte()), 1);
                 }
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 62887), 2);
                 attacker.attMobs = new Mob[msg.GetPacket().ReadByte()];
@@ -2642,7 +2642,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
                     attacker.attMobs[i] = target;
                     if (i == 0) {
-                        if (attacker.ScreenX <= target.bcr) {
+                        if (attacker.ScreenX <= target.x) {
                             attacker.cdir = 1;
                         } else {
                             attacker.cdir = -1;
@@ -2694,9 +2694,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 int skillIndex = msg.GetPacket().ReadUnsignedByte();
                 if ((GameConfig.GetTileTypeAt(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
-                    attacker.br(SkillDatabase.b(skillIndex), 0);
+                    attacker.StartSkillPaint(SkillDatabase.FindSkillById(skillIndex), 0);
                 } else {
-                    attacker.br(SkillDatabase.b(skillIndex), 1);
+                    attacker.StartSkillPaint(SkillDatabase.FindSkillById(skillIndex), 1);
                 }
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 57848), 2);
                 Mob[] targets = new Mob[10];
@@ -2708,7 +2708,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         Mob target = (Mob)WorldScene.MobList.Get(msg.GetPacket().ReadByte());
                         targets[count] = target;
                         if (count == 0 && target != null) {
-                            if (attacker.ScreenX <= target.bcr) {
+                            if (attacker.ScreenX <= target.x) {
                                 attacker.cdir = 1;
                             } else {
                                 attacker.cdir = -1;
@@ -2747,9 +2747,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     int skillIndex = msg.GetPacket().ReadUnsignedByte();
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 58266) + skillIndex);
                     if ((GameConfig.GetTileTypeAt(attacker.ScreenX, attacker.ScreenY) & 2) == 2) {
-                        attacker.br(SkillDatabase.b(skillIndex), 0);
+                        attacker.StartSkillPaint(SkillDatabase.FindSkillById(skillIndex), 0);
                     } else {
-                        attacker.br(SkillDatabase.b(skillIndex), 1);
+                        attacker.StartSkillPaint(SkillDatabase.FindSkillById(skillIndex), 1);
                     }
                     sbyte targetCount = msg.GetPacket().ReadByte();
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 61614) + targetCount);
@@ -2808,7 +2808,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.isMob = false;
                         character.damHP = damage;
                         if (effectType == 0) {
-                            character.dl(damage, 0, isCritical, false);
+                            character.TakeDamage(damage, 0, isCritical, false);
                         }
                     } else {
                         PlayerCharacter character = WorldScene.FindCharacterById(targetId);
@@ -2824,7 +2824,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.isMob = false;
                         character.damHP = damage;
                         if (effectType == 0) {
-                            character.dl(damage, 0, isCritical, false);
+                            character.TakeDamage(damage, 0, isCritical, false);
                         }
                     }
                 }
@@ -2885,7 +2885,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     PlayerCharacter.k().cPower += amount;
                     PlayerCharacter.k().cTiemNang += amount;
                 }
-                PlayerCharacter.k().a();
+                PlayerCharacter.k().UpdateLevel();
                 if (PlayerCharacter.k().cTypePk != 3) {
                     WorldScene.di((amount <= 0 ? string.Empty : StringDecoder.DecodeWithExpiry("", 60815)) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -4, ColorCodes.adp);
                     if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5002) {
@@ -2922,15 +2922,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                         Teleporter.Recycle(teleporter);
                     }
                     if (teleportType == 2) {
-                        character.al();
+                        character.BecomeVisible();
                     }
                     for (int i = 0; i < WorldScene.MobList.c(); i++) {
                         Mob mob = (Mob)WorldScene.MobList.Get(i);
                         if (mob != null && mob.isMobMe && mob.mobId == character.charID) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 60789));
                             character.mobMe = mob;
-                            character.mobMe.bcr = character.ScreenX;
-                            character.mobMe.bcs = character.ScreenY - 40;
+                            character.mobMe.x = character.ScreenX;
+                            character.mobMe.y = character.ScreenY - 40;
                             break;
                         }
                     }
@@ -3023,13 +3023,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (mob.levelBoss != 0) {
                     mob.typeSuperEff = Logger.RandomRange(0, 3);
                 }
-                mob.bcr = mob.xFirst;
-                mob.bcs = mob.yFirst;
+                mob.x = mob.xFirst;
+                mob.y = mob.yFirst;
                 mob.status = 5;
                 mob.injureThenDie = false;
                 mob.hp = msg.GetPacket().ReadInt();
                 mob.maxHp = mob.hp;
-                PacketSender.AddEffect(60, mob.bcr, mob.bcs, 1);
+                PacketSender.AddEffect(60, mob.x, mob.y, 1);
                 break;
             }
             case -9: {
@@ -3053,17 +3053,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     sbyte effectId = msg.GetPacket().ReadByte();
                     if (effectId != -1) {
-                        ax.a(new Effect(effectId, mob.bcr, mob.GetSecond(), 3, 1, -1));
+                        ax.a(new Effect(effectId, mob.x, mob.GetSecond(), 3, 1, -1));
                     }
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (isCritical) {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.criticalDamageFont);
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.criticalDamageFont);
                     } else if (damage == 0) {
-                        mob.bcr = mob.xFirst;
-                        mob.bcs = mob.yFirst;
-                        WorldScene.di(AppSettings.Text207, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.noDamageFont);
+                        mob.x = mob.xFirst;
+                        mob.y = mob.yFirst;
+                        WorldScene.di(AppSettings.Text207, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.noDamageFont);
                     } else {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.damageFont);
+                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.damageFont);
                     }
                 }
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 59627), 2);
@@ -3079,18 +3079,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                     ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58203) + msg.command);
                 }
                 if (mob != null && mob.status != 0) {
-                    mob.ad();
+                    mob.StartDying();
                     try {
                         int damage = msg.ReadInt();
                         bool isCritical = msg.GetPacket().ReadBool();
                         if (isCritical) {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.criticalDamageFont);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.criticalDamageFont);
                         } else {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.damageFont);
+                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.damageFont);
                         }
                         sbyte dropCount = msg.GetPacket().ReadByte();
                         for (int i = 0; i < dropCount; i++) {
-                            ItemDrop drop = new ItemDrop(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), mob.bcr, mob.bcs, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
+                            ItemDrop drop = new ItemDrop(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), mob.x, mob.y, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                             int playerId = msg.GetPacket().ReadInt();
                             drop.playerId = playerId;
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 58545) + playerId + StringDecoder.DecodeWithExpiry("", 57635) + PlayerCharacter.k().charID);
@@ -3125,11 +3125,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                         mpDamage = 0;
                     }
                     if (mob.isBusyAttackSomeOne) {
-                        PlayerCharacter.k().dl(damage, mpDamage, false, true);
+                        PlayerCharacter.k().TakeDamage(damage, mpDamage, false, true);
                     } else {
                         mob.dame = damage;
                         mob.dameMp = mpDamage;
-                        mob.q(PlayerCharacter.k());
+                        mob.AttackCharacter(PlayerCharacter.k());
                     }
                 }
                 break;
@@ -3159,9 +3159,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 62332), 2);
                     if (mob.isBusyAttackSomeOne) {
-                        character.dl(mob.dame, 0, false, true);
+                        character.TakeDamage(mob.dame, 0, false, true);
                     } else {
-                        mob.q(character);
+                        mob.AttackCharacter(character);
                     }
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 57680), 2);
                 }
@@ -3174,7 +3174,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 PlayerCharacter.k().Revive(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                 try {
                     PlayerCharacter.k().cPower = msg.GetPacket().ReadLong();
-                    PlayerCharacter.k().a();
+                    PlayerCharacter.k().UpdateLevel();
                 } catch (Exception) {
                     ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58161) + msg.command);
                 }
@@ -3240,7 +3240,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (mob != null) {
                     mob.hp = msg.GetPacket().ReadInt();
-                    WorldScene.di(AppSettings.Text207, mob.bcr, mob.bcs - mob.bcu, 0, -2, ColorCodes.noDamageFont);
+                    WorldScene.di(AppSettings.Text207, mob.x, mob.y - mob.height, 0, -2, ColorCodes.noDamageFont);
                 }
                 break;
             }
@@ -3254,8 +3254,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (mob != null && mob.status != 0) {
                     mob.status = 0;
-                    PacketSender.AddEffect(60, mob.bcr, mob.bcs, 1);
-                    ItemDrop drop = new ItemDrop(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), mob.bcr, mob.bcs, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
+                    PacketSender.AddEffect(60, mob.x, mob.y, 1);
+                    ItemDrop drop = new ItemDrop(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort(), mob.x, mob.y, msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                     WorldScene.ItemList.Add(drop);
                     if (Logger.Abs(drop.y - PlayerCharacter.k().ScreenY) < 24 && Logger.Abs(drop.x - PlayerCharacter.k().ScreenX) < 24) {
                         PlayerCharacter.k().charFocus = null;
@@ -3281,7 +3281,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (character == null) {
                     return;
                 }
-                character.i(text);
+                character.ShowChat(text);
                 break;
             }
             case 18: {

@@ -66,7 +66,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     WorldScene.azs[j].skillTemplates[t].skills[k].damage = packet.ReadShort();
                     WorldScene.azs[j].skillTemplates[t].skills[k].price = packet.ReadShort();
                     WorldScene.azs[j].skillTemplates[t].skills[k].moreInfo = packet.ReadString();
-                    SkillDatabase.a(WorldScene.azs[j].skillTemplates[t].skills[k]);
+                    SkillDatabase.Add(WorldScene.azs[j].skillTemplates[t].skills[k]);
                 }
                 t++;
             }
@@ -80,32 +80,32 @@ public partial class CharacterPacketHandler : IFlagSink {
         for (int i = 0; i < GameConfig.bn.Length; i++) {
             GameConfig.bn[i] = packet.ReadString();
         }
-        Npc.o = new NpcTemplate[packet.ReadByte()];
-        for (int j = 0; j < Npc.o.Length; j++) {
-            Npc.o[j] = new NpcTemplate();
-            Npc.o[j].npcTemplateId = (sbyte)j;
-            Npc.o[j].name = packet.ReadString();
-            Npc.o[j].headId = packet.ReadShort();
-            Npc.o[j].bodyId = packet.ReadShort();
-            Npc.o[j].legId = packet.ReadShort();
-            Npc.o[j].menu = new string[packet.ReadByte()][];
-            for (int k = 0; k < Npc.o[j].menu.Length; k++) {
-                Npc.o[j].menu[k] = new string[packet.ReadByte()];
-                for (int l = 0; l < Npc.o[j].menu[k].Length; l++) {
-                    Npc.o[j].menu[k][l] = packet.ReadString();
+        Npc.templates = new NpcTemplate[packet.ReadByte()];
+        for (int j = 0; j < Npc.templates.Length; j++) {
+            Npc.templates[j] = new NpcTemplate();
+            Npc.templates[j].npcTemplateId = (sbyte)j;
+            Npc.templates[j].name = packet.ReadString();
+            Npc.templates[j].headId = packet.ReadShort();
+            Npc.templates[j].bodyId = packet.ReadShort();
+            Npc.templates[j].legId = packet.ReadShort();
+            Npc.templates[j].menu = new string[packet.ReadByte()][];
+            for (int k = 0; k < Npc.templates[j].menu.Length; k++) {
+                Npc.templates[j].menu[k] = new string[packet.ReadByte()];
+                for (int l = 0; l < Npc.templates[j].menu[k].Length; l++) {
+                    Npc.templates[j].menu[k][l] = packet.ReadString();
                 }
             }
         }
-        Mob.bco = new MobTemplate[packet.ReadByte()];
-        for (int m = 0; m < Mob.bco.Length; m++) {
-            Mob.bco[m] = new MobTemplate();
-            Mob.bco[m].mobTemplateId = (sbyte)m;
-            Mob.bco[m].type = packet.ReadByte();
-            Mob.bco[m].name = packet.ReadString();
-            Mob.bco[m].hp = packet.ReadInt();
-            Mob.bco[m].rangeMove = packet.ReadByte();
-            Mob.bco[m].speed = packet.ReadByte();
-            Mob.bco[m].dartType = packet.ReadByte();
+        Mob.templates = new MobTemplate[packet.ReadByte()];
+        for (int m = 0; m < Mob.templates.Length; m++) {
+            Mob.templates[m] = new MobTemplate();
+            Mob.templates[m].mobTemplateId = (sbyte)m;
+            Mob.templates[m].type = packet.ReadByte();
+            Mob.templates[m].name = packet.ReadString();
+            Mob.templates[m].hp = packet.ReadInt();
+            Mob.templates[m].rangeMove = packet.ReadByte();
+            Mob.templates[m].speed = packet.ReadByte();
+            Mob.templates[m].dartType = packet.ReadByte();
         }
     }
 
@@ -206,7 +206,7 @@ public partial class CharacterPacketHandler : IFlagSink {
     }
 
     public void FinishMapLoad(sbyte mode) {
-        Logger.Log(StringDecoder.DecodeWithExpiry("X\u001aT\u0004\u000bUJFWADBIC\fB[NB]AC", 59748) + PlayerCharacter.avd);
+        Logger.Log(StringDecoder.DecodeWithExpiry("X\u001aT\u0004\u000bUJFWADBIC\fB[NB]AC", 59748) + PlayerCharacter.isLoadingMap);
         WorldScene.ac().auto = 0;
         WorldScene.jv = false;
         et.axl = null;
@@ -230,7 +230,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         PlayerCharacter.k().npcFocus = null;
         PlayerCharacter.k().itemFocus = null;
         PlayerCharacter.k().skillPaint = null;
-        PlayerCharacter.k().cc(false);
+        PlayerCharacter.k().SetCharging(false);
         PlayerCharacter.k().skillPaintRandomPaint = null;
         UiManager.ClearInput();
         if (PlayerCharacter.k().ScreenY >= GameConfig.pixelHeight - 100) {
@@ -253,7 +253,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         UiManager.ClearPointer();
         WorldScene.ac().dHP = PlayerCharacter.k().Hp;
         WorldScene.ac().dMP = PlayerCharacter.k().Mp;
-        PlayerCharacter.avb = false;
+        PlayerCharacter.isChangingMap = false;
         WorldScene.ac().Activate();
         PlayerCharacter.k().isTeleport = false;
         if (PlayerCharacter.k().ScreenY <= 10 && mode != 0 && mode != 2) {
@@ -262,7 +262,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             PlayerCharacter.k().isTeleport = true;
         }
         if (mode == 2) {
-            PlayerCharacter.k().al();
+            PlayerCharacter.k().BecomeVisible();
         }
         if (WorldScene.ac().isRongThanXuatHien) {
             if (GameConfig.ba == WorldScene.ac().mapRID && GameConfig.bc == WorldScene.ac().zoneRID) {
@@ -314,19 +314,19 @@ public partial class CharacterPacketHandler : IFlagSink {
             GC.Collect();
             UiManager.Log(StringDecoder.DecodeWithExpiry("G???C3OB@<_GY[^dC", 61388), 2);
             count = message.GetPacket().ReadByte();
-            Mob.ap.Clear();
+            Mob.attackingMobs.Clear();
             for (sbyte b = 0; b < count; b++) {
                 Mob mob = new Mob(b, message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadByte(), message.GetPacket().ReadByte(), message.GetPacket().ReadInt(), message.GetPacket().ReadByte(), message.GetPacket().ReadInt(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadByte(), message.GetPacket().ReadByte());
-                mob.xSd = mob.bcr;
-                mob.ySd = mob.bcs;
+                mob.xSd = mob.x;
+                mob.ySd = mob.y;
                 mob.isBoss = message.GetPacket().ReadBoolean();
-                if (Mob.bco[mob.templateId].type != 0) {
+                if (Mob.templates[mob.templateId].type != 0) {
                     if (b % 3 == 0) {
                         mob.dir = -1;
                     } else {
                         mob.dir = 1;
                     }
-                    mob.bcr += 10 - b % 20;
+                    mob.x += 10 - b % 20;
                 }
                 mob.isMobMe = false;
                 en firstSpecial = null;
@@ -334,16 +334,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                 eo thirdSpecial = null;
                 fn boss = null;
                 if (mob.templateId == 70) {
-                    firstSpecial = new en(b, (short)mob.bcr, (short)mob.bcs, 70, mob.hp, mob.maxHp, mob.sys);
+                    firstSpecial = new en(b, (short)mob.x, (short)mob.y, 70, mob.hp, mob.maxHp, mob.sys);
                 }
                 if (mob.templateId == 71) {
-                    secondSpecial = new el(b, (short)mob.bcr, (short)mob.bcs, 71, mob.hp, mob.maxHp, mob.sys);
+                    secondSpecial = new el(b, (short)mob.x, (short)mob.y, 71, mob.hp, mob.maxHp, mob.sys);
                 }
                 if (mob.templateId == 72) {
-                    thirdSpecial = new eo(b, (short)mob.bcr, (short)mob.bcs, 72, mob.hp, mob.maxHp, 3);
+                    thirdSpecial = new eo(b, (short)mob.x, (short)mob.y, 72, mob.hp, mob.maxHp, 3);
                 }
                 if (mob.isBoss) {
-                    boss = new fn(b, (short)mob.bcr, (short)mob.bcs, mob.templateId, mob.hp, mob.maxHp, mob.sys);
+                    boss = new fn(b, (short)mob.x, (short)mob.y, mob.templateId, mob.hp, mob.maxHp, mob.sys);
                 }
                 if (boss != null) {
                     WorldScene.MobList.Add(boss);
@@ -357,18 +357,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                     WorldScene.MobList.Add(mob);
                 }
             }
-            for (int j = 0; j < Mob.ao.c(); j++) {
-                string text = (string)Mob.ao.Get(j);
-                if (!Mob.e(text)) {
-                    Mob.bco[int.Parse(text)].data = null;
-                    Mob.ao.RemoveAt(j);
+            for (int j = 0; j < Mob.loadedTemplateIds.c(); j++) {
+                string text = (string)Mob.loadedTemplateIds.Get(j);
+                if (!Mob.IsTemplateOnMap(text)) {
+                    Mob.templates[int.Parse(text)].data = null;
+                    Mob.loadedTemplateIds.RemoveAt(j);
                     j--;
                 }
             }
             if (PlayerCharacter.k().mobMe != null && WorldScene.FindMobById(PlayerCharacter.k().mobMe.mobId) == null) {
-                PlayerCharacter.k().mobMe.b();
-                PlayerCharacter.k().mobMe.bcr = PlayerCharacter.k().ScreenX;
-                PlayerCharacter.k().mobMe.bcs = PlayerCharacter.k().ScreenY - 40;
+                PlayerCharacter.k().mobMe.ResetState();
+                PlayerCharacter.k().mobMe.x = PlayerCharacter.k().ScreenX;
+                PlayerCharacter.k().mobMe.y = PlayerCharacter.k().ScreenY - 40;
                 WorldScene.MobList.Add(PlayerCharacter.k().mobMe);
             }
             count = message.GetPacket().ReadByte();
@@ -552,7 +552,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             GameConfig.be = message.GetPacket().ReadByte();
             sbyte mode = message.GetPacket().ReadByte();
             this.FinishMapLoad(mode);
-            PlayerCharacter.avd = false;
+            PlayerCharacter.isLoadingMap = false;
             UiManager.Log(StringDecoder.DecodeWithExpiry("g\u0003\u007fg[fx+<$%!(''=!", 57532), 2);
             Resources.UnloadUnusedAssets();
             GC.Collect();

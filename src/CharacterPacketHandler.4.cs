@@ -71,7 +71,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     {
                         try
                         {
-                            PlayerCharacter.avd = true; Logger.Log(StringDecoder.DecodeWithExpiry("", 59568)); UiManager.isLoadingMap = true; GameConfig.mapTiles = null; GameConfig.tileTypes = null; Clock.RequestUnload(); UiManager.Log(StringDecoder.DecodeWithExpiry("", 62479), 2);
+                            PlayerCharacter.isLoadingMap = true; Logger.Log(StringDecoder.DecodeWithExpiry("", 59568)); UiManager.isLoadingMap = true; GameConfig.mapTiles = null; GameConfig.tileTypes = null; Clock.RequestUnload(); UiManager.Log(StringDecoder.DecodeWithExpiry("", 62479), 2);
                             GameConfig.widthInTiles = a.GetPacket().ReadByte(); GameConfig.heightInTiles = a.GetPacket().ReadByte(); GameConfig.mapTiles = new int[GameConfig.widthInTiles * GameConfig.heightInTiles];
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 60775) + (GameConfig.widthInTiles * GameConfig.heightInTiles));
                             for (int i = 0; i < GameConfig.mapTiles.Length; i++) { int r = a.GetPacket().ReadByte(); if (r < 0) { r += 256; } GameConfig.mapTiles[i] = (ushort)r; }

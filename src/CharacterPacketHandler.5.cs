@@ -57,7 +57,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         for (sbyte j = 0; j < skillCount; j++)
                         {
                             short templateSkillId = varg.GetPacket().ReadShort();
-                            Skill skill = SkillDatabase.b(templateSkillId);
+                            Skill skill = SkillDatabase.FindSkillById(templateSkillId);
                             this.ApplySkill(skill);
                         }
                         WorldScene.ac().bv();
@@ -71,7 +71,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 19:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 61457), 2);
-                        PlayerCharacter.k().o();
+                        PlayerCharacter.k().RemoveAllEffects();
                         break;
                     }
                 case 20:
@@ -97,7 +97,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         Teleporter.Pool.Clear();
                         WorldScene.CharacterList.Clear();
                         WorldScene.ItemList.Clear();
-                        PlayerCharacter.aue.Clear();
+                        PlayerCharacter.effectIcons.Clear();
                         WorldScene.dx();
                         WorldScene.gd = PlayerCharacter.k();
                         PlayerCharacter.k().charID = varg.GetPacket().ReadInt();
@@ -108,7 +108,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().cPk = varg.GetPacket().ReadByte();
                         PlayerCharacter.k().cTypePk = varg.GetPacket().ReadByte();
                         PlayerCharacter.k().cPower = varg.GetPacket().ReadLong();
-                        PlayerCharacter.k().a();
+                        PlayerCharacter.k().UpdateLevel();
                         PlayerCharacter.k().eff5BuffHp = varg.GetPacket().ReadShort();
                         PlayerCharacter.k().eff5BuffMp = varg.GetPacket().ReadShort();
                         PlayerCharacter.k().nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
@@ -120,7 +120,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         for (sbyte j = 0; j < nhanhSize; j++)
                         {
                             short templateSkillId = varg.GetPacket().ReadShort();
-                            Skill skill = SkillDatabase.b(templateSkillId);
+                            Skill skill = SkillDatabase.FindSkillById(templateSkillId);
                             this.ApplySkill(skill);
                         }
                         WorldScene.ac().bv();
@@ -131,7 +131,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().arrItemBody = new ItemSlot[varg.GetPacket().ReadByte()];
                         try
                         {
-                            PlayerCharacter.k().bk();
+                            PlayerCharacter.k().ResetMonkeyOverlay();
                             for (int body = 0; body < PlayerCharacter.k().arrItemBody.Length; body++)
                             {
                                 short templateId2 = varg.GetPacket().ReadShort();
@@ -398,7 +398,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         charInMap.head = varg.GetPacket().ReadShort();
                         if (charInMap.head == -1)
                         {
-                            charInMap.bl();
+                            charInMap.SetDefaultHead();
                         }
                         break;
                     }
@@ -418,7 +418,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         charInMap.body = varg.GetPacket().ReadShort();
                         if (charInMap.body == -1)
                         {
-                            charInMap.bm();
+                            charInMap.SetDefaultBody();
                         }
                         break;
                     }
@@ -438,7 +438,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         charInMap.LegId = varg.GetPacket().ReadShort();
                         if (charInMap.LegId == -1)
                         {
-                            charInMap.bn();
+                            charInMap.SetDefaultLeg();
                         }
                         break;
                     }
@@ -532,7 +532,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             {
                                 Logger.Log(StringDecoder.DecodeWithExpiry("", 58816) + charInMap.cTypePk);
                                 charInMap.cTypePk = varg.GetPacket().ReadByte();
-                                if (charInMap.dc())
+                                if (charInMap.IsAttackableByMe())
                                 {
                                     PlayerCharacter.k().charFocus = charInMap;
                                 }
@@ -587,7 +587,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 23:
                     {
                         short templateId5 = varg.GetPacket().ReadShort();
-                        Skill skill2 = SkillDatabase.b(templateId5);
+                        Skill skill2 = SkillDatabase.FindSkillById(templateId5);
                         this.ApplySkill(skill2);
                         switch (templateId5)
                         {
@@ -609,7 +609,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61569));
                         short idTemplateUpdate = varg.GetPacket().ReadShort();
-                        Skill skill3 = SkillDatabase.b(idTemplateUpdate);
+                        Skill skill3 = SkillDatabase.FindSkillById(idTemplateUpdate);
                         for (int m = 0; m < PlayerCharacter.k().vSkill.c(); m++)
                         {
                             Skill obj = (Skill)PlayerCharacter.k().vSkill.Get(m);
@@ -712,15 +712,15 @@ public partial class CharacterPacketHandler : IFlagSink
 
             if (charInMap.head == -1)
             {
-                charInMap.bl();
+                charInMap.SetDefaultHead();
             }
             if (charInMap.body == -1)
             {
-                charInMap.bm();
+                charInMap.SetDefaultBody();
             }
             if (charInMap.LegId == -1)
             {
-                charInMap.bn();
+                charInMap.SetDefaultLeg();
             }
             charInMap.ScreenX = varg.GetPacket().ReadShort();
             charInMap.ScreenY = varg.GetPacket().ReadShort();

@@ -37,14 +37,14 @@ public class ItemDrop : ICounter
 		this.yTo = yEnd;
 	}
 
-	public void a(int x, int y)
+	public void StartPickUp(int x, int y)
 	{
 		this.xTo = x;
 		this.yTo = y;
 		this.picked = true;
 	}
 
-	public void b()
+	public void Update()
 	{
 		this.x += (this.xTo - this.x) / 2;
 		this.y += (this.yTo - this.y) / 2;
@@ -59,7 +59,7 @@ public class ItemDrop : ICounter
 		}
 	}
 
-	public void c(Canvas a)
+	public void Paint(Canvas a)
 	{
 		if (this.template != null)
 		{

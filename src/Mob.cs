@@ -1,10 +1,10 @@
 public class Mob : ICounter
 {
-	public static MobTemplate[] bco;
+	public static MobTemplate[] templates;
 
-	public static EffectList ao = new EffectList();
+	public static EffectList loadedTemplateIds = new EffectList();
 
-	public static EffectList ap = new EffectList();
+	public static EffectList attackingMobs = new EffectList();
 
 	public int mobId;
 
@@ -44,13 +44,13 @@ public class Mob : ICounter
 
 	public bool injureThenDie;
 
-	public int bcr;
+	public int x;
 
-	public int bcs;
+	public int y;
 
-	public int bct;
+	public int width;
 
-	public int bcu;
+	public int height;
 
 	public int xFirst;
 
@@ -100,8 +100,8 @@ public class Mob : ICounter
 		this.sys = sys;
 		this.hp = hp;
 		this.maxHp = maxHp;
-		this.bcr = this.xFirst = x;
-		this.bcs = this.yFirst = y;
+		this.x = this.xFirst = x;
+		this.y = this.yFirst = y;
 		this.status = status;
 		this.levelBoss = levelBoss;
 		MobTemplate template = this.Template();
@@ -110,19 +110,19 @@ public class Mob : ICounter
 			if (template.data == null)
 			{
 				template.data = new ba();
-				ao.Add(templateId + string.Empty);
+				loadedTemplateIds.Add(templateId + string.Empty);
 			}
-			this.bct = template.data.width;
-			this.bcu = template.data.height;
+			this.width = template.data.width;
+			this.height = template.data.height;
 		}
 	}
 
 	private MobTemplate Template()
 	{
-		return (bco != null && this.templateId < bco.Length) ? bco[this.templateId] : null;
+		return (templates != null && this.templateId < templates.Length) ? templates[this.templateId] : null;
 	}
 
-	public static bool e(string templateId)
+	public static bool IsTemplateOnMap(string templateId)
 	{
 		int id = int.Parse(templateId);
 		for (int i = 0; i < WorldScene.MobList.c(); i++)
@@ -135,16 +135,16 @@ public class Mob : ICounter
 		return false;
 	}
 
-	public void q(PlayerCharacter target)
+	public void AttackCharacter(PlayerCharacter target)
 	{
 		this.charTarget = target;
 		this.mobTarget = null;
 		this.isBusyAttackSomeOne = true;
 		this.tick = 0;
-		ap.Add(this);
+		attackingMobs.Add(this);
 	}
 
-	public void ae(Mob target)
+	public void AttackMob(Mob target)
 	{
 		this.mobTarget = target;
 		this.charTarget = null;
@@ -152,11 +152,11 @@ public class Mob : ICounter
 		this.tick = 0;
 		if (target != null)
 		{
-			ap.Add(this);
+			attackingMobs.Add(this);
 		}
 	}
 
-	public void ad()
+	public void StartDying()
 	{
 		this.hp = 0;
 		this.injureThenDie = true;
@@ -164,7 +164,7 @@ public class Mob : ICounter
 		this.EndAttack();
 	}
 
-	public void b()
+	public void ResetState()
 	{
 		this.EndAttack();
 		this.back = false;
@@ -173,17 +173,17 @@ public class Mob : ICounter
 		this.status = 4;
 	}
 
-	public void c(short x)
+	public void MoveHomeTo(short x)
 	{
 		this.xFirst = x;
 		this.back = true;
 	}
 
-	public void d()
+	public void ReturnToStart()
 	{
 		this.EndAttack();
-		this.bcr = this.xFirst;
-		this.bcs = this.yFirst;
+		this.x = this.xFirst;
+		this.y = this.yFirst;
 	}
 
 	private void EndAttack()
@@ -192,10 +192,10 @@ public class Mob : ICounter
 		this.mobTarget = null;
 		this.isBusyAttackSomeOne = false;
 		this.back = true;
-		ap.Remove(this);
+		attackingMobs.Remove(this);
 	}
 
-	public void fe()
+	public void Update()
 	{
 		if (this.status == 0)
 		{
@@ -203,7 +203,7 @@ public class Mob : ICounter
 		}
 		if (this.injureThenDie)
 		{
-			this.bcs += 2;
+			this.y += 2;
 			if (++this.tick > 10)
 			{
 				this.injureThenDie = false;
@@ -229,8 +229,8 @@ public class Mob : ICounter
 		}
 		else if (this.mobTarget != null)
 		{
-			tx = this.mobTarget.bcr;
-			ty = this.mobTarget.bcs;
+			tx = this.mobTarget.x;
+			ty = this.mobTarget.y;
 		}
 		else if (this.isMobMe)
 		{
@@ -255,54 +255,54 @@ public class Mob : ICounter
 		int speed = (template != null && template.speed > 0) ? template.speed : 2;
 		if (!this.isDontMove && !this.isDisable && !this.isIce)
 		{
-			this.bcr += System.Math.Clamp(tx - this.bcr, -speed, speed);
-			this.bcs += System.Math.Clamp(ty - this.bcs, -speed, speed);
+			this.x += System.Math.Clamp(tx - this.x, -speed, speed);
+			this.y += System.Math.Clamp(ty - this.y, -speed, speed);
 		}
-		if (tx != this.bcr)
+		if (tx != this.x)
 		{
-			this.dir = (tx > this.bcr) ? 1 : -1;
+			this.dir = (tx > this.x) ? 1 : -1;
 		}
-		if (this.isBusyAttackSomeOne && ((Logger.Abs(tx - this.bcr) <= 24 && Logger.Abs(ty - this.bcs) <= 24) || ++this.tick > 20))
+		if (this.isBusyAttackSomeOne && ((Logger.Abs(tx - this.x) <= 24 && Logger.Abs(ty - this.y) <= 24) || ++this.tick > 20))
 		{
 			if (this.charTarget != null)
 			{
-				this.charTarget.dl(this.dame, this.dameMp, false, true);
+				this.charTarget.TakeDamage(this.dame, this.dameMp, false, true);
 			}
 			this.EndAttack();
 		}
-		else if (this.bcr == tx && this.bcs == ty)
+		else if (this.x == tx && this.y == ty)
 		{
 			this.back = false;
 		}
 	}
 
-	public void ff(Canvas a)
+	public void Paint(Canvas a)
 	{
 		MobTemplate template = this.Template();
 		if (this.status != 0 && template != null && template.data != null)
 		{
-			a.DrawImage(template.data.img, this.bcr, this.bcs, fx.d);
+			a.DrawImage(template.data.img, this.x, this.y, fx.d);
 		}
 	}
 
 	public int GetFirst()
 	{
-		return this.bcr;
+		return this.x;
 	}
 
 	public int GetSecond()
 	{
-		return this.bcs;
+		return this.y;
 	}
 
 	public int GetThird()
 	{
-		return this.bct;
+		return this.width;
 	}
 
 	public int GetFourth()
 	{
-		return this.bcu;
+		return this.height;
 	}
 
 	public void Increment()

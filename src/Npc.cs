@@ -1,6 +1,6 @@
 public class Npc : PlayerCharacter
 {
-	public static NpcTemplate[] o;
+	public static NpcTemplate[] templates;
 
 	private static int taskNpc = -1;
 
@@ -16,21 +16,21 @@ public class Npc : PlayerCharacter
 		this.ScreenX = x;
 		this.ScreenY = y;
 		this.avatar = avatar;
-		if (o != null && templateId < o.Length)
+		if (templates != null && templateId < templates.Length)
 		{
-			this.template = o[templateId];
+			this.template = templates[templateId];
 			this.head = this.template.headId;
 			this.body = this.template.bodyId;
 			this.LegId = this.template.legId;
 		}
 	}
 
-	public static void b()
+	public static void RefreshTaskNpc()
 	{
 		taskNpc = WorldScene.ea();
 	}
 
-	public override void fe()
+	public override void Update()
 	{
 		if (!this.isHide && Logger.Abs(PlayerCharacter.k().ScreenX - this.ScreenX) < 100)
 		{
@@ -38,15 +38,15 @@ public class Npc : PlayerCharacter
 		}
 	}
 
-	public override void ff(Canvas a)
+	public override void Paint(Canvas a)
 	{
 		if (!this.isHide)
 		{
-			base.ff(a);
+			base.Paint(a);
 		}
 	}
 
-	public void d(Canvas a)
+	public void PaintNameTag(Canvas a)
 	{
 		if (this.isHide || this.template == null)
 		{

@@ -362,7 +362,7 @@ public partial class PanelWindow
 		case 16:
 			return this.vEnemy.c();
 		case 21:
-			return (this.currentTabIndex == 0) ? PlayerCharacter.l().arrItemBody.Length : 6;
+			return (this.currentTabIndex == 0) ? PlayerCharacter.GetMyPet().arrItemBody.Length : 6;
 		case 23:
 			return PanelWindow.MailList.c();
 		case 25:
@@ -545,7 +545,7 @@ public partial class PanelWindow
 
 	private void gs()
 	{
-		this.SelectItem(PlayerCharacter.l().arrItemBody, 2006);
+		this.SelectItem(PlayerCharacter.GetMyPet().arrItemBody, 2006);
 	}
 
 	public void gu()
@@ -776,7 +776,7 @@ public partial class PanelWindow
 		case 16:
 			return this.vEnemy.Get(i);
 		case 21:
-			return (this.currentTabIndex == 0) ? PlayerCharacter.l().arrItemBody[i] : null;
+			return (this.currentTabIndex == 0) ? PlayerCharacter.GetMyPet().arrItemBody[i] : null;
 		case 23:
 			return PanelWindow.MailList.Get(i);
 		case 5:

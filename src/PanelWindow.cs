@@ -331,12 +331,12 @@ switch (this.type)
             {
                 return;
             }
-            if (this.selected > PlayerCharacter.l().arrItemBody.Length - 1)
+            if (this.selected > PlayerCharacter.GetMyPet().arrItemBody.Length - 1)
             {
                 return;
             }
             EffectList menu = new EffectList(string.Empty);
-            ItemSlot bodyItem = PlayerCharacter.l().arrItemBody[this.selected];
+            ItemSlot bodyItem = PlayerCharacter.GetMyPet().arrItemBody[this.selected];
             this.currItem = bodyItem;
             if (this.currItem != null)
             {
@@ -372,7 +372,7 @@ switch (this.type)
         Network.GetInstance().SetPetStatus((sbyte)this.selected);
         if (this.selected < 4)
         {
-            PlayerCharacter.l().petStatus = (sbyte)this.selected;
+            PlayerCharacter.GetMyPet().petStatus = (sbyte)this.selected;
         }
     }
     private void SelectTopEntry()

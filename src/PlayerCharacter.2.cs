@@ -10,7 +10,7 @@ public partial class PlayerCharacter
 
 	public static short[] aub;
 
-	public static EffectList aue = new EffectList();
+	public static EffectList effectIcons = new EffectList();
 
 	public static int auf;
 
@@ -20,9 +20,9 @@ public partial class PlayerCharacter
 
 	public static AnimationSprite AuraSprite;
 
-	public static bool avb;
+	public static bool isChangingMap;
 
-	public static bool avd;
+	public static bool isLoadingMap;
 
 	public static bool FusionReady;
 
@@ -336,13 +336,13 @@ public partial class PlayerCharacter
 
 	public int idAuraEff = -1;
 
-	public string aws;
+	public string auraPathPrefix;
 
-	public long avp;
+	public long auraShowTime;
 
-	public bool avr;
+	public bool hasFirstAuraPulse;
 
-	public bool avs;
+	public bool hasSecondAuraPulse;
 
 	public bool holder;
 
@@ -356,33 +356,33 @@ public partial class PlayerCharacter
 
 	public bool SaoActive;
 
-	public Effect avf;
+	public Effect protectEffect;
 
 	public Effect avz;
 
 	public Effect awa;
 
-	public bool awd;
+	public bool isMovingToTarget;
 
-	public int awe;
+	public int moveTicks;
 
-	public int awf;
+	public int moveTargetX;
 
-	public int awg;
+	public int moveTargetY;
 
-	public int awh;
+	public int moveType;
 
-	public int awk;
+	public int monkeyOverlayFrame;
 
-	public long awm;
+	public long monkeyOverlayNextTime;
 
-	public int[] awn = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 };
+	public int[] playOverlayFrames = new int[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 };
 
-	public int[] awo = new int[] { -1 };
+	public int[] blankOverlayFrames = new int[] { -1 };
 
-	public int[] awp = new int[] { -1 };
+	public int[] monkeyOverlayFrames = new int[] { -1 };
 
-	public int awr;
+	public int monkeyTick;
 
 	public static PlayerCharacter k()
 	{
@@ -394,7 +394,7 @@ public partial class PlayerCharacter
 		return myChar;
 	}
 
-	public static PlayerCharacter l()
+	public static PlayerCharacter GetMyPet()
 	{
 		if (myPet == null)
 		{
@@ -403,27 +403,27 @@ public partial class PlayerCharacter
 		return myPet;
 	}
 
-	public static void d(bool next)
+	public static void ShowTaskUpdateEffect(bool next)
 	{
 		global::ax.a(new Effect(next ? 19 : 22, k().ScreenX, k().ScreenY - 50, 2, 1, -1));
 	}
 
-	public static bool db(PlayerCharacter c)
+	public static bool IsOnScreen(PlayerCharacter c)
 	{
 		return c.ScreenX >= WorldScene.CameraX && c.ScreenX <= WorldScene.CameraX + UiManager.screenWidth;
 	}
 
-	public bool bz()
+	public bool IsOffScreen()
 	{
-		return !db(this);
+		return !IsOnScreen(this);
 	}
 
-	public bool dc()
+	public bool IsAttackableByMe()
 	{
 		return k().CanAttack(this);
 	}
 
-	public void a()
+	public void UpdateLevel()
 	{
 		this.clevel = 0;
 		while (WorldScene.ge != null && this.clevel < WorldScene.ge.Length && this.cPower >= WorldScene.ge[this.clevel])
@@ -436,13 +436,13 @@ public partial class PlayerCharacter
 		}
 	}
 
-	public void ac()
+	public void ResetCharge()
 	{
-		this.bu();
+		this.StopCharge();
 		this.SkillCharge = 0;
 	}
 
-	public void ad(short x, short y)
+	public void SetPosition(short x, short y)
 	{
 		this.ScreenX = this.cxSend = x;
 		this.ScreenY = this.cySend = y;
@@ -450,41 +450,41 @@ public partial class PlayerCharacter
 		this.statusMe = 4;
 	}
 
-	public void ak()
+	public void BecomeInvisible()
 	{
 		this.isInvisiblez = true;
 		this.currentMovePoint = null;
 		this.cvx = 0;
 	}
 
-	public void al()
+	public void BecomeVisible()
 	{
 		this.isInvisiblez = false;
 		this.statusMe = 4;
 	}
 
-	public void bk()
+	public void ResetMonkeyOverlay()
 	{
-		this.awk = 0;
-		this.awp = this.awo;
+		this.monkeyOverlayFrame = 0;
+		this.monkeyOverlayFrames = this.blankOverlayFrames;
 	}
 
-	public void bl()
+	public void SetDefaultHead()
 	{
 		this.head = WorldScene.ie.charId[this.cgender][0];
 	}
 
-	public void bm()
+	public void SetDefaultBody()
 	{
 		this.body = WorldScene.ie.charId[this.cgender][1];
 	}
 
-	public void bn()
+	public void SetDefaultLeg()
 	{
 		this.LegId = WorldScene.ie.charId[this.cgender][2];
 	}
 
-	public void br(Skill skill, int kind)
+	public void StartSkillPaint(Skill skill, int kind)
 	{
 		if (skill == null)
 		{
@@ -495,7 +495,7 @@ public partial class PlayerCharacter
 		this.indexSkill = 0;
 	}
 
-	public void bu()
+	public void StopCharge()
 	{
 		this.isCharge = false;
 		this.isFlyAndCharge = false;
@@ -504,19 +504,19 @@ public partial class PlayerCharacter
 		this.seconds = 0;
 	}
 
-	public void bv(bool fly)
+	public void SetChargeMode(bool fly)
 	{
 		this.isFlyAndCharge = fly;
 		this.isStandAndCharge = !fly;
 	}
 
-	public void bw(Skill skill, int kind)
+	public void ReleaseChargedSkill(Skill skill, int kind)
 	{
-		this.bu();
-		this.br(skill, kind);
+		this.StopCharge();
+		this.StartSkillPaint(skill, kind);
 	}
 
-	public int[] bx()
+	public int[] GetSkillFrames()
 	{
 		return (this.skillPaint == null) ? null : PlayerCharacter.SkillFrames[this.skillPaintKind];
 	}
@@ -526,12 +526,12 @@ public partial class PlayerCharacter
 		global::PacketSender.AddEffect(60, x, y, n);
 	}
 
-	public void cc(bool charge)
+	public void SetCharging(bool charge)
 	{
 		this.isCharge = charge;
 	}
 
-	public void cy()
+	public void FocusNearestItem()
 	{
 		ItemDrop nearest = null;
 		int best = int.MaxValue;
@@ -551,12 +551,12 @@ public partial class PlayerCharacter
 		}
 	}
 
-	public void df()
+	public void UseSkillOnFocus()
 	{
 		if (this.myskill != null && this.HasFocus() && Clock.CurrentTimeMillis() - this.myskill.lastTimeUseThisSkill >= this.myskill.coolDown)
 		{
 			this.myskill.lastTimeUseThisSkill = Clock.CurrentTimeMillis();
-			this.br(this.myskill, ((GameConfig.GetTileTypeAt(this.ScreenX, this.ScreenY) & 2) == 2) ? 0 : 1);
+			this.StartSkillPaint(this.myskill, ((GameConfig.GetTileTypeAt(this.ScreenX, this.ScreenY) & 2) == 2) ? 0 : 1);
 			if (this.mobFocus != null)
 			{
 				Network.GetInstance().AttackMob(this.myskill, this.mobFocus);
@@ -568,12 +568,12 @@ public partial class PlayerCharacter
 		}
 	}
 
-	public void dg()
+	public void ClearNpcFocus()
 	{
 		this.npcFocus = null;
 	}
 
-	public void dl(int damage, int mpDamage, bool crit, bool fromMob)
+	public void TakeDamage(int damage, int mpDamage, bool crit, bool fromMob)
 	{
 		this.isCrit = crit;
 		this.isMob = fromMob;
@@ -583,18 +583,18 @@ public partial class PlayerCharacter
 		this.Mp = Math.Max(0, this.Mp - mpDamage);
 		if (damage > 0)
 		{
-			this.dm();
+			this.CancelSkillAndMove();
 		}
 		WorldScene.di(string.Empty + (-damage), this.ScreenX, this.ScreenY - this.HeightOffset, 0, -2, crit ? ColorCodes.criticalDamageFont : ColorCodes.adn);
 	}
 
-	public void dm()
+	public void CancelSkillAndMove()
 	{
 		this.skillPaint = null;
 		this.currentMovePoint = null;
 	}
 
-	public void i(string text)
+	public void ShowChat(string text)
 	{
 		this.chatInfo = new ChatEntry();
 		this.chatInfo.chat = new string[] { text };
@@ -602,17 +602,17 @@ public partial class PlayerCharacter
 		this.chatTicks = 100;
 	}
 
-	public void o()
+	public void RemoveAllEffects()
 	{
 		this.RemoveEffect(-1, 0);
 	}
 
-	public TownPortal r()
+	public TownPortal FindEntrancePortal()
 	{
 		return this.PortalHere(true);
 	}
 
-	public TownPortal s()
+	public TownPortal FindOfflinePortal()
 	{
 		return this.PortalHere(false);
 	}
@@ -630,7 +630,7 @@ public partial class PlayerCharacter
 		return null;
 	}
 
-	public virtual void fe()
+	public virtual void Update()
 	{
 		this.UpdateMonkeyTick();
 		this.UpdateMonkeyFrames();
@@ -647,7 +647,7 @@ public partial class PlayerCharacter
 		{
 			this.delayFall--;
 		}
-		if (this.skillPaint != null && ++this.indexSkill >= this.bx().Length)
+		if (this.skillPaint != null && ++this.indexSkill >= this.GetSkillFrames().Length)
 		{
 			this.skillPaint = null;
 		}
@@ -663,7 +663,7 @@ public partial class PlayerCharacter
 		}
 		if (this.seconds > 0 && Clock.CurrentTimeMillis() - this.last >= this.seconds)
 		{
-			this.bu();
+			this.StopCharge();
 		}
 		if (this.moveFast != null && ++this.moveFast[0] >= 3)
 		{
@@ -671,13 +671,13 @@ public partial class PlayerCharacter
 			this.ScreenY = this.moveFast[2];
 			this.moveFast = null;
 		}
-		if (this.awd && this.MoveToward(this.awf, this.awg))
+		if (this.isMovingToTarget && this.MoveToward(this.moveTargetX, this.moveTargetY))
 		{
-			this.awd = false;
+			this.isMovingToTarget = false;
 		}
-		if (this.awd)
+		if (this.isMovingToTarget)
 		{
-			this.awe++;
+			this.moveTicks++;
 		}
 		if (this.currentMovePoint != null && this.MoveToward(this.currentMovePoint.xEnd, this.currentMovePoint.yEnd))
 		{
@@ -703,7 +703,7 @@ public partial class PlayerCharacter
 				this.statusMe = (this.statusMe == 5 || this.statusMe == 14) ? 14 : 1;
 			}
 		}
-		else if (this.statusMe == 1 && (GameConfig.GetTileTypeAt(this.ScreenX, this.ScreenY) & 2) != 2 && this.delayFall == 0 && !this.awd && this.currentMovePoint == null && this.ScreenY < GameConfig.pixelHeight)
+		else if (this.statusMe == 1 && (GameConfig.GetTileTypeAt(this.ScreenX, this.ScreenY) & 2) != 2 && this.delayFall == 0 && !this.isMovingToTarget && this.currentMovePoint == null && this.ScreenY < GameConfig.pixelHeight)
 		{
 			this.statusMe = 4;
 		}
@@ -729,7 +729,7 @@ public partial class PlayerCharacter
 		return this.ScreenX == x && this.ScreenY == y;
 	}
 
-	public virtual void ff(Canvas g)
+	public virtual void Paint(Canvas g)
 	{
 		if (this.isInvisiblez && !this.IsSelf)
 		{
@@ -756,13 +756,13 @@ public partial class PlayerCharacter
 		this.DrawLayerOne(g);
 	}
 
-	public virtual void cl(Canvas g)
+	public virtual void PaintShadow(Canvas g)
 	{
 		g.SetColor(0);
 		g.FillRect(this.xSd - 8, this.BottomY - 1, 16, 3);
 	}
 
-	public void ch(Canvas g, int x, int y)
+	public void PaintHpBar(Canvas g, int x, int y)
 	{
 		g.SetColor(0);
 		g.FillRect(x, y, 20, 3);
@@ -770,18 +770,18 @@ public partial class PlayerCharacter
 		g.FillRect(x, y, (this.cHPFull <= 0) ? 0 : (int)(20L * this.Hp / this.cHPFull), 3);
 	}
 
-	public void cr(Canvas g, int x, int y, int anchor)
+	public void PaintHoldMarker(Canvas g, int x, int y, int anchor)
 	{
 		g.SetColor(16711680);
 		g.FillRect(x - 12, y - 40 + anchor, 24, 40);
 	}
 
-	public void ct(Canvas g)
+	public void PaintSkillFrame(Canvas g)
 	{
-		global::dt.i(g, this.bx()[this.indexSkill], this.ScreenX, this.ScreenY, (this.cdir == 1) ? 0 : 2, 0);
+		global::dt.i(g, this.GetSkillFrames()[this.indexSkill], this.ScreenX, this.ScreenY, (this.cdir == 1) ? 0 : 2, 0);
 	}
 
-	public void bf(Canvas g)
+	public void PaintSkillBar(Canvas g)
 	{
 		g.SetColor(16777215);
 		g.FillRect(this.ScreenX + this.cdir * 10, this.ScreenY - 20, 4 + this.indexSkill * 2, 4);

@@ -33,7 +33,7 @@ public partial class PlayerCharacter : ICounter
 		this.killCharId = -9999;
 		if (this.IsSelf && this.myskill != null && this.myskill.template.id != 14)
 		{
-			this.bu();
+			this.StopCharge();
 		}
 		this.cTypePk = 0;
 	}
@@ -102,7 +102,7 @@ public partial class PlayerCharacter : ICounter
 				k().arrItemBag[i] = null;
 			}
 		}
-		global::Npc.b();
+		global::Npc.RefreshTaskNpc();
 	}
 
 	public int GetFirst()
@@ -130,14 +130,14 @@ public partial class PlayerCharacter : ICounter
 		if (target is Mob)
 		{
 			this.mobFocus = (Mob)target;
-			this.dg();
+			this.ClearNpcFocus();
 			this.charFocus = null;
 			this.itemFocus = null;
 		}
 		else if (target is Npc)
 		{
 			k().mobFocus = null;
-			k().dg();
+			k().ClearNpcFocus();
 			k().npcFocus = (Npc)target;
 			k().charFocus = null;
 			k().itemFocus = null;
@@ -145,14 +145,14 @@ public partial class PlayerCharacter : ICounter
 		else if (target is PlayerCharacter)
 		{
 			k().mobFocus = null;
-			k().dg();
+			k().ClearNpcFocus();
 			k().charFocus = (PlayerCharacter)target;
 			k().itemFocus = null;
 		}
 		else if (target is ItemDrop)
 		{
 			k().mobFocus = null;
-			k().dg();
+			k().ClearNpcFocus();
 			k().charFocus = null;
 			k().itemFocus = (ItemDrop)target;
 		}
@@ -262,7 +262,7 @@ public partial class PlayerCharacter : ICounter
 	public void ClearProtect()
 	{
 		this.protectEff = false;
-		this.avf = null;
+		this.protectEffect = null;
 	}
 
 	public void ClearBlind()
@@ -281,7 +281,7 @@ public partial class PlayerCharacter : ICounter
 		{
 			this.protectEff = false;
 		}
-		this.avf = null;
+		this.protectEffect = null;
 		this.avz = null;
 		this.awa = null;
 		this.blindEff = false;
@@ -290,11 +290,11 @@ public partial class PlayerCharacter : ICounter
 
 	public void SetMoveState(short x, short y, sbyte type)
 	{
-		this.awd = true;
-		this.awf = x;
-		this.awg = y;
-		this.awh = type;
-		this.awe = 0;
+		this.isMovingToTarget = true;
+		this.moveTargetX = x;
+		this.moveTargetY = y;
+		this.moveType = type;
+		this.moveTicks = 0;
 		if (this.IsSelf)
 		{
 			if (UiManager.bny != null)
@@ -479,23 +479,23 @@ public partial class PlayerCharacter : ICounter
 	{
 		if (this.head == 934)
 		{
-			if (UiManager.frameTickCount - this.awm > 0L)
+			if (UiManager.frameTickCount - this.monkeyOverlayNextTime > 0L)
 			{
-				this.awk++;
-				if (this.awk > this.awp.Length - 1)
+				this.monkeyOverlayFrame++;
+				if (this.monkeyOverlayFrame > this.monkeyOverlayFrames.Length - 1)
 				{
-					this.awk = 0;
-					this.awm = UiManager.frameTickCount + Logger.RandomRange(2000, 3500);
-					this.awp = this.awo;
+					this.monkeyOverlayFrame = 0;
+					this.monkeyOverlayNextTime = UiManager.frameTickCount + Logger.RandomRange(2000, 3500);
+					this.monkeyOverlayFrames = this.blankOverlayFrames;
 					if (Logger.RandomBelow(2) == 0)
 					{
-						this.awp = this.awn;
+						this.monkeyOverlayFrames = this.playOverlayFrames;
 					}
 				}
 			}
 			else
 			{
-				this.awk = 0;
+				this.monkeyOverlayFrame = 0;
 			}
 		}
 	}
@@ -515,7 +515,7 @@ public partial class PlayerCharacter : ICounter
 			PlayerCharacter.AuraSprite = new AnimationSprite(Clock.LoadImage(StringDecoder.DecodeWithExpiry("¢G£b¤p¥¤", 60074)), 14, 10);
 			return;
 		}
-		if (this.awp[this.awk] == -1)
+		if (this.monkeyOverlayFrames[this.monkeyOverlayFrame] == -1)
 		{
 			return;
 		}
@@ -525,7 +525,7 @@ public partial class PlayerCharacter : ICounter
 		{
 			offsetX = -8;
 		}
-		PlayerCharacter.AuraSprite.DrawFrame(this.awp[this.awk], x + offsetX, y + offsetY, dir, sp, canvas);
+		PlayerCharacter.AuraSprite.DrawFrame(this.monkeyOverlayFrames[this.monkeyOverlayFrame], x + offsetX, y + offsetY, dir, sp, canvas);
 	}
 
 	public bool IsMonkeyForm(int idHead)
@@ -544,15 +544,15 @@ public partial class PlayerCharacter : ICounter
 	{
 		if (this.IsMonkeyForm(this.head))
 		{
-			this.awr++;
-			if (this.awr > 10000)
+			this.monkeyTick++;
+			if (this.monkeyTick > 10000)
 			{
-				this.awr = 0;
+				this.monkeyTick = 0;
 			}
 		}
 		else
 		{
-			this.awr = 0;
+			this.monkeyTick = 0;
 		}
 	}
 
@@ -562,7 +562,7 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (PlayerCharacter.MonkeyFrames[i][0] == rid)
 			{
-				return PlayerCharacter.MonkeyFrames[i][this.awr / 4 % PlayerCharacter.MonkeyFrames[i].Length];
+				return PlayerCharacter.MonkeyFrames[i][this.monkeyTick / 4 % PlayerCharacter.MonkeyFrames[i].Length];
 			}
 		}
 		return rid;
@@ -582,11 +582,11 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (!UiManager.bny.isShow)
 			{
-				if (Clock.CurrentTimeMillis() - this.avp > 0L)
+				if (Clock.CurrentTimeMillis() - this.auraShowTime > 0L)
 				{
 					AnimationSprite sprite = Clock.GetAnimationSprite(string.Concat(new object[]
 					{
-						this.aws,
+						this.auraPathPrefix,
 						this.idAuraEff,
 						StringDecoder.DecodeWithExpiry("GJIENQPDIX", 60918)
 					}));
@@ -614,15 +614,15 @@ public partial class PlayerCharacter : ICounter
 			if (!UiManager.bny.isShow && !UiManager.isLowGraphics)
 			{
 				bool flag = false;
-				if (Clock.CurrentTimeMillis() - this.avp > -1000L && this.avr)
+				if (Clock.CurrentTimeMillis() - this.auraShowTime > -1000L && this.hasFirstAuraPulse)
 				{
 					flag = true;
-					this.avr = false;
+					this.hasFirstAuraPulse = false;
 				}
-				if (Clock.CurrentTimeMillis() - this.avp > -500L && this.avs)
+				if (Clock.CurrentTimeMillis() - this.auraShowTime > -500L && this.hasSecondAuraPulse)
 				{
 					flag = true;
-					this.avs = false;
+					this.hasSecondAuraPulse = false;
 				}
 				if (flag)
 				{
@@ -630,11 +630,11 @@ public partial class PlayerCharacter : ICounter
 					UiManager.GetEffectPlayer().bo(1, this.ScreenX - 8, this.ScreenY);
 					this.DrawOverhead(1);
 				}
-				if (Clock.CurrentTimeMillis() - this.avp > 0L)
+				if (Clock.CurrentTimeMillis() - this.auraShowTime > 0L)
 				{
 					AnimationSprite sprite = Clock.GetAnimationSprite(string.Concat(new object[]
 					{
-						this.aws,
+						this.auraPathPrefix,
 						this.idAuraEff,
 						StringDecoder.DecodeWithExpiry("GJIENQPDIX", 61898)
 					}));
@@ -647,9 +647,9 @@ public partial class PlayerCharacter : ICounter
 		}
 		else
 		{
-			this.avp = Clock.CurrentTimeMillis() + 1500L;
-			this.avr = true;
-			this.avs = true;
+			this.auraShowTime = Clock.CurrentTimeMillis() + 1500L;
+			this.hasFirstAuraPulse = true;
+			this.hasSecondAuraPulse = true;
 		}
 	}
 }

@@ -4,12 +4,12 @@ public class SkillDatabase
 {
 	private static readonly Dictionary<int, Skill> skills = new Dictionary<int, Skill>();
 
-	public static void a(Skill skill)
+	public static void Add(Skill skill)
 	{
 		skills[skill.skillId] = skill;
 	}
 
-	public static Skill b(int skillId)
+	public static Skill FindSkillById(int skillId)
 	{
 		Skill skill;
 		skills.TryGetValue(skillId, out skill);

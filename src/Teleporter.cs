@@ -80,7 +80,7 @@ public class Teleporter
 
         public void DrawBody(Canvas canvas)
         {
-            if (PlayerCharacter.avd)
+            if (PlayerCharacter.isLoadingMap)
                 return;
             if (this.PosX < WorldScene.CameraX || this.PosX > WorldScene.CameraX + UiManager.screenWidth)
                 return;
@@ -312,7 +312,7 @@ public class Teleporter
                     if (this.isMe && this.type == 0)
                     {
                         CharacterPacketHandler.IsReady = false;
-                        PlayerCharacter.avb = true;
+                        PlayerCharacter.isChangingMap = true;
                     }
 
                     if (!this.isMe && WorldScene.FindCharacterById(this.id) != null && this.type == 0)

@@ -83,19 +83,19 @@ public class TownPortal : IValueSink
                     break;
                 case 2:
                     WorldScene.ac().auto = 0;
-                    if (PlayerCharacter.k().r() == this)
+                    if (PlayerCharacter.k().FindEntrancePortal() == this)
                     {
                         Network.GetInstance().SendPosition();
                         MenuUI.b();
                         Network.GetInstance().EnterPortal();
-                        PlayerCharacter.avb = true;
+                        PlayerCharacter.isChangingMap = true;
                     }
-                    else if (PlayerCharacter.k().s() == this)
+                    else if (PlayerCharacter.k().FindOfflinePortal() == this)
                     {
                         Network.GetInstance().SendPosition();
                         Network.GetInstance().aq();
                         PlayerCharacter.FusionReady = true;
-                        PlayerCharacter.avb = true;
+                        PlayerCharacter.isChangingMap = true;
                         UiManager.ClearKeys();
                         UiManager.ClearPointer();
                         MenuUI.b();

@@ -35,7 +35,7 @@ public partial class WorldScene : SceneBase, IStringSink
 					this.de(a);
 					a.Translate(-CameraX, -CameraY);
 					a.Translate(0, global::UiManager.dj);
-					global::PlayerCharacter.k().ff(a);
+					global::PlayerCharacter.k().Paint(a);
 					global::Clock.PaintDamageTexts(a);
 					ResetDrawOffset(a);
 					this.dg(a);
@@ -77,12 +77,12 @@ public partial class WorldScene : SceneBase, IStringSink
 			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(j);
 			if (character.isMabuHold && global::GameConfig.ba == 128)
 			{
-				character.cr(a, character.ScreenX, character.ScreenY, 0);
+				character.PaintHoldMarker(a, character.ScreenX, character.ScreenY, 0);
 			}
 		}
 		if (global::PlayerCharacter.k().isMabuHold && global::GameConfig.ba == 128)
 		{
-			global::PlayerCharacter.k().cr(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY, 0);
+			global::PlayerCharacter.k().PaintHoldMarker(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY, 0);
 		}
 		this.DrawBackgroundLayer(a, 2);
 		if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.isTouchScreen)
@@ -112,12 +112,12 @@ public partial class WorldScene : SceneBase, IStringSink
 			Npc npc = (Npc)WorldScene.NpcList.Get(m);
 			if (npc.Hp > 0)
 			{
-				npc.cl(a);
+				npc.PaintShadow(a);
 			}
 		}
 		for (int n = 0; n < WorldScene.NpcList.c(); n++)
 		{
-			((Npc)WorldScene.NpcList.Get(n)).ff(a);
+			((Npc)WorldScene.NpcList.Get(n)).Paint(a);
 		}
 		a.Translate(0, global::UiManager.dj);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60356), 1);
@@ -139,16 +139,16 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (character.isShadown)
 					{
-						character.cl(a);
+						character.PaintShadow(a);
 					}
 				}
 			}
 		}
-		global::PlayerCharacter.k().cl(a);
+		global::PlayerCharacter.k().PaintShadow(a);
 		global::ax.f(a);
 		for (int p = 0; p < WorldScene.MobList.c(); p++)
 		{
-			((Mob)WorldScene.MobList.Get(p)).ff(a);
+			((Mob)WorldScene.MobList.Get(p)).Paint(a);
 		}
 		for (int q = 0; q < global::Teleporter.Pool.c(); q++)
 		{
@@ -168,15 +168,15 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
 				{
-					character.ff(a);
+					character.Paint(a);
 				}
 			}
 		}
-		global::PlayerCharacter.k().ff(a);
-		if (global::PlayerCharacter.k().skillPaint != null && global::PlayerCharacter.k().bx() != null && global::PlayerCharacter.k().indexSkill < global::PlayerCharacter.k().bx().Length)
+		global::PlayerCharacter.k().Paint(a);
+		if (global::PlayerCharacter.k().skillPaint != null && global::PlayerCharacter.k().GetSkillFrames() != null && global::PlayerCharacter.k().indexSkill < global::PlayerCharacter.k().GetSkillFrames().Length)
 		{
-			global::PlayerCharacter.k().ct(a);
-			global::PlayerCharacter.k().bf(a);
+			global::PlayerCharacter.k().PaintSkillFrame(a);
+			global::PlayerCharacter.k().PaintSkillBar(a);
 		}
 		for (int s = 0; s < WorldScene.CharacterList.c(); s++)
 		{
@@ -193,17 +193,17 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
 				{
-					if (character.skillPaint != null && character.bx() != null && character.indexSkill < character.bx().Length)
+					if (character.skillPaint != null && character.GetSkillFrames() != null && character.indexSkill < character.GetSkillFrames().Length)
 					{
-						character.ct(a);
-						character.bf(a);
+						character.PaintSkillFrame(a);
+						character.PaintSkillBar(a);
 					}
 				}
 			}
 		}
 		for (int t = 0; t < WorldScene.ItemList.c(); t++)
 		{
-			((ItemDrop)WorldScene.ItemList.Get(t)).c(a);
+			((ItemDrop)WorldScene.ItemList.Get(t)).Paint(a);
 		}
 		a.Translate(0, -global::UiManager.dj);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
@@ -215,7 +215,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		this.DrawBackgroundLayer(a, 3);
 		for (int u = 0; u < WorldScene.NpcList.c(); u++)
 		{
-			((Npc)WorldScene.NpcList.Get(u)).d(a);
+			((Npc)WorldScene.NpcList.Get(u)).PaintNameTag(a);
 		}
 		global::ax.g(a);
 		for (int v = 0; v < WorldScene.NpcList.c(); v++)
@@ -381,7 +381,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				catch (Exception)
 				{
 				}
-				if (character != null && character.isFusion && global::PlayerCharacter.db(character))
+				if (character != null && character.isFusion && global::PlayerCharacter.IsOnScreen(character))
 				{
 					character.tFusion++;
 					if (global::UiManager.frameCount % 3 == 0)
@@ -417,7 +417,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 			}
 			ResetDrawOffset(a);
-			int start = 100 + ((global::PlayerCharacter.aue.c() == 0) ? 0 : WorldScene.StatusIcons.c() * 12);
+			int start = 100 + ((global::PlayerCharacter.effectIcons.c() == 0) ? 0 : WorldScene.StatusIcons.c() * 12);
 			if (global::PlayerCharacter.k().clan != null)
 			{
 				int leftCount = 0;
@@ -428,24 +428,24 @@ public partial class WorldScene : SceneBase, IStringSink
 					PlayerCharacter member = (PlayerCharacter)WorldScene.CharacterList.Get(i2);
 					if (member.clanID != -1 && member.clanID == global::PlayerCharacter.k().clan.ID)
 					{
-						if (member.bz() && member.ScreenX < global::PlayerCharacter.k().ScreenX)
+						if (member.IsOffScreen() && member.ScreenX < global::PlayerCharacter.k().ScreenX)
 						{
 							int leftRows = maxRows;
-							if (global::PlayerCharacter.aue.c() != 0)
+							if (global::PlayerCharacter.effectIcons.c() != 0)
 							{
 								leftRows -= WorldScene.StatusIcons.c();
 							}
 							if (leftCount <= leftRows)
 							{
 								global::ColorCodes.clanMemberFont.DrawOutlined(a, member.cName, 20, start - 12 + leftCount * 12, global::ColorCodes.alignLeft, global::ColorCodes.outlineFont);
-								member.ch(a, 10, start + leftCount * 12 - 5);
+								member.PaintHpBar(a, 10, start + leftCount * 12 - 5);
 								leftCount++;
 							}
 						}
-						else if (member.bz() && member.ScreenX > global::PlayerCharacter.k().ScreenX && rightCount <= maxRows)
+						else if (member.IsOffScreen() && member.ScreenX > global::PlayerCharacter.k().ScreenX && rightCount <= maxRows)
 						{
 							global::ColorCodes.clanMemberFont.DrawOutlined(a, member.cName, global::UiManager.screenWidth - 25, start - 12 + rightCount * 12, global::ColorCodes.alignRight, global::ColorCodes.outlineFont);
-							member.ch(a, global::UiManager.screenWidth - 15, start + rightCount * 12 - 5);
+							member.PaintHpBar(a, global::UiManager.screenWidth - 15, start + rightCount * 12 - 5);
 							rightCount++;
 						}
 					}
@@ -494,13 +494,13 @@ public partial class WorldScene : SceneBase, IStringSink
 					}
 				}
 			}
-			for (int i3 = 0; i3 < global::PlayerCharacter.aue.c(); i3++)
+			for (int i3 = 0; i3 < global::PlayerCharacter.effectIcons.c(); i3++)
 			{
-				((cp)global::PlayerCharacter.aue.Get(i3)).h(a, this.cmdMenu.x + 32 + i3 * 24, 55);
+				((cp)global::PlayerCharacter.effectIcons.Get(i3)).h(a, this.cmdMenu.x + 32 + i3 * 24, 55);
 			}
 			for (int i4 = 0; i4 < WorldScene.StatusIcons.c(); i4++)
 			{
-				((cp)WorldScene.StatusIcons.Get(i4)).i(a, this.cmdMenu.x + ((global::PlayerCharacter.aue.c() == 0) ? 25 : 5), ((global::PlayerCharacter.aue.c() == 0) ? 45 : 90) + i4 * 12);
+				((cp)WorldScene.StatusIcons.Get(i4)).i(a, this.cmdMenu.x + ((global::PlayerCharacter.effectIcons.c() == 0) ? 25 : 5), ((global::PlayerCharacter.effectIcons.c() == 0) ? 45 : 90) + i4 * 12);
 			}
 			this.DrawWinNumbers(a);
 			if (global::AppSettings.CurrentMode == 1)
@@ -564,7 +564,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			if (a.Equals(global::PlayerCharacter.k().mobFocus) || (a.Equals(global::PlayerCharacter.k().charFocus) && global::PlayerCharacter.k().CanAttack(global::PlayerCharacter.k().charFocus)))
 			{
 				global::PacketSender.AddEffect(135, a.GetFirst(), a.GetSecond(), range);
-				global::PlayerCharacter.k().df();
+				global::PlayerCharacter.k().UseSkillOnFocus();
 			}
 			else if (a.Equals(global::PlayerCharacter.k().npcFocus) || a.Equals(global::PlayerCharacter.k().itemFocus) || a.Equals(global::PlayerCharacter.k().charFocus))
 			{

@@ -224,17 +224,17 @@ public partial class WorldScene : SceneBase, IStringSink {
     public override void Update() {
         if (global::UiManager.keyPressed[16]) {
             global::UiManager.keyPressed[16] = false;
-            global::PlayerCharacter.k().df();
+            global::PlayerCharacter.k().UseSkillOnFocus();
         }
 
         if (global::UiManager.keyPressed[13] && !global::UiManager.bny.isShow) {
             global::UiManager.keyPressed[13] = false;
-            global::PlayerCharacter.k().df();
+            global::PlayerCharacter.k().UseSkillOnFocus();
         }
 
         if (global::UiManager.keyPressed[17]) {
             global::UiManager.keyPressed[17] = false;
-            global::PlayerCharacter.k().cy();
+            global::PlayerCharacter.k().FocusNearestItem();
             if (global::PlayerCharacter.k().itemFocus != null) {
                 this.bq();
             }
@@ -281,14 +281,14 @@ public partial class WorldScene : SceneBase, IStringSink {
 
             int i;
             for (i = 0; i < CharacterList.c(); ++i) {
-                ((PlayerCharacter)CharacterList.Get(i)).fe();
+                ((PlayerCharacter)CharacterList.Get(i)).Update();
             }
 
             for (i = 0; i < global::Teleporter.Pool.c(); ++i) {
                 ((Teleporter)global::Teleporter.Pool.Get(i)).Update();
             }
 
-            global::PlayerCharacter.k().fe();
+            global::PlayerCharacter.k().Update();
             if (popUpYesNo != null) {
                 popUpYesNo.c();
             }
@@ -297,13 +297,13 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
 
             for (i = 0; i < MobList.c(); ++i) {
-                ((Mob)MobList.Get(i)).fe();
+                ((Mob)MobList.Get(i)).Update();
             }
 
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62515), 0);
 
             for (i = 0; i < NpcList.c(); ++i) {
-                ((Npc)NpcList.Get(i)).fe();
+                ((Npc)NpcList.Get(i)).Update();
             }
 
             this.jx = iv.Length;
@@ -336,7 +336,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59735), 0);
 
             for (i = 0; i < ItemList.c(); ++i) {
-                ((ItemDrop)ItemList.Get(i)).b();
+                ((ItemDrop)ItemList.Get(i)).Update();
             }
 
             for (i = DamageTexts.c() - 1; i >= 0; --i) {
@@ -376,7 +376,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             ig.g();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
             if (gd != null && !gd.Equals(global::PlayerCharacter.k())) {
-                gd.fe();
+                gd.Update();
             }
 
             ++this.runArrow;
@@ -428,8 +428,8 @@ public partial class WorldScene : SceneBase, IStringSink {
                 for (; this.yR - offset < CameraY; --CameraY) ;
             }
 
-            for (i = 0; i < global::PlayerCharacter.aue.c(); ++i) {
-                ((cp)global::PlayerCharacter.aue.Get(i)).j();
+            for (i = 0; i < global::PlayerCharacter.effectIcons.c(); ++i) {
+                ((cp)global::PlayerCharacter.effectIcons.Get(i)).j();
             }
             for (i = 0; i < StatusIcons.c(); ++i) {
                 ((cp)StatusIcons.Get(i)).j();

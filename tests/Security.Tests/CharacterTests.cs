@@ -26,7 +26,7 @@ public class CharacterTests
 	private static Skill Attack(short id, sbyte type, sbyte maxPoint, sbyte point)
 	{
 		Skill skill = new Skill { skillId = id, point = point, coolDown = 5000, template = new SkillTemplate { id = (sbyte)id, type = type, maxPoint = maxPoint } };
-		SkillDatabase.a(skill);
+		SkillDatabase.Add(skill);
 		return skill;
 	}
 

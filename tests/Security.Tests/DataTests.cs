@@ -28,11 +28,11 @@ public class DataTests
 		});
 		Assert.Equal(5, WorldScene.bba);
 		Assert.Equal(new[] { "ground" }, GameConfig.bn);
-		NpcTemplate npc = Assert.Single(Npc.o);
+		NpcTemplate npc = Assert.Single(Npc.templates);
 		Assert.Equal(("Elder", 10, 11, 12), (npc.name, npc.headId, npc.bodyId, npc.legId));
 		Assert.Equal(new[] { "Talk", "Shop" }, Assert.Single(npc.menu));
-		Assert.Equal(2, Mob.bco.Length);
-		MobTemplate bat = Mob.bco[1];
+		Assert.Equal(2, Mob.templates.Length);
+		MobTemplate bat = Mob.templates[1];
 		Assert.Equal((1, 4, "Bat", 70000, 5, 6), (bat.mobTemplateId, bat.type, bat.name, bat.hp, bat.rangeMove, bat.speed));
 		Assert.Equal(new sbyte[] { 5 }, StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 61629)));
 		Assert.False(NetworkState.isNpcDataPending);
@@ -56,7 +56,7 @@ public class DataTests
 		Assert.Equal("damage", Assert.Single(WorldScene.ac().sOptionTemplates).name);
 		SkillTemplate punch = Assert.Single(Assert.Single(WorldScene.azs).skillTemplates);
 		Assert.Equal(("Punch", 7, (short)500), (punch.name, punch.maxPoint, punch.iconId));
-		Skill skill = SkillDatabase.b(901);
+		Skill skill = SkillDatabase.FindSkillById(901);
 		Assert.Same(punch.skills[0], skill);
 		Assert.Equal((5000L, 800, (short)120, "more"), (skill.powRequire, skill.coolDown, skill.damage, skill.moreInfo));
 		Assert.Equal(new sbyte[] { 3 }, StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 58843)));

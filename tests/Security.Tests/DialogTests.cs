@@ -51,7 +51,7 @@ public class DialogTests
 	public void DialogsKeepTheirTextsATapClosesTheWordsAndThePopupAnswersTheNext()
 	{
 		Main main = World.Enter();
-		Npc.o = new NpcTemplate[] { new NpcTemplate() };
+		Npc.templates = new NpcTemplate[] { new NpcTemplate() };
 		using (Peer peer = new Peer())
 		{
 			main.session = peer.Session;

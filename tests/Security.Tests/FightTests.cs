@@ -7,7 +7,7 @@ public class FightTests
 	{
 		TestWire.Start();
 		WorldScene.h();
-		Mob.ap.Clear();
+		Mob.attackingMobs.Clear();
 		ax.aht.Clear();
 		Mob mob = new Mob(0, false, false, false, false, false, 0, 0, hp, 1, hp, 200, 216, 5, 0);
 		WorldScene.MobList.Add(mob);
@@ -32,10 +32,10 @@ public class FightTests
 		Assert.Equal(7, ((Effect)ax.aht.Get(0)).effId);
 
 		// A miss sends the mob home before the "miss" text (which reads AppSettings and stops there).
-		mob.bcr = 260;
+		mob.x = 260;
 		TestWire.Hand(-9, w => { w.WriteByte(0); w.WriteInt(55); w.WriteInt(0); w.WriteByte(0); w.WriteByte(-1); });
 		Assert.Equal(55, mob.hp);
-		Assert.Equal(200, mob.bcr);
+		Assert.Equal(200, mob.x);
 
 		// An index with no mob is dropped.
 		TestWire.Hand(-9, w => { w.WriteByte(3); w.WriteInt(1); w.WriteInt(9); w.WriteByte(0); w.WriteByte(-1); });
@@ -79,7 +79,7 @@ public class FightTests
 		Assert.False(mob.isBusyAttackSomeOne);
 
 		// A mob still busy with its last blow lands this one at once.
-		mob.q(me);
+		mob.AttackCharacter(me);
 		TestWire.Hand(-11, w => { w.WriteByte(0); w.WriteInt(20); w.WriteInt(0); });
 		Assert.Equal(450, me.Hp);
 	}
@@ -90,7 +90,7 @@ public class FightTests
 		Mob mob = Slime(100);
 		PlayerCharacter other = new PlayerCharacter { charID = 7, Hp = 80, ScreenX = 210, ScreenY = 216 };
 		WorldScene.CharacterList.Add(other);
-		mob.q(other);
+		mob.AttackCharacter(other);
 		TestWire.Hand(-10, w => { w.WriteByte(0); w.WriteInt(7); w.WriteInt(65); w.WriteInt(3); });
 		Assert.Equal(15, mob.dame);
 		Assert.Equal(65, other.Hp);
@@ -150,11 +150,11 @@ public class FightTests
 		Mob pet = me.mobMe;
 		Assert.NotNull(pet);
 		Assert.True(pet.isMobMe);
-		Assert.Equal(140, pet.bcr);
+		Assert.Equal(140, pet.x);
 		Assert.Same(pet, WorldScene.FindMobById(1));
 
 		Frames(1);
-		Assert.True(pet.bcs < 216);
+		Assert.True(pet.y < 216);
 
 		TestWire.Hand(-95, w => { w.WriteByte(7); w.WriteInt(1); });
 		Assert.Null(me.mobMe);
@@ -165,15 +165,15 @@ public class FightTests
 	public void MobRevivesAtHomeWithFullHp()
 	{
 		Mob mob = Slime(100);
-		mob.ad();
+		mob.StartDying();
 		mob.status = 0;
-		mob.bcr = 260;
+		mob.x = 260;
 		az.p.Clear();
 		TestWire.Hand(-13, w => { w.WriteByte(0); w.WriteByte(1); w.WriteByte(0); w.WriteInt(120); });
 		Assert.Equal(5, mob.status);
 		Assert.Equal(120, mob.hp);
 		Assert.Equal(120, mob.maxHp);
-		Assert.Equal(200, mob.bcr);
+		Assert.Equal(200, mob.x);
 		Assert.False(mob.injureThenDie);
 		Assert.Equal(1, az.p.c());
 	}

@@ -202,7 +202,7 @@ public class MapTests
 		using (Peer peer = new Peer())
 		{
 			UiManager.Tap(exit.popup.x - WorldScene.CameraX, exit.popup.y - 12 - WorldScene.CameraY);
-			Tick(400, () => PlayerCharacter.avb);
+			Tick(400, () => PlayerCharacter.isChangingMap);
 			Assert.Equal(320, PlayerCharacter.k().ScreenX);
 			Assert.Equal(6, peer.Next().command);
 			Assert.Equal(11, peer.Next().command);

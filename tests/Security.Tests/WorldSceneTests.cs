@@ -11,7 +11,7 @@ internal static class World
 		{
 		}
 		_ = UnityEngine.Input.inputString;
-		Mob.bco = new MobTemplate[] { new MobTemplate() };
+		Mob.templates = new MobTemplate[] { new MobTemplate() };
 		TestWire.Hand(-82, w => { w.WriteByte(1); w.WriteByte(1); w.WriteInt(2); w.WriteByte(1); w.WriteByte(1); });
 		TestWire.Hand(-24, w =>
 		{
@@ -89,15 +89,15 @@ public class WorldSceneTests
 		WorldScene scene = WorldScene.ac();
 		Mob mob = (Mob)WorldScene.MobList.Get(0);
 		az.p.Clear();
-		World.Tap(main, mob.bcr, mob.bcs);
+		World.Tap(main, mob.x, mob.y);
 		Assert.Same(mob, PlayerCharacter.k().mobFocus);
 		Assert.Null(PlayerCharacter.k().currentMovePoint);
 		Assert.Equal(10, scene.ku);
 		Assert.Equal(1, az.p.c());
-		World.Tap(main, mob.bcr, mob.bcs);
+		World.Tap(main, mob.x, mob.y);
 		Assert.Equal(9, scene.ku);
 		World.Tick(main, 9);
-		World.Tap(main, mob.bcr, mob.bcs);
+		World.Tap(main, mob.x, mob.y);
 		Assert.Equal(10, scene.ku);
 	}
 
@@ -112,7 +112,7 @@ public class WorldSceneTests
 		using (Peer peer = new Peer())
 		{
 			main.session = peer.Session;
-			World.Tap(main, mob.bcr, mob.bcs);
+			World.Tap(main, mob.x, mob.y);
 			var (command, body) = peer.Next();
 			Assert.Equal(24, command);
 			Assert.Equal(5, body.ReadShort());
@@ -120,13 +120,13 @@ public class WorldSceneTests
 			Assert.Same(skill, PlayerCharacter.k().skillPaint);
 
 			World.Tick(main, 10);
-			World.Tap(main, mob.bcr, mob.bcs);
+			World.Tap(main, mob.x, mob.y);
 			Assert.Equal(10, WorldScene.ac().ku);
 			Assert.True(peer.Quiet());
 
 			skill.lastTimeUseThisSkill -= 60000;
 			World.Tick(main, 10);
-			World.Tap(main, mob.bcr, mob.bcs);
+			World.Tap(main, mob.x, mob.y);
 			Assert.Equal(24, peer.Next().command);
 		}
 		PlayerCharacter.k().myskill = null;
