@@ -68,16 +68,16 @@ public class AutoItemManager : IValueSink
 			AutoBuyItems.Add((BagItem)value);
 			break;
 		case 4:
-			PrimaryNames.Add(((ItemSlot)value).u());
+			PrimaryNames.Add(((ItemSlot)value).GetIdName());
 			break;
 		case 5:
-			SecondaryNames.Add(((ItemSlot)value).u());
+			SecondaryNames.Add(((ItemSlot)value).GetIdName());
 			break;
 		case 6:
-			PrimaryNames.Remove(((ItemSlot)value).u());
+			PrimaryNames.Remove(((ItemSlot)value).GetIdName());
 			break;
 		case 7:
-			SecondaryNames.Remove(((ItemSlot)value).u());
+			SecondaryNames.Remove(((ItemSlot)value).GetIdName());
 			break;
 		}
 	}

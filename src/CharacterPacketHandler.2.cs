@@ -32,8 +32,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte action = msg.GetPacket().ReadByte();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 62139) + action);
                 if (action == 0) {
-                    PanelWindow.beg = msg.GetPacket().ReadShort();
-                    PanelWindow.bef = msg.GetPacket().ReadString();
+                    PanelWindow.specialSkillIcon = msg.GetPacket().ReadShort();
+                    PanelWindow.specialSkillInfo = msg.GetPacket().ReadString();
                 } else if (action == 1) {
                     sbyte tabCount = msg.GetPacket().ReadByte();
                     PlayerCharacter.k().infoSpeacialSkill = new string[tabCount][];
@@ -58,8 +58,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                     UiManager.bny.tabName[25] = UiManager.bny.speacialTabName;
-                    UiManager.bny.gu();
-                    UiManager.bny.at();
+                    UiManager.bny.OpenSpecialSkills();
+                    UiManager.bny.Show();
                 }
                 break;
             }
@@ -100,8 +100,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.vTop.Add(profile);
                 }
                 UiManager.bny.topName = topName;
-                UiManager.bny.w(topType);
-                UiManager.bny.at();
+                UiManager.bny.OpenTop(topType);
+                UiManager.bny.Show();
                 break;
             }
             case -94: {
@@ -327,8 +327,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.mapNames[i] = msg.GetPacket().ReadString();
                     UiManager.bny.planetNames[i] = msg.GetPacket().ReadString();
                 }
-                UiManager.bny.h();
-                UiManager.bny.at();
+                UiManager.bny.OpenMapList();
+                UiManager.bny.Show();
                 break;
             }
             case -90: {
@@ -424,8 +424,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (partner == null) {
                         return;
                     }
-                    UiManager.bny.bf(partner);
-                    UiManager.bny.at();
+                    UiManager.bny.OpenTrade(partner);
+                    UiManager.bny.Show();
                     Network.GetInstance().q(charId);
                 }
                 if (action == 2) {
@@ -452,7 +452,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 59049) + count);
                     for (int i = 0; i < count; i++) {
                         ItemSlot item = new ItemSlot();
-                        item.template = ItemTable.b(msg.GetPacket().ReadShort());
+                        item.template = ItemTable.GetTemplate(msg.GetPacket().ReadShort());
                         item.quantity = msg.GetPacket().ReadByte();
                         int optionCount = msg.GetPacket().ReadUnsignedByte();
                         if (optionCount != 0) {
@@ -462,7 +462,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 int param = msg.GetPacket().ReadUnsignedShort();
                                 if (optionId != -1) {
                                     item.itemOption[j] = new ItemOption(optionId, param);
-                                    item.compare = UiManager.bny.dw(item);
+                                    item.compare = UiManager.bny.CompareWithEquipped(item);
                                 }
                             }
                         }
@@ -473,17 +473,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                     if (UiManager.secondPanel != null) {
-                        UiManager.secondPanel.be(false);
+                        UiManager.secondPanel.RefreshList(false);
                         UiManager.secondPanel.friendMoneyGD = money;
                     } else {
                         UiManager.bny.friendMoneyGD = money;
                         if (UiManager.bny.currentTabIndex == 2) {
-                            UiManager.bny.be(false);
+                            UiManager.bny.RefreshList(false);
                         }
                     }
                 }
                 if (action == 7) {
-                    MenuUI.f();
+                    MenuUI.Hide();
                     if (UiManager.bny.isShow) {
                         UiManager.bny.CloseForType();
                     }
@@ -603,10 +603,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action == 0) {
                     string info = msg.GetPacket().ReadString();
                     string topInfo = msg.GetPacket().ReadString();
-                    UiManager.bny.ae();
-                    UiManager.bny.combineInfo = ColorCodes.combineInfoFont.WrapText(info, PanelWindow.bge);
-                    UiManager.bny.combineTopInfo = ColorCodes.af.WrapText(topInfo, PanelWindow.bge);
-                    UiManager.bny.at();
+                    UiManager.bny.OpenCombine();
+                    UiManager.bny.combineInfo = ColorCodes.combineInfoFont.WrapText(info, PanelWindow.panelWidth);
+                    UiManager.bny.combineTopInfo = ColorCodes.af.WrapText(topInfo, PanelWindow.panelWidth);
+                    UiManager.bny.Show();
                 }
                 if (action == 1) {
                     UiManager.bny.vItemCombine.Clear();
@@ -622,7 +622,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                     if (UiManager.bny.isShow) {
-                        UiManager.bny.af();
+                        UiManager.bny.RefreshCombineList();
                     }
                 }
                 if (action > 1) {
@@ -639,29 +639,29 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (action == 2) {
                     UiManager.bny.combineSuccess = 0;
-                    UiManager.bny.gf(0);
+                    UiManager.bny.SetCombineState(0);
                 }
                 if (action == 3) {
                     UiManager.bny.combineSuccess = 1;
-                    UiManager.bny.gf(0);
+                    UiManager.bny.SetCombineState(0);
                 }
                 if (action == 4) {
                     short iconId = msg.GetPacket().ReadShort();
                     UiManager.bny.iconID3 = iconId;
                     UiManager.bny.combineSuccess = 0;
-                    UiManager.bny.gf(1);
+                    UiManager.bny.SetCombineState(1);
                 }
                 if (action == 5) {
                     short iconId = msg.GetPacket().ReadShort();
                     UiManager.bny.iconID3 = iconId;
                     UiManager.bny.combineSuccess = 0;
-                    UiManager.bny.gf(2);
+                    UiManager.bny.SetCombineState(2);
                 }
                 if (action == 6) {
                     short firstIcon = msg.GetPacket().ReadShort();
                     short thirdIcon = msg.GetPacket().ReadShort();
                     UiManager.bny.combineSuccess = 0;
-                    UiManager.bny.gf(3);
+                    UiManager.bny.SetCombineState(3);
                     UiManager.bny.iconID1 = firstIcon;
                     UiManager.bny.iconID3 = thirdIcon;
                 }
@@ -669,7 +669,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -80: {
                 sbyte action = msg.GetPacket().ReadByte();
-                MenuUI.f();
+                MenuUI.Hide();
                 if (action == 0) {
                     UiManager.bny.vFriend.Clear();
                     int count = msg.GetPacket().ReadUnsignedByte();
@@ -687,8 +687,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                         friend.isOnline = online;
                         UiManager.bny.vFriend.Add(friend);
                     }
-                    UiManager.bny.u();
-                    UiManager.bny.at();
+                    UiManager.bny.OpenFriendList();
+                    UiManager.bny.Show();
                 }
                 if (action == 3) {
                     EffectList friends = UiManager.bny.vFriend;
@@ -714,13 +714,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                     if (UiManager.bny.isShow) {
-                        UiManager.bny.y();
+                        UiManager.bny.RefreshFriendList();
                     }
                 }
                 break;
             }
             case -99: {
-                MenuUI.f();
+                MenuUI.Hide();
                 sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
                     UiManager.bny.vEnemy.Clear();
@@ -740,13 +740,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 60892) + online);
                         UiManager.bny.vEnemy.Add(enemy);
                     }
-                    UiManager.bny.v();
-                    UiManager.bny.at();
+                    UiManager.bny.OpenEnemyList();
+                    UiManager.bny.Show();
                 }
                 break;
             }
             case -79: {
-                MenuUI.f();
+                MenuUI.Hide();
                 msg.GetPacket().ReadInt();
                 PlayerCharacter shown = UiManager.bny.charMenu;
                 if (shown == null) {
@@ -790,8 +790,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                         PlayerCharacter.k().arrArchive[i].isFinish = msg.GetPacket().ReadBoolean();
                         PlayerCharacter.k().arrArchive[i].isRecieve = msg.GetPacket().ReadBoolean();
                     }
-                    UiManager.bny.k();
-                    UiManager.bny.at();
+                    UiManager.bny.OpenArchive();
+                    UiManager.bny.Show();
                 } else if (action == 1) {
                     int index = msg.GetPacket().ReadUnsignedByte();
                     if (PlayerCharacter.k().arrArchive[index] != null) {
@@ -884,7 +884,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte first = msg.GetPacket().ReadByte();
                 sbyte second = msg.GetPacket().ReadByte();
                 string text = msg.GetPacket().ReadString();
-                UiManager.bny.gd(type, text, first, second);
+                UiManager.bny.ShowDetailText(type, text, first, second);
                 break;
             }
             case -59: {
@@ -911,7 +911,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -65: {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 58903));
-                MenuUI.f();
+                MenuUI.Hide();
                 int charId = msg.GetPacket().ReadInt();
                 sbyte type = msg.GetPacket().ReadByte();
                 if (type != 0) {
@@ -978,16 +978,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -51: {
-                MenuUI.f();
+                MenuUI.Hide();
                 this.ReadChatEntry(msg, 0);
                 if (UiManager.bny.isMessage && UiManager.bny.type == 5) {
-                    UiManager.bny.bv();
+                    UiManager.bny.RefreshClanList();
                 }
                 break;
             }
             case -53: {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 57759));
-                MenuUI.f();
+                MenuUI.Hide();
                 int clanId = msg.GetPacket().ReadInt();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 59703) + clanId);
                 if (clanId == -1) {
@@ -1000,7 +1000,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.bny.myMember.Clear();
                     }
                     if (UiManager.bnw == WorldScene.ac()) {
-                        UiManager.bny.bw();
+                        UiManager.bny.ResetClanView();
                     }
                     return;
                 }
@@ -1041,7 +1041,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     this.ReadChatEntry(msg, -1);
                 }
                 if (UiManager.bny.isSearchClan || UiManager.bny.isViewMember || UiManager.bny.isMessage) {
-                    UiManager.bny.bw();
+                    UiManager.bny.ResetClanView();
                 }
                 break;
             }
@@ -1064,12 +1064,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.bny.myMember = new EffectList();
                     }
                     UiManager.bny.myMember.Add(member);
-                    UiManager.bny.bv();
+                    UiManager.bny.RefreshClanList();
                 }
                 if (action == 1) {
                     UiManager.bny.myMember.RemoveAt(msg.GetPacket().ReadByte());
                     UiManager.bny.currentListLength--;
-                    UiManager.bny.bv();
+                    UiManager.bny.RefreshClanList();
                 }
                 if (action == 2) {
                     at updated = new at();
@@ -1099,7 +1099,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case -50: {
-                MenuUI.f();
+                MenuUI.Hide();
                 UiManager.bny.member = new EffectList();
                 sbyte count = msg.GetPacket().ReadByte();
                 for (int i = 0; i < count; i++) {
@@ -1121,13 +1121,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.bny.isSearchClan = false;
                 UiManager.bny.isMessage = false;
                 UiManager.bny.currentListLength = UiManager.bny.member.c() + 2;
-                UiManager.bny.bv();
+                UiManager.bny.RefreshClanList();
                 UiManager.bny.Open(5);
-                UiManager.bny.at();
+                UiManager.bny.Show();
                 break;
             }
             case -47: {
-                MenuUI.f();
+                MenuUI.Hide();
                 sbyte count = msg.GetPacket().ReadByte();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 63664) + count);
                 if (count == 0) {
@@ -1152,13 +1152,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.bny.isSearchClan = true;
                 UiManager.bny.isViewMember = false;
                 UiManager.bny.isMessage = false;
-                UiManager.bny.bv();
+                UiManager.bny.RefreshClanList();
                 UiManager.bny.Open(5);
-                UiManager.bny.at();
+                UiManager.bny.Show();
                 break;
             }
             case -46: {
-                MenuUI.f();
+                MenuUI.Hide();
                 sbyte action = msg.GetPacket().ReadByte();
                 if (action == 1 || action == 3) {
                     UiManager.CloseDialog();
@@ -1179,7 +1179,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     }
                     if (PlayerCharacter.k().clan != null) {
-                        UiManager.bny.fn();
+                        UiManager.bny.RefreshClanPanel();
                     }
                 }
                 if (action == 4) {
@@ -1221,7 +1221,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 PlayerCharacter.k().expForOneAdd = msg.GetPacket().ReadShort();
                 PlayerCharacter.k().cDefGoc = msg.GetPacket().ReadShort();
                 PlayerCharacter.k().cCriticalGoc = msg.GetPacket().ReadByte();
-                MenuUI.f();
+                MenuUI.Hide();
                 break;
             }
             case 1: {
@@ -1258,7 +1258,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     PlayerCharacter.k().havePet = true;
                 }
                 if (action == 2) {
-                    MenuUI.f();
+                    MenuUI.Hide();
                     PlayerCharacter.GetMyPet().head = msg.GetPacket().ReadShort();
                     PlayerCharacter.GetMyPet().ResetMonkeyOverlay();
                     int bodyCount = msg.GetPacket().ReadUnsignedByte();
@@ -1270,7 +1270,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         if (templateId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 63391));
                             PlayerCharacter.GetMyPet().arrItemBody[i] = new ItemSlot();
-                            PlayerCharacter.GetMyPet().arrItemBody[i].template = ItemTable.b(templateId);
+                            PlayerCharacter.GetMyPet().arrItemBody[i].template = ItemTable.GetTemplate(templateId);
                             int type = PlayerCharacter.GetMyPet().arrItemBody[i].template.type;
                             PlayerCharacter.GetMyPet().arrItemBody[i].quantity = msg.GetPacket().ReadInt();
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 63223));
@@ -1321,18 +1321,18 @@ public partial class CharacterPacketHandler : IFlagSink {
                             PlayerCharacter.GetMyPet().arrPetSkill[i].moreInfo = msg.GetPacket().ReadString();
                         }
                     }
-                    if (UiManager.screenWidth > 2 * PanelWindow.bge) {
+                    if (UiManager.screenWidth > 2 * PanelWindow.panelWidth) {
                         UiManager.secondPanel = new PanelWindow();
                         UiManager.secondPanel.tabName[7] = new string[][] { new string[] { string.Empty } };
-                        UiManager.secondPanel.n();
-                        UiManager.secondPanel.at();
+                        UiManager.secondPanel.OpenSideInventory();
+                        UiManager.secondPanel.Show();
                         UiManager.bny.tabName[21] = new string[][] { new string[] { string.Empty }, new string[] { string.Empty } };
-                        UiManager.bny.ai();
-                        UiManager.bny.at();
+                        UiManager.bny.OpenPetPanel();
+                        UiManager.bny.Show();
                     } else {
                         UiManager.bny.tabName[21] = AppSettings.TextTable3;
-                        UiManager.bny.ai();
-                        UiManager.bny.at();
+                        UiManager.bny.OpenPetPanel();
+                        UiManager.bny.Show();
                     }
                 }
                 break;
@@ -1350,7 +1350,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemBody[i] = new ItemSlot();
-                            PlayerCharacter.k().arrItemBody[i].template = ItemTable.b(templateId);
+                            PlayerCharacter.k().arrItemBody[i].template = ItemTable.GetTemplate(templateId);
                             int type = PlayerCharacter.k().arrItemBody[i].template.type;
                             PlayerCharacter.k().arrItemBody[i].quantity = msg.GetPacket().ReadInt();
                             PlayerCharacter.k().arrItemBody[i].info = msg.GetPacket().ReadString();
@@ -1388,7 +1388,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemBag[i] = new ItemSlot();
-                            PlayerCharacter.k().arrItemBag[i].template = ItemTable.b(templateId);
+                            PlayerCharacter.k().arrItemBag[i].template = ItemTable.GetTemplate(templateId);
                             PlayerCharacter.k().arrItemBag[i].quantity = msg.GetPacket().ReadInt();
                             PlayerCharacter.k().arrItemBag[i].info = msg.GetPacket().ReadString();
                             PlayerCharacter.k().arrItemBag[i].content = msg.GetPacket().ReadString();
@@ -1403,7 +1403,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                         PlayerCharacter.k().arrItemBag[i].itemOption[j] = new ItemOption(optionId, param);
                                     }
                                 }
-                                PlayerCharacter.k().arrItemBag[i].compare = UiManager.bny.dw(PlayerCharacter.k().arrItemBag[i]);
+                                PlayerCharacter.k().arrItemBag[i].compare = UiManager.bny.CompareWithEquipped(PlayerCharacter.k().arrItemBag[i]);
                             }
                             if (PlayerCharacter.k().arrItemBag[i].template.type == 6) {
                                 WorldScene.ayv += PlayerCharacter.k().arrItemBag[i].quantity;
@@ -1436,7 +1436,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemBox[i] = new ItemSlot();
-                            PlayerCharacter.k().arrItemBox[i].template = ItemTable.b(templateId);
+                            PlayerCharacter.k().arrItemBox[i].template = ItemTable.GetTemplate(templateId);
                             PlayerCharacter.k().arrItemBox[i].quantity = msg.GetPacket().ReadInt();
                             PlayerCharacter.k().arrItemBox[i].info = msg.GetPacket().ReadString();
                             PlayerCharacter.k().arrItemBox[i].content = msg.GetPacket().ReadString();
@@ -1464,9 +1464,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                     } catch (Exception) {
                     }
-                    UiManager.bny.ad();
+                    UiManager.bny.OpenBox();
                     UiManager.bny.isBoxClan = isClanBox;
-                    UiManager.bny.at();
+                    UiManager.bny.Show();
                 }
                 if (action == 2) {
                     sbyte index = msg.GetPacket().ReadByte();
@@ -1602,7 +1602,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -44: {
                 bool isWide = false;
-                if (UiManager.screenWidth > 2 * PanelWindow.bge) {
+                if (UiManager.screenWidth > 2 * PanelWindow.panelWidth) {
                     isWide = true;
                 }
                 sbyte shopType = msg.GetPacket().ReadByte();
@@ -1641,7 +1641,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         short templateId = msg.GetPacket().ReadShort();
                         if (templateId != -1) {
                             PlayerCharacter.k().arrItemShop[tab][k] = new ItemSlot();
-                            PlayerCharacter.k().arrItemShop[tab][k].template = ItemTable.b(templateId);
+                            PlayerCharacter.k().arrItemShop[tab][k].template = ItemTable.GetTemplate(templateId);
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 58841) + tab + StringDecoder.DecodeWithExpiry("", 59225) + PlayerCharacter.k().arrItemShop[tab][k].template.name + StringDecoder.DecodeWithExpiry("", 61910) + PlayerCharacter.k().arrItemShop[tab][k].template.id);
                             if (shopType == 4) {
                                 PlayerCharacter.k().arrItemShop[tab][k].reason = msg.GetPacket().ReadString();
@@ -1670,7 +1670,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                     int param = msg.GetPacket().ReadUnsignedShort();
                                     if (optionId != -1) {
                                         PlayerCharacter.k().arrItemShop[tab][k].itemOption[j] = new ItemOption(optionId, param);
-                                        PlayerCharacter.k().arrItemShop[tab][k].compare = UiManager.bny.dw(PlayerCharacter.k().arrItemShop[tab][k]);
+                                        PlayerCharacter.k().arrItemShop[tab][k].compare = UiManager.bny.CompareWithEquipped(PlayerCharacter.k().arrItemShop[tab][k]);
                                     }
                                 }
                             }
@@ -1682,7 +1682,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 int body = msg.GetPacket().ReadShort();
                                 int leg = msg.GetPacket().ReadShort();
                                 int bag = msg.GetPacket().ReadShort();
-                                PlayerCharacter.k().arrItemShop[tab][k].t(head, body, leg, bag);
+                                PlayerCharacter.k().arrItemShop[tab][k].SetPartTemplates(head, body, leg, bag);
                             }
                         }
                     }
@@ -1691,13 +1691,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (shopType != 2) {
                         UiManager.secondPanel = new PanelWindow();
                         UiManager.secondPanel.tabName[7] = new string[][] { new string[] { string.Empty } };
-                        UiManager.secondPanel.n();
-                        UiManager.secondPanel.at();
-                        UiManager.secondPanel.bgf = 1;
+                        UiManager.secondPanel.OpenSideInventory();
+                        UiManager.secondPanel.Show();
+                        UiManager.secondPanel.itemMenuMode = 1;
                     } else {
                         UiManager.secondPanel = new PanelWindow();
-                        UiManager.secondPanel.l();
-                        UiManager.secondPanel.at();
+                        UiManager.secondPanel.OpenConsignShop();
+                        UiManager.secondPanel.Show();
                     }
                 }
                 UiManager.bny.tabName[1] = UiManager.bny.shopTabName;
@@ -1709,8 +1709,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.bny.tabName[1] = new string[][] { tabs[0], tabs[1], tabs[2], tabs[3], tabs[4] };
                     }
                 }
-                UiManager.bny.ac(shopType);
-                UiManager.bny.at();
+                UiManager.bny.OpenShop(shopType);
+                UiManager.bny.Show();
                 break;
             }
             case -41: {
@@ -1762,7 +1762,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     } catch (Exception ex) {
                         ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 63430) + ex.ToString());
                     }
-                    UiManager.menu.d(menu, 3);
+                    UiManager.menu.ShowCentered(menu, 3);
                 }
                 if (action == 2) {
                     WorldScene.ac().magicTree.remainPeas = msg.GetPacket().ReadShort();
@@ -1885,13 +1885,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                     sender.cName = senderName;
                 }
                 chat += text;
-                MenuUI.f();
+                MenuUI.Hide();
                 if (senderName.Equals(string.Empty)) {
                     WorldScene.ie.i(chat, 0);
                 } else {
                     WorldScene.ig.h(chat, sender, isServer == 0);
                     if (UiManager.bny.isShow && UiManager.bny.type == 8) {
-                        UiManager.bny.bx();
+                        UiManager.bny.RefreshChatPanel();
                     }
                 }
                 break;
@@ -1900,7 +1900,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 fu.uo = 2;
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 63250), 2);
                 UiManager.ShowMessage(msg.GetPacket().ReadString());
-                MenuUI.f();
+                MenuUI.Hide();
                 NetworkState.oz = false;
                 PlayerCharacter.isLoadingMap = false;
                 if (UiManager.bnw == UiManager.loginScene) {
@@ -2107,7 +2107,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 57720), 2);
                 WorldScene.ac().typeTradeOrder = 2;
                 if (WorldScene.ac().typeTrade >= 2 && WorldScene.ac().typeTradeOrder >= 2) {
-                    MenuUI.b();
+                    MenuUI.Close();
                 }
                 break;
             }
@@ -2115,7 +2115,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 60240), 2);
                 EffectList menu = new EffectList();
                 menu.Add(new MenuItem(msg.GetPacket().ReadString(), UiManager.instance, 88817, null));
-                UiManager.menu.d(menu, 3);
+                UiManager.menu.ShowCentered(menu, 3);
                 break;
             }
             case 20: {
@@ -2174,7 +2174,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 88: {
                 string text = msg.GetPacket().ReadString();
                 short value = msg.GetPacket().ReadShort();
-                UiManager.promptField.a(text, new MenuItem(AppSettings.Text129, UiManager.instance, 88818, value), ChatInputField.zy);
+                UiManager.promptField.OpenForCommand(text, new MenuItem(AppSettings.Text129, UiManager.instance, 88818, value), ChatInputField.ModeAny);
                 break;
             }
             case 27: {
@@ -2186,12 +2186,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                     short value = msg.GetPacket().ReadShort();
                     menu.Add(new MenuItem(caption, UiManager.instance, 88819, value));
                 }
-                UiManager.menu.b(menu, 3);
+                UiManager.menu.ShowAtBottom(menu, 3);
                 break;
             }
             case 33: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 58165), 2);
-                MenuUI.f();
+                MenuUI.Hide();
                 UiManager.ClearKeys();
                 UiManager.ClearPointer();
                 EffectList menu = new EffectList();
@@ -2210,7 +2210,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     string[] entry = PlayerCharacter.k().npcFocus.template.menu[i];
                     menu.Add(new MenuItem(entry[0], UiManager.instance, 88820, entry));
                 }
-                UiManager.menu.d(menu, 3);
+                UiManager.menu.ShowCentered(menu, 3);
                 break;
             }
             case 40: {
@@ -2278,7 +2278,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     mail.hasRead = StringUtil.LoadInt(mail.id + string.Empty) != -1;
                 }
                 UiManager.bny.Open(23);
-                UiManager.bny.at();
+                UiManager.bny.Show();
                 break;
             }
             case 43: {
@@ -2446,28 +2446,28 @@ public partial class CharacterPacketHandler : IFlagSink {
                 string text = msg.GetPacket().ReadString();
                 Npc npc = new Npc(-1, 0, 0, 0, 0, 0);
                 npc.avatar = avatar;
-                DetailPanel.b(text, 100000, npc);
+                DetailPanel.ShowMessageDialog(text, 100000, npc);
                 sbyte type = msg.GetPacket().ReadByte();
                 if (type == 0) {
-                    DetailPanel.ahr.cmdMsg1 = new MenuItem(AppSettings.Text110, DetailPanel.ahr, 1001, null);
-                    DetailPanel.ahr.cmdMsg1.x = UiManager.screenWidth / 2 - 35;
-                    DetailPanel.ahr.cmdMsg1.y = UiManager.screenHeight - 35;
+                    DetailPanel.messageDialog.cmdMsg1 = new MenuItem(AppSettings.Text110, DetailPanel.messageDialog, 1001, null);
+                    DetailPanel.messageDialog.cmdMsg1.x = UiManager.screenWidth / 2 - 35;
+                    DetailPanel.messageDialog.cmdMsg1.y = UiManager.screenHeight - 35;
                 }
                 if (type == 1) {
                     string action = msg.GetPacket().ReadString();
                     string caption = msg.GetPacket().ReadString();
-                    DetailPanel.ahr.cmdMsg1 = new MenuItem(caption, DetailPanel.ahr, 1000, action);
-                    DetailPanel.ahr.cmdMsg1.x = UiManager.screenWidth / 2 - 75;
-                    DetailPanel.ahr.cmdMsg1.y = UiManager.screenHeight - 35;
-                    DetailPanel.ahr.cmdMsg2 = new MenuItem(AppSettings.Text110, DetailPanel.ahr, 1001, null);
-                    DetailPanel.ahr.cmdMsg2.x = UiManager.screenWidth / 2 + 11;
-                    DetailPanel.ahr.cmdMsg2.y = UiManager.screenHeight - 35;
+                    DetailPanel.messageDialog.cmdMsg1 = new MenuItem(caption, DetailPanel.messageDialog, 1000, action);
+                    DetailPanel.messageDialog.cmdMsg1.x = UiManager.screenWidth / 2 - 75;
+                    DetailPanel.messageDialog.cmdMsg1.y = UiManager.screenHeight - 35;
+                    DetailPanel.messageDialog.cmdMsg2 = new MenuItem(AppSettings.Text110, DetailPanel.messageDialog, 1001, null);
+                    DetailPanel.messageDialog.cmdMsg2.x = UiManager.screenWidth / 2 + 11;
+                    DetailPanel.messageDialog.cmdMsg2.y = UiManager.screenHeight - 35;
                 }
                 break;
             }
             case 38: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 61032), 2);
-                MenuUI.f();
+                MenuUI.Hide();
                 int npcTemplateId = msg.GetPacket().ReadShort();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 63308) + npcTemplateId);
                 string text = msg.GetPacket().ReadString();
@@ -2476,7 +2476,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Npc npc = (Npc)WorldScene.NpcList.Get(i);
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 62696) + npc.template.npcTemplateId);
                     if (npc.template.npcTemplateId == npcTemplateId) {
-                        DetailPanel.c(text, 100000, npc);
+                        DetailPanel.ShowNpcChat(text, 100000, npc);
                         UiManager.bny.CloseAndReset();
                         return;
                     }
@@ -2489,7 +2489,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     speaker.avatar = msg.GetPacket().ReadShort();
                 } catch (Exception) {
                 }
-                DetailPanel.c(text, 100000, speaker);
+                DetailPanel.ShowNpcChat(text, 100000, speaker);
                 UiManager.bny.CloseAndReset();
                 break;
             }
@@ -2505,7 +2505,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                             options[j] = msg.GetPacket().ReadString();
                         }
                         WorldScene.ac().w(options, npc);
-                        DetailPanel.e(text, 100000, npc);
+                        DetailPanel.ShowNpcMenuChat(text, 100000, npc);
                         return;
                     }
                 }
@@ -2523,7 +2523,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 Logger.Log(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
                 WorldScene.ac().w(menuOptions, speaker);
-                DetailPanel.e(menuText, 100000, speaker);
+                DetailPanel.ShowNpcMenuChat(menuText, 100000, speaker);
                 break;
             }
             case 24: {
@@ -2536,9 +2536,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         PlayerCharacter.k().arrItemBox[i] = new ItemSlot();
                         PlayerCharacter.k().arrItemBox[i].typeUI = 4;
                         PlayerCharacter.k().arrItemBox[i].indexUI = i;
-                        PlayerCharacter.k().arrItemBox[i].template = ItemTable.b(templateId);
+                        PlayerCharacter.k().arrItemBox[i].template = ItemTable.GetTemplate(templateId);
                         PlayerCharacter.k().arrItemBox[i].isLock = msg.GetPacket().ReadBool();
-                        if (PlayerCharacter.k().arrItemBox[i].h()) {
+                        if (PlayerCharacter.k().arrItemBox[i].IsEquipment()) {
                             PlayerCharacter.k().arrItemBox[i].upgrade = msg.GetPacket().ReadByte();
                         }
                         PlayerCharacter.k().arrItemBox[i].isExpires = msg.GetPacket().ReadBool();
@@ -2551,7 +2551,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte type = msg.GetPacket().ReadByte();
                 short iconId = msg.GetPacket().ReadShort();
                 string text = msg.GetPacket().ReadString();
-                UiManager.bny.ge(type, text, iconId);
+                UiManager.bny.ShowTextWithIcon(type, text, iconId);
                 break;
             }
             case 6: {

@@ -5,7 +5,7 @@ public partial class CharacterPacketHandler : IFlagSink {
     private void ReadItemTemplates(NetworkPacket packet) {
         sbyte version = packet.ReadByte();
         WorldScene.hb = version;
-        ItemTable.aky.b();
+        ItemTable.instance.Clear();
         WorldScene.ac().iOptionTemplates = new OptionTemplate[packet.ReadUnsignedByte()];
         int i;
         for (i = 0; i < WorldScene.ac().iOptionTemplates.Length; i++) {
@@ -17,7 +17,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         int count = packet.ReadShort();
         for (i = 0; i < count; i++) {
             ItemTemplate template = new ItemTemplate((short)i, packet.ReadByte(), packet.ReadByte(), packet.ReadString(), packet.ReadString(), packet.ReadByte(), packet.ReadInt(), packet.ReadShort(), packet.ReadShort(), packet.ReadBool());
-            ItemTable.a(template);
+            ItemTable.Add(template);
         }
     }
 
@@ -161,8 +161,8 @@ public partial class CharacterPacketHandler : IFlagSink {
             if (type == 0) {
                 string text = message.GetPacket().ReadString();
                 WorldScene.jm = true;
-                if (ColorCodes.af.GetWidth(text) > PanelWindow.bge - 60) {
-                    entry.chat = ColorCodes.af.WrapText(text, PanelWindow.bge - 10);
+                if (ColorCodes.af.GetWidth(text) > PanelWindow.panelWidth - 60) {
+                    entry.chat = ColorCodes.af.WrapText(text, PanelWindow.panelWidth - 10);
                 } else {
                     entry.chat = new string[1];
                     entry.chat[0] = text;
@@ -184,7 +184,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                 }
                 if (UiManager.bny.DetailView != null) {
-                    UiManager.bny.gb(entry.recieve, entry.maxCap);
+                    UiManager.bny.ShowReceiveCount(entry.recieve, entry.maxCap);
                 }
             } else if (type == 2 && PlayerCharacter.k().role == 0) {
                 WorldScene.jm = true;
@@ -199,7 +199,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             } else if (UiManager.bny.isShow && UiManager.bny.type == 0 && UiManager.bny.currentTabIndex == 3) {
                 WorldScene.jm = false;
             }
-            ChatEntry.a(entry, index, marked);
+            ChatEntry.AddOrReplace(entry, index, marked);
         } catch (Exception) {
             ErrorLog.LogError(StringDecoder.DecodeWithExpiry("\f\u001f\u0003\u0001\u001f\u0005\u0011\u0002UL\0\u001d\u0006HR\u0010\nO\0R", 59576) + message.command);
         }
@@ -272,8 +272,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 WorldScene.ac().bk();
             }
         }
-        MenuUI.f();
-        MenuUI.a(GameConfig.mapName, AppSettings.Text178 + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
+        MenuUI.Hide();
+        MenuUI.ShowBanner(GameConfig.mapName, AppSettings.Text178 + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
         UiManager.CloseDialog();
         UiManager.isLoadingMap = false;
         ce.e();

@@ -17,7 +17,7 @@ public partial class CharacterPacketHandler : IFlagSink
             {
                 case 16: fl.a().Activate(); break;
                 case 17: UiManager.Log(StringDecoder.DecodeWithExpiry("", 61051), 2); PlayerCharacter.k().DropTaskItems(); break;
-                case 18: { UiManager.isLoadingMap = false; UiManager.CloseDialog(); int xVal = a.GetPacket().ReadInt(); UiManager.promptField.a(AppSettings.Text75, new MenuItem(AppSettings.Text125, UiManager.instance, 88829, xVal), ChatInputField.zy); } break;
+                case 18: { UiManager.isLoadingMap = false; UiManager.CloseDialog(); int xVal = a.GetPacket().ReadInt(); UiManager.promptField.OpenForCommand(AppSettings.Text75, new MenuItem(AppSettings.Text125, UiManager.instance, 88829, xVal), ChatInputField.ModeAny); } break;
                 case 20: PlayerCharacter.k().cPk = a.GetPacket().ReadByte(); WorldScene.ie.i(AppSettings.Text144 + StringDecoder.DecodeWithExpiry("", 61218) + PlayerCharacter.k().cPk, 0); break;
                 case 33: break;
                 case 35: UiManager.CloseDialog(); WorldScene.ac().ar(); WorldScene.ie.i(a.GetPacket().ReadString(), 0); break;

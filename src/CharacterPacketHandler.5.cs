@@ -16,7 +16,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             break;
                         }
-                        MenuUI.b();
+                        MenuUI.Close();
                         EffectList playerMenu = UiManager.bny.vPlayerMenu;
                         for (int i = 0; i < actionId; i++)
                         {
@@ -28,8 +28,8 @@ public partial class CharacterPacketHandler : IFlagSink
                             menu.caption2 = menuName2;
                             playerMenu.Add(menu);
                         }
-                        MenuUI.f();
-                        UiManager.bny.q();
+                        MenuUI.Hide();
+                        UiManager.bny.ShowPlayerMenu();
                         break;
                     }
                 case 1:
@@ -137,7 +137,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 short templateId2 = varg.GetPacket().ReadShort();
                                 if (templateId2 != -1)
                                 {
-                                    ItemTemplate template = ItemTable.b(templateId2);
+                                    ItemTemplate template = ItemTable.GetTemplate(templateId2);
                                     int type = template.type;
                                     PlayerCharacter.k().arrItemBody[body] = new ItemSlot();
                                     PlayerCharacter.k().arrItemBody[body].template = template;
@@ -185,7 +185,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             if (templateId3 != -1)
                             {
                                 PlayerCharacter.k().arrItemBag[j3] = new ItemSlot();
-                                PlayerCharacter.k().arrItemBag[j3].template = ItemTable.b(templateId3);
+                                PlayerCharacter.k().arrItemBag[j3].template = ItemTable.GetTemplate(templateId3);
                                 PlayerCharacter.k().arrItemBag[j3].quantity = varg.GetPacket().ReadInt();
                                 PlayerCharacter.k().arrItemBag[j3].info = varg.GetPacket().ReadString();
                                 PlayerCharacter.k().arrItemBag[j3].content = varg.GetPacket().ReadString();
@@ -201,7 +201,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                         if (optiontemplateId2 != -1)
                                         {
                                             PlayerCharacter.k().arrItemBag[j3].itemOption[j4] = new ItemOption(optiontemplateId2, orgnParam2);
-                                            PlayerCharacter.k().arrItemBag[j3].a();
+                                            PlayerCharacter.k().arrItemBag[j3].UpdateCompare();
                                         }
                                     }
                                 }
@@ -219,7 +219,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             if (templateId4 != -1)
                             {
                                 PlayerCharacter.k().arrItemBox[j5] = new ItemSlot();
-                                PlayerCharacter.k().arrItemBox[j5].template = ItemTable.b(templateId4);
+                                PlayerCharacter.k().arrItemBox[j5].template = ItemTable.GetTemplate(templateId4);
                                 PlayerCharacter.k().arrItemBox[j5].quantity = varg.GetPacket().ReadInt();
                                 PlayerCharacter.k().arrItemBox[j5].info = varg.GetPacket().ReadString();
                                 PlayerCharacter.k().arrItemBox[j5].content = varg.GetPacket().ReadString();
@@ -231,7 +231,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                     if (optiontemplateId3 != -1)
                                     {
                                         PlayerCharacter.k().arrItemBox[j5].itemOption[j6] = new ItemOption(optiontemplateId3, orgnParam3);
-                                        PlayerCharacter.k().arrItemBox[j5].a();
+                                        PlayerCharacter.k().arrItemBox[j5].UpdateCompare();
                                     }
                                 }
                                 UiManager.bny.hasUse++;

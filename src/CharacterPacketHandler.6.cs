@@ -35,12 +35,12 @@ public partial class CharacterPacketHandler : IFlagSink
 			}
 			case 1:
 			{
-				ItemTable.aky.b();
+				ItemTable.instance.Clear();
 				int count = dataIO.ReadShort();
 				for (int m = 0; m < count; m++)
 				{
 					ItemTemplate newp2 = new ItemTemplate((short)m, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBoolean());
-					ItemTable.a(newp2);
+					ItemTable.Add(newp2);
 				}
 				if (isResponse)
 				{
@@ -58,7 +58,7 @@ public partial class CharacterPacketHandler : IFlagSink
 				for (int n = first; n < end; n++)
 				{
 					ItemTemplate newp = new ItemTemplate((short)n, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBoolean());
-					ItemTable.a(newp);
+					ItemTable.Add(newp);
 				}
 				if (isResponse)
 				{

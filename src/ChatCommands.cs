@@ -3,12 +3,12 @@ using System;
 public class ChatCommands : IValueSink, IStringSink {
 
 	public void Write(string text, string extra) {
-		if(ChatField.d().tfChat.y() == null|| ChatField.d().tfChat.y().Equals(string.Empty) || text == null || text.Equals(string.Empty)) {
-			ChatField.d().isShow = false;
+		if(ChatField.GetInstance().tfChat.GetText() == null|| ChatField.GetInstance().tfChat.GetText().Equals(string.Empty) || text == null || text.Equals(string.Empty)) {
+			ChatField.GetInstance().isShow = false;
 			ResetChatInput();
-		} else if(ChatField.d().strChat.Equals(upgradeCommands[0])) {
+		} else if(ChatField.GetInstance().strChat.Equals(upgradeCommands[0])) {
 			try {
-				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && amount % 20 != 0) {
 					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
 					return;
@@ -23,9 +23,9 @@ public class ChatCommands : IValueSink, IStringSink {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
 			}
 			ResetChatInput();
-		} else if(ChatField.d().strChat.Equals(confirmCommands[0])) {
+		} else if(ChatField.GetInstance().strChat.Equals(confirmCommands[0])) {
 			try {
-				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && amount % 20 != 0) {
 					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
 					return;
@@ -57,9 +57,9 @@ public class ChatCommands : IValueSink, IStringSink {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
 			}
 			ResetChatInput();
-		} else if(ChatField.d().strChat.Equals(ChatCommands.damageCommands[0])) {
+		} else if(ChatField.GetInstance().strChat.Equals(ChatCommands.damageCommands[0])) {
 			try {
-				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.damageThreshold = amount;
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58753) + Format.FormatNumber(amount),0);
 			}
@@ -67,9 +67,9 @@ public class ChatCommands : IValueSink, IStringSink {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58783),0);
 			}
 			ResetChatInput();
-		} else if(ChatField.d().strChat.Equals(ChatCommands.hpCommands[0])) {
+		} else if(ChatField.GetInstance().strChat.Equals(ChatCommands.hpCommands[0])) {
 			try {
-				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.hpThreshold = amount;
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58811) + Format.FormatNumber(amount),0);
 			}
@@ -77,9 +77,9 @@ public class ChatCommands : IValueSink, IStringSink {
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62444),0);
 			}
 			ResetChatInput();
-		} else if(ChatField.d().strChat.Equals(ChatCommands.mpCommands[0])) {
+		} else if(ChatField.GetInstance().strChat.Equals(ChatCommands.mpCommands[0])) {
 			try {
-				int amount = Int32.Parse(ChatField.d().tfChat.y());
+				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.mpThreshold = amount;
 				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",60170) + Format.FormatNumber(amount),0);
 			}
@@ -107,21 +107,21 @@ public class ChatCommands : IValueSink, IStringSink {
 			break;
 		}
 		case 4: {
-			ChatField.d().strChat = ChatCommands.damageCommands[0];
-			ChatField.d().tfChat.name = ChatCommands.damageCommands[1];
-			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			ChatField.GetInstance().strChat = ChatCommands.damageCommands[0];
+			ChatField.GetInstance().tfChat.name = ChatCommands.damageCommands[1];
+			ChatField.GetInstance().OpenTo(ChatCommands.Instance(),string.Empty);
 			break;
 		}
 		case 5: {
-			ChatField.d().strChat = ChatCommands.hpCommands[0];
-			ChatField.d().tfChat.name = ChatCommands.hpCommands[1];
-			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			ChatField.GetInstance().strChat = ChatCommands.hpCommands[0];
+			ChatField.GetInstance().tfChat.name = ChatCommands.hpCommands[1];
+			ChatField.GetInstance().OpenTo(ChatCommands.Instance(),string.Empty);
 			break;
 		}
 		case 6: {
-			ChatField.d().strChat = ChatCommands.mpCommands[0];
-			ChatField.d().tfChat.name = ChatCommands.mpCommands[1];
-			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			ChatField.GetInstance().strChat = ChatCommands.mpCommands[0];
+			ChatField.GetInstance().tfChat.name = ChatCommands.mpCommands[1];
+			ChatField.GetInstance().OpenTo(ChatCommands.Instance(),string.Empty);
 			break;
 		}
 		case 7: {
@@ -147,17 +147,17 @@ public class ChatCommands : IValueSink, IStringSink {
 		case 12: {
 			ChatCommands.upgradeKind = (int)value;
 			UiManager.bny.isShow = false;
-			ChatField.d().strChat = ChatCommands.upgradeCommands[0];
-			ChatField.d().tfChat.name = ChatCommands.upgradeCommands[1];
-			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			ChatField.GetInstance().strChat = ChatCommands.upgradeCommands[0];
+			ChatField.GetInstance().tfChat.name = ChatCommands.upgradeCommands[1];
+			ChatField.GetInstance().OpenTo(ChatCommands.Instance(),string.Empty);
 			break;
 		}
 		case 13: {
 			ChatCommands.upgradeKind = (int)value;
 			UiManager.bny.isShow = false;
-			ChatField.d().strChat = ChatCommands.confirmCommands[0];
-			ChatField.d().tfChat.name = ChatCommands.confirmCommands[1];
-			ChatField.d().g(ChatCommands.Instance(),string.Empty);
+			ChatField.GetInstance().strChat = ChatCommands.confirmCommands[0];
+			ChatField.GetInstance().tfChat.name = ChatCommands.confirmCommands[1];
+			ChatField.GetInstance().OpenTo(ChatCommands.Instance(),string.Empty);
 			break;
 		}
 		}
@@ -167,7 +167,7 @@ public class ChatCommands : IValueSink, IStringSink {
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",62220),ChatCommands.Instance(),1,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59243),ChatCommands.Instance(),2,null));
-		UiManager.menu.d(menu,3);
+		UiManager.menu.ShowCentered(menu,3);
 	}
 	public static void ShowStatusMenu() {
 		EffectList menu = new EffectList();
@@ -175,7 +175,7 @@ public class ChatCommands : IValueSink, IStringSink {
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61994) + Format.FormatNumber(ChatCommands.damageThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),4,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59410) + Format.FormatNumber(ChatCommands.hpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),5,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",58803) + Format.FormatNumber(ChatCommands.mpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),6,null));
-		UiManager.menu.d(menu,3);
+		UiManager.menu.ShowCentered(menu,3);
 	}
 	public static void ShowUpgradeMenu() {
 		EffectList menu = new EffectList();
@@ -184,18 +184,18 @@ public class ChatCommands : IValueSink, IStringSink {
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",63597),ChatCommands.Instance(),9,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",62394),ChatCommands.Instance(),10,null));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59709),ChatCommands.Instance(),11,null));
-		UiManager.menu.d(menu,3);
+		UiManager.menu.ShowCentered(menu,3);
 	}
 	public static void ShowUpgradeConfirm(int kind) {
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59259),ChatCommands.Instance(),12,kind));
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61993),ChatCommands.Instance(),13,kind));
-		UiManager.menu.d(menu,3);
+		UiManager.menu.ShowCentered(menu,3);
 	}
 	static void ResetChatInput() {
-		ChatField.d().strChat = StringDecoder.DecodeWithExpiry("",63150);
-		ChatField.d().tfChat.name = StringDecoder.DecodeWithExpiry("",59223);
-		ChatField.d().isShow = false;
+		ChatField.GetInstance().strChat = StringDecoder.DecodeWithExpiry("",63150);
+		ChatField.GetInstance().tfChat.name = StringDecoder.DecodeWithExpiry("",59223);
+		ChatField.GetInstance().isShow = false;
 	}
 	static void PrepareMenu() {
 	}

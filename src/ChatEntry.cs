@@ -26,7 +26,7 @@ public class ChatEntry
 
 	public string[] option;
 
-	public static void a(ChatEntry entry, int index, bool marked)
+	public static void AddOrReplace(ChatEntry entry, int index, bool marked)
 	{
 		int old = list.FindIndex(e => e.id == entry.id);
 		if (old >= 0)
@@ -43,7 +43,7 @@ public class ChatEntry
 		}
 	}
 
-	public void b(Canvas a, int x, int y, int dir)
+	public void Paint(Canvas a, int x, int y, int dir)
 	{
 		for (int i = 0; i < this.chat.Length; i++)
 		{

@@ -14,7 +14,7 @@ public class ChatField
 
 	private MenuItem command;
 
-	public static ChatField d()
+	public static ChatField GetInstance()
 	{
 		if (ChatField.instance == null)
 		{
@@ -23,30 +23,30 @@ public class ChatField
 		return ChatField.instance;
 	}
 
-	public void a(string text, MenuItem command, int mode)
+	public void OpenForCommand(string text, MenuItem command, int mode)
 	{
 		this.strChat = text;
-		this.tfChat.af(mode);
-		this.f(null, string.Empty);
+		this.tfChat.SetMode(mode);
+		this.Open(null, string.Empty);
 		this.command = command;
 	}
 
-	public void f(IStringSink sink, string text)
+	public void Open(IStringSink sink, string text)
 	{
 		this.sink = sink;
 		this.command = null;
-		this.tfChat.aa(text);
-		this.tfChat.b();
+		this.tfChat.SetText(text);
+		this.tfChat.Focus();
 		this.isShow = true;
 	}
 
-	public void g(IStringSink sink, string to)
+	public void OpenTo(IStringSink sink, string to)
 	{
 		this.to = to;
-		this.f(sink, string.Empty);
+		this.Open(sink, string.Empty);
 	}
 
-	public void i()
+	public void HandleEnter()
 	{
 		if (!this.isShow || !this.tfChat.isEnter)
 		{
@@ -56,27 +56,27 @@ public class ChatField
 		if (this.command != null)
 		{
 			this.isShow = false;
-			this.command.b();
+			this.command.Perform();
 			return;
 		}
-		this.sink?.Write(this.tfChat.y(), this.to);
+		this.sink?.Write(this.tfChat.GetText(), this.to);
 	}
 
-	public void k(Canvas a)
+	public void PaintText(Canvas a)
 	{
 		if (this.isShow)
 		{
-			ColorCodes.defaultFont.DrawString(a, this.strChat + this.tfChat.y(), 5, UiManager.screenHeight - 20, 0);
+			ColorCodes.defaultFont.DrawString(a, this.strChat + this.tfChat.GetText(), 5, UiManager.screenHeight - 20, 0);
 		}
 	}
 
-	public void j(Canvas a)
+	public void PaintWithBackground(Canvas a)
 	{
 		if (this.isShow)
 		{
 			a.SetColor(0);
 			a.FillRect(0, UiManager.screenHeight - 30, UiManager.screenWidth, 30);
-			this.k(a);
+			this.PaintText(a);
 		}
 	}
 }

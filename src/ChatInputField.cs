@@ -1,8 +1,8 @@
 public class ChatInputField
 {
-	public const int zy = 0;
+	public const int ModeAny = 0;
 
-	public const int zz = 1;
+	public const int ModeNumeric = 1;
 
 	public static ChatInputField focus;
 
@@ -18,33 +18,33 @@ public class ChatInputField
 
 	private int mode;
 
-	public void aa(string text)
+	public void SetText(string text)
 	{
 		this.text = text ?? string.Empty;
 		this.isEnter = false;
 	}
 
-	public string y()
+	public string GetText()
 	{
 		return this.text;
 	}
 
-	public void ad(int maxLength)
+	public void SetMaxLength(int maxLength)
 	{
 		this.maxLength = maxLength;
 	}
 
-	public void af(int mode)
+	public void SetMode(int mode)
 	{
 		this.mode = mode;
 	}
 
-	public void b()
+	public void Focus()
 	{
 		ChatInputField.focus = this;
 	}
 
-	public static void a(int key)
+	public static void HandleKey(int key)
 	{
 		ChatInputField field = ChatInputField.focus;
 		if (field == null)
@@ -62,7 +62,7 @@ public class ChatInputField
 				field.text = field.text.Substring(0, field.text.Length - 1);
 			}
 		}
-		else if (key >= 32 && field.text.Length < field.maxLength && (field.mode != zz || (key >= '0' && key <= '9')))
+		else if (key >= 32 && field.text.Length < field.maxLength && (field.mode != ModeNumeric || (key >= '0' && key <= '9')))
 		{
 			field.text += (char)key;
 		}

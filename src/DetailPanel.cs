@@ -1,8 +1,8 @@
 public class DetailPanel : IValueSink
 {
-	public static DetailPanel ahq;
+	public static DetailPanel npcChat;
 
-	public static DetailPanel ahr;
+	public static DetailPanel messageDialog;
 
 	public MenuItem cmdMsg1;
 
@@ -15,26 +15,26 @@ public class DetailPanel : IValueSink
 		this.text = text;
 	}
 
-	public static void b(string text, int time, Npc npc)
+	public static void ShowMessageDialog(string text, int time, Npc npc)
 	{
-		DetailPanel.ahr = new DetailPanel(text);
+		DetailPanel.messageDialog = new DetailPanel(text);
 	}
 
-	public static void c(string text, int time, Npc npc)
+	public static void ShowNpcChat(string text, int time, Npc npc)
 	{
-		DetailPanel.ahq = new DetailPanel(text);
+		DetailPanel.npcChat = new DetailPanel(text);
 	}
 
-	public static void e(string text, int time, Npc npc)
+	public static void ShowNpcMenuChat(string text, int time, Npc npc)
 	{
-		DetailPanel.c(text, time, npc);
+		DetailPanel.ShowNpcChat(text, time, npc);
 	}
 
 	public void SetValue(int action, object value)
 	{
 		if (action == 1000 || action == 1001)
 		{
-			DetailPanel.ahr = null;
+			DetailPanel.messageDialog = null;
 		}
 	}
 
@@ -45,7 +45,7 @@ public class DetailPanel : IValueSink
 			if (command != null && UiManager.IsPointerIn(command.x, command.y, 64, MenuUI.ITEM_H))
 			{
 				UiManager.ClearPointer();
-				command.b();
+				command.Perform();
 				return;
 			}
 		}

@@ -22,7 +22,7 @@ public class ItemDrop : ICounter
 	{
 		this.playerId = playerId;
 		this.itemMapID = itemMapID;
-		this.template = ItemTable.b(templateId);
+		this.template = ItemTable.GetTemplate(templateId);
 		this.x = this.xTo = x;
 		this.y = this.yTo = y;
 	}
@@ -30,7 +30,7 @@ public class ItemDrop : ICounter
 	public ItemDrop(short itemMapID, short templateId, int xStart, int yStart, int xEnd, int yEnd)
 	{
 		this.itemMapID = itemMapID;
-		this.template = ItemTable.b(templateId);
+		this.template = ItemTable.GetTemplate(templateId);
 		this.x = xStart;
 		this.y = yStart;
 		this.xTo = xEnd;

@@ -60,7 +60,7 @@ public class ItemSlot
 
 	public int bagTemp = -1;
 
-	public void t(int head, int body, int leg, int bag)
+	public void SetPartTemplates(int head, int body, int leg, int bag)
 	{
 		this.headTemp = head;
 		this.bodyTemp = body;
@@ -68,17 +68,17 @@ public class ItemSlot
 		this.bagTemp = bag;
 	}
 
-	public bool h()
+	public bool IsEquipment()
 	{
 		return this.template.type < 6;
 	}
 
-	public void a()
+	public void UpdateCompare()
 	{
-		this.compare = UiManager.bny.dw(this);
+		this.compare = UiManager.bny.CompareWithEquipped(this);
 	}
 
-	public bool f(int optionId)
+	public bool HasOption(int optionId)
 	{
 		if (this.itemOption != null)
 		{
@@ -93,7 +93,7 @@ public class ItemSlot
 		return false;
 	}
 
-	public string u()
+	public string GetIdName()
 	{
 		return this.template.id + this.template.name;
 	}

@@ -2,24 +2,24 @@ using System.Collections.Generic;
 
 public class ItemTable
 {
-	public static ItemTable aky = new ItemTable();
+	public static ItemTable instance = new ItemTable();
 
 	private readonly Dictionary<short, ItemTemplate> templates = new Dictionary<short, ItemTemplate>();
 
-	public void b()
+	public void Clear()
 	{
 		this.templates.Clear();
 	}
 
-	public static void a(ItemTemplate template)
+	public static void Add(ItemTemplate template)
 	{
-		aky.templates[template.id] = template;
+		instance.templates[template.id] = template;
 	}
 
-	public static ItemTemplate b(short id)
+	public static ItemTemplate GetTemplate(short id)
 	{
 		ItemTemplate template;
-		aky.templates.TryGetValue(id, out template);
+		instance.templates.TryGetValue(id, out template);
 		return template;
 	}
 }

@@ -38,20 +38,20 @@ public class Main : MonoBehaviour
 		{
 			UiManager.Tap((int)Input.mousePosition.x, Screen.height - (int)Input.mousePosition.y);
 		}
-		bool chat = ChatField.d().isShow || UiManager.promptField.isShow || UiManager.bny.chatTField?.isShow == true || UiManager.secondPanel?.chatTField?.isShow == true;
+		bool chat = ChatField.GetInstance().isShow || UiManager.promptField.isShow || UiManager.bny.chatTField?.isShow == true || UiManager.secondPanel?.chatTField?.isShow == true;
 		foreach (char a in Input.inputString)
 		{
 			if (chat)
 			{
-				ChatInputField.a(a);
+				ChatInputField.HandleKey(a);
 			}
 			else if (a < UiManager.keyPressed.Length)
 			{
 				UiManager.keyPressed[a] = UiManager.keyHeld[a] = true;
 			}
 		}
-		ChatField.d().i();
-		UiManager.promptField.i();
+		ChatField.GetInstance().HandleEnter();
+		UiManager.promptField.HandleEnter();
 		UiManager.frameCount++;
 		UiManager.frameTickCount = Environment.TickCount64;
 		UiManager.menu.Update();
@@ -60,15 +60,15 @@ public class Main : MonoBehaviour
 			MenuItem command = UiManager.dialogCommands[UiManager.pointerX * UiManager.dialogCommands.Length / UiManager.screenWidth];
 			UiManager.CloseDialog();
 			UiManager.ClearPointer();
-			command.b();
+			command.Perform();
 		}
-		if (DetailPanel.ahr != null && UiManager.isPointerReleased && UiManager.isPointerClicked)
+		if (DetailPanel.messageDialog != null && UiManager.isPointerReleased && UiManager.isPointerClicked)
 		{
-			DetailPanel.ahr.Update();
+			DetailPanel.messageDialog.Update();
 		}
-		if (DetailPanel.ahq != null && UiManager.isPointerReleased && UiManager.isPointerClicked)
+		if (DetailPanel.npcChat != null && UiManager.isPointerReleased && UiManager.isPointerClicked)
 		{
-			DetailPanel.ahq = null;
+			DetailPanel.npcChat = null;
 			UiManager.ClearPointer();
 		}
 		if (UiManager.bny.isShow)

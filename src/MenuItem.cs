@@ -30,7 +30,7 @@ public class MenuItem
 	{
 	}
 
-	public void b()
+	public void Perform()
 	{
 		IValueSink target = this.sink ?? UiManager.instance;
 		if (target != null)

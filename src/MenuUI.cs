@@ -14,7 +14,7 @@ public class MenuUI
 
 	public const int ITEM_H = 30;
 
-	public void c(EffectList menu, int x, int y)
+	public void ShowAt(EffectList menu, int x, int y)
 	{
 		this.menuItems = menu;
 		this.menuX = x;
@@ -22,14 +22,14 @@ public class MenuUI
 		this.showMenu = menu.c() > 0;
 	}
 
-	public void d(EffectList menu, int pos)
+	public void ShowCentered(EffectList menu, int pos)
 	{
-		this.c(menu, (UiManager.screenWidth - ITEM_W) / 2, (UiManager.screenHeight - menu.c() * ITEM_H) / 2);
+		this.ShowAt(menu, (UiManager.screenWidth - ITEM_W) / 2, (UiManager.screenHeight - menu.c() * ITEM_H) / 2);
 	}
 
-	public void b(EffectList menu, int pos)
+	public void ShowAtBottom(EffectList menu, int pos)
 	{
-		this.c(menu, (UiManager.screenWidth - ITEM_W) / 2, UiManager.screenHeight - menu.c() * ITEM_H);
+		this.ShowAt(menu, (UiManager.screenWidth - ITEM_W) / 2, UiManager.screenHeight - menu.c() * ITEM_H);
 	}
 
 	public void Update()
@@ -49,27 +49,27 @@ public class MenuUI
 				UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 				MenuItem item = (MenuItem)this.menuItems.Get(i);
 				this.selected = i;
-				MenuUI.b();
-				item.b();
+				MenuUI.Close();
+				item.Perform();
 				return;
 			}
 		}
 		UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
-		MenuUI.f();
+		MenuUI.Hide();
 	}
 
-	public static void f()
+	public static void Hide()
 	{
 		UiManager.menu.showMenu = false;
 	}
 
-	public static void b()
+	public static void Close()
 	{
-		MenuUI.f();
+		MenuUI.Hide();
 		UiManager.menu.menuItems = null;
 	}
 
-	public static void a(string map, string zone, int time)
+	public static void ShowBanner(string map, string zone, int time)
 	{
 		MenuUI.bannerMap = map;
 		MenuUI.bannerZone = zone;

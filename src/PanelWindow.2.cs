@@ -2,11 +2,11 @@ using System;
 
 public partial class PanelWindow
 {
-	public static int bge = 170;
+	public static int panelWidth = 170;
 
-	public static string bef;
+	public static string specialSkillInfo;
 
-	public static short beg;
+	public static short specialSkillIcon;
 
 	public static int bfb;
 
@@ -44,9 +44,9 @@ public partial class PanelWindow
 
 	public bool bja;
 
-	public bool bjb;
+	public bool isMoneyInputPending;
 
-	public bool bjc;
+	public bool isQuantityInputPending;
 
 	public bool bif;
 
@@ -58,17 +58,17 @@ public partial class PanelWindow
 
 	public int bho;
 
-	public int bht;
+	public int selectDelay;
 
-	public int bjd;
+	public int inputDelay;
 
-	public int biw;
+	public int selectedMailIndex;
 
-	public int bhx;
+	public int combineState;
 
-	public int bgf;
+	public int itemMenuMode;
 
-	public int[] bfq = new int[10];
+	public int[] lastSelectedByTab = new int[10];
 
 	public int ContentOffsetX;
 
@@ -212,18 +212,18 @@ public partial class PanelWindow
 				item.isSelect = true;
 				this.vItemCombine.Add(item);
 			}
-			this.af();
+			this.RefreshCombineList();
 			break;
 		case 6001:
 			item.isSelect = false;
 			this.vItemCombine.Remove(item);
-			this.af();
+			this.RefreshCombineList();
 			break;
 		case 7000:
 			if (item.quantity > 1)
 			{
 				this.chatTField = new ChatField();
-				this.bjc = true;
+				this.isQuantityInputPending = true;
 			}
 			else
 			{
@@ -272,7 +272,7 @@ public partial class PanelWindow
 		int amount;
 		try
 		{
-			amount = Int32.Parse(this.chatTField.tfChat.y());
+			amount = Int32.Parse(this.chatTField.tfChat.GetText());
 		}
 		catch
 		{
@@ -305,22 +305,22 @@ public partial class PanelWindow
 		this.currentTabName = this.tabName[type];
 		this.currentTabIndex = 0;
 		this.ContentOffsetX = (this.ContentTargetX = (this.ContentOffsetY = 0));
-		this.bht = 0;
+		this.selectDelay = 0;
 		this.currItem = null;
 		this.DetailView = null;
-		this.be(true);
+		this.RefreshList(true);
 	}
 
-	public void at()
+	public void Show()
 	{
-		this.OriginX = (this == UiManager.secondPanel) ? UiManager.screenWidth - PanelWindow.bge : 0;
+		this.OriginX = (this == UiManager.secondPanel) ? UiManager.screenWidth - PanelWindow.panelWidth : 0;
 		this.xScroll = this.OriginX;
-		this.wScroll = PanelWindow.bge;
+		this.wScroll = PanelWindow.panelWidth;
 		this.isClose = false;
 		this.isShow = true;
 	}
 
-	public void be(bool reset)
+	public void RefreshList(bool reset)
 	{
 		if (reset)
 		{
@@ -373,7 +373,7 @@ public partial class PanelWindow
 		return this.currentListLength;
 	}
 
-	private void ci()
+	private void HandleTouch()
 	{
 		if (!UiManager.isPointerReleased || !UiManager.isPointerClicked)
 		{
@@ -386,7 +386,7 @@ public partial class PanelWindow
 			{
 				UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 				this.currentTabIndex = i;
-				this.be(true);
+				this.RefreshList(true);
 				return;
 			}
 		}
@@ -396,7 +396,7 @@ public partial class PanelWindow
 			{
 				UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
 				this.selected = i;
-				this.bht = 2;
+				this.selectDelay = 2;
 				return;
 			}
 		}
@@ -411,7 +411,7 @@ public partial class PanelWindow
 		return this.isShow && UiManager.IsPointerIn(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.screenHeight - this.yScroll + this.ITEM_HEIGHT);
 	}
 
-	private void gg()
+	private void UpdateSlide()
 	{
 		this.ContentOffsetX += (this.ContentTargetX - this.ContentOffsetX) / 2;
 		if (this.isClose)
@@ -420,52 +420,52 @@ public partial class PanelWindow
 		}
 	}
 
-	public bool gw()
+	public bool IsPreviewingItem()
 	{
 		return this.currItem != null && (this.type == 1 || this.type == 7 || this.type == 17);
 	}
 
-	public void aj()
+	public void OpenInventory()
 	{
 		this.Open(0);
 	}
 
-	private void gp()
+	private void OpenInventoryTab2()
 	{
 		this.Open(0);
 		this.currentTabIndex = 2;
 	}
 
-	private void ff()
+	private void RequestClose()
 	{
 		this.isClose = true;
 	}
 
-	private void al(ItemSlot item)
+	private void ShowItemDetail(ItemSlot item)
 	{
 		this.DetailView = item;
 	}
 
-	private void ap(PlayerProfile profile)
+	private void ShowProfileDetail(PlayerProfile profile)
 	{
 		this.DetailView = profile;
 	}
 
-	public void gb(int recieve, int maxCap)
+	public void ShowReceiveCount(int recieve, int maxCap)
 	{
 		this.DetailView = new int[] { recieve, maxCap };
 	}
 
-	private void fe()
+	private void ShowMailDetail()
 	{
-		this.DetailView = PanelWindow.MailList.Get(this.biw);
+		this.DetailView = PanelWindow.MailList.Get(this.selectedMailIndex);
 	}
 
-	private void fk()
+	private void StartMoneyInput()
 	{
 		this.currItem = null;
 		this.chatTField = new ChatField();
-		this.bjb = true;
+		this.isMoneyInputPending = true;
 	}
 
 	private void SelectListEntry(EffectList list)
@@ -478,7 +478,7 @@ public partial class PanelWindow
 		this.charMenu = entry.charInfo;
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(AppSettings.TextList6[0], this, 9999, entry));
-		UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+		UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
 		this.DetailView = entry;
 	}
 
@@ -493,78 +493,78 @@ public partial class PanelWindow
 		{
 			EffectList menu = new EffectList();
 			menu.Add(new MenuItem(action == 2002 ? AppSettings.Text275 : action == 2001 ? AppSettings.Text118 : AppSettings.Text276, this, action, this.currItem));
-			UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-			this.al(this.currItem);
+			UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+			this.ShowItemDetail(this.currItem);
 		}
 	}
 
-	private void fu()
+	private void SelectType0()
 	{
 		this.SelectInventoryItem();
 	}
 
-	private void gc()
+	private void SelectBoxItem()
 	{
 		this.SelectItem(PlayerCharacter.k().arrItemBox, 2003);
 	}
 
-	private void ga()
+	private void SelectBodyItem()
 	{
 		this.SelectItem(PlayerCharacter.k().arrItemBody, 2002);
 	}
 
-	private void fz()
+	private void SelectBagItem()
 	{
 		this.SelectItem(PlayerCharacter.k().arrItemBag, 2001);
 	}
 
-	private void fs()
+	private void SelectType8()
 	{
 		this.SelectListEntry(this.vFriend);
 	}
 
-	private void fq()
+	private void SelectFriend()
 	{
 		this.SelectListEntry(this.vFriend);
 	}
 
-	private void fp()
+	private void SelectEnemy()
 	{
 		this.SelectListEntry(this.vEnemy);
 	}
 
-	private void fr()
+	private void SelectType18()
 	{
 		this.SelectPetItem();
 	}
 
-	private void go()
+	private void SelectType19()
 	{
 		this.SelectPetStatus();
 	}
 
-	private void gs()
+	private void SelectPetBodyItem()
 	{
 		this.SelectItem(PlayerCharacter.GetMyPet().arrItemBody, 2006);
 	}
 
-	public void gu()
+	public void OpenSpecialSkills()
 	{
 		this.Open(25);
 	}
 
-	public void w(sbyte topType)
+	public void OpenTop(sbyte topType)
 	{
 		this.bgg = topType != 0;
 		this.Open(15);
 	}
 
-	public void h()
+	public void OpenMapList()
 	{
 		this.Open(10);
 	}
 
-	public void bf(PlayerCharacter partner)
+	public void OpenTrade(PlayerCharacter partner)
 	{
 		this.charMenu = partner;
 		this.MyGoodsList.Clear();
@@ -575,7 +575,7 @@ public partial class PanelWindow
 		this.Open(13);
 	}
 
-	public int dw(ItemSlot item)
+	public int CompareWithEquipped(ItemSlot item)
 	{
 		int diff = 0;
 		ItemSlot[] body = PlayerCharacter.k().arrItemBody;
@@ -596,102 +596,102 @@ public partial class PanelWindow
 		return diff;
 	}
 
-	public void ae()
+	public void OpenCombine()
 	{
 		this.tabName[12] = new string[][] { new string[] { string.Empty }, new string[] { string.Empty } };
 		this.Open(12);
 	}
 
-	public void af()
+	public void RefreshCombineList()
 	{
-		this.be(false);
+		this.RefreshList(false);
 	}
 
-	public void gf(int state)
+	public void SetCombineState(int state)
 	{
-		this.bhx = state;
+		this.combineState = state;
 	}
 
-	public void u()
+	public void OpenFriendList()
 	{
 		this.Open(11);
 	}
 
-	public void y()
+	public void RefreshFriendList()
 	{
-		this.be(false);
+		this.RefreshList(false);
 	}
 
-	public void v()
+	public void OpenEnemyList()
 	{
 		this.Open(16);
 	}
 
-	public void k()
+	public void OpenArchive()
 	{
 		this.Open(9);
 	}
 
-	public void gd(sbyte type, string text, sbyte first, sbyte second)
+	public void ShowDetailText(sbyte type, string text, sbyte first, sbyte second)
 	{
 		this.DetailView = text;
 	}
 
-	public void bv()
+	public void RefreshClanList()
 	{
-		this.be(false);
+		this.RefreshList(false);
 	}
 
-	public void bw()
+	public void ResetClanView()
 	{
 		this.isViewMember = (this.isSearchClan = (this.isMessage = false));
-		this.be(true);
+		this.RefreshList(true);
 	}
 
-	public void fn()
+	public void RefreshClanPanel()
 	{
-		this.be(false);
+		this.RefreshList(false);
 	}
 
-	public void n()
+	public void OpenSideInventory()
 	{
 		this.Open(7);
 	}
 
-	public void l()
+	public void OpenConsignShop()
 	{
 		this.Open(17);
 	}
 
-	public void ai()
+	public void OpenPetPanel()
 	{
 		this.Open(21);
 	}
 
-	public void ad()
+	public void OpenBox()
 	{
 		this.Open(2);
 	}
 
-	public void ac(sbyte shopType)
+	public void OpenShop(sbyte shopType)
 	{
 		this.typeShop = shopType;
 		PlayerCharacter.k().HudPanel();
 		this.Open(1);
 	}
 
-	public void bx()
+	public void RefreshChatPanel()
 	{
-		this.be(false);
+		this.RefreshList(false);
 	}
 
-	public void ge(sbyte type, string text, short iconId)
+	public void ShowTextWithIcon(sbyte type, string text, short iconId)
 	{
 		this.iconID1 = iconId;
 		this.DetailView = text;
 	}
 
-	public void q()
+	public void ShowPlayerMenu()
 	{
 		EffectList menu = new EffectList();
 		for (int i = 0; i < this.vPlayerMenu.c(); i++)
@@ -699,10 +699,10 @@ public partial class PanelWindow
 			menu.Add(this.vPlayerMenu.Get(i));
 		}
 		this.vPlayerMenu.Clear();
-		UiManager.menu.d(menu, 3);
+		UiManager.menu.ShowCentered(menu, 3);
 	}
 
-	public void em()
+	public void CloseIfShown()
 	{
 		if (this.isShow)
 		{
@@ -710,9 +710,9 @@ public partial class PanelWindow
 		}
 	}
 
-	public void en()
+	public void Refresh()
 	{
-		this.be(false);
+		this.RefreshList(false);
 	}
 
 	public void Paint(Canvas a)

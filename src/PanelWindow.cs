@@ -10,7 +10,7 @@ public partial class PanelWindow : IValueSink, IStringSink
             isClose = false;
             return;
         }
-        if (this.gw())
+        if (this.IsPreviewingItem())
         {
             PlayerCharacter.k().RestoreEquipment();
         }
@@ -55,7 +55,7 @@ public partial class PanelWindow : IValueSink, IStringSink
             isClose = false;
             return;
         }
-        if (this.gw())
+        if (this.IsPreviewingItem())
         {
             PlayerCharacter.k().RestoreEquipment();
         }
@@ -87,16 +87,16 @@ public partial class PanelWindow : IValueSink, IStringSink
 
         if (type == 4)
         {
-            this.aj();
+            this.OpenInventory();
             this.ContentOffsetX = (this.ContentTargetX = 0);
         }
         else if (type == 24)
         {
-            this.ff();
+            this.RequestClose();
         }
         else if (type == 23)
         {
-            this.aj();
+            this.OpenInventory();
         }
         else if (type == 3 || type == 14)
         {
@@ -106,18 +106,18 @@ public partial class PanelWindow : IValueSink, IStringSink
             }
             else
             {
-                this.aj();
+                this.OpenInventory();
                 this.ContentOffsetX = (this.ContentTargetX = 0);
             }
         }
         else if (type == 18 || type == 19 || type == 20 || type == 21)
         {
-            this.aj();
+            this.OpenInventory();
             this.ContentOffsetX = (this.ContentTargetX = 0);
         }
         else if (type == 8 || type == 11 || type == 16)
         {
-            this.gp();
+            this.OpenInventoryTab2();
             this.ContentOffsetX = (this.ContentTargetX = 0);
         }
         else
@@ -146,26 +146,26 @@ public partial class PanelWindow : IValueSink, IStringSink
     {
         if (this.chatTField != null && this.chatTField.isShow)
         {
-            this.chatTField.i();
+            this.chatTField.HandleEnter();
             return;
         }
-        if (this.bjb)
+        if (this.isMoneyInputPending)
         {
-            this.bjd++;
-            if (this.bjd == 10)
+            this.inputDelay++;
+            if (this.inputDelay == 10)
             {
-                this.bjd = 0;
-                this.bjb = false;
-                this.chatTField.tfChat.aa(string.Empty);
+                this.inputDelay = 0;
+                this.isMoneyInputPending = false;
+                this.chatTField.tfChat.SetText(string.Empty);
                 this.chatTField.strChat = AppSettings.Text371 + StringDecoder.DecodeWithExpiry("", 61177);
                 this.chatTField.tfChat.name = AppSettings.Text288;
                 this.chatTField.to = string.Empty;
                 this.chatTField.isShow = true;
-                this.chatTField.tfChat.af(ChatInputField.zz);
-                this.chatTField.tfChat.ad(9);
+                this.chatTField.tfChat.SetMode(ChatInputField.ModeNumeric);
+                this.chatTField.tfChat.SetMaxLength(9);
                 if (UiManager.isTouchScreen)
                 {
-                    this.chatTField.tfChat.b();
+                    this.chatTField.tfChat.Focus();
                 }
                 if (Main.l)
                 {
@@ -173,28 +173,28 @@ public partial class PanelWindow : IValueSink, IStringSink
                 }
                 if (!Main.isPC)
                 {
-                    this.chatTField.g(this, string.Empty);
+                    this.chatTField.OpenTo(this, string.Empty);
                 }
             }
             return;
         }
-        if (this.bjc)
+        if (this.isQuantityInputPending)
         {
-            this.bjd++;
-            if (this.bjd == 10)
+            this.inputDelay++;
+            if (this.inputDelay == 10)
             {
-                this.bjd = 0;
-                this.bjc = false;
-                this.chatTField.tfChat.aa(string.Empty);
+                this.inputDelay = 0;
+                this.isQuantityInputPending = false;
+                this.chatTField.tfChat.SetText(string.Empty);
                 this.chatTField.strChat = AppSettings.Text372 + StringDecoder.DecodeWithExpiry("", 59709);
                 this.chatTField.tfChat.name = AppSettings.Text288;
                 this.chatTField.to = string.Empty;
                 this.chatTField.isShow = true;
-                this.chatTField.tfChat.af(ChatInputField.zz);
-                this.chatTField.tfChat.ad(9);
+                this.chatTField.tfChat.SetMode(ChatInputField.ModeNumeric);
+                this.chatTField.tfChat.SetMaxLength(9);
                 if (UiManager.isTouchScreen)
                 {
-                    this.chatTField.tfChat.b();
+                    this.chatTField.tfChat.Focus();
                 }
                 if (Main.l)
                 {
@@ -202,7 +202,7 @@ public partial class PanelWindow : IValueSink, IStringSink
                 }
                 if (!Main.isPC)
                 {
-                    this.chatTField.g(this, string.Empty);
+                    this.chatTField.OpenTo(this, string.Empty);
                 }
             }
             return;
@@ -213,16 +213,16 @@ public partial class PanelWindow : IValueSink, IStringSink
         }
         if (this.tabIcon != null && this.tabIcon.isShow)
         {
-            this.tabIcon.h();
+            this.tabIcon.OpenMapList();
             return;
         }
-        this.ci();
-if (this.bht > 0)
+        this.HandleTouch();
+if (this.selectDelay > 0)
 {
-this.bht--;
-if (this.bht == 0)
+this.selectDelay--;
+if (this.selectDelay == 0)
 {
-this.bfq[this.currentTabIndex] = this.selected;
+this.lastSelectedByTab[this.currentTabIndex] = this.selected;
 switch (this.type)
 {
     case 23:
@@ -232,13 +232,13 @@ switch (this.type)
         this.SelectPetItem();
         break;
     case 0:
-        this.fu();
+        this.SelectType0();
         break;
     case 2:
-        this.gc();
+        this.SelectBoxItem();
         break;
     case 3:
-        this.ga();
+        this.SelectBodyItem();
         break;
     case 1:
     case 17:
@@ -248,7 +248,7 @@ switch (this.type)
         this.SelectType25();
         break;
     case 4:
-        this.fz();
+        this.SelectBagItem();
         break;
     case 14:
         this.SelectType14();
@@ -256,13 +256,13 @@ switch (this.type)
     case 7:
         if (this.Equals(UiManager.secondPanel) && UiManager.bny.type == 2)
         {
-            this.gc();
+            this.SelectBoxItem();
             return;
         }
         this.SelectInventoryItem();
         break;
     case 8:
-        this.fs();
+        this.SelectType8();
         break;
     case 9:
         this.SelectArchive();
@@ -271,10 +271,10 @@ switch (this.type)
         this.SelectAndClose();
         break;
     case 11:
-        this.fq();
+        this.SelectFriend();
         break;
     case 16:
-        this.fp();
+        this.SelectEnemy();
         break;
     case 15:
         this.SelectTopEntry();
@@ -286,13 +286,13 @@ switch (this.type)
         this.SelectTradeItem();
         break;
     case 18:
-        this.fr();
+        this.SelectType18();
         break;
     case 19:
-        this.go();
+        this.SelectType19();
         break;
     case 20:
-        this.gs();
+        this.SelectPetBodyItem();
         break;
     case 22:
         this.SelectType22();
@@ -304,7 +304,7 @@ switch (this.type)
         {
             ((ar)ar.agl.Get(i)).c();
         }
-        this.gg();
+        this.UpdateSlide();
     }
     private void SelectType25()
     {
@@ -315,10 +315,10 @@ switch (this.type)
         {
             return;
         }
-        this.biw = this.selected;
-        ((MailData)PanelWindow.MailList.Get(this.biw)).hasRead = true;
-        StringUtil.SaveInt(((MailData)PanelWindow.MailList.Get(this.biw)).id + string.Empty, 1);
-        this.fe();
+        this.selectedMailIndex = this.selected;
+        ((MailData)PanelWindow.MailList.Get(this.selectedMailIndex)).hasRead = true;
+        StringUtil.SaveInt(((MailData)PanelWindow.MailList.Get(this.selectedMailIndex)).id + string.Empty, 1);
+        this.ShowMailDetail();
     }
     private void SelectType22()
     {
@@ -341,8 +341,8 @@ switch (this.type)
             if (this.currItem != null)
             {
                 menu.Add(new MenuItem(AppSettings.Text276, this, 2006, this.currItem));
-                UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-                this.al(this.currItem);
+                UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                this.ShowItemDetail(this.currItem);
             }
             else
             {
@@ -388,12 +388,12 @@ switch (this.type)
         }
         EffectList menu = new EffectList(string.Empty);
         menu.Add(new MenuItem(AppSettings.TextList6[0], this, 9999, this.vTop.Get(this.selected)));
-        UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-        this.ap((PlayerProfile)this.vTop.Get(this.selected));
+        UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+        this.ShowProfileDetail((PlayerProfile)this.vTop.Get(this.selected));
     }
     private void SelectType14()
     {
-        this.ga();
+        this.SelectBodyItem();
     }
     private void SelectTradeItem()
     {
@@ -417,8 +417,8 @@ switch (this.type)
             menu.Add(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
             if (this.currItem != null)
             {
-                UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-                this.al(this.currItem);
+                UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                this.ShowItemDetail(this.currItem);
             }
             else
             {
@@ -433,7 +433,7 @@ switch (this.type)
                 {
                     return;
                 }
-                this.fk();
+                this.StartMoneyInput();
             }
             else if (this.selected == this.currentListLength - 2)
             {
@@ -447,7 +447,7 @@ switch (this.type)
                     else
                     {
                         this.CloseForType();
-                        MenuUI.b();
+                        MenuUI.Close();
                         Network.GetInstance().Trade(3, -1, -1, -1);
                     }
                 }
@@ -474,8 +474,8 @@ switch (this.type)
                 myMenu.Add(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
                 if (this.currItem != null)
                 {
-                    UiManager.menu.c(myMenu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-                    this.al(this.currItem);
+                    UiManager.menu.ShowAt(myMenu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                    this.ShowItemDetail(this.currItem);
                 }
                 else
                 {
@@ -502,9 +502,9 @@ switch (this.type)
             }
             if (this.selected == this.vItemCombine.c())
             {
-                this.bhx = -1;
+                this.combineState = -1;
                 this.selected = (UiManager.isTouchScreen ? -1 : 0);
-                MenuUI.b();
+                MenuUI.Close();
                 Network.GetInstance().CombineItems(1, this.vItemCombine);
                 return;
             }
@@ -517,8 +517,8 @@ switch (this.type)
             menu.Add(new MenuItem(AppSettings.Text275, this, 6001, this.currItem));
             if (this.currItem != null)
             {
-                UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-                this.al(this.currItem);
+                UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+                this.ShowItemDetail(this.currItem);
             }
             else
             {
@@ -645,7 +645,7 @@ switch (this.type)
             }
             if (this.currItem.buyType == 0)
             {
-                if (this.currItem.f(87))
+                if (this.currItem.HasOption(87))
                 {
                     menu.Add(new MenuItem(AppSettings.Text370, this, 10013, this.currItem));
                 }
@@ -667,8 +667,8 @@ switch (this.type)
         if (this.currItem != null)
         {
             PlayerCharacter.k().SetEquipment(this.currItem.headTemp, this.currItem.bodyTemp, this.currItem.legTemp, this.currItem.bagTemp);
-            UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-            this.al(this.currItem);
+            UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+            this.ShowItemDetail(this.currItem);
             return;
         }
         this.DetailView = null;
@@ -718,13 +718,13 @@ switch (this.type)
                 }
                 else
                 {
-                    if (bagItem.h())
+                    if (bagItem.IsEquipment())
                     {
                         menu.Add(new MenuItem(AppSettings.Text118, this, 2000, this.currItem));
                         if (this.Equals(UiManager.bny))
                         {
-                            bool inPrimary = AutoItemManager.PrimaryNames.Contains(bagItem.u());
-                            bool inSecondary = AutoItemManager.SecondaryNames.Contains(bagItem.u());
+                            bool inPrimary = AutoItemManager.PrimaryNames.Contains(bagItem.GetIdName());
+                            bool inSecondary = AutoItemManager.SecondaryNames.Contains(bagItem.GetIdName());
                             if (!inPrimary && !inSecondary)
                             {
                                 menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
@@ -778,8 +778,8 @@ switch (this.type)
                 menu.Add(new MenuItem(AppSettings.Text275, this, 2002, this.currItem));
                 if (this.Equals(UiManager.bny))
                 {
-                    bool inPrimary = AutoItemManager.PrimaryNames.Contains(bodyItem.u());
-                    bool inSecondary = AutoItemManager.SecondaryNames.Contains(bodyItem.u());
+                    bool inPrimary = AutoItemManager.PrimaryNames.Contains(bodyItem.GetIdName());
+                    bool inSecondary = AutoItemManager.SecondaryNames.Contains(bodyItem.GetIdName());
                     if (!inPrimary && !inSecondary)
                     {
                         menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 58342), AutoItemManager.GetInstance(), 4, this.currItem));
@@ -808,11 +808,11 @@ switch (this.type)
             PlayerCharacter.k().SetEquipment(this.currItem.headTemp, this.currItem.bodyTemp, this.currItem.legTemp, this.currItem.bagTemp);
             if (UiManager.bny.type != 12 && UiManager.bny.type != 13)
             {
-                if (this.bgf == 0)
+                if (this.itemMenuMode == 0)
                 {
                     menu.Add(new MenuItem(AppSettings.Text276, this, 2003, this.currItem));
                 }
-                if (this.bgf == 1)
+                if (this.itemMenuMode == 1)
                 {
                     menu.Add(new MenuItem(AppSettings.Text282, this, 3002, this.currItem));
                 }
@@ -821,8 +821,8 @@ switch (this.type)
                     menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("", 59397), AutoItemManager.GetInstance(), 3, new AutoItemManager.BagItem(currItem.template.id, (short)this.currItem.indexUI, false, true)));
                 }
             }
-            UiManager.menu.c(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
-            this.al(this.currItem);
+            UiManager.menu.ShowAt(menu, this.OriginX, (this.selected + 1) * this.ITEM_HEIGHT - this.ContentOffsetY + this.yScroll);
+            this.ShowItemDetail(this.currItem);
         }
         else
         {

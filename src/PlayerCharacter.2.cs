@@ -684,7 +684,7 @@ public partial class PlayerCharacter
 			this.currentMovePoint = null;
 			MenuItem arrived = this.endMovePointCommand;
 			this.endMovePointCommand = null;
-			arrived?.b();
+			arrived?.Perform();
 		}
 		if (!this.isTeleport && (this.statusMe == 3 || this.statusMe == 4 || this.statusMe == 5 || this.cvx != 0 || this.cvy != 0))
 		{

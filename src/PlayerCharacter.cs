@@ -299,11 +299,11 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (UiManager.bny != null)
 			{
-				UiManager.bny.en();
+				UiManager.bny.Refresh();
 			}
 			if (UiManager.secondPanel != null)
 			{
-				UiManager.secondPanel.en();
+				UiManager.secondPanel.Refresh();
 			}
 		}
 	}
@@ -337,7 +337,7 @@ public partial class PlayerCharacter : ICounter
 		}
 		if (this.IsSelf)
 		{
-			UiManager.bny.em();
+			UiManager.bny.CloseIfShown();
 			PlayerCharacter.FusionReady = true;
 		}
 		this.isFusion = true;

@@ -14,8 +14,8 @@ public class TaskData {
         {
             this.taskId = taskId;
             this.index = index;
-            this.names = ColorCodes.ab.WrapText(name, PanelWindow.bge - 20);
-            this.details = ColorCodes.af.WrapText(detail, PanelWindow.bge - 20);
+            this.names = ColorCodes.ab.WrapText(name, PanelWindow.panelWidth - 20);
+            this.details = ColorCodes.af.WrapText(detail, PanelWindow.panelWidth - 20);
             this.subNames = subName;
             this.counts = count;
             this.count = count2;

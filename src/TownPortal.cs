@@ -86,7 +86,7 @@ public class TownPortal : IValueSink
                     if (PlayerCharacter.k().FindEntrancePortal() == this)
                     {
                         Network.GetInstance().SendPosition();
-                        MenuUI.b();
+                        MenuUI.Close();
                         Network.GetInstance().EnterPortal();
                         PlayerCharacter.isChangingMap = true;
                     }
@@ -98,7 +98,7 @@ public class TownPortal : IValueSink
                         PlayerCharacter.isChangingMap = true;
                         UiManager.ClearKeys();
                         UiManager.ClearPointer();
-                        MenuUI.b();
+                        MenuUI.Close();
                     }
                     else
                     {

@@ -91,7 +91,7 @@ public class UiManager : IValueSink
 			Network.GetInstance().MenuEntry();
 			break;
 		case 88818:
-			Network.GetInstance().ServerPrompt((short)value, promptField.tfChat.y());
+			Network.GetInstance().ServerPrompt((short)value, promptField.tfChat.GetText());
 			break;
 		case 88819:
 			Network.GetInstance().ServerMenu((short)value);
@@ -101,11 +101,11 @@ public class UiManager : IValueSink
 			Network.GetInstance().NpcMenu(PlayerCharacter.k().npcFocus.template.npcTemplateId, menu.selected);
 			break;
 		case 88829:
-			Network.GetInstance().Prompt((int)value, promptField.tfChat.y());
+			Network.GetInstance().Prompt((int)value, promptField.tfChat.GetText());
 			break;
 		case 88830:
-			bny.aj();
-			bny.at();
+			bny.OpenInventory();
+			bny.Show();
 			break;
 		case 88831:
 			Network.GetInstance().Popup();
@@ -234,13 +234,13 @@ public class UiManager : IValueSink
 
 	public static void PaintDialog(Canvas a)
 	{
-		if (DetailPanel.ahq != null)
+		if (DetailPanel.npcChat != null)
 		{
-			DetailPanel.ahq.Paint(a);
+			DetailPanel.npcChat.Paint(a);
 		}
-		if (DetailPanel.ahr != null)
+		if (DetailPanel.messageDialog != null)
 		{
-			DetailPanel.ahr.Paint(a);
+			DetailPanel.messageDialog.Paint(a);
 		}
 		if (dialogCommands != null)
 		{

@@ -10,7 +10,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			return;
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58631), 1);
-		if (isFreez || (isUseFreez && global::DetailPanel.ahq == null))
+		if (isFreez || (isUseFreez && global::DetailPanel.npcChat == null))
 		{
 			dem++;
 			if (dem < 30 && dem >= 0 && global::UiManager.frameCount % 4 == 0 || ((dem >= 30 && dem <= 50 && global::UiManager.frameCount % 3 == 0) || dem > 50))
@@ -135,7 +135,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			if (character != null)
 			{
-				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
+				if (!global::UiManager.bny.isShow || !global::UiManager.bny.IsPreviewingItem())
 				{
 					if (character.isShadown)
 					{
@@ -166,7 +166,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			if (character != null)
 			{
-				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
+				if (!global::UiManager.bny.isShow || !global::UiManager.bny.IsPreviewingItem())
 				{
 					character.Paint(a);
 				}
@@ -191,7 +191,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			if (character != null)
 			{
-				if (!global::UiManager.bny.isShow || !global::UiManager.bny.gw())
+				if (!global::UiManager.bny.isShow || !global::UiManager.bny.IsPreviewingItem())
 				{
 					if (character.skillPaint != null && character.GetSkillFrames() != null && character.indexSkill < character.GetSkillFrames().Length)
 					{
@@ -223,7 +223,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			Npc npc = (Npc)WorldScene.NpcList.Get(v);
 			if (npc.chatInfo != null && npc != null)
 			{
-				npc.chatInfo.b(a, npc.ScreenX, npc.ScreenY - npc.HeightOffset - global::UiManager.dj, npc.cdir);
+				npc.chatInfo.Paint(a, npc.ScreenX, npc.ScreenY - npc.HeightOffset - global::UiManager.dj, npc.cdir);
 			}
 		}
 		for (int w = 0; w < WorldScene.CharacterList.c(); w++)
@@ -238,12 +238,12 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			if (character != null && character.chatInfo != null)
 			{
-				character.chatInfo.b(a, character.ScreenX, character.ScreenY - character.HeightOffset, character.cdir);
+				character.chatInfo.Paint(a, character.ScreenX, character.ScreenY - character.HeightOffset, character.cdir);
 			}
 		}
 		if (global::PlayerCharacter.k().chatInfo != null)
 		{
-			global::PlayerCharacter.k().chatInfo.b(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().HeightOffset, global::PlayerCharacter.k().cdir);
+			global::PlayerCharacter.k().chatInfo.Paint(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().HeightOffset, global::PlayerCharacter.k().cdir);
 		}
 		global::au.u(a);
 		for (int x = 0; x < global::GameConfig.backgroundItems.c(); x++)
@@ -395,7 +395,7 @@ public partial class WorldScene : SceneBase, IStringSink
 					}
 				}
 			}
-			global::UiManager.boi.j(a);
+			global::UiManager.boi.PaintWithBackground(a);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61633), 1);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57597), 1);
 			ResetDrawOffset(a);
@@ -408,7 +408,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			ResetDrawOffset(a);
 			this.et(a);
-			if (!global::UiManager.bny.isShow && global::UiManager.dialogCommands == null && global::DetailPanel.ahq == null && global::DetailPanel.ahr == null && global::UiManager.bnw.Equals(WorldScene.Instance))
+			if (!global::UiManager.bny.isShow && global::UiManager.dialogCommands == null && global::DetailPanel.npcChat == null && global::DetailPanel.messageDialog == null && global::UiManager.bnw.Equals(WorldScene.Instance))
 			{
 				base.Paint(a);
 				if (global::SceneBase.tb == 1 && this.cmdMenu != null)
@@ -451,7 +451,7 @@ public partial class WorldScene : SceneBase, IStringSink
 					}
 				}
 			}
-			global::ChatField.d().k(a);
+			global::ChatField.GetInstance().PaintText(a);
 			if (WorldScene.jm && !global::UiManager.bny.isShow && global::UiManager.frameCount % 4 == 0)
 			{
 				a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.anchorBottom | global::Canvas.anchorHCenter);
@@ -712,7 +712,7 @@ public partial class WorldScene : SceneBase, IStringSink
 	{
 		try
 		{
-			DetailPanel panel = global::DetailPanel.ahq;
+			DetailPanel panel = global::DetailPanel.npcChat;
 			if (panel == null)
 			{
 				int templateId = global::WorldScene.ea();

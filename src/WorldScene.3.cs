@@ -410,7 +410,7 @@ public partial class WorldScene
 
 	public void Write(string text, string to)
 	{
-		ChatField.d().isShow = false;
+		ChatField.GetInstance().isShow = false;
 		if (text.Length > 0)
 		{
 			Network.GetInstance().Chat(text);
@@ -846,7 +846,7 @@ public partial class WorldScene
 		{
 			menu.Add(new MenuItem(options[i], i, npc));
 		}
-		UiManager.menu.d(menu, 3);
+		UiManager.menu.ShowCentered(menu, 3);
 	}
 
 	public void ej(int first, int second, string text, sbyte type)

@@ -10,7 +10,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 		if (global::UiManager.hasTouchControls) {
 			if (global::UiManager.IsPointerIn(0, 0, 60, 50) && global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
 				if (global::PlayerCharacter.k().cmdMenu != null) {
-					global::PlayerCharacter.k().cmdMenu.b();
+					global::PlayerCharacter.k().cmdMenu.Perform();
 				}
 				global::PlayerCharacter.k().currentMovePoint = null;
 				global::UiManager.ClearInput();
@@ -26,9 +26,9 @@ public partial class WorldScene : SceneBase, IStringSink {
 				global::UiManager.isPointerDown = false;
 				isPointerDowning = false;
 				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
-					global::ChatField.d().strChat = global::StringDecoder.DecodeWithExpiry("", 57560);
-					global::ChatField.d().tfChat.name = global::StringDecoder.DecodeWithExpiry("", 58465);
-					global::ChatField.d().f(this, string.Empty);
+					global::ChatField.GetInstance().strChat = global::StringDecoder.DecodeWithExpiry("", 57560);
+					global::ChatField.GetInstance().tfChat.name = global::StringDecoder.DecodeWithExpiry("", 58465);
+					global::ChatField.GetInstance().Open(this, string.Empty);
 					global::EffectPlayer.GetInstance().af();
 					global::PlayerCharacter.k().currentMovePoint = null;
 					global::UiManager.ClearInput();
@@ -41,7 +41,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 				isPointerDowning = false;
 				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
 					global::UiManager.ClearInput();
-					global::PlayerCharacter.k().cmdMenu.b();
+					global::PlayerCharacter.k().cmdMenu.Perform();
 					return;
 				}
 			}
@@ -276,7 +276,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 60001), 0);
             this.HandleTouch();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61758), 0);
-            global::ChatField.d().i();
+            global::ChatField.GetInstance().HandleEnter();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59269), 0);
 
             int i;
@@ -502,7 +502,7 @@ public partial class WorldScene : SceneBase, IStringSink {
         if (global::UiManager.bny.isShow) {
             return;
         }
-        if (global::DetailPanel.ahq != null) {
+        if (global::DetailPanel.npcChat != null) {
             return;
         }
         if (global::UiManager.isTouchScreen) {

@@ -43,7 +43,7 @@ public class df
 		if (this.command != null && UiManager.isPointerReleased && UiManager.isPointerClicked && UiManager.IsPointerIn(this.x - W / 2 - WorldScene.CameraX, this.y - H - WorldScene.CameraY, W, H))
 		{
 			UiManager.isPointerReleased = (UiManager.isPointerClicked = false);
-			this.command.b();
+			this.command.Perform();
 		}
 	}
 

@@ -7,10 +7,10 @@ public class CharacterTests
 	{
 		TestWire.Start();
 		WorldScene.h();
-		ItemTable.a(new ItemTemplate(1, 6, 0, "Potion", "", 0, 0, 0, -1, false));
-		ItemTable.a(new ItemTemplate(2, 0, 0, "Shirt", "", 0, 0, 0, 33, false));
-		ItemTable.a(new ItemTemplate(3, 1, 0, "Pants", "", 0, 0, 0, 44, false));
-		ItemTable.a(new ItemTemplate(4, 8, 0, "Letter", "", 0, 0, 0, -1, false));
+		ItemTable.Add(new ItemTemplate(1, 6, 0, "Potion", "", 0, 0, 0, -1, false));
+		ItemTable.Add(new ItemTemplate(2, 0, 0, "Shirt", "", 0, 0, 0, 33, false));
+		ItemTable.Add(new ItemTemplate(3, 1, 0, "Pants", "", 0, 0, 0, 44, false));
+		ItemTable.Add(new ItemTemplate(4, 8, 0, "Letter", "", 0, 0, 0, -1, false));
 		PlayerCharacter me = PlayerCharacter.k();
 		me.charID = 1;
 		me.IsDead = false;
@@ -20,7 +20,7 @@ public class CharacterTests
 
 	private static ItemSlot Slot(short templateId)
 	{
-		return new ItemSlot { template = ItemTable.b(templateId), quantity = 1 };
+		return new ItemSlot { template = ItemTable.GetTemplate(templateId), quantity = 1 };
 	}
 
 	private static Skill Attack(short id, sbyte type, sbyte maxPoint, sbyte point)

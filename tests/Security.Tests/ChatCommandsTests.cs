@@ -8,8 +8,8 @@ public class ChatCommandsTests
 	{
 		TestWire.Start();
 		ChatCommands.autoModeEnabled = false;
-		ChatField.d().isShow = false;
-		ChatField.d().tfChat.aa(string.Empty);
+		ChatField.GetInstance().isShow = false;
+		ChatField.GetInstance().tfChat.SetText(string.Empty);
 		UiManager.frameCount = 0;
 		WorldScene.CharacterList.Clear();
 		WorldScene.MobList.Clear();
@@ -24,7 +24,7 @@ public class ChatCommandsTests
 
 	private static void Pick(int index)
 	{
-		((MenuItem)UiManager.menu.menuItems.Get(index)).b();
+		((MenuItem)UiManager.menu.menuItems.Get(index)).Perform();
 	}
 
 	// Types the text into the chat line, presses Enter and runs one tick of the world screen.
@@ -32,9 +32,9 @@ public class ChatCommandsTests
 	{
 		foreach (char ch in text)
 		{
-			ChatInputField.a(ch);
+			ChatInputField.HandleKey(ch);
 		}
-		ChatInputField.a(13);
+		ChatInputField.HandleKey(13);
 		WorldScene.ac().Update();
 	}
 
@@ -47,13 +47,13 @@ public class ChatCommandsTests
 			ChatCommands.ShowUpgradeMenu();
 			Pick(1);   // MP
 			Pick(0);   // add an amount
-			Assert.True(ChatField.d().isShow);
+			Assert.True(ChatField.GetInstance().isShow);
 			Type("60");
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
 			Assert.Equal(1, body.ReadSignedByte());
 			Assert.Equal(3, body.ReadInt());
-			Assert.False(ChatField.d().isShow);
+			Assert.False(ChatField.GetInstance().isShow);
 		}
 	}
 
@@ -83,7 +83,7 @@ public class ChatCommandsTests
 	{
 		ChatCommands.ShowUpgradeConfirm(kind);
 		Pick(0);
-		ChatField.d().tfChat.aa(string.Empty);
+		ChatField.GetInstance().tfChat.SetText(string.Empty);
 	}
 
 	[Fact]
@@ -95,7 +95,7 @@ public class ChatCommandsTests
 			Open(0);
 			Type("30");   // HP goes in steps of 20: refused, the line stays open
 			Assert.True(peer.Quiet());
-			Assert.True(ChatField.d().isShow);
+			Assert.True(ChatField.GetInstance().isShow);
 			Open(2);
 			Type("7");   // damage is sent as typed
 			var (command, body) = peer.Next();
@@ -105,11 +105,11 @@ public class ChatCommandsTests
 			Open(3);
 			Type("x1");
 			Assert.True(peer.Quiet());
-			Assert.False(ChatField.d().isShow);
+			Assert.False(ChatField.GetInstance().isShow);
 			Open(4);
 			Type(string.Empty);
 			Assert.True(peer.Quiet());
-			Assert.False(ChatField.d().isShow);
+			Assert.False(ChatField.GetInstance().isShow);
 		}
 	}
 

@@ -61,14 +61,14 @@ public class DialogTests
 			df popup = WorldScene.ac().popUpYesNo;
 			try
 			{
-				Assert.Equal("welcome", DetailPanel.ahq.text);
-				Assert.Equal("notice", DetailPanel.ahr.text);
+				Assert.Equal("welcome", DetailPanel.npcChat.text);
+				Assert.Equal("notice", DetailPanel.messageDialog.text);
 				Assert.Equal("enter?", popup.text);
 				Assert.Same(popup, df.amj.Get(0));
 				WorldScene.HideHud = true;
 				main.OnGUI();
 				World.Tap(main, 300, 90);
-				Assert.Null(DetailPanel.ahq);
+				Assert.Null(DetailPanel.npcChat);
 				Assert.True(peer.Quiet());
 				World.Tap(main, 300, 90);
 				Assert.Equal(39, peer.Next().command);
@@ -76,7 +76,7 @@ public class DialogTests
 			finally
 			{
 				WorldScene.HideHud = false;
-				DetailPanel.ahq = DetailPanel.ahr = null;
+				DetailPanel.npcChat = DetailPanel.messageDialog = null;
 				WorldScene.ac().popUpYesNo = null;
 			}
 		}
@@ -88,12 +88,12 @@ public class DialogTests
 	{
 		Main main = World.Enter();
 		TestWire.Hand(-70, w => { w.WriteShort(1); w.WriteString("notice"); w.WriteByte(1); w.WriteString("act"); w.WriteString("Go"); });
-		MenuItem go = DetailPanel.ahr.cmdMsg1;
+		MenuItem go = DetailPanel.messageDialog.cmdMsg1;
 		Assert.Equal("Go", go.caption);
 		Tap(main, go.x + 70, go.y + 15);
-		Assert.NotNull(DetailPanel.ahr);
+		Assert.NotNull(DetailPanel.messageDialog);
 		Tap(main, go.x + 60, go.y + 15);
-		Assert.Null(DetailPanel.ahr);
+		Assert.Null(DetailPanel.messageDialog);
 	}
 
 	[Fact]
@@ -130,7 +130,7 @@ public class DialogTests
 		Assert.Equal(5, UiManager.bny.currentListLength);
 		Tap(main, 100, 400);   // inside the panel's box, below its rows
 		UiManager.secondPanel = new PanelWindow();
-		UiManager.secondPanel.at();
+		UiManager.secondPanel.Show();
 		Tap(main, 700, 300);   // inside the right panel's box
 		Assert.True(UiManager.bny.isShow);
 		Tap(main, 400, 300);

@@ -18,7 +18,7 @@ public class InputTests
 	{
 		Input.Tap(WorldScene.kx + 5, WorldScene.ky + 5);
 		main.Update();
-		Assert.True(ChatField.d().isShow);
+		Assert.True(ChatField.GetInstance().isShow);
 	}
 
 	// Enter sends the typed line and is not also taken as the world's skill key.
@@ -37,7 +37,7 @@ public class InputTests
 			var (command, body) = peer.Next();
 			Assert.Equal(23, command);
 			Assert.Equal("hi", body.ReadString());
-			Assert.False(ChatField.d().isShow);
+			Assert.False(ChatField.GetInstance().isShow);
 			Assert.Null(me.currentMovePoint);
 			Assert.Null(me.skillPaint);
 		}
@@ -52,7 +52,7 @@ public class InputTests
 			main.session = peer.Session;
 			OpenChat(main);
 			Type(main, "\r");
-			Assert.False(ChatField.d().isShow);
+			Assert.False(ChatField.GetInstance().isShow);
 			Assert.True(peer.Quiet());
 		}
 	}

@@ -125,13 +125,13 @@ public class PanelTests
 			panel.chatTField.isShow = true;
 			foreach (string typed in new[] { "x", "9", "0" })
 			{
-				panel.chatTField.tfChat.aa(typed);
+				panel.chatTField.tfChat.SetText(typed);
 				panel.Write(typed, "");
 			}
 			Assert.True(peer.Quiet());
 			Assert.Equal(0, panel.MyGoodsList.c());
 
-			panel.chatTField.tfChat.aa("3");
+			panel.chatTField.tfChat.SetText("3");
 			panel.Write("3", "");
 			var (command, body) = peer.Next();
 			Assert.Equal(19, command);
@@ -201,12 +201,12 @@ public class PanelTests
 			me.body = 2;
 			ItemSlot coat = Item(0, 1);
 			coat.buyCoin = coat.buyGold = -1;
-			coat.t(5, 6, -1, -1);
+			coat.SetPartTemplates(5, 6, -1, -1);
 			me.arrItemShop = new ItemSlot[][] { new ItemSlot[] { coat } };
 			PanelWindow panel = UiManager.bny;
 			panel.tabName[1] = new string[][] { new string[] { "coats" }, new string[] { "bag" } };
-			panel.ac(0);
-			panel.at();
+			panel.OpenShop(0);
+			panel.Show();
 			UnityEngine.Input.Tap(10, 55);
 			main.Update();
 			main.Update();

@@ -85,7 +85,7 @@ public class TextTests
 		});
 		TaskData task = PlayerCharacter.k().taskMaint;
 		Assert.NotNull(task);
-		int width = PanelWindow.bge - 20;
+		int width = PanelWindow.panelWidth - 20;
 		AssertWrapped("Find the old man by the well", task.names, width);
 		Assert.Equal(2, task.names.Length);
 		AssertWrapped("Walk to the village gate and talk to the guard standing there\nThen come back", task.details, width);
@@ -96,7 +96,7 @@ public class TextTests
 	[Fact]
 	public void WrappingSplitsOnlyWordsWiderThanTheLine()
 	{
-		int width = PanelWindow.bge - 20;
+		int width = PanelWindow.panelWidth - 20;
 		string word = new string('w', 60);
 		TaskData task = new TaskData(1, 0, "go " + word + " now", string.Empty, new string[0], new short[0], 0, new string[0]);
 		Assert.Equal(new[] { "go", new string('w', 25), new string('w', 25), new string('w', 10) + " now" }, task.names);

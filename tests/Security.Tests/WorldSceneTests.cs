@@ -32,7 +32,7 @@ internal static class World
 		WorldScene.kq = true;
 		WorldScene.iv = new Skill[5];
 		ChatCommands.autoModeEnabled = false;
-		ChatField.d().isShow = false;
+		ChatField.GetInstance().isShow = false;
 		UiManager.isTouchScreen = UiManager.hasTouchControls = true;
 		Main.isPC = false;
 		PlayerCharacter.k().cspeed = 4;
