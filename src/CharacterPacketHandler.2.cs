@@ -231,9 +231,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                             if (damage == 0) {
                                 mob.x = mob.xFirst;
                                 mob.y = mob.yFirst;
-                                WorldScene.di(AppSettings.Text207, mob.x, mob.y - mob.height, 0, -2, ColorCodes.noDamageFont);
+                                WorldScene.AddDamageText(AppSettings.Text207, mob.x, mob.y - mob.height, 0, -2, ColorCodes.noDamageFont);
                             } else {
-                                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.damageFont);
+                                WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.damageFont);
                             }
                         }
                     }
@@ -272,9 +272,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (damage == 0) {
                         target.x = target.xFirst;
                         target.y = target.yFirst;
-                        WorldScene.di(AppSettings.Text207, target.x, target.y - target.height, 0, -2, ColorCodes.noDamageFont);
+                        WorldScene.AddDamageText(AppSettings.Text207, target.x, target.y - target.height, 0, -2, ColorCodes.noDamageFont);
                     } else {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.x, target.y - target.height, 0, -2, ColorCodes.damageFont);
+                        WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, target.x, target.y - target.height, 0, -2, ColorCodes.damageFont);
                     }
                 }
                 if (action == 6) {
@@ -397,15 +397,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                 msg.GetPacket().Reset();
                 sbyte[] data = new sbyte[msg.GetPacket().Available()];
                 msg.GetPacket().ReadAvailable(ref data);
-                sbyte[] version = new sbyte[] { WorldScene.gy };
+                sbyte[] version = new sbyte[] { WorldScene.ResourceVersion };
                 StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 58894), version);
                 NetworkState.isResourceDataPending = false;
-                if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) {
-                    Logger.Log(WorldScene.hc + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hd + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.he + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.hf);
-                    WorldScene.ac().aa();
-                    WorldScene.ac().y();
-                    WorldScene.ac().z();
-                    WorldScene.ac().ab();
+                if (WorldScene.ServerResourceVersion == WorldScene.ResourceVersion && WorldScene.ServerNpcMobVersion == WorldScene.NpcMobVersion && WorldScene.ServerSkillVersion == WorldScene.SkillVersion && WorldScene.ServerItemVersion == WorldScene.ItemVersion) {
+                    Logger.Log(WorldScene.ServerResourceVersion + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.ServerNpcMobVersion + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.ServerSkillVersion + StringDecoder.DecodeWithExpiry("", 61795) + WorldScene.ServerItemVersion);
+                    WorldScene.GetInstance().LoadPartSets();
+                    WorldScene.GetInstance().LoadMenuImages();
+                    WorldScene.GetInstance().LoadBarImages();
+                    WorldScene.GetInstance().LoadSkyAndKeyImages();
                     Network.GetInstance().NotifyDataLoaded();
                     return;
                 }
@@ -416,7 +416,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 58932) + action);
                 if (action == 0) {
                     int charId = msg.GetPacket().ReadInt();
-                    WorldScene.ac().ek(charId);
+                    WorldScene.GetInstance().FocusCharacter(charId);
                 }
                 if (action == 1) {
                     int charId = msg.GetPacket().ReadInt();
@@ -498,19 +498,19 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 61101) + length);
                     sbyte[] data = new sbyte[length];
                     msg.GetPacket().ReadBytes(ref data, 0, length);
-                    WorldScene.ko = ByteBlock.CreateImage(data, 0, length);
-                    WorldScene.ac().keyInput = StringDecoder.DecodeWithExpiry("", 60995);
-                    WorldScene.ac().strCapcha = msg.GetPacket().ReadString();
-                    WorldScene.ac().keyCapcha = new int[WorldScene.ac().strCapcha.Length];
-                    WorldScene.ac().mobCapcha = new Mob();
-                    WorldScene.ac().right = null;
+                    WorldScene.CaptchaImage = ByteBlock.CreateImage(data, 0, length);
+                    WorldScene.GetInstance().keyInput = StringDecoder.DecodeWithExpiry("", 60995);
+                    WorldScene.GetInstance().strCapcha = msg.GetPacket().ReadString();
+                    WorldScene.GetInstance().keyCapcha = new int[WorldScene.GetInstance().strCapcha.Length];
+                    WorldScene.GetInstance().mobCapcha = new Mob();
+                    WorldScene.GetInstance().right = null;
                 }
                 if (action == 1) {
                     ct.s = true;
                 }
                 if (action == 2) {
                     ct.m = true;
-                    WorldScene.ac().right = WorldScene.ac().cmdFocus;
+                    WorldScene.GetInstance().right = WorldScene.GetInstance().cmdFocus;
                 }
                 break;
             }
@@ -549,31 +549,31 @@ public partial class CharacterPacketHandler : IFlagSink {
                     int x = msg.GetPacket().ReadShort();
                     int y = msg.GetPacket().ReadShort();
                     sbyte isNamek = msg.GetPacket().ReadByte();
-                    WorldScene.ac().isRongNamek = isNamek == 1;
-                    WorldScene.ac().xR = x;
-                    WorldScene.ac().yR = y;
+                    WorldScene.GetInstance().isRongNamek = isNamek == 1;
+                    WorldScene.GetInstance().xR = x;
+                    WorldScene.GetInstance().yR = y;
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 59123) + x + StringDecoder.DecodeWithExpiry("", 58003) + y + StringDecoder.DecodeWithExpiry("", 61632));
                     if (PlayerCharacter.k().charID == charId) {
                         UiManager.bny.CloseAndReset();
-                        WorldScene.ac().bi(true);
+                        WorldScene.GetInstance().StartDragonCall(true);
                     } else if (GameConfig.ba == mapId && GameConfig.bc == zoneId) {
-                        WorldScene.ac().bi(false);
+                        WorldScene.GetInstance().StartDragonCall(false);
                     } else if (Canvas.zoomLevel > 1) {
-                        WorldScene.ac().bk();
+                        WorldScene.GetInstance().ShowDragon();
                     }
-                    WorldScene.ac().mapRID = mapId;
-                    WorldScene.ac().bgRID = bgId;
-                    WorldScene.ac().zoneRID = zoneId;
+                    WorldScene.GetInstance().mapRID = mapId;
+                    WorldScene.GetInstance().bgRID = bgId;
+                    WorldScene.GetInstance().zoneRID = zoneId;
                 }
                 if (action == 1) {
-                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60105) + WorldScene.ac().mapRID + StringDecoder.DecodeWithExpiry("", 58568) + WorldScene.ac().zoneRID);
+                    Logger.Log(StringDecoder.DecodeWithExpiry("", 60105) + WorldScene.GetInstance().mapRID + StringDecoder.DecodeWithExpiry("", 58568) + WorldScene.GetInstance().zoneRID);
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 58199) + GameConfig.ba + StringDecoder.DecodeWithExpiry("", 57741) + GameConfig.bc);
-                    if (GameConfig.ba == WorldScene.ac().mapRID && GameConfig.bc == WorldScene.ac().zoneRID) {
-                        WorldScene.ac().bj();
+                    if (GameConfig.ba == WorldScene.GetInstance().mapRID && GameConfig.bc == WorldScene.GetInstance().zoneRID) {
+                        WorldScene.GetInstance().EndDragonCall();
                     } else {
-                        WorldScene.ac().isRongThanXuatHien = false;
-                        if (WorldScene.ac().isRongNamek) {
-                            WorldScene.ac().isRongNamek = false;
+                        WorldScene.GetInstance().isRongThanXuatHien = false;
+                        if (WorldScene.GetInstance().isRongNamek) {
+                            WorldScene.GetInstance().isRongNamek = false;
                         }
                     }
                 }
@@ -872,7 +872,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     Clock.RequestUnload();
                     fu.ue = true;
                     fu.up = true;
-                    WorldScene.ac().ae();
+                    WorldScene.GetInstance().ResetEffects();
                     if (UiManager.bnw != UiManager.loginScene) {
                         UiManager.fi.Activate();
                     }
@@ -889,7 +889,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -59: {
                 sbyte type = msg.GetPacket().ReadByte();
-                WorldScene.ac().ej(msg.GetPacket().ReadInt(), msg.GetPacket().ReadInt(), msg.GetPacket().ReadString(), type);
+                WorldScene.GetInstance().AddNotice(msg.GetPacket().ReadInt(), msg.GetPacket().ReadInt(), msg.GetPacket().ReadString(), type);
                 break;
             }
             case -62: {
@@ -917,14 +917,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (type != 0) {
                     if (PlayerCharacter.k().charID == charId) {
                         IsReady = true;
-                        WorldScene.azb = 500;
-                        WorldScene.ac().center = null;
+                        WorldScene.ReadyCountdown = 500;
+                        WorldScene.GetInstance().center = null;
                         if (type == 0 || type == 1 || type == 3) {
                             Teleporter teleporter = new Teleporter(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, PlayerCharacter.k().head, PlayerCharacter.k().cdir, 0, true, type != 1 ? type : PlayerCharacter.k().cgender);
                             Teleporter.Recycle(teleporter);
                         }
                         if (type == 2) {
-                            WorldScene.azb = 50;
+                            WorldScene.ReadyCountdown = 50;
                             PlayerCharacter.k().BecomeInvisible();
                         }
                     } else {
@@ -974,7 +974,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 string text = msg.GetPacket().ReadString();
                 int first = msg.GetPacket().ReadInt();
                 int second = msg.GetPacket().ReadInt();
-                WorldScene.ac().al(text, first, second);
+                WorldScene.GetInstance().ShowYesNoPopup(text, first, second);
                 break;
             }
             case -51: {
@@ -999,7 +999,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (UiManager.bny.myMember != null) {
                         UiManager.bny.myMember.Clear();
                     }
-                    if (UiManager.bnw == WorldScene.ac()) {
+                    if (UiManager.bnw == WorldScene.GetInstance()) {
                         UiManager.bny.ResetClanView();
                     }
                     return;
@@ -1240,8 +1240,8 @@ public partial class CharacterPacketHandler : IFlagSink {
             case 2: {
                 PlayerCharacter.isLoadingMap = true;
                 NetworkState.qh = false;
-                if (!WorldScene.axo) {
-                    WorldScene.ac().b();
+                if (!WorldScene.IsDataLoaded) {
+                    WorldScene.GetInstance().LoadResources();
                 }
                 bs.a();
                 UiManager.CloseDialog();
@@ -1382,7 +1382,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action == 0) {
                     int count = msg.GetPacket().ReadUnsignedByte();
                     PlayerCharacter.k().arrItemBag = new ItemSlot[count];
-                    WorldScene.ayv = 0;
+                    WorldScene.HealingItemCount = 0;
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 60036) + count);
                     for (int i = 0; i < count; i++) {
                         short templateId = msg.GetPacket().ReadShort();
@@ -1406,7 +1406,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 PlayerCharacter.k().arrItemBag[i].compare = UiManager.bny.CompareWithEquipped(PlayerCharacter.k().arrItemBag[i]);
                             }
                             if (PlayerCharacter.k().arrItemBag[i].template.type == 6) {
-                                WorldScene.ayv += PlayerCharacter.k().arrItemBag[i].quantity;
+                                WorldScene.HealingItemCount += PlayerCharacter.k().arrItemBag[i].quantity;
                             }
                         }
                     }
@@ -1417,7 +1417,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     int oldQuantity = PlayerCharacter.k().arrItemBag[index].quantity;
                     PlayerCharacter.k().arrItemBag[index].quantity = quantity;
                     if (PlayerCharacter.k().arrItemBag[index].quantity < oldQuantity && PlayerCharacter.k().arrItemBag[index].template.type == 6) {
-                        WorldScene.ayv -= oldQuantity - PlayerCharacter.k().arrItemBag[index].quantity;
+                        WorldScene.HealingItemCount -= oldQuantity - PlayerCharacter.k().arrItemBag[index].quantity;
                     }
                     if (PlayerCharacter.k().arrItemBag[index].quantity == 0) {
                         PlayerCharacter.k().arrItemBag[index] = null;
@@ -1518,7 +1518,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         if (skillId >= 42 && skillId <= 48) {
                             if (targetId == PlayerCharacter.k().charID) {
                                 if (!PlayerCharacter.k().isFlyAndCharge && !PlayerCharacter.k().isStandAndCharge) {
-                                    WorldScene.ac().isFreez = true;
+                                    WorldScene.GetInstance().isFreez = true;
                                     PlayerCharacter.k().isFreez = true;
                                     PlayerCharacter.k().freezSeconds = seconds;
                                     PlayerCharacter.k().lastFreez = PlayerCharacter.k().currFreez = Clock.CurrentTimeMillis();
@@ -1726,9 +1726,9 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -34: {
                 sbyte action = msg.GetPacket().ReadByte();
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 61121) + action);
-                if (action == 0 && WorldScene.ac().magicTree != null) {
+                if (action == 0 && WorldScene.GetInstance().magicTree != null) {
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 63226));
-                    cr tree = WorldScene.ac().magicTree;
+                    cr tree = WorldScene.GetInstance().magicTree;
                     tree.id = msg.GetPacket().ReadShort();
                     tree.name = msg.GetPacket().ReadString();
                     tree.name = Logger.UnescapeNewlines(tree.name);
@@ -1750,7 +1750,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     tree.isUpdate = msg.GetPacket().ReadBool();
                     tree.last = tree.cur = Clock.CurrentTimeMillis();
-                    WorldScene.ac().magicTree.isUpdateTree = true;
+                    WorldScene.GetInstance().magicTree.isUpdateTree = true;
                 }
                 if (action == 1) {
                     EffectList menu = new EffectList();
@@ -1765,12 +1765,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.menu.ShowCentered(menu, 3);
                 }
                 if (action == 2) {
-                    WorldScene.ac().magicTree.remainPeas = msg.GetPacket().ReadShort();
-                    WorldScene.ac().magicTree.seconds = msg.GetPacket().ReadInt();
-                    cr tree = WorldScene.ac().magicTree;
+                    WorldScene.GetInstance().magicTree.remainPeas = msg.GetPacket().ReadShort();
+                    WorldScene.GetInstance().magicTree.seconds = msg.GetPacket().ReadInt();
+                    cr tree = WorldScene.GetInstance().magicTree;
                     tree.last = tree.cur = Clock.CurrentTimeMillis();
-                    WorldScene.ac().magicTree.isUpdateTree = true;
-                    WorldScene.ac().magicTree.isPeasEffect = true;
+                    WorldScene.GetInstance().magicTree.isUpdateTree = true;
+                    WorldScene.GetInstance().magicTree.isPeasEffect = true;
                 }
                 break;
             }
@@ -1887,9 +1887,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 chat += text;
                 MenuUI.Hide();
                 if (senderName.Equals(string.Empty)) {
-                    WorldScene.ie.i(chat, 0);
+                    WorldScene.NoticeBox.AddMessage(chat, 0);
                 } else {
-                    WorldScene.ig.h(chat, sender, isServer == 0);
+                    WorldScene.ChatBox.AddChat(chat, sender, isServer == 0);
                     if (UiManager.bny.isShow && UiManager.bny.type == 8) {
                         UiManager.bny.RefreshChatPanel();
                     }
@@ -1911,12 +1911,12 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -25:
             case 94: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 61092), 2);
-                WorldScene.ie.i(msg.GetPacket().ReadString(), 0);
+                WorldScene.NoticeBox.AddMessage(msg.GetPacket().ReadString(), 0);
                 break;
             }
             case 47: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 60633), 2);
-                WorldScene.ac().ar();
+                WorldScene.GetInstance().Show();
                 break;
             }
             case 81: {
@@ -1976,9 +1976,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     if (PlayerCharacter.k().cTypePk != 4) {
                         if (damage == 0) {
-                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.selfNoDamageFont);
+                            WorldScene.AddDamageText(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.selfNoDamageFont);
                         } else {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.criticalDamageFont : ColorCodes.adn);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.criticalDamageFont : ColorCodes.adn);
                         }
                     }
                 } else {
@@ -2003,9 +2003,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     if (character.cTypePk != 4) {
                         if (damage == 0) {
-                            WorldScene.di(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.noDamageFont);
+                            WorldScene.AddDamageText(AppSettings.Text207, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, ColorCodes.noDamageFont);
                         } else {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.criticalDamageFont : ColorCodes.damageFont);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, character.ScreenX, character.ScreenY - character.HeightOffset, 0, -3, isCritical ? ColorCodes.criticalDamageFont : ColorCodes.damageFont);
                         }
                     }
                 }
@@ -2076,7 +2076,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     PlayerCharacter.k().itemFocus = null;
                     PlayerCharacter.k().charFocus = character;
                     PlayerCharacter.ForceRefresh = true;
-                    WorldScene.ie.i(character.cName + AppSettings.Text145, 0);
+                    WorldScene.NoticeBox.AddMessage(character.cName + AppSettings.Text145, 0);
                 }
                 break;
             }
@@ -2105,8 +2105,8 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 39: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 57720), 2);
-                WorldScene.ac().typeTradeOrder = 2;
-                if (WorldScene.ac().typeTrade >= 2 && WorldScene.ac().typeTradeOrder >= 2) {
+                WorldScene.GetInstance().typeTradeOrder = 2;
+                if (WorldScene.GetInstance().typeTrade >= 2 && WorldScene.GetInstance().typeTradeOrder >= 2) {
                     MenuUI.Close();
                 }
                 break;
@@ -2297,7 +2297,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 29: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 59476), 2);
-                WorldScene.ac().ef(msg);
+                WorldScene.GetInstance().StartNumberRoll(msg);
                 break;
             }
             case -21: {
@@ -2337,16 +2337,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                         if (text.Equals(string.Empty)) {
                             if (drop.template.type == 9) {
-                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.moneyGainFont);
+                                WorldScene.AddDamageText((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.moneyGainFont);
                                 EffectPlayer.GetInstance().PlayPickupSound();
                             } else if (drop.template.type == 10) {
-                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adp);
+                                WorldScene.AddDamageText((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adp);
                                 EffectPlayer.GetInstance().PlayPickupSound();
                             } else if (drop.template.type == 34) {
-                                WorldScene.di((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adn);
+                                WorldScene.AddDamageText((amount >= 0 ? StringDecoder.DecodeWithExpiry("", 60815) : string.Empty) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -2, ColorCodes.adn);
                                 EffectPlayer.GetInstance().PlayPickupSound();
                             } else {
-                                WorldScene.ie.i(AppSettings.Text147 + StringDecoder.DecodeWithExpiry("", 62121) + (amount <= 0 ? string.Empty : amount + StringDecoder.DecodeWithExpiry("", 62121)) + drop.template.name, 0);
+                                WorldScene.NoticeBox.AddMessage(AppSettings.Text147 + StringDecoder.DecodeWithExpiry("", 62121) + (amount <= 0 ? string.Empty : amount + StringDecoder.DecodeWithExpiry("", 62121)) + drop.template.name, 0);
                                 EffectPlayer.GetInstance().PlayPickupSound();
                             }
                             if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 4683) {
@@ -2356,7 +2356,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         } else if (text.Length == 1) {
                             ErrorLog.PrintError(StringDecoder.DecodeWithExpiry("", 58385) + text);
                         } else {
-                            WorldScene.ie.i(text, 0);
+                            WorldScene.NoticeBox.AddMessage(text, 0);
                         }
                         break;
                     }
@@ -2425,8 +2425,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 61270), 2);
                 PlayerCharacter.FusionReady = true;
                 PlayerCharacter.isChangingMap = true;
-                WorldScene.ac().timeStartMap = 0;
-                WorldScene.ac().timeLengthMap = 0;
+                WorldScene.GetInstance().timeStartMap = 0;
+                WorldScene.GetInstance().timeLengthMap = 0;
                 PlayerCharacter.k().mobFocus = null;
                 PlayerCharacter.k().npcFocus = null;
                 PlayerCharacter.k().charFocus = null;
@@ -2435,8 +2435,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 PlayerCharacter.k().testCharId = -9999;
                 PlayerCharacter.k().killCharId = -9999;
                 UiManager.CloseMenuAndDialog();
-                WorldScene.ac().ar();
-                WorldScene.ac().center = null;
+                WorldScene.GetInstance().Show();
+                WorldScene.GetInstance().center = null;
                 break;
             }
             case -70: {
@@ -2481,7 +2481,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         return;
                     }
                 }
-                Npc speaker = new Npc(npcTemplateId, 0, 0, 0, npcTemplateId, WorldScene.ie.charId[PlayerCharacter.k().cgender][2]);
+                Npc speaker = new Npc(npcTemplateId, 0, 0, 0, npcTemplateId, WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][2]);
                 if (speaker.template.npcTemplateId == 5) {
                     speaker.charID = 5;
                 }
@@ -2504,12 +2504,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                         for (int j = 0; j < options.Length; j++) {
                             options[j] = msg.GetPacket().ReadString();
                         }
-                        WorldScene.ac().w(options, npc);
+                        WorldScene.GetInstance().ShowNpcMenu(options, npc);
                         DetailPanel.ShowNpcMenuChat(text, 100000, npc);
                         return;
                     }
                 }
-                Npc speaker = new Npc(npcTemplateId, 0, -100, 100, npcTemplateId, WorldScene.ie.charId[PlayerCharacter.k().cgender][2]);
+                Npc speaker = new Npc(npcTemplateId, 0, -100, 100, npcTemplateId, WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][2]);
                 Logger.Log(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
                 string menuText = msg.GetPacket().ReadString();
                 string[] menuOptions = new string[msg.GetPacket().ReadByte()];
@@ -2522,7 +2522,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 } catch (Exception) {
                 }
                 Logger.Log(PlayerCharacter.k().npcFocus == null ? StringDecoder.DecodeWithExpiry("", 59345) : StringDecoder.DecodeWithExpiry("", 60771));
-                WorldScene.ac().w(menuOptions, speaker);
+                WorldScene.GetInstance().ShowNpcMenu(menuOptions, speaker);
                 DetailPanel.ShowNpcMenuChat(menuText, 100000, speaker);
                 break;
             }
@@ -2565,10 +2565,10 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -24: {
                 PlayerCharacter.isLoadingMap = true;
                 ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 60312));
-                WorldScene.ac().magicTree = null;
+                WorldScene.GetInstance().magicTree = null;
                 UiManager.isLoadingMap = true;
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 62407), 2);
-                WorldScene.h();
+                WorldScene.ClearEntityLists();
                 UiManager.CloseDialog();
                 GameConfig.townPortals.Clear();
                 df.amj.Clear();
@@ -2595,8 +2595,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     GameConfig.ax = flag != 0;
                 } catch (Exception) {
                 }
-                WorldScene.CameraX = WorldScene.aym;
-                WorldScene.CameraY = WorldScene.ayn;
+                WorldScene.CameraX = WorldScene.TargetCameraX;
+                WorldScene.CameraY = WorldScene.TargetCameraY;
                 break;
             }
             case -31: {
@@ -2837,14 +2837,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 60160), 22);
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().yen += amount;
-                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
+                WorldScene.AddDamageText(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
                 break;
             }
             case 95: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 60160), 22);
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
-                WorldScene.di(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
+                WorldScene.AddDamageText(amount <= 0 ? string.Empty + amount : StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
                 break;
             }
             case 96: {
@@ -2868,7 +2868,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 int amount = msg.GetPacket().ReadInt();
                 PlayerCharacter.k().xu += amount;
                 PlayerCharacter.k().yen -= amount;
-                WorldScene.di(StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
+                WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60815) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 10, 0, -2, ColorCodes.moneyGainFont);
                 break;
             }
             case -3: {
@@ -2887,7 +2887,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 PlayerCharacter.k().UpdateLevel();
                 if (PlayerCharacter.k().cTypePk != 3) {
-                    WorldScene.di((amount <= 0 ? string.Empty : StringDecoder.DecodeWithExpiry("", 60815)) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -4, ColorCodes.adp);
+                    WorldScene.AddDamageText((amount <= 0 ? string.Empty : StringDecoder.DecodeWithExpiry("", 60815)) + amount, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset, 0, -4, ColorCodes.adp);
                     if (amount > 0 && PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5002) {
                         PacketSender.AddEffect(55, PlayerCharacter.k().petFollow.cmx, PlayerCharacter.k().petFollow.cmy, 1);
                         PacketSender.AddEffect(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
@@ -2966,7 +2966,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     character.idAuraEff = msg.GetPacket().ReadShort();
                 } catch (Exception) {
                 }
-                WorldScene.ac().el(character.charID, character.cFlag);
+                WorldScene.GetInstance().ClearFocusIfPeaceful(character.charID, character.cFlag);
                 break;
             }
             case -7: {
@@ -3057,13 +3057,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (isCritical) {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.criticalDamageFont);
+                        WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.criticalDamageFont);
                     } else if (damage == 0) {
                         mob.x = mob.xFirst;
                         mob.y = mob.yFirst;
-                        WorldScene.di(AppSettings.Text207, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.noDamageFont);
+                        WorldScene.AddDamageText(AppSettings.Text207, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.noDamageFont);
                     } else {
-                        WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.damageFont);
+                        WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.GetSecond() - mob.GetFourth(), 0, -2, ColorCodes.damageFont);
                     }
                 }
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 59627), 2);
@@ -3084,9 +3084,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         int damage = msg.ReadInt();
                         bool isCritical = msg.GetPacket().ReadBool();
                         if (isCritical) {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.criticalDamageFont);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.criticalDamageFont);
                         } else {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.damageFont);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 60393) + damage, mob.x, mob.y - mob.height, 0, -2, ColorCodes.damageFont);
                         }
                         sbyte dropCount = msg.GetPacket().ReadByte();
                         for (int i = 0; i < dropCount; i++) {
@@ -3240,7 +3240,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (mob != null) {
                     mob.hp = msg.GetPacket().ReadInt();
-                    WorldScene.di(AppSettings.Text207, mob.x, mob.y - mob.height, 0, -2, ColorCodes.noDamageFont);
+                    WorldScene.AddDamageText(AppSettings.Text207, mob.x, mob.y - mob.height, 0, -2, ColorCodes.noDamageFont);
                 }
                 break;
             }

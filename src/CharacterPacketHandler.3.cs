@@ -4,15 +4,15 @@ using UnityEngine;
 public partial class CharacterPacketHandler : IFlagSink {
     private void ReadItemTemplates(NetworkPacket packet) {
         sbyte version = packet.ReadByte();
-        WorldScene.hb = version;
+        WorldScene.ItemVersion = version;
         ItemTable.instance.Clear();
-        WorldScene.ac().iOptionTemplates = new OptionTemplate[packet.ReadUnsignedByte()];
+        WorldScene.GetInstance().iOptionTemplates = new OptionTemplate[packet.ReadUnsignedByte()];
         int i;
-        for (i = 0; i < WorldScene.ac().iOptionTemplates.Length; i++) {
-            WorldScene.ac().iOptionTemplates[i] = new OptionTemplate();
-            WorldScene.ac().iOptionTemplates[i].id = i;
-            WorldScene.ac().iOptionTemplates[i].name = packet.ReadString();
-            WorldScene.ac().iOptionTemplates[i].type = packet.ReadByte();
+        for (i = 0; i < WorldScene.GetInstance().iOptionTemplates.Length; i++) {
+            WorldScene.GetInstance().iOptionTemplates[i] = new OptionTemplate();
+            WorldScene.GetInstance().iOptionTemplates[i].id = i;
+            WorldScene.GetInstance().iOptionTemplates[i].name = packet.ReadString();
+            WorldScene.GetInstance().iOptionTemplates[i].type = packet.ReadByte();
         }
         int count = packet.ReadShort();
         for (i = 0; i < count; i++) {
@@ -23,50 +23,50 @@ public partial class CharacterPacketHandler : IFlagSink {
 
     private void ReadSkillTemplates(NetworkPacket packet) {
         sbyte version = packet.ReadByte();
-        WorldScene.bbb = version;
-        WorldScene.ac().sOptionTemplates = new dn[packet.ReadByte()];
-        for (int i = 0; i < WorldScene.ac().sOptionTemplates.Length; i++) {
-            WorldScene.ac().sOptionTemplates[i] = new dn();
-            WorldScene.ac().sOptionTemplates[i].id = i;
-            WorldScene.ac().sOptionTemplates[i].name = packet.ReadString();
+        WorldScene.SkillVersion = version;
+        WorldScene.GetInstance().sOptionTemplates = new dn[packet.ReadByte()];
+        for (int i = 0; i < WorldScene.GetInstance().sOptionTemplates.Length; i++) {
+            WorldScene.GetInstance().sOptionTemplates[i] = new dn();
+            WorldScene.GetInstance().sOptionTemplates[i].id = i;
+            WorldScene.GetInstance().sOptionTemplates[i].name = packet.ReadString();
         }
-        WorldScene.azs = new ClassTemplate[packet.ReadByte()];
-        for (int j = 0; j < WorldScene.azs.Length; j++) {
-            WorldScene.azs[j] = new ClassTemplate();
-            WorldScene.azs[j].classId = j;
-            WorldScene.azs[j].name = packet.ReadString();
-            WorldScene.azs[j].skillTemplates = new SkillTemplate[packet.ReadByte()];
+        WorldScene.ClassTemplates = new ClassTemplate[packet.ReadByte()];
+        for (int j = 0; j < WorldScene.ClassTemplates.Length; j++) {
+            WorldScene.ClassTemplates[j] = new ClassTemplate();
+            WorldScene.ClassTemplates[j].classId = j;
+            WorldScene.ClassTemplates[j].name = packet.ReadString();
+            WorldScene.ClassTemplates[j].skillTemplates = new SkillTemplate[packet.ReadByte()];
             int t = 0;
-            while (t < WorldScene.azs[j].skillTemplates.Length) {
-                WorldScene.azs[j].skillTemplates[t] = new SkillTemplate();
-                WorldScene.azs[j].skillTemplates[t].id = packet.ReadByte();
-                WorldScene.azs[j].skillTemplates[t].name = packet.ReadString();
-                WorldScene.azs[j].skillTemplates[t].maxPoint = packet.ReadByte();
-                WorldScene.azs[j].skillTemplates[t].manaUseType = packet.ReadByte();
-                WorldScene.azs[j].skillTemplates[t].type = packet.ReadByte();
-                WorldScene.azs[j].skillTemplates[t].iconId = packet.ReadShort();
-                WorldScene.azs[j].skillTemplates[t].damInfo = packet.ReadString();
+            while (t < WorldScene.ClassTemplates[j].skillTemplates.Length) {
+                WorldScene.ClassTemplates[j].skillTemplates[t] = new SkillTemplate();
+                WorldScene.ClassTemplates[j].skillTemplates[t].id = packet.ReadByte();
+                WorldScene.ClassTemplates[j].skillTemplates[t].name = packet.ReadString();
+                WorldScene.ClassTemplates[j].skillTemplates[t].maxPoint = packet.ReadByte();
+                WorldScene.ClassTemplates[j].skillTemplates[t].manaUseType = packet.ReadByte();
+                WorldScene.ClassTemplates[j].skillTemplates[t].type = packet.ReadByte();
+                WorldScene.ClassTemplates[j].skillTemplates[t].iconId = packet.ReadShort();
+                WorldScene.ClassTemplates[j].skillTemplates[t].damInfo = packet.ReadString();
                 int descriptionWidth = 130;
                 if (UiManager.screenWidth == 128 || UiManager.screenHeight <= 208) {
                     descriptionWidth = 100;
                 }
-                WorldScene.azs[j].skillTemplates[t].description = ColorCodes.skillDescriptionFont.WrapText(packet.ReadString(), descriptionWidth);
-                WorldScene.azs[j].skillTemplates[t].skills = new Skill[packet.ReadByte()];
-                for (int k = 0; k < WorldScene.azs[j].skillTemplates[t].skills.Length; k++) {
-                    WorldScene.azs[j].skillTemplates[t].skills[k] = new Skill();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].skillId = packet.ReadShort();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].template = WorldScene.azs[j].skillTemplates[t];
-                    WorldScene.azs[j].skillTemplates[t].skills[k].point = packet.ReadByte();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].powRequire = packet.ReadLong();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].manaUse = packet.ReadShort();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].coolDown = packet.ReadInt();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].dx = packet.ReadShort();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].dy = packet.ReadShort();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].maxFight = packet.ReadByte();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].damage = packet.ReadShort();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].price = packet.ReadShort();
-                    WorldScene.azs[j].skillTemplates[t].skills[k].moreInfo = packet.ReadString();
-                    SkillDatabase.Add(WorldScene.azs[j].skillTemplates[t].skills[k]);
+                WorldScene.ClassTemplates[j].skillTemplates[t].description = ColorCodes.skillDescriptionFont.WrapText(packet.ReadString(), descriptionWidth);
+                WorldScene.ClassTemplates[j].skillTemplates[t].skills = new Skill[packet.ReadByte()];
+                for (int k = 0; k < WorldScene.ClassTemplates[j].skillTemplates[t].skills.Length; k++) {
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k] = new Skill();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].skillId = packet.ReadShort();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].template = WorldScene.ClassTemplates[j].skillTemplates[t];
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].point = packet.ReadByte();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].powRequire = packet.ReadLong();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].manaUse = packet.ReadShort();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].coolDown = packet.ReadInt();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].dx = packet.ReadShort();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].dy = packet.ReadShort();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].maxFight = packet.ReadByte();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].damage = packet.ReadShort();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].price = packet.ReadShort();
+                    WorldScene.ClassTemplates[j].skillTemplates[t].skills[k].moreInfo = packet.ReadString();
+                    SkillDatabase.Add(WorldScene.ClassTemplates[j].skillTemplates[t].skills[k]);
                 }
                 t++;
             }
@@ -75,7 +75,7 @@ public partial class CharacterPacketHandler : IFlagSink {
 
     private void ReadNpcAndMobTemplates(NetworkPacket packet) {
         sbyte version = packet.ReadByte();
-        WorldScene.bba = version;
+        WorldScene.NpcMobVersion = version;
         GameConfig.bn = new string[packet.ReadUnsignedByte()];
         for (int i = 0; i < GameConfig.bn.Length; i++) {
             GameConfig.bn[i] = packet.ReadString();
@@ -111,7 +111,7 @@ public partial class CharacterPacketHandler : IFlagSink {
 
     private void ReadResourceData(NetworkPacket packet, bool save) {
         sbyte version = packet.ReadByte();
-        WorldScene.gy = version;
+        WorldScene.ResourceVersion = version;
         if (!save) {
             return;
         }
@@ -157,10 +157,10 @@ public partial class CharacterPacketHandler : IFlagSink {
             entry.role = message.GetPacket().ReadByte();
             entry.time = message.GetPacket().ReadInt() + 1000000000;
             bool marked = false;
-            WorldScene.jm = false;
+            WorldScene.HasNewChat = false;
             if (type == 0) {
                 string text = message.GetPacket().ReadString();
-                WorldScene.jm = true;
+                WorldScene.HasNewChat = true;
                 if (ColorCodes.af.GetWidth(text) > PanelWindow.panelWidth - 60) {
                     entry.chat = ColorCodes.af.WrapText(text, PanelWindow.panelWidth - 10);
                 } else {
@@ -173,7 +173,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 entry.maxCap = message.GetPacket().ReadByte();
                 marked = (message.GetPacket().ReadByte() == 1);
                 if (marked) {
-                    WorldScene.jm = true;
+                    WorldScene.HasNewChat = true;
                 }
                 if (entry.playerId != PlayerCharacter.k().charID) {
                     if (entry.recieve < entry.maxCap) {
@@ -187,7 +187,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.ShowReceiveCount(entry.recieve, entry.maxCap);
                 }
             } else if (type == 2 && PlayerCharacter.k().role == 0) {
-                WorldScene.jm = true;
+                WorldScene.HasNewChat = true;
                 entry.option = new string[]
                 {
                     AppSettings.Text130,
@@ -195,9 +195,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 };
             }
             if (UiManager.bnw != WorldScene.Instance) {
-                WorldScene.jm = false;
+                WorldScene.HasNewChat = false;
             } else if (UiManager.bny.isShow && UiManager.bny.type == 0 && UiManager.bny.currentTabIndex == 3) {
-                WorldScene.jm = false;
+                WorldScene.HasNewChat = false;
             }
             ChatEntry.AddOrReplace(entry, index, marked);
         } catch (Exception) {
@@ -207,18 +207,18 @@ public partial class CharacterPacketHandler : IFlagSink {
 
     public void FinishMapLoad(sbyte mode) {
         Logger.Log(StringDecoder.DecodeWithExpiry("X\u001aT\u0004\u000bUJFWADBIC\fB[NB]AC", 59748) + PlayerCharacter.isLoadingMap);
-        WorldScene.ac().auto = 0;
+        WorldScene.GetInstance().auto = 0;
         WorldScene.jv = false;
         et.axl = null;
-        WorldScene.ie.isUpdate = false;
-        WorldScene.ig.isUpdate = false;
-        WorldScene.azb = 0;
+        WorldScene.NoticeBox.isUpdate = false;
+        WorldScene.ChatBox.isUpdate = false;
+        WorldScene.ReadyCountdown = 0;
         UiManager.bny.isShow = false;
         EffectPlayer.GetInstance().PlayMapLoadedSound();
-        if (!WorldScene.axo && !et.ba) {
-            WorldScene.ac().b();
+        if (!WorldScene.IsDataLoaded && !et.ba) {
+            WorldScene.GetInstance().LoadResources();
         }
-        WorldScene.ah(false, ((mode != 1) ? -1 : PlayerCharacter.k().ScreenX), ((mode != 0) ? 0 : -1));
+        WorldScene.ResetCamera(false, ((mode != 1) ? -1 : PlayerCharacter.k().ScreenX), ((mode != 0) ? 0 : -1));
         GameConfig.BuildTileTypes();
         GameConfig.LoadTilesetImages(GameConfig.tilesetId);
         Logger.Log(StringDecoder.DecodeWithExpiry("[$\u0014L6@}(MLK\u0002C\u0014O\\HJA\0H\0", 57610));
@@ -238,7 +238,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             PlayerCharacter.k().ScreenX += Logger.Abs(Logger.RandomRange(0, 80));
             Network.GetInstance().SendPosition();
         }
-        WorldScene.ac().ae();
+        WorldScene.GetInstance().ResetEffects();
         UiManager.LoadBackgroundImages(GameConfig.bgType);
         PlayerCharacter.FusionReady = false;
         Logger.Log(StringDecoder.DecodeWithExpiry("B\nG^]\u0013L@P*@]ZP\nImX*@]!Z\u001eA*OCO^A\u0005\\R^IL\u0002O*LNZG\\CLL\rF", 61701) + PlayerCharacter.k().ScreenY + StringDecoder.DecodeWithExpiry("NmsK", 59355));
@@ -251,10 +251,10 @@ public partial class CharacterPacketHandler : IFlagSink {
         }
         UiManager.ClearKeys();
         UiManager.ClearPointer();
-        WorldScene.ac().dHP = PlayerCharacter.k().Hp;
-        WorldScene.ac().dMP = PlayerCharacter.k().Mp;
+        WorldScene.GetInstance().dHP = PlayerCharacter.k().Hp;
+        WorldScene.GetInstance().dMP = PlayerCharacter.k().Mp;
         PlayerCharacter.isChangingMap = false;
-        WorldScene.ac().Activate();
+        WorldScene.GetInstance().Activate();
         PlayerCharacter.k().isTeleport = false;
         if (PlayerCharacter.k().ScreenY <= 10 && mode != 0 && mode != 2) {
             Teleporter teleporter = new Teleporter(PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, PlayerCharacter.k().head, PlayerCharacter.k().cdir, 1, true, (mode != 1) ? mode : PlayerCharacter.k().cgender);
@@ -264,12 +264,12 @@ public partial class CharacterPacketHandler : IFlagSink {
         if (mode == 2) {
             PlayerCharacter.k().BecomeVisible();
         }
-        if (WorldScene.ac().isRongThanXuatHien) {
-            if (GameConfig.ba == WorldScene.ac().mapRID && GameConfig.bc == WorldScene.ac().zoneRID) {
-                WorldScene.ac().bl(WorldScene.ac().xR, WorldScene.ac().yR);
+        if (WorldScene.GetInstance().isRongThanXuatHien) {
+            if (GameConfig.ba == WorldScene.GetInstance().mapRID && GameConfig.bc == WorldScene.GetInstance().zoneRID) {
+                WorldScene.GetInstance().ShowDragonAt(WorldScene.GetInstance().xR, WorldScene.GetInstance().yR);
             }
             if (Canvas.zoomLevel > 1) {
-                WorldScene.ac().bk();
+                WorldScene.GetInstance().ShowDragon();
             }
         }
         MenuUI.Hide();
@@ -303,9 +303,9 @@ public partial class CharacterPacketHandler : IFlagSink {
             UiManager.Log(StringDecoder.DecodeWithExpiry("Load map success.", 63010), 2);
             int count = message.GetPacket().ReadByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("L:L[UUP%ECAYLQSP\bU\b", 58309) + count);
-            if (!WorldScene.ie.isDone) {
-                WorldScene.ie.cmx = PlayerCharacter.k().ScreenX - WorldScene.CameraX;
-                WorldScene.ie.cmy = PlayerCharacter.k().ScreenY - WorldScene.CameraY;
+            if (!WorldScene.NoticeBox.isDone) {
+                WorldScene.NoticeBox.playerViewX = PlayerCharacter.k().ScreenX - WorldScene.CameraX;
+                WorldScene.NoticeBox.playerViewY = PlayerCharacter.k().ScreenY - WorldScene.CameraY;
             }
             for (int i = 0; i < count; i++) {
                 new TownPortal(message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadString());
@@ -393,9 +393,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     continue;
                 }
                 if (npcType == 4) {
-                    WorldScene.ac().magicTree = new cr(l, teleportType, npcX, npcY, npcType, npcState);
+                    WorldScene.GetInstance().magicTree = new cr(l, teleportType, npcX, npcY, npcType, npcState);
                     Network.GetInstance().ar(2);
-                    WorldScene.NpcList.Add(WorldScene.ac().magicTree);
+                    WorldScene.NpcList.Add(WorldScene.GetInstance().magicTree);
                 } else {
                     Npc npc = new Npc(l, teleportType, npcX, npcY + 3, npcType, npcState);
                     WorldScene.NpcList.Add(npc);

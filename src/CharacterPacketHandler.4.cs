@@ -18,23 +18,23 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 16: fl.a().Activate(); break;
                 case 17: UiManager.Log(StringDecoder.DecodeWithExpiry("", 61051), 2); PlayerCharacter.k().DropTaskItems(); break;
                 case 18: { UiManager.isLoadingMap = false; UiManager.CloseDialog(); int xVal = a.GetPacket().ReadInt(); UiManager.promptField.OpenForCommand(AppSettings.Text75, new MenuItem(AppSettings.Text125, UiManager.instance, 88829, xVal), ChatInputField.ModeAny); } break;
-                case 20: PlayerCharacter.k().cPk = a.GetPacket().ReadByte(); WorldScene.ie.i(AppSettings.Text144 + StringDecoder.DecodeWithExpiry("", 61218) + PlayerCharacter.k().cPk, 0); break;
+                case 20: PlayerCharacter.k().cPk = a.GetPacket().ReadByte(); WorldScene.NoticeBox.AddMessage(AppSettings.Text144 + StringDecoder.DecodeWithExpiry("", 61218) + PlayerCharacter.k().cPk, 0); break;
                 case 33: break;
-                case 35: UiManager.CloseDialog(); WorldScene.ac().ar(); WorldScene.ie.i(a.GetPacket().ReadString(), 0); break;
-                case 36: WorldScene.id = a.GetPacket().ReadByte(); Logger.Log(StringDecoder.DecodeWithExpiry("", 61870) + WorldScene.id); break;
+                case 35: UiManager.CloseDialog(); WorldScene.GetInstance().Show(); WorldScene.NoticeBox.AddMessage(a.GetPacket().ReadString(), 0); break;
+                case 36: WorldScene.TargetNpcTemplateId = a.GetPacket().ReadByte(); Logger.Log(StringDecoder.DecodeWithExpiry("", 61870) + WorldScene.TargetNpcTemplateId); break;
                 case 4:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 61669), 2); UiManager.loginScene.OnLoginAccepted(); WorldScene.jt = false; WorldScene.ju = false; NetworkState.pe = true; NetworkState.isResourceDataPending = true; NetworkState.isNpcDataPending = true; NetworkState.isSkillDataPending = true; NetworkState.isItemDataPending = true;
-                        WorldScene.hc = a.GetPacket().ReadByte(); WorldScene.hd = a.GetPacket().ReadByte(); WorldScene.he = a.GetPacket().ReadByte(); WorldScene.hf = a.GetPacket().ReadByte(); sbyte d = a.GetPacket().ReadByte();
+                        WorldScene.ServerResourceVersion = a.GetPacket().ReadByte(); WorldScene.ServerNpcMobVersion = a.GetPacket().ReadByte(); WorldScene.ServerSkillVersion = a.GetPacket().ReadByte(); WorldScene.ServerItemVersion = a.GetPacket().ReadByte(); sbyte d = a.GetPacket().ReadByte();
                         if (UiManager.loginScene.isLogin2) { StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 63154), string.Empty); StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58814), string.Empty); }
                         else { StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58919) + fu.uc, string.Empty); }
-                        if (WorldScene.hc != WorldScene.gy) { WorldScene.axo = false; Network.GetInstance().RequestResourceData(); }
-                        else { try { NetworkState.isResourceDataPending = false; } catch (Exception) { WorldScene.gy = -1; Network.GetInstance().RequestResourceData(); } }
-                        if (WorldScene.hd != WorldScene.bba) { WorldScene.axo = false; Network.GetInstance().RequestNpcAndMobTemplates(); }
-                        else { try { if (!WorldScene.axo) { DataBlock e = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 61731))); this.ReadNpcAndMobTemplates(e.packet); } NetworkState.isNpcDataPending = false; } catch (Exception) { WorldScene.bba = -1; Network.GetInstance().RequestNpcAndMobTemplates(); } }
-                        if (WorldScene.he != WorldScene.bbb) { WorldScene.axo = false; Network.GetInstance().RequestSkillTemplates(); }
-                        else { try { if (!WorldScene.axo) { DataBlock e2 = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 63324))); this.ReadSkillTemplates(e2.packet); } NetworkState.isSkillDataPending = false; } catch (Exception) { WorldScene.bbb = -1; Network.GetInstance().RequestSkillTemplates(); } }
-                        if (WorldScene.hf != WorldScene.hb) { WorldScene.axo = false; Network.GetInstance().RequestItemData(); }
+                        if (WorldScene.ServerResourceVersion != WorldScene.ResourceVersion) { WorldScene.IsDataLoaded = false; Network.GetInstance().RequestResourceData(); }
+                        else { try { NetworkState.isResourceDataPending = false; } catch (Exception) { WorldScene.ResourceVersion = -1; Network.GetInstance().RequestResourceData(); } }
+                        if (WorldScene.ServerNpcMobVersion != WorldScene.NpcMobVersion) { WorldScene.IsDataLoaded = false; Network.GetInstance().RequestNpcAndMobTemplates(); }
+                        else { try { if (!WorldScene.IsDataLoaded) { DataBlock e = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 61731))); this.ReadNpcAndMobTemplates(e.packet); } NetworkState.isNpcDataPending = false; } catch (Exception) { WorldScene.NpcMobVersion = -1; Network.GetInstance().RequestNpcAndMobTemplates(); } }
+                        if (WorldScene.ServerSkillVersion != WorldScene.SkillVersion) { WorldScene.IsDataLoaded = false; Network.GetInstance().RequestSkillTemplates(); }
+                        else { try { if (!WorldScene.IsDataLoaded) { DataBlock e2 = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 63324))); this.ReadSkillTemplates(e2.packet); } NetworkState.isSkillDataPending = false; } catch (Exception) { WorldScene.SkillVersion = -1; Network.GetInstance().RequestSkillTemplates(); } }
+                        if (WorldScene.ServerItemVersion != WorldScene.ItemVersion) { WorldScene.IsDataLoaded = false; Network.GetInstance().RequestItemData(); }
                         else
                         {
                             try
@@ -43,27 +43,27 @@ public partial class CharacterPacketHandler : IFlagSink
                                 DataBlock e5 = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 61022))); this.NetworkApi(e5.packet, 2, false); DataBlock e6 = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("", 62358))); this.NetworkApi(e6.packet, 100, false);
                                 NetworkState.isItemDataPending = false;
                             }
-                            catch (Exception) { WorldScene.hb = -1; Network.GetInstance().RequestItemData(); }
+                            catch (Exception) { WorldScene.ItemVersion = -1; Network.GetInstance().RequestItemData(); }
                         }
-                        if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) { if (!WorldScene.axo) { WorldScene.ac().aa(); WorldScene.ac().y(); WorldScene.ac().z(); WorldScene.ac().ab(); } Network.GetInstance().NotifyDataLoaded(); }
-                        sbyte f = a.GetPacket().ReadByte(); Logger.Log(StringDecoder.DecodeWithExpiry("", 59425) + (int)f); WorldScene.ge = new long[f];
-                        for (int i = 0; i < WorldScene.ge.Length; i++) { WorldScene.ge[i] = a.GetPacket().ReadLong(); }
+                        if (WorldScene.ServerResourceVersion == WorldScene.ResourceVersion && WorldScene.ServerNpcMobVersion == WorldScene.NpcMobVersion && WorldScene.ServerSkillVersion == WorldScene.SkillVersion && WorldScene.ServerItemVersion == WorldScene.ItemVersion) { if (!WorldScene.IsDataLoaded) { WorldScene.GetInstance().LoadPartSets(); WorldScene.GetInstance().LoadMenuImages(); WorldScene.GetInstance().LoadBarImages(); WorldScene.GetInstance().LoadSkyAndKeyImages(); } Network.GetInstance().NotifyDataLoaded(); }
+                        sbyte f = a.GetPacket().ReadByte(); Logger.Log(StringDecoder.DecodeWithExpiry("", 59425) + (int)f); WorldScene.LevelPowerThresholds = new long[f];
+                        for (int i = 0; i < WorldScene.LevelPowerThresholds.Length; i++) { WorldScene.LevelPowerThresholds[i] = a.GetPacket().ReadLong(); }
                         break;
                     }
                 case 6:
                     {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 58730) + a.GetPacket().Available() + StringDecoder.DecodeWithExpiry("", 59018)); a.GetPacket().Mark(100000); this.ReadNpcAndMobTemplates(a.GetPacket()); a.GetPacket().Reset();
                         sbyte[] xVal = new sbyte[a.GetPacket().Available()]; a.GetPacket().ReadAvailable(ref xVal); StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 61731), xVal);
-                        sbyte[] a6 = new sbyte[] { WorldScene.bba }; StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 61629), a6); NetworkState.isNpcDataPending = false;
-                        if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) { WorldScene.ac().aa(); WorldScene.ac().y(); WorldScene.ac().z(); WorldScene.ac().ab(); Network.GetInstance().NotifyDataLoaded(); }
+                        sbyte[] a6 = new sbyte[] { WorldScene.NpcMobVersion }; StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 61629), a6); NetworkState.isNpcDataPending = false;
+                        if (WorldScene.ServerResourceVersion == WorldScene.ResourceVersion && WorldScene.ServerNpcMobVersion == WorldScene.NpcMobVersion && WorldScene.ServerSkillVersion == WorldScene.SkillVersion && WorldScene.ServerItemVersion == WorldScene.ItemVersion) { WorldScene.GetInstance().LoadPartSets(); WorldScene.GetInstance().LoadMenuImages(); WorldScene.GetInstance().LoadBarImages(); WorldScene.GetInstance().LoadSkyAndKeyImages(); Network.GetInstance().NotifyDataLoaded(); }
                         break;
                     }
                 case 7:
                     {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 62170) + a.GetPacket().Available() + StringDecoder.DecodeWithExpiry("", 59018)); a.GetPacket().Mark(100000); this.ReadSkillTemplates(a.GetPacket()); a.GetPacket().Reset();
                         sbyte[] xVal = new sbyte[a.GetPacket().Available()]; a.GetPacket().ReadAvailable(ref xVal); StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 63324), xVal);
-                        sbyte[] a7 = new sbyte[] { WorldScene.bbb }; StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 58843), a7); NetworkState.isSkillDataPending = false;
-                        if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb) { WorldScene.ac().aa(); WorldScene.ac().y(); WorldScene.ac().z(); WorldScene.ac().ab(); Network.GetInstance().NotifyDataLoaded(); }
+                        sbyte[] a7 = new sbyte[] { WorldScene.SkillVersion }; StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry("", 58843), a7); NetworkState.isSkillDataPending = false;
+                        if (WorldScene.ServerResourceVersion == WorldScene.ResourceVersion && WorldScene.ServerNpcMobVersion == WorldScene.NpcMobVersion && WorldScene.ServerSkillVersion == WorldScene.SkillVersion && WorldScene.ServerItemVersion == WorldScene.ItemVersion) { WorldScene.GetInstance().LoadPartSets(); WorldScene.GetInstance().LoadMenuImages(); WorldScene.GetInstance().LoadBarImages(); WorldScene.GetInstance().LoadSkyAndKeyImages(); Network.GetInstance().NotifyDataLoaded(); }
                         break;
                     }
                 case 8: Logger.Log(StringDecoder.DecodeWithExpiry("", 63714) + a.GetPacket().Available() + StringDecoder.DecodeWithExpiry("", 59018)); this.ReadPacketSafely(a.GetPacket()); break;

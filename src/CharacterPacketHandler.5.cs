@@ -35,7 +35,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 1:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 60834), 2);
-                        PlayerCharacter.k().nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().nClass = WorldScene.ClassTemplates[varg.GetPacket().ReadByte()];
                         PlayerCharacter.k().cTiemNang = varg.GetPacket().ReadLong();
                         PlayerCharacter.k().vSkill.Clear();
                         PlayerCharacter.k().vSkillFight.Clear();
@@ -60,11 +60,11 @@ public partial class CharacterPacketHandler : IFlagSink
                             Skill skill = SkillDatabase.FindSkillById(templateSkillId);
                             this.ApplySkill(skill);
                         }
-                        WorldScene.ac().bv();
+                        WorldScene.GetInstance().FillEmptySkillBars();
                         if (WorldScene.bat)
                         {
                             WorldScene.azw = -1;
-                            WorldScene.ac().left = WorldScene.ac().center = null;
+                            WorldScene.GetInstance().left = WorldScene.GetInstance().center = null;
                         }
                         break;
                     }
@@ -98,7 +98,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         WorldScene.CharacterList.Clear();
                         WorldScene.ItemList.Clear();
                         PlayerCharacter.effectIcons.Clear();
-                        WorldScene.dx();
+                        WorldScene.ClearSkillBars();
                         WorldScene.gd = PlayerCharacter.k();
                         PlayerCharacter.k().charID = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().ctaskId = varg.GetPacket().ReadByte();
@@ -111,11 +111,11 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().UpdateLevel();
                         PlayerCharacter.k().eff5BuffHp = varg.GetPacket().ReadShort();
                         PlayerCharacter.k().eff5BuffMp = varg.GetPacket().ReadShort();
-                        PlayerCharacter.k().nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().nClass = WorldScene.ClassTemplates[varg.GetPacket().ReadByte()];
                         PlayerCharacter.k().vSkill.Clear();
                         PlayerCharacter.k().vSkillFight.Clear();
-                        WorldScene.ac().dHP = PlayerCharacter.k().Hp;
-                        WorldScene.ac().dMP = PlayerCharacter.k().Mp;
+                        WorldScene.GetInstance().dHP = PlayerCharacter.k().Hp;
+                        WorldScene.GetInstance().dMP = PlayerCharacter.k().Mp;
                         sbyte nhanhSize = varg.GetPacket().ReadByte();
                         for (sbyte j = 0; j < nhanhSize; j++)
                         {
@@ -123,8 +123,8 @@ public partial class CharacterPacketHandler : IFlagSink
                             Skill skill = SkillDatabase.FindSkillById(templateSkillId);
                             this.ApplySkill(skill);
                         }
-                        WorldScene.ac().bv();
-                        WorldScene.ac().i();
+                        WorldScene.GetInstance().FillEmptySkillBars();
+                        WorldScene.GetInstance().SyncSelectedSkillSlot();
                         PlayerCharacter.k().xu = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().luongKhoa = varg.GetPacket().ReadInt();
                         PlayerCharacter.k().luong = varg.GetPacket().ReadInt();
@@ -178,7 +178,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                         }
                         PlayerCharacter.k().arrItemBag = new ItemSlot[varg.GetPacket().ReadByte()];
-                        WorldScene.ayv = 0;
+                        WorldScene.HealingItemCount = 0;
                         for (int j3 = 0; j3 < PlayerCharacter.k().arrItemBag.Length; j3++)
                         {
                             short templateId3 = varg.GetPacket().ReadShort();
@@ -207,7 +207,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 }
                                 if (PlayerCharacter.k().arrItemBag[j3].template.type == 6)
                                 {
-                                    WorldScene.ayv += PlayerCharacter.k().arrItemBag[j3].quantity;
+                                    WorldScene.HealingItemCount += PlayerCharacter.k().arrItemBag[j3].quantity;
                                 }
                             }
                         }
@@ -255,13 +255,13 @@ public partial class CharacterPacketHandler : IFlagSink
                             PlayerCharacter.aua[j7] = varg.GetPacket().ReadShort();
                             PlayerCharacter.aub[j7] = varg.GetPacket().ReadShort();
                         }
-                        for (int j8 = 0; j8 < WorldScene.ie.charId.Length; j8++)
+                        for (int j8 = 0; j8 < WorldScene.NoticeBox.charId.Length; j8++)
                         {
-                            WorldScene.ie.charId[j8] = new int[3];
+                            WorldScene.NoticeBox.charId[j8] = new int[3];
                         }
-                        WorldScene.ie.charId[PlayerCharacter.k().cgender][0] = varg.GetPacket().ReadShort();
-                        WorldScene.ie.charId[PlayerCharacter.k().cgender][1] = varg.GetPacket().ReadShort();
-                        WorldScene.ie.charId[PlayerCharacter.k().cgender][2] = varg.GetPacket().ReadShort();
+                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][0] = varg.GetPacket().ReadShort();
+                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][1] = varg.GetPacket().ReadShort();
+                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][2] = varg.GetPacket().ReadShort();
                         PlayerCharacter.k().isNhapThe = (varg.GetPacket().ReadByte() == 1);
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 57581) + PlayerCharacter.k().isNhapThe);
                         WorldScene.iy = Clock.CurrentTimeMillis() - varg.GetPacket().ReadInt() * 1000L;
@@ -294,7 +294,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().Hp = varg.ReadInt();
                         if (PlayerCharacter.k().Hp > hp2 && PlayerCharacter.k().cTypePk != 4)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.hpChangeFont);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.hpChangeFont);
                             EffectPlayer.GetInstance().f();
                             if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5003)
                             {
@@ -303,9 +303,9 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         if (PlayerCharacter.k().Hp < hp2)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (hp2 - PlayerCharacter.k().Hp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.hpChangeFont);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 58219) + (hp2 - PlayerCharacter.k().Hp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.hpChangeFont);
                         }
-                        WorldScene.ac().dHP = PlayerCharacter.k().Hp;
+                        WorldScene.GetInstance().dHP = PlayerCharacter.k().Hp;
                         break;
                     }
                 case 6:
@@ -319,7 +319,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.k().Mp = varg.ReadInt();
                         if (PlayerCharacter.k().Mp > mpme)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.mpChangeFont);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.mpChangeFont);
                             EffectPlayer.GetInstance().f();
                             if (PlayerCharacter.k().petFollow != null && PlayerCharacter.k().petFollow.smallID == 5001)
                             {
@@ -328,10 +328,10 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         if (PlayerCharacter.k().Mp < mpme)
                         {
-                            WorldScene.di(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.mpChangeFont);
+                            WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 58219) + (mpme - PlayerCharacter.k().Mp) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.mpChangeFont);
                         }
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 59211) + PlayerCharacter.k().Mp);
-                        WorldScene.ac().dMP = PlayerCharacter.k().Mp;
+                        WorldScene.GetInstance().dMP = PlayerCharacter.k().Mp;
                         break;
                     }
                 case 7:
@@ -508,18 +508,18 @@ public partial class CharacterPacketHandler : IFlagSink
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 63492) + charId);
                         if (GameConfig.ba == 130)
                         {
-                            WorldScene.ac().db();
+                            WorldScene.GetInstance().StopAuto();
                         }
                         if (charId == PlayerCharacter.k().charID)
                         {
                             PlayerCharacter.k().cTypePk = varg.GetPacket().ReadByte();
-                            if (WorldScene.ac().df() && PlayerCharacter.k().cTypePk != 0)
+                            if (WorldScene.GetInstance().IsAutoOn() && PlayerCharacter.k().cTypePk != 0)
                             {
-                                WorldScene.ac().db();
+                                WorldScene.GetInstance().StopAuto();
                             }
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 58816) + PlayerCharacter.k().cTypePk);
                             PlayerCharacter.k().npcFocus = null;
-                            if (!WorldScene.ac().ao(PlayerCharacter.k().mobFocus))
+                            if (!WorldScene.GetInstance().ContainsMob(PlayerCharacter.k().mobFocus))
                             {
                                 PlayerCharacter.k().mobFocus = null;
                             }
@@ -566,19 +566,19 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         if (skillShortCut.Equals(StringDecoder.DecodeWithExpiry("", 63053)))
                         {
-                            WorldScene.ac().k(skillTemplateIds);
+                            WorldScene.GetInstance().SetShortSkillBar(skillTemplateIds);
                         }
                         else
                         {
                             if (skillShortCut.Equals(StringDecoder.DecodeWithExpiry("", 57906)))
                             {
-                                WorldScene.ac().j(skillTemplateIds);
+                                WorldScene.GetInstance().SetLongSkillBar(skillTemplateIds);
                             }
                             else
                             {
                                 if (skillShortCut.Equals(StringDecoder.DecodeWithExpiry("", 60514)))
                                 {
-                                    WorldScene.ac().l(skillTemplateIds);
+                                    WorldScene.GetInstance().SetSelectedSkill(skillTemplateIds);
                                 }
                             }
                         }
@@ -599,7 +599,7 @@ public partial class CharacterPacketHandler : IFlagSink
                                 break;
                             default:
                                 {
-                                    WorldScene.ie.i(AppSettings.Text154 + StringDecoder.DecodeWithExpiry("", 60860) + skill2.template.name, 0);
+                                    WorldScene.NoticeBox.AddMessage(AppSettings.Text154 + StringDecoder.DecodeWithExpiry("", 60860) + skill2.template.name, 0);
                                     break;
                                 }
                         }
@@ -628,19 +628,19 @@ public partial class CharacterPacketHandler : IFlagSink
                                 break;
                             }
                         }
-                        for (int m3 = 0; m3 < WorldScene.iv.Length; m3++)
+                        for (int m3 = 0; m3 < WorldScene.ShortSkillBar.Length; m3++)
                         {
-                            if (WorldScene.iv[m3] != null && WorldScene.iv[m3].template.id == skill3.template.id)
+                            if (WorldScene.ShortSkillBar[m3] != null && WorldScene.ShortSkillBar[m3].template.id == skill3.template.id)
                             {
-                                WorldScene.iv[m3] = skill3;
+                                WorldScene.ShortSkillBar[m3] = skill3;
                                 break;
                             }
                         }
-                        for (int m3 = 0; m3 < WorldScene.iu.Length; m3++)
+                        for (int m3 = 0; m3 < WorldScene.LongSkillBar.Length; m3++)
                         {
-                            if (WorldScene.iu[m3] != null && WorldScene.iu[m3].template.id == skill3.template.id)
+                            if (WorldScene.LongSkillBar[m3] != null && WorldScene.LongSkillBar[m3].template.id == skill3.template.id)
                             {
-                                WorldScene.iu[m3] = skill3;
+                                WorldScene.LongSkillBar[m3] = skill3;
                                 break;
                             }
                         }
@@ -648,7 +648,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             PlayerCharacter.k().myskill = skill3;
                         }
-                        WorldScene.ie.i(AppSettings.Text316 + skill3.template.name + AppSettings.Text317 + skill3.point, 0);
+                        WorldScene.NoticeBox.AddMessage(AppSettings.Text316 + skill3.template.name + AppSettings.Text317 + skill3.point, 0);
                         break;
                     }
             }
@@ -691,7 +691,7 @@ public partial class CharacterPacketHandler : IFlagSink
             charInMap.isInvisiblez = isInBossVip;
             charInMap.cTypePk = varg.GetPacket().ReadByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("", 58974) + charInMap.cTypePk + StringDecoder.DecodeWithExpiry("", 59136) + charInMap.charID + StringDecoder.DecodeWithExpiry("", 62839) + charInMap.cName);
-            charInMap.nClass = WorldScene.azs[varg.GetPacket().ReadByte()];
+            charInMap.nClass = WorldScene.ClassTemplates[varg.GetPacket().ReadByte()];
             charInMap.cgender = varg.GetPacket().ReadByte();
             charInMap.head = varg.GetPacket().ReadShort();
             charInMap.cName = varg.GetPacket().ReadString();

@@ -10,19 +10,19 @@ public partial class CharacterPacketHandler : IFlagSink
 		try
 		{
 			dataIO.Mark(100000);
-			WorldScene.hb = dataIO.ReadByte();
+			WorldScene.ItemVersion = dataIO.ReadByte();
 			funcID = dataIO.ReadByte();
 			switch (funcID)
 			{
 			case 0:
 			{
-				WorldScene.ac().iOptionTemplates = new OptionTemplate[dataIO.ReadUnsignedByte()];
-				for (int l = 0; l < WorldScene.ac().iOptionTemplates.Length; l++)
+				WorldScene.GetInstance().iOptionTemplates = new OptionTemplate[dataIO.ReadUnsignedByte()];
+				for (int l = 0; l < WorldScene.GetInstance().iOptionTemplates.Length; l++)
 				{
-					WorldScene.ac().iOptionTemplates[l] = new OptionTemplate();
-					WorldScene.ac().iOptionTemplates[l].id = l;
-					WorldScene.ac().iOptionTemplates[l].name = dataIO.ReadString();
-					WorldScene.ac().iOptionTemplates[l].type = dataIO.ReadByte();
+					WorldScene.GetInstance().iOptionTemplates[l] = new OptionTemplate();
+					WorldScene.GetInstance().iOptionTemplates[l].id = l;
+					WorldScene.GetInstance().iOptionTemplates[l].name = dataIO.ReadString();
+					WorldScene.GetInstance().iOptionTemplates[l].type = dataIO.ReadByte();
 				}
 				if (isResponse)
 				{
@@ -66,15 +66,15 @@ public partial class CharacterPacketHandler : IFlagSink
 					sbyte[] value3 = new sbyte[dataIO.Available()];
 					dataIO.ReadAvailable(ref value3);
 					StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry(string.Empty, 60868), value3);
-					sbyte[] value4 = new sbyte[1] { WorldScene.hb };
+					sbyte[] value4 = new sbyte[1] { WorldScene.ItemVersion };
 					StringUtil.SaveBytes(StringDecoder.DecodeWithExpiry(string.Empty, 62792), value4);
 					NetworkState.isItemDataPending = false;
-					if (WorldScene.hc == WorldScene.gy && WorldScene.hd == WorldScene.bba && WorldScene.he == WorldScene.bbb && WorldScene.hf == WorldScene.hb)
+					if (WorldScene.ServerResourceVersion == WorldScene.ResourceVersion && WorldScene.ServerNpcMobVersion == WorldScene.NpcMobVersion && WorldScene.ServerSkillVersion == WorldScene.SkillVersion && WorldScene.ServerItemVersion == WorldScene.ItemVersion)
 					{
-						WorldScene.ac().aa();
-						WorldScene.ac().y();
-						WorldScene.ac().z();
-						WorldScene.ac().ab();
+						WorldScene.GetInstance().LoadPartSets();
+						WorldScene.GetInstance().LoadMenuImages();
+						WorldScene.GetInstance().LoadBarImages();
+						WorldScene.GetInstance().LoadSkyAndKeyImages();
 						Network.GetInstance().NotifyDataLoaded();
 					}
 				}

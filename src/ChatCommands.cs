@@ -10,24 +10,24 @@ public class ChatCommands : IValueSink, IStringSink {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && amount % 20 != 0) {
-					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
+					WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",57868),0);
 					return;
 				}
 				if(ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) {
 					amount /= 20;
 				}
 				Network.GetInstance().UpgradeStat(ChatCommands.upgradeKind,amount);
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",62869),0);
 			}
 			catch {
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",63509),0);
 			}
 			ResetChatInput();
 		} else if(ChatField.GetInstance().strChat.Equals(confirmCommands[0])) {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				if((ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) && amount % 20 != 0) {
-					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57868),0);
+					WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",57868),0);
 					return;
 				}
 				if(ChatCommands.upgradeKind == 0 || ChatCommands.upgradeKind == 1) {
@@ -47,44 +47,44 @@ public class ChatCommands : IValueSink, IStringSink {
 					current = PlayerCharacter.k().cCriticalGoc;
 				}
 				if(amount <= current) {
-					WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
+					WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",63509),0);
 					return;
 				}
 				Network.GetInstance().UpgradeStat(ChatCommands.upgradeKind,amount - current);
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62869),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",62869),0);
 			}
 			catch {
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",63509),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",63509),0);
 			}
 			ResetChatInput();
 		} else if(ChatField.GetInstance().strChat.Equals(ChatCommands.damageCommands[0])) {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.damageThreshold = amount;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58753) + Format.FormatNumber(amount),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58753) + Format.FormatNumber(amount),0);
 			}
 			catch {
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58783),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58783),0);
 			}
 			ResetChatInput();
 		} else if(ChatField.GetInstance().strChat.Equals(ChatCommands.hpCommands[0])) {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.hpThreshold = amount;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",58811) + Format.FormatNumber(amount),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58811) + Format.FormatNumber(amount),0);
 			}
 			catch {
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",62444),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",62444),0);
 			}
 			ResetChatInput();
 		} else if(ChatField.GetInstance().strChat.Equals(ChatCommands.mpCommands[0])) {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.mpThreshold = amount;
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",60170) + Format.FormatNumber(amount),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",60170) + Format.FormatNumber(amount),0);
 			}
 			catch {
-				WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",61438),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",61438),0);
 			}
 			ResetChatInput();
 		}
@@ -103,7 +103,7 @@ public class ChatCommands : IValueSink, IStringSink {
 		}
 		case 3: {
 			ChatCommands.autoModeEnabled = !ChatCommands.autoModeEnabled;
-			WorldScene.ie.i(StringDecoder.DecodeWithExpiry("",57791) + ((ChatCommands.autoModeEnabled == true) ? StringDecoder.DecodeWithExpiry("",59399) : StringDecoder.DecodeWithExpiry("",61065)),0);
+			WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",57791) + ((ChatCommands.autoModeEnabled == true) ? StringDecoder.DecodeWithExpiry("",59399) : StringDecoder.DecodeWithExpiry("",61065)),0);
 			break;
 		}
 		case 4: {

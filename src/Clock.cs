@@ -32,7 +32,7 @@ public class Clock
 	{
 		for (int i = 0; i < WorldScene.DamageTexts.c(); i++)
 		{
-			((WorldScene.DamageText)WorldScene.DamageTexts.Get(i)).ff(a);
+			((WorldScene.DamageText)WorldScene.DamageTexts.Get(i)).Draw(a);
 		}
 	}
 

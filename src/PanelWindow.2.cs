@@ -276,7 +276,7 @@ public partial class PanelWindow
 		}
 		catch
 		{
-			WorldScene.ie.i(StringDecoder.DecodeWithExpiry("", 63509), 0);
+			WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("", 63509), 0);
 			return;
 		}
 		this.chatTField.isShow = false;
@@ -287,7 +287,7 @@ public partial class PanelWindow
 		}
 		if (amount < 1 || amount > this.currItem.quantity)
 		{
-			WorldScene.ie.i(StringDecoder.DecodeWithExpiry("", 63509), 0);
+			WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("", 63509), 0);
 			return;
 		}
 		this.MyGoodsList.Add(this.currItem);

@@ -25,7 +25,7 @@ public partial class PanelWindow : IValueSink, IStringSink
         }
         Logger.Log(StringDecoder.DecodeWithExpiry("", 57769));
         EffectPlayer.GetInstance().PlayPanelCloseSound();
-        WorldScene.kq = true;
+        WorldScene.CanPaint = true;
         GameConfig.bi = -1;
         PanelWindow.SharedBackground = null;
         Clock.RequestUnload();
@@ -42,8 +42,8 @@ public partial class PanelWindow : IValueSink, IStringSink
         {
             if (PlayerCharacter.k().meDead)
             {
-                MenuItem center = new MenuItem(AppSettings.TextList10[0], 11038, WorldScene.ac());
-                WorldScene.ac().center = center;
+                MenuItem center = new MenuItem(AppSettings.TextList10[0], 11038, WorldScene.GetInstance());
+                WorldScene.GetInstance().center = center;
                 PlayerCharacter.k().Hp = 0;
             }
         }
@@ -75,7 +75,7 @@ public partial class PanelWindow : IValueSink, IStringSink
         }
 
         EffectPlayer.GetInstance().PlayPanelCloseSound();
-        WorldScene.kq = true;
+        WorldScene.CanPaint = true;
         GameConfig.bi = -1;
         if (PanelWindow.SharedBackground != null)
         {
@@ -136,8 +136,8 @@ public partial class PanelWindow : IValueSink, IStringSink
         {
             if (PlayerCharacter.k().meDead)
             {
-                MenuItem center = new MenuItem(AppSettings.TextList10[0], 11038, WorldScene.ac());
-                WorldScene.ac().center = center;
+                MenuItem center = new MenuItem(AppSettings.TextList10[0], 11038, WorldScene.GetInstance());
+                WorldScene.GetInstance().center = center;
                 PlayerCharacter.k().Hp = 0;
             }
         }

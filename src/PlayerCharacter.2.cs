@@ -426,7 +426,7 @@ public partial class PlayerCharacter
 	public void UpdateLevel()
 	{
 		this.clevel = 0;
-		while (WorldScene.ge != null && this.clevel < WorldScene.ge.Length && this.cPower >= WorldScene.ge[this.clevel])
+		while (WorldScene.LevelPowerThresholds != null && this.clevel < WorldScene.LevelPowerThresholds.Length && this.cPower >= WorldScene.LevelPowerThresholds[this.clevel])
 		{
 			this.clevel++;
 		}
@@ -471,17 +471,17 @@ public partial class PlayerCharacter
 
 	public void SetDefaultHead()
 	{
-		this.head = WorldScene.ie.charId[this.cgender][0];
+		this.head = WorldScene.NoticeBox.charId[this.cgender][0];
 	}
 
 	public void SetDefaultBody()
 	{
-		this.body = WorldScene.ie.charId[this.cgender][1];
+		this.body = WorldScene.NoticeBox.charId[this.cgender][1];
 	}
 
 	public void SetDefaultLeg()
 	{
-		this.LegId = WorldScene.ie.charId[this.cgender][2];
+		this.LegId = WorldScene.NoticeBox.charId[this.cgender][2];
 	}
 
 	public void StartSkillPaint(Skill skill, int kind)
@@ -585,7 +585,7 @@ public partial class PlayerCharacter
 		{
 			this.CancelSkillAndMove();
 		}
-		WorldScene.di(string.Empty + (-damage), this.ScreenX, this.ScreenY - this.HeightOffset, 0, -2, crit ? ColorCodes.criticalDamageFont : ColorCodes.adn);
+		WorldScene.AddDamageText(string.Empty + (-damage), this.ScreenX, this.ScreenY - this.HeightOffset, 0, -2, crit ? ColorCodes.criticalDamageFont : ColorCodes.adn);
 	}
 
 	public void CancelSkillAndMove()
@@ -658,7 +658,7 @@ public partial class PlayerCharacter
 			if (this.IsSelf)
 			{
 				this.isLockMove = false;
-				WorldScene.ac().isFreez = false;
+				WorldScene.GetInstance().isFreez = false;
 			}
 		}
 		if (this.seconds > 0 && Clock.CurrentTimeMillis() - this.last >= this.seconds)

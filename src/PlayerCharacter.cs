@@ -53,8 +53,8 @@ public partial class PlayerCharacter : ICounter
 		this.Hp = this.cHPFull;
 		this.statusMe = 1;
 		global::PacketSender.AddCharacterEffect(109, this, 2);
-		global::WorldScene.ac().center = null;
-		global::WorldScene.bar = true;
+		global::WorldScene.GetInstance().center = null;
+		global::WorldScene.IsSkillBarEnabled = true;
 	}
 
 	public bool UseHealingItem()
@@ -215,9 +215,9 @@ public partial class PlayerCharacter : ICounter
 	public bool HasZoneFlag(sbyte flag)
 	{
 		bool result = true;
-		for (int i = 0; i < global::WorldScene.azr.c(); i++)
+		for (int i = 0; i < global::WorldScene.ZoneInfoList.c(); i++)
 		{
-			ZoneInfo zone = (ZoneInfo)global::WorldScene.azr.Get(i);
+			ZoneInfo zone = (ZoneInfo)global::WorldScene.ZoneInfoList.Get(i);
 			if (zone != null)
 			{
 				if (zone.cflag == flag)

@@ -84,7 +84,7 @@ public class Teleporter
                 return;
             if (this.PosX < WorldScene.CameraX || this.PosX > WorldScene.CameraX + UiManager.screenWidth)
                 return;
-            db head = WorldScene.ayz[this.headId];
+            db head = WorldScene.PartSets[this.headId];
             int offsetX = 0;
             int offsetY = 0;
             if (this.planet == 0)
@@ -177,9 +177,9 @@ public class Teleporter
                     PlayerCharacter.k().ScreenX = this.PosX;
                     PlayerCharacter.k().ScreenY = this.PosY - 30;
                     PlayerCharacter.k().statusMe = 4;
-                    WorldScene.aym = this.PosX - WorldScene.axs;
-                    WorldScene.ayn = this.PosY - WorldScene.axy;
-                    WorldScene.ie.isUpdate = false;
+                    WorldScene.TargetCameraX = this.PosX - WorldScene.HalfViewWidth;
+                    WorldScene.TargetCameraY = this.PosY - WorldScene.HalfViewHeight;
+                    WorldScene.NoticeBox.isUpdate = false;
                 }
 
                 if (WorldScene.FindCharacterById(this.id) != null && !this.isMe && this.type == 1 && WorldScene.FindCharacterById(this.id).isTeleport)
@@ -221,7 +221,7 @@ public class Teleporter
                         if (!this.landingEffectShown)
                         {
                             PacketSender.AddEffect(92, this.PosX + 4, this.PosY + 14, 1, 0);
-                            WorldScene.kr = 10;
+                            WorldScene.ShakeTicks = 10;
                             this.landingEffectShown = true;
                         }
 
@@ -299,12 +299,12 @@ public class Teleporter
                 {
                     if (this.type == 0)
                     {
-                        WorldScene.aym = this.PosX - WorldScene.axs;
-                        WorldScene.ayn = this.PosY - WorldScene.axy;
+                        WorldScene.TargetCameraX = this.PosX - WorldScene.HalfViewWidth;
+                        WorldScene.TargetCameraY = this.PosY - WorldScene.HalfViewHeight;
                     }
 
                     if (this.type == 1)
-                        WorldScene.ie.isUpdate = true;
+                        WorldScene.NoticeBox.isUpdate = true;
                 }
 
                 if (this.PosY <= -80)

@@ -69,7 +69,7 @@ public class TownPortal : IValueSink
             switch (n)
             {
                 case 1:
-                    WorldScene.ac().auto = 0;
+                    WorldScene.GetInstance().auto = 0;
                     int targetY = maxY;
                     if (this.maxY > minY + 24)
                     {
@@ -82,7 +82,7 @@ public class TownPortal : IValueSink
                     Network.GetInstance().SendPosition();
                     break;
                 case 2:
-                    WorldScene.ac().auto = 0;
+                    WorldScene.GetInstance().auto = 0;
                     if (PlayerCharacter.k().FindEntrancePortal() == this)
                     {
                         Network.GetInstance().SendPosition();

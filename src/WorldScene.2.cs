@@ -5,40 +5,40 @@ public partial class WorldScene : SceneBase, IStringSink
 	public override void Paint(Canvas a)
 	{
 		io = 0;
-		if (!kq)
+		if (!CanPaint)
 		{
 			return;
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58631), 1);
 		if (isFreez || (isUseFreez && global::DetailPanel.npcChat == null))
 		{
-			dem++;
-			if (dem < 30 && dem >= 0 && global::UiManager.frameCount % 4 == 0 || ((dem >= 30 && dem <= 50 && global::UiManager.frameCount % 3 == 0) || dem > 50))
+			freezeTicks++;
+			if (freezeTicks < 30 && freezeTicks >= 0 && global::UiManager.frameCount % 4 == 0 || ((freezeTicks >= 30 && freezeTicks <= 50 && global::UiManager.frameCount % 3 == 0) || freezeTicks > 50))
 			{
 				a.SetColor(16777215);
 				a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
-				if (dem > 50)
+				if (freezeTicks > 50)
 				{
 					if (isUseFreez)
 					{
 						isUseFreez = false;
-						dem = 0;
+						freezeTicks = 0;
 						if (activeRongThan)
 						{
-							this.bl(xR, yR);
+							this.ShowDragonAt(xR, yR);
 						}
 						else
 						{
-							this.bm();
+							this.HideDragon();
 						}
 					}
-					this.de(a);
+					this.DrawHpMpBars(a);
 					a.Translate(-CameraX, -CameraY);
 					a.Translate(0, global::UiManager.dj);
 					global::PlayerCharacter.k().Paint(a);
 					global::Clock.PaintDamageTexts(a);
 					ResetDrawOffset(a);
-					this.dg(a);
+					this.DrawInfoBoxes(a);
 					return;
 				}
 				return;
@@ -54,10 +54,10 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57636), 1);
-		if (kr > 0)
+		if (ShakeTicks > 0)
 		{
-			a.Translate(-CameraX + WorldScene.ks[kr % WorldScene.ks.Length], -CameraY + WorldScene.kt[kr % WorldScene.kt.Length]);
-			kr--;
+			a.Translate(-CameraX + WorldScene.ShakeOffsetsX[ShakeTicks % WorldScene.ShakeOffsetsX.Length], -CameraY + WorldScene.ShakeOffsetsY[ShakeTicks % WorldScene.ShakeOffsetsY.Length]);
+			ShakeTicks--;
 		}
 		else
 		{
@@ -89,11 +89,11 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			if (global::SceneBase.touchedButton == 20)
 			{
-				a.DrawImage(WorldScene.hk, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+				a.DrawImage(WorldScene.MenuOnImage, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 			}
 			else
 			{
-				a.DrawImage(WorldScene.hj, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+				a.DrawImage(WorldScene.MenuImage, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 			}
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 62665), 1);
@@ -259,10 +259,10 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			if (percentMabu != 100)
 			{
-				int lv = percentMabu * global::Canvas.GetImageWidth(WorldScene.im) / 100;
-				a.DrawImage(WorldScene.im, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.im) / 2, 220, 0);
-				a.SetClip(global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.im) / 2, 220, lv, 10);
-				a.DrawImage(WorldScene.ij, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.im) / 2, 220, 0);
+				int lv = percentMabu * global::Canvas.GetImageWidth(WorldScene.BarImage) / 100;
+				a.DrawImage(WorldScene.BarImage, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, 0);
+				a.SetClip(global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, lv, 10);
+				a.DrawImage(WorldScene.BarFrameImage, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, 0);
 				a.SetClip(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 			}
 			if (mabuEff)
@@ -278,7 +278,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 				if (tMabuEff == 100)
 				{
-					this.bh(global::GameConfig.pixelWidth / 2, 300);
+					this.ShakeScreen(global::GameConfig.pixelWidth / 2, 300);
 				}
 				if (tMabuEff == 110)
 				{
@@ -330,7 +330,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57796), 1);
 		if (!WorldScene.HideHud && WorldScene.kl == 1 && !global::UiManager.bny.isShow)
 		{
-			this.de(a);
+			this.DrawHpMpBars(a);
 		}
 		if (mobCapcha != null)
 		{
@@ -399,7 +399,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61633), 1);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57597), 1);
 			ResetDrawOffset(a);
-			this.dg(a);
+			this.DrawInfoBoxes(a);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 63242), 1);
 			ResetDrawOffset(a);
 			if (global::UiManager.isTouchScreen && global::UiManager.hasTouchControls)
@@ -407,7 +407,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				this.DrawMenuButton(a);
 			}
 			ResetDrawOffset(a);
-			this.et(a);
+			this.DrawSkillBar(a);
 			if (!global::UiManager.bny.isShow && global::UiManager.dialogCommands == null && global::DetailPanel.npcChat == null && global::DetailPanel.messageDialog == null && global::UiManager.bnw.Equals(WorldScene.Instance))
 			{
 				base.Paint(a);
@@ -452,7 +452,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 			}
 			global::ChatField.GetInstance().PaintText(a);
-			if (WorldScene.jm && !global::UiManager.bny.isShow && global::UiManager.frameCount % 4 == 0)
+			if (WorldScene.HasNewChat && !global::UiManager.bny.isShow && global::UiManager.frameCount % 4 == 0)
 			{
 				a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.anchorBottom | global::Canvas.anchorHCenter);
 			}
@@ -519,7 +519,7 @@ public partial class WorldScene : SceneBase, IStringSink
 	}
 	private void DrawWinNumbers(Canvas a)
 	{
-		if (this.@or == 0)
+		if (this.numberRollTicks == 0)
 		{
 			return;
 		}
@@ -538,9 +538,9 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			return;
 		}
-		if (this.ku <= 0)
+		if (this.clickCooldown <= 0)
 		{
-			this.ku = 10;
+			this.clickCooldown = 10;
 			int targetX = a.GetFirst();
 			int distance = global::Logger.Abs(global::PlayerCharacter.k().ScreenX - targetX);
 			int range;
@@ -574,14 +574,14 @@ public partial class WorldScene : SceneBase, IStringSink
 	}
 	private void ProcessClickMove()
 	{
-		if (this.ku > 0)
+		if (this.clickCooldown > 0)
 		{
-			this.ku--;
+			this.clickCooldown--;
 		}
 		if (this.clickMoving)
 		{
 			this.clickMoving = false;
-			ICounter target = this.av(this.clickX, this.clickY);
+			ICounter target = this.FindTargetAt(this.clickX, this.clickY);
 			if (target == null || (target.Equals(global::PlayerCharacter.k().npcFocus) && global::GameConfig.ba == 51))
 			{
 				global::PacketSender.AddEffect(134, this.clickX, this.clickY + global::UiManager.dj / 2, 3);
@@ -612,13 +612,13 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						arrowY = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
 					}
-					a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 6, arrowX, arrowY, global::fx.g);
+					a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 6, arrowX, arrowY, global::fx.g);
 				}
 				else
 				{
 					if (portal.minY >= global::GameConfig.pixelHeight / 2)
 					{
-						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::fx.g);
 					}
 				}
 			}
@@ -628,11 +628,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (!global::UiManager.isTouchScreen)
 					{
-						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::fx.g);
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::fx.g);
 					}
 				}
 				else
@@ -641,16 +641,16 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						if (!global::UiManager.isTouchScreen)
 						{
-							a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::fx.g);
+							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::fx.g);
 						}
 						else
 						{
-							a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::fx.g);
+							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::fx.g);
 						}
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.kv, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::fx.g);
 					}
 				}
 			}
@@ -701,7 +701,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		for (int i = 0; i < WorldScene.NpcList.c(); i++)
 		{
 			Npc npc = (Npc)WorldScene.NpcList.Get(i);
-			if (npc.template.npcTemplateId == global::WorldScene.ea())
+			if (npc.template.npcTemplateId == global::WorldScene.GetTargetNpcTemplateId())
 			{
 				return npc;
 			}
@@ -715,7 +715,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			DetailPanel panel = global::DetailPanel.npcChat;
 			if (panel == null)
 			{
-				int templateId = global::WorldScene.ea();
+				int templateId = global::WorldScene.GetTargetNpcTemplateId();
 				if (templateId != -1)
 				{
 					Npc closest = null;
@@ -829,7 +829,7 @@ public partial class WorldScene : SceneBase, IStringSink
 								}
 							}
 							ResetDrawOffset(a);
-							a.DrawRegion(global::WorldScene.kv, 0, 0, 13, 16, transform, arrowX, arrowY, global::fx.g);
+							a.DrawRegion(global::WorldScene.ArrowImage, 0, 0, 13, 16, transform, arrowX, arrowY, global::fx.g);
 						}
 					}
 				}
@@ -847,22 +847,22 @@ public partial class WorldScene : SceneBase, IStringSink
 	}
 	private void DrawMenuButton(Canvas a)
 	{
-		if (this.dt())
+		if (this.IsCinemaActive())
 		{
 			return;
 		}
 		ResetDrawOffset(a);
-		if (global::GameConfig.d() || this.df())
+		if (global::GameConfig.d() || this.IsAutoOn())
 		{
 			return;
 		}
 		if (global::SceneBase.touchedButton == 15 || global::SceneBase.tb == 15)
 		{
-			a.DrawImage((!Main.isPC) ? WorldScene.hk : WorldScene.ir, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+			a.DrawImage((!Main.isPC) ? WorldScene.MenuOnImage : WorldScene.Menu2OnImage, WorldScene.ChatButtonX + 17, WorldScene.ChatButtonY + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 		}
 		else
 		{
-			a.DrawImage((!Main.isPC) ? WorldScene.hj : WorldScene.iq, WorldScene.kx + 17, WorldScene.ky + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+			a.DrawImage((!Main.isPC) ? WorldScene.MenuImage : WorldScene.Menu2Image, WorldScene.ChatButtonX + 17, WorldScene.ChatButtonY + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 		}
 	}
 }

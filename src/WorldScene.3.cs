@@ -6,9 +6,9 @@ public partial class WorldScene
 	{
 		public int[][] charId = new int[][] { new int[3], new int[3], new int[3] };
 
-		public int cmx;
+		public int playerViewX;
 
-		public int cmy;
+		public int playerViewY;
 
 		public bool isDone;
 
@@ -18,7 +18,7 @@ public partial class WorldScene
 
 		private int shown;
 
-		public void i(string text, int type)
+		public void AddMessage(string text, int type)
 		{
 			if (text != null && !text.Equals(string.Empty))
 			{
@@ -27,12 +27,12 @@ public partial class WorldScene
 			}
 		}
 
-		public void h(string text, PlayerCharacter sender, bool isPlayer)
+		public void AddChat(string text, PlayerCharacter sender, bool isPlayer)
 		{
-			i(sender.cName + ": " + text, isPlayer ? 1 : 0);
+			AddMessage(sender.cName + ": " + text, isPlayer ? 1 : 0);
 		}
 
-		public void g()
+		public void Update()
 		{
 			isDone = lines.c() == 0;
 			if (!isDone && ++shown > 100)
@@ -77,7 +77,7 @@ public partial class WorldScene
 			this.color = color;
 		}
 
-		public void fe()
+		public void Update()
 		{
 			x += dx;
 			y += dy;
@@ -87,7 +87,7 @@ public partial class WorldScene
 			}
 		}
 
-		public void ff(Canvas a)
+		public void Draw(Canvas a)
 		{
 			color.DrawString(a, text, x, y, 2);
 		}
@@ -105,7 +105,7 @@ public partial class WorldScene
 
 	public static EffectList StatusIcons = new EffectList();
 
-	public static EffectList azr = new EffectList();
+	public static EffectList ZoneInfoList = new EffectList();
 
 	public static EffectList DamageTexts = new EffectList();
 
@@ -117,29 +117,29 @@ public partial class WorldScene
 
 	public static int ViewHeight;
 
-	public static int axs;
+	public static int HalfViewWidth;
 
-	public static int axy;
+	public static int HalfViewHeight;
 
-	public static int aym;
+	public static int TargetCameraX;
 
-	public static int ayn;
+	public static int TargetCameraY;
 
-	public static InfoBox ie = new InfoBox();
+	public static InfoBox NoticeBox = new InfoBox();
 
-	public static InfoBox ig = new InfoBox();
+	public static InfoBox ChatBox = new InfoBox();
 
 	public static PlayerCharacter gd;
 
-	public static bool axo;
+	public static bool IsDataLoaded;
 
-	public static bool bar = true;
+	public static bool IsSkillBarEnabled = true;
 
 	public static bool bat;
 
 	public static bool baf;
 
-	public static bool jm;
+	public static bool HasNewChat;
 
 	public static bool jt;
 
@@ -147,87 +147,87 @@ public partial class WorldScene
 
 	public static bool jv;
 
-	public static bool kq = true;
+	public static bool CanPaint = true;
 
 	public static bool HideHud;
 
-	public static sbyte gy = -1;
+	public static sbyte ResourceVersion = -1;
 
-	public static sbyte bba = -1;
+	public static sbyte NpcMobVersion = -1;
 
-	public static sbyte bbb = -1;
+	public static sbyte SkillVersion = -1;
 
-	public static sbyte hb = -1;
+	public static sbyte ItemVersion = -1;
 
-	public static sbyte hc;
+	public static sbyte ServerResourceVersion;
 
-	public static sbyte hd;
+	public static sbyte ServerNpcMobVersion;
 
-	public static sbyte he;
+	public static sbyte ServerSkillVersion;
 
-	public static sbyte hf;
+	public static sbyte ServerItemVersion;
 
-	public static sbyte id = -1;
+	public static sbyte TargetNpcTemplateId = -1;
 
 	public static sbyte ox;
 
-	public static int azb;
+	public static int ReadyCountdown;
 
 	public static int azw;
 
-	public static int ayv;
+	public static int HealingItemCount;
 
-	public static int kr;
+	public static int ShakeTicks;
 
 	public static int kl;
 
 	public static int ow;
 
-	public static int kx;
+	public static int ChatButtonX;
 
-	public static int ky;
+	public static int ChatButtonY;
 
 	public static long iy;
 
-	public static long[] ge;
+	public static long[] LevelPowerThresholds;
 
 	public static int[] gp;
 
 	public static int[] gq;
 
-	public static int[] ks = new int[] { 0, 2, -2, 3, -3, 1, -1 };
+	public static int[] ShakeOffsetsX = new int[] { 0, 2, -2, 3, -3, 1, -1 };
 
-	public static int[] kt = new int[] { 0, -2, 2, -1, 3, -3, 1 };
+	public static int[] ShakeOffsetsY = new int[] { 0, -2, 2, -1, 3, -3, 1 };
 
-	public static Skill[] iv = new Skill[5];
+	public static Skill[] ShortSkillBar = new Skill[5];
 
-	public static Skill[] iu = new Skill[10];
+	public static Skill[] LongSkillBar = new Skill[10];
 
-	public static ClassTemplate[] azs;
+	public static ClassTemplate[] ClassTemplates;
 
-	public static db[] ayz;
+	public static db[] PartSets;
 
-	public static ByteBlock ko;
+	public static ByteBlock CaptchaImage;
 
-	public static ByteBlock hj;
+	public static ByteBlock MenuImage;
 
-	public static ByteBlock hk;
+	public static ByteBlock MenuOnImage;
 
-	public static ByteBlock iq;
+	public static ByteBlock Menu2Image;
 
-	public static ByteBlock ir;
+	public static ByteBlock Menu2OnImage;
 
-	public static ByteBlock im;
+	public static ByteBlock BarImage;
 
-	public static ByteBlock ij;
+	public static ByteBlock BarFrameImage;
 
-	public static ByteBlock kv;
+	public static ByteBlock ArrowImage;
 
-	public ByteBlock jr;
+	public ByteBlock skyImage;
 
-	public ByteBlock km;
+	public ByteBlock keyImage;
 
-	public ByteBlock kn;
+	public ByteBlock keyOnImage;
 
 	public OptionTemplate[] iOptionTemplates;
 
@@ -255,7 +255,7 @@ public partial class WorldScene
 
 	public int[] keyCapcha = new int[0];
 
-	public int kp = 30;
+	public int captchaKeySize = 30;
 
 	public sbyte auto;
 
@@ -291,7 +291,7 @@ public partial class WorldScene
 
 	public bool isUseFreez;
 
-	public int dem;
+	public int freezeTicks;
 
 	public int io;
 
@@ -327,13 +327,13 @@ public partial class WorldScene
 
 	public int baj;
 
-	public long kf;
+	public long timerStartTime;
 
-	public long kg;
+	public long timerEndTime;
 
-	public int jx;
+	public int usedSkillSlots;
 
-	public int ku;
+	public int clickCooldown;
 
 	public bool clickMoving;
 
@@ -355,31 +355,31 @@ public partial class WorldScene
 
 	public int keyTouchSkill = -1;
 
-	public int[] lj = new int[1];
+	public int[] skillBarX = new int[1];
 
-	public int[] lk = new int[1];
+	public int[] skillBarY = new int[1];
 
-	public int ix = 30;
+	public int skillSlotSize = 30;
 
-	public int jy;
+	public int selectedSkillSlot;
 
 	public int azv;
 
-	public int bbc;
+	public int skillBarOffsetX;
 
-	public bool azf;
+	public bool isCinemaShown;
 
-	public int azc;
+	public int cinemaTopY;
 
-	public int azd;
+	public int cinemaBottomY;
 
-	public int @or;
+	public int numberRollTicks;
 
-	public long ki;
+	public long rollTickTime;
 
-	public long kj;
+	public long rollNowTime;
 
-	public int kk;
+	public int rollSeconds;
 
 	public int moveIndex;
 
@@ -393,13 +393,13 @@ public partial class WorldScene
 
 	public int[] moveCount = new int[0];
 
-	public string oq = string.Empty;
+	public string rollResultText = string.Empty;
 
 	public string oy = string.Empty;
 
 	public string[] bbe = new string[0];
 
-	public static WorldScene ac()
+	public static WorldScene GetInstance()
 	{
 		if (Instance == null)
 		{
@@ -431,34 +431,34 @@ public partial class WorldScene
 		return Math.Max(0, Math.Min(y, GameConfig.pixelHeight - ViewHeight));
 	}
 
-	public static void ah(bool fullScreen, int cx, int cy)
+	public static void ResetCamera(bool fullScreen, int cx, int cy)
 	{
 		ViewWidth = UiManager.screenWidth;
 		ViewHeight = UiManager.screenHeight;
-		axs = ViewWidth / 2;
-		axy = ViewHeight / 2;
-		aym = ClampX((cx == -1 ? PlayerCharacter.k().ScreenX : cx) - axs);
-		ayn = ClampY((cy == -1 ? PlayerCharacter.k().ScreenY : cy) - axy);
-		CameraX = aym;
-		CameraY = ayn;
+		HalfViewWidth = ViewWidth / 2;
+		HalfViewHeight = ViewHeight / 2;
+		TargetCameraX = ClampX((cx == -1 ? PlayerCharacter.k().ScreenX : cx) - HalfViewWidth);
+		TargetCameraY = ClampY((cy == -1 ? PlayerCharacter.k().ScreenY : cy) - HalfViewHeight);
+		CameraX = TargetCameraX;
+		CameraY = TargetCameraY;
 	}
 
-	public void dj()
+	public void UpdateCamera()
 	{
 		ViewWidth = UiManager.screenWidth;
 		ViewHeight = UiManager.screenHeight;
-		axs = ViewWidth / 2;
-		axy = ViewHeight / 2;
+		HalfViewWidth = ViewWidth / 2;
+		HalfViewHeight = ViewHeight / 2;
 		if (!PlayerCharacter.k().isTeleport)
 		{
-			aym = ClampX(PlayerCharacter.k().ScreenX - axs);
-			ayn = ClampY(PlayerCharacter.k().ScreenY - axy);
+			TargetCameraX = ClampX(PlayerCharacter.k().ScreenX - HalfViewWidth);
+			TargetCameraY = ClampY(PlayerCharacter.k().ScreenY - HalfViewHeight);
 		}
-		CameraX += (aym - CameraX) >> 2;
-		CameraY += (ayn - CameraY) >> 2;
+		CameraX += (TargetCameraX - CameraX) >> 2;
+		CameraY += (TargetCameraY - CameraY) >> 2;
 	}
 
-	public static void h()
+	public static void ClearEntityLists()
 	{
 		CharacterList.Clear();
 		MobList.Clear();
@@ -466,31 +466,31 @@ public partial class WorldScene
 		ItemList.Clear();
 	}
 
-	public static void dx()
+	public static void ClearSkillBars()
 	{
-		iv = new Skill[iv.Length];
-		iu = new Skill[iu.Length];
+		ShortSkillBar = new Skill[ShortSkillBar.Length];
+		LongSkillBar = new Skill[LongSkillBar.Length];
 	}
 
-	public static sbyte ea()
+	public static sbyte GetTargetNpcTemplateId()
 	{
-		return id;
+		return TargetNpcTemplateId;
 	}
 
-	public static void di(string text, int x, int y, int dx, int dy, ColorCodes color)
+	public static void AddDamageText(string text, int x, int y, int dx, int dy, ColorCodes color)
 	{
 		DamageTexts.Add(new DamageText(text, x, y, dx, dy, color));
 	}
 
-	public void ae()
+	public void ResetEffects()
 	{
-		kq = true;
+		CanPaint = true;
 		clickMoving = false;
-		ku = 0;
-		kr = 0;
+		clickCooldown = 0;
+		ShakeTicks = 0;
 		isFreez = false;
 		isUseFreez = false;
-		dem = 0;
+		freezeTicks = 0;
 		isSuperPower = false;
 		tPower = 0;
 		dxPower = 0;
@@ -498,52 +498,52 @@ public partial class WorldScene
 		tMabuEff = 0;
 	}
 
-	public void ar()
+	public void Show()
 	{
-		kq = true;
+		CanPaint = true;
 		Activate();
 	}
 
-	public void b()
+	public void LoadResources()
 	{
-		y();
-		z();
-		aa();
-		ab();
+		LoadMenuImages();
+		LoadBarImages();
+		LoadPartSets();
+		LoadSkyAndKeyImages();
 	}
 
-	public void y()
+	public void LoadMenuImages()
 	{
-		axo = true;
-		kv = LoadImage("arrow");
-		hj = LoadImage("menu");
-		hk = LoadImage("menu_on");
-		iq = LoadImage("menu2");
-		ir = LoadImage("menu2_on");
+		IsDataLoaded = true;
+		ArrowImage = LoadImage("arrow");
+		MenuImage = LoadImage("menu");
+		MenuOnImage = LoadImage("menu_on");
+		Menu2Image = LoadImage("menu2");
+		Menu2OnImage = LoadImage("menu2_on");
 	}
 
-	public void z()
+	public void LoadBarImages()
 	{
-		axo = true;
-		im = LoadImage("bar");
-		ij = LoadImage("bar_frame");
+		IsDataLoaded = true;
+		BarImage = LoadImage("bar");
+		BarFrameImage = LoadImage("bar_frame");
 	}
 
-	public void aa()
+	public void LoadPartSets()
 	{
-		axo = true;
+		IsDataLoaded = true;
 		try
 		{
 			NetworkPacket data = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("\u001b", 62380))).packet;
-			ayz = new db[data.ReadShort()];
-			for (int i = 0; i < ayz.Length; i++)
+			PartSets = new db[data.ReadShort()];
+			for (int i = 0; i < PartSets.Length; i++)
 			{
-				ayz[i] = new db();
-				ayz[i].pi = new db.Part[data.ReadByte()];
-				for (int j = 0; j < ayz[i].pi.Length; j++)
+				PartSets[i] = new db();
+				PartSets[i].pi = new db.Part[data.ReadByte()];
+				for (int j = 0; j < PartSets[i].pi.Length; j++)
 				{
-					ayz[i].pi[j] = new db.Part();
-					ayz[i].pi[j].id = data.ReadShort();
+					PartSets[i].pi[j] = new db.Part();
+					PartSets[i].pi[j].id = data.ReadShort();
 				}
 			}
 		}
@@ -552,12 +552,12 @@ public partial class WorldScene
 		}
 	}
 
-	public void ab()
+	public void LoadSkyAndKeyImages()
 	{
-		axo = true;
-		jr = LoadImage("sky");
-		km = LoadImage("key");
-		kn = LoadImage("key_on");
+		IsDataLoaded = true;
+		skyImage = LoadImage("sky");
+		keyImage = LoadImage("key");
+		keyOnImage = LoadImage("key_on");
 	}
 
 	private static ByteBlock LoadImage(string name)
@@ -586,29 +586,29 @@ public partial class WorldScene
 		}
 	}
 
-	public void k(sbyte[] ids)
+	public void SetShortSkillBar(sbyte[] ids)
 	{
-		FillBar(iv, ids);
+		FillBar(ShortSkillBar, ids);
 	}
 
-	public void j(sbyte[] ids)
+	public void SetLongSkillBar(sbyte[] ids)
 	{
-		FillBar(iu, ids);
+		FillBar(LongSkillBar, ids);
 	}
 
-	public void l(sbyte[] ids)
+	public void SetSelectedSkill(sbyte[] ids)
 	{
 		Skill skill = ids != null && ids.Length > 0 ? FindSkill(ids[0]) : null;
 		if (skill != null)
 		{
-			bs(skill, false);
+			SelectSkill(skill, false);
 		}
 	}
 
-	public void bv()
+	public void FillEmptySkillBars()
 	{
 		EffectList fight = PlayerCharacter.k().vSkillFight;
-		foreach (Skill[] bar in new Skill[][] { iv, iu })
+		foreach (Skill[] bar in new Skill[][] { ShortSkillBar, LongSkillBar })
 		{
 			if (Array.TrueForAll(bar, s => s == null))
 			{
@@ -620,16 +620,16 @@ public partial class WorldScene
 		}
 	}
 
-	public void i()
+	public void SyncSelectedSkillSlot()
 	{
-		int slot = Array.IndexOf(Main.isPC ? iu : iv, PlayerCharacter.k().myskill);
+		int slot = Array.IndexOf(Main.isPC ? LongSkillBar : ShortSkillBar, PlayerCharacter.k().myskill);
 		if (slot >= 0)
 		{
-			jy = slot;
+			selectedSkillSlot = slot;
 		}
 	}
 
-	public void bs(Skill skill, bool send)
+	public void SelectSkill(Skill skill, bool send)
 	{
 		PlayerCharacter.k().myskill = skill;
 		PlayerCharacter.k().skillTemplateId = skill.template.id;
@@ -639,55 +639,55 @@ public partial class WorldScene
 		}
 	}
 
-	public void eo()
+	public void LayoutButtons()
 	{
 		@is = UiManager.isTouchScreen ? 1 : 0;
 		lf = UiManager.screenWidth - 50;
 		lg = UiManager.screenHeight - 50;
-		kx = UiManager.screenWidth - 40;
-		ky = 10;
+		ChatButtonX = UiManager.screenWidth - 40;
+		ChatButtonY = 10;
 		cmdMenu.x = 30;
 		cmdMenu.y = 25;
 		PlayerCharacter.k().cmdMenu = cmdMenu;
 		if (!Main.isPC)
 		{
-			lj[0] = 10;
-			lk[0] = UiManager.screenHeight - ix - 10;
+			skillBarX[0] = 10;
+			skillBarY[0] = UiManager.screenHeight - skillSlotSize - 10;
 		}
 	}
 
-	public void by()
+	public void CentreSkillBar()
 	{
-		lj[0] = (UiManager.screenWidth - iu.Length * ix) / 2;
-		lk[0] = UiManager.screenHeight - ix;
+		skillBarX[0] = (UiManager.screenWidth - LongSkillBar.Length * skillSlotSize) / 2;
+		skillBarY[0] = UiManager.screenHeight - skillSlotSize;
 	}
 
-	public bool br()
+	public bool IsMenuOrPanelShown()
 	{
 		return UiManager.menu.showMenu || UiManager.bny.isShow;
 	}
 
-	public bool dt()
+	public bool IsCinemaActive()
 	{
-		return azf;
+		return isCinemaShown;
 	}
 
-	public bool df()
+	public bool IsAutoOn()
 	{
 		return auto != 0;
 	}
 
-	public void db()
+	public void StopAuto()
 	{
 		auto = 0;
 	}
 
-	public void ai()
+	public void SlideSkillBarIn()
 	{
-		bbc = Math.Min(0, bbc + 20);
+		skillBarOffsetX = Math.Min(0, skillBarOffsetX + 20);
 	}
 
-	public void bw()
+	public void HandleCaptchaTouch()
 	{
 		if (ct.s || ct.m)
 		{
@@ -697,8 +697,8 @@ public partial class WorldScene
 		}
 		for (int i = 0; i < strCapcha.Length && i < keyCapcha.Length; i++)
 		{
-			int x = (UiManager.screenWidth - strCapcha.Length * kp) / 2 + i * kp;
-			if (keyCapcha[i] != -1 && UiManager.IsPointerIn(x, UiManager.screenHeight - 25 - kp / 2, kp, kp) && UiManager.isPointerReleased && UiManager.isPointerClicked)
+			int x = (UiManager.screenWidth - strCapcha.Length * captchaKeySize) / 2 + i * captchaKeySize;
+			if (keyCapcha[i] != -1 && UiManager.IsPointerIn(x, UiManager.screenHeight - 25 - captchaKeySize / 2, captchaKeySize, captchaKeySize) && UiManager.isPointerReleased && UiManager.isPointerClicked)
 			{
 				keyCapcha[i] = -1;
 				keyInput += strCapcha[i];
@@ -709,7 +709,7 @@ public partial class WorldScene
 		}
 	}
 
-	public ICounter av(int x, int y)
+	public ICounter FindTargetAt(int x, int y)
 	{
 		foreach (EffectList list in new EffectList[] { MobList, NpcList, CharacterList, ItemList })
 		{
@@ -725,7 +725,7 @@ public partial class WorldScene
 		return null;
 	}
 
-	public void dq()
+	public void HandleMapClick()
 	{
 		if (!UiManager.isPointerReleased || !UiManager.isPointerClicked || UiManager.bny.isShow)
 		{
@@ -741,7 +741,7 @@ public partial class WorldScene
 		clickY = py + CameraY;
 		clickMoving = true;
 		PlayerCharacter me = PlayerCharacter.k();
-		ICounter target = av(clickX, clickY);
+		ICounter target = FindTargetAt(clickX, clickY);
 		if (target != null)
 		{
 			me.SetFocus(target);
@@ -755,7 +755,7 @@ public partial class WorldScene
 		}
 	}
 
-	public void dm()
+	public void SyncFreeze()
 	{
 		if (isFreez && !PlayerCharacter.k().isFreez)
 		{
@@ -763,7 +763,7 @@ public partial class WorldScene
 		}
 	}
 
-	public void bq()
+	public void MoveToFocusedItem()
 	{
 		ICounter item = PlayerCharacter.k().itemFocus;
 		if (item != null)
@@ -772,7 +772,7 @@ public partial class WorldScene
 		}
 	}
 
-	public bool ao(Mob mob)
+	public bool ContainsMob(Mob mob)
 	{
 		for (int i = 0; i < MobList.c(); i++)
 		{
@@ -784,54 +784,54 @@ public partial class WorldScene
 		return false;
 	}
 
-	public void eu()
+	public void UpdateChatCommands()
 	{
 		ChatCommands.UpdateIfEnabled();
 	}
 
-	public void bbf()
+	public void UnloadUnusedAssets()
 	{
 		UnityEngine.Resources.UnloadUnusedAssets();
 	}
 
-	public void bi(bool isMe)
+	public void StartDragonCall(bool isMe)
 	{
 		isMeCallRongThan = isMe;
 		activeRongThan = true;
 		isUseFreez = true;
 	}
 
-	public void bj()
+	public void EndDragonCall()
 	{
 		activeRongThan = false;
 		isUseFreez = true;
 	}
 
-	public void bk()
+	public void ShowDragon()
 	{
 		isRongThanXuatHien = true;
 	}
 
-	public void bl(int x, int y)
+	public void ShowDragonAt(int x, int y)
 	{
 		xR = x;
 		yR = y;
 		isRongThanXuatHien = true;
 	}
 
-	public void bm()
+	public void HideDragon()
 	{
 		isRongThanXuatHien = false;
 		isMeCallRongThan = false;
 		isRongNamek = false;
 	}
 
-	public void bh(int x, int y)
+	public void ShakeScreen(int x, int y)
 	{
-		kr = 10;
+		ShakeTicks = 10;
 	}
 
-	public void al(string text, int x, int y)
+	public void ShowYesNoPopup(string text, int x, int y)
 	{
 		popUpYesNo = new df(text, x, y);
 		popUpYesNo.command = new MenuItem(null, UiManager.instance, 88831, null);
@@ -839,7 +839,7 @@ public partial class WorldScene
 		global::df.d(popUpYesNo);
 	}
 
-	public void w(string[] options, Npc npc)
+	public void ShowNpcMenu(string[] options, Npc npc)
 	{
 		EffectList menu = new EffectList();
 		for (int i = 0; i < options.Length; i++)
@@ -849,12 +849,12 @@ public partial class WorldScene
 		UiManager.menu.ShowCentered(menu, 3);
 	}
 
-	public void ej(int first, int second, string text, sbyte type)
+	public void AddNotice(int first, int second, string text, sbyte type)
 	{
-		ie.i(text, type);
+		NoticeBox.AddMessage(text, type);
 	}
 
-	public void ek(int charId)
+	public void FocusCharacter(int charId)
 	{
 		PlayerCharacter inviter = FindCharacterById(charId);
 		if (inviter != null)
@@ -863,7 +863,7 @@ public partial class WorldScene
 		}
 	}
 
-	public void el(int charId, int flag)
+	public void ClearFocusIfPeaceful(int charId, int flag)
 	{
 		PlayerCharacter focus = PlayerCharacter.k().charFocus;
 		if (focus != null && (charId == PlayerCharacter.k().charID || focus.charID == charId) && !PlayerCharacter.k().CanAttack(focus))
@@ -872,10 +872,10 @@ public partial class WorldScene
 		}
 	}
 
-	public void ef(ItemInfo msg)
+	public void StartNumberRoll(ItemInfo msg)
 	{
 		string number = msg.GetPacket().ReadString();
-		oq = msg.GetPacket().ReadString();
+		rollResultText = msg.GetPacket().ReadString();
 		int n = number.Length;
 		winnumber = new int[n];
 		randomNumber = new int[n];
@@ -887,12 +887,12 @@ public partial class WorldScene
 			winnumber[i] = number[i] - '0';
 		}
 		moveIndex = 0;
-		kk = 0;
-		ki = Clock.CurrentTimeMillis();
-		@or = 100;
+		rollSeconds = 0;
+		rollTickTime = Clock.CurrentTimeMillis();
+		numberRollTicks = 100;
 	}
 
-	public void de(Canvas a)
+	public void DrawHpMpBars(Canvas a)
 	{
 		PlayerCharacter me = PlayerCharacter.k();
 		ResetDrawOffset(a);
@@ -912,25 +912,25 @@ public partial class WorldScene
 		a.FillRect(11, y + 1, full <= 0 ? 0 : (int)(100L * now / full), 8);
 	}
 
-	public void dg(Canvas a)
+	public void DrawInfoBoxes(Canvas a)
 	{
-		ie.Draw(a, UiManager.screenWidth / 2, 40, 2);
-		ig.Draw(a, 10, UiManager.screenHeight - 80 - ig.lines.c() * 12, 0);
+		NoticeBox.Draw(a, UiManager.screenWidth / 2, 40, 2);
+		ChatBox.Draw(a, 10, UiManager.screenHeight - 80 - ChatBox.lines.c() * 12, 0);
 		MenuUI.DrawBanner(a);
 	}
 
-	public void et(Canvas a)
+	public void DrawSkillBar(Canvas a)
 	{
-		Skill[] bar = Main.isPC ? iu : iv;
-		int x = bbc + lj[0] - ix / 2 + 12;
-		int y = lk[0] - ix / 2 + 12;
+		Skill[] bar = Main.isPC ? LongSkillBar : ShortSkillBar;
+		int x = skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12;
+		int y = skillBarY[0] - skillSlotSize / 2 + 12;
 		for (int i = 0; i < bar.Length; i++)
 		{
-			a.SetColor(i == keyTouchSkill ? 16777215 : i == jy ? 16776960 : 0);
-			a.FillRect(x + i * ix, y, ix - 2, ix - 2);
+			a.SetColor(i == keyTouchSkill ? 16777215 : i == selectedSkillSlot ? 16776960 : 0);
+			a.FillRect(x + i * skillSlotSize, y, skillSlotSize - 2, skillSlotSize - 2);
 			if (bar[i] != null)
 			{
-				global::dt.i(a, bar[i].template.iconId, x + i * ix + ix / 2 - 1, y + ix / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+				global::dt.i(a, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 			}
 		}
 	}

@@ -3,7 +3,7 @@ using System;
 public partial class WorldScene : SceneBase, IStringSink {
 
     private void HandleTouch() {
-		if (dt()) {
+		if (IsCinemaActive()) {
             return;
         }
 		global::SceneBase.touchedButton = -1;
@@ -19,9 +19,9 @@ public partial class WorldScene : SceneBase, IStringSink {
 				return;
 			}
 			if (Main.isPC) {
-				by();
+				CentreSkillBar();
 			}
-			if (!global::GameConfig.d() && global::UiManager.IsPointerIn(kx, ky, 34, 34)) {
+			if (!global::GameConfig.d() && global::UiManager.IsPointerIn(ChatButtonX, ChatButtonY, 34, 34)) {
 				global::SceneBase.touchedButton = 15;
 				global::UiManager.isPointerDown = false;
 				isPointerDowning = false;
@@ -45,7 +45,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 					return;
 				}
 			}
-			eo();
+			LayoutButtons();
 			if ((@is != 0 ? global::UiManager.IsPointerIn(lf, lg, 34, 34) : global::UiManager.IsPointerIn(lf, lg, 40, 40)) && global::PlayerCharacter.k().statusMe != 14 && mobCapcha == null) {
 				global::SceneBase.touchedButton = 10;
 				global::UiManager.isPointerDown = false;
@@ -59,40 +59,40 @@ public partial class WorldScene : SceneBase, IStringSink {
 			}
 		}
 		if (mobCapcha != null) {
-			bw();
-		} else if (bar) {
-			if (br()) {
+			HandleCaptchaTouch();
+		} else if (IsSkillBarEnabled) {
+			if (IsMenuOrPanelShown()) {
 				return;
 			}
             keyTouchSkill = -1;
-            if (global::UiManager.IsPointerIn(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, iv.Length * ix, ix) || !global::UiManager.hasTouchControls && global::UiManager.IsPointerIn(bbc + lj[0] - ix / 2 + 12, lk[0] - ix / 2 + 12, ix, iv.Length * ix)) {
+            if (global::UiManager.IsPointerIn(skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12, skillBarY[0] - skillSlotSize / 2 + 12, ShortSkillBar.Length * skillSlotSize, skillSlotSize) || !global::UiManager.hasTouchControls && global::UiManager.IsPointerIn(skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12, skillBarY[0] - skillSlotSize / 2 + 12, skillSlotSize, ShortSkillBar.Length * skillSlotSize)) {
                 global::UiManager.isPointerDown = false;
                 isPointerDowning = false;
-				int slot = (global::UiManager.pointerX - (bbc + lj[0] - ix / 2 + 12)) / ix;
+				int slot = (global::UiManager.pointerX - (skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12)) / skillSlotSize;
                 keyTouchSkill = slot;
 				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
 					global::UiManager.isPointerClicked = false;
 					global::UiManager.isPointerDown = false;
 					global::UiManager.isPointerReleased = false;
-					jy = slot;
+					selectedSkillSlot = slot;
 					if (azv < 0) {
 						azv = 0;
 					}
 					if (!Main.isPC) {
-						if (jy > iv.Length - 1) {
-							jy = iv.Length - 1;
+						if (selectedSkillSlot > ShortSkillBar.Length - 1) {
+							selectedSkillSlot = ShortSkillBar.Length - 1;
 						}
-                    } else if (jy > iu.Length - 1) {
-						jy = iu.Length - 1;
+                    } else if (selectedSkillSlot > LongSkillBar.Length - 1) {
+						selectedSkillSlot = LongSkillBar.Length - 1;
 					}
                     Skill skill;
                     if (!Main.isPC) {
-                        skill = iv[jy];
+                        skill = ShortSkillBar[selectedSkillSlot];
                     } else {
-                        skill = iu[jy];
+                        skill = LongSkillBar[selectedSkillSlot];
                     }
 					if (skill != null) {
-						this.bs(skill, true);
+						this.SelectSkill(skill, true);
 					}
                 }
             }
@@ -130,23 +130,23 @@ public partial class WorldScene : SceneBase, IStringSink {
     }
 
     public void UpdateCinemaBars() {
-        if (!this.azf) {
+        if (!this.isCinemaShown) {
             return;
         }
-        if (this.azc > -3) {
-            this.azc -= 4;
+        if (this.cinemaTopY > -3) {
+            this.cinemaTopY -= 4;
         } else {
-            this.azc = -2;
+            this.cinemaTopY = -2;
         }
 
-        if (this.azd < global::UiManager.screenHeight + 3) {
-            this.azd += 4;
+        if (this.cinemaBottomY < global::UiManager.screenHeight + 3) {
+            this.cinemaBottomY += 4;
         } else {
-            this.azd = global::UiManager.screenHeight + 2;
+            this.cinemaBottomY = global::UiManager.screenHeight + 2;
         }
 
-        if (this.azc <= -2 && this.azd >= global::UiManager.screenHeight + 2) {
-            this.azf = false;
+        if (this.cinemaTopY <= -2 && this.cinemaBottomY >= global::UiManager.screenHeight + 2) {
+            this.isCinemaShown = false;
         }
     }
 
@@ -157,36 +157,36 @@ public partial class WorldScene : SceneBase, IStringSink {
 	}
 
     public void UpdateNumberRoll() {
-        if (@or == 0) {
+        if (numberRollTicks == 0) {
             return;
         }
-        kj = global::Clock.CurrentTimeMillis();
-        if (kj - ki > 1000L) {
-            ki = global::Clock.CurrentTimeMillis();
-            ++kk;
+        rollNowTime = global::Clock.CurrentTimeMillis();
+        if (rollNowTime - rollTickTime > 1000L) {
+            rollTickTime = global::Clock.CurrentTimeMillis();
+            ++rollSeconds;
         }
 
         int i;
-        if (kk > 20) {
+        if (rollSeconds > 20) {
             for (i = 0; i < this.winnumber.Length; ++i) {
                 this.randomNumber[i] = this.winnumber[i];
             }
 
-            --this.@or;
-            if (this.@or == 0) {
+            --this.numberRollTicks;
+            if (this.numberRollTicks == 0) {
                 this.oy = string.Empty;
-                ie.i(this.oq, 0);
-                kk = 0;
+                NoticeBox.AddMessage(this.rollResultText, 0);
+                rollSeconds = 0;
             }
 
             return;
         }
 
         if (this.moveIndex > this.winnumber.Length - 1) {
-            --this.@or;
-            if (this.@or == 0) {
+            --this.numberRollTicks;
+            if (this.numberRollTicks == 0) {
                 this.oy = string.Empty;
-                ie.i(this.oq, 0);
+                NoticeBox.AddMessage(this.rollResultText, 0);
             }
 
             return;
@@ -236,13 +236,13 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.keyPressed[17] = false;
             global::PlayerCharacter.k().FocusNearestItem();
             if (global::PlayerCharacter.k().itemFocus != null) {
-                this.bq();
+                this.MoveToFocusedItem();
             }
         }
 
 
 		if (global::UiManager.frameCount % 100 == 0 && global::GameConfig.ba == 137) {
-			kr = 30;
+			ShakeTicks = 30;
 		}
 
 		UpdateNumberRoll();
@@ -255,19 +255,19 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             if (baj == 1) {
-                kf = global::Clock.CurrentTimeMillis();
+                timerStartTime = global::Clock.CurrentTimeMillis();
             }
 
             if (baj == 100) {
                 baj = 0;
-                kg = global::Clock.CurrentTimeMillis();
-                int seconds = (int)(kg - kf) / 1000;
+                timerEndTime = global::Clock.CurrentTimeMillis();
+                int seconds = (int)(timerEndTime - timerStartTime) / 1000;
                 global::Network.GetInstance().at(seconds);
             }
 
-            if (azb > 0) {
-                --azb;
-                if (azb == 0) {
+            if (ReadyCountdown > 0) {
+                --ReadyCountdown;
+                if (ReadyCountdown == 0) {
                     global::CharacterPacketHandler.IsReady = false;
                 }
             }
@@ -306,30 +306,30 @@ public partial class WorldScene : SceneBase, IStringSink {
                 ((Npc)NpcList.Get(i)).Update();
             }
 
-            this.jx = iv.Length;
+            this.usedSkillSlots = ShortSkillBar.Length;
 
-            for (i = iv.Length - 1; i >= 0; --i) {
-                if (iv[i] != null) {
-                    this.jx = i + 1;
+            for (i = ShortSkillBar.Length - 1; i >= 0; --i) {
+                if (ShortSkillBar[i] != null) {
+                    this.usedSkillSlots = i + 1;
                     break;
                 }
 
-                --this.jx;
+                --this.usedSkillSlots;
             }
 
-            if (this.jx == 1 && global::UiManager.isTouchScreen) {
-                bbc = -200;
-            } else if (bbc < 0) {
-                ai();
+            if (this.usedSkillSlots == 1 && global::UiManager.isTouchScreen) {
+                skillBarOffsetX = -200;
+            } else if (skillBarOffsetX < 0) {
+                SlideSkillBarIn();
             }
 
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 58134), 0);
             global::UiManager.GetEffectPlayer().Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
-            dj();
+            UpdateCamera();
             global::df.l();
-            dm();
-            dq();
+            SyncFreeze();
+            HandleMapClick();
             global::UiManager.TickTaskTimer();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 58566), 0);
             ProcessClickMove();
@@ -340,7 +340,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             for (i = DamageTexts.c() - 1; i >= 0; --i) {
-                ((DamageText)DamageTexts.Get(i)).fe();
+                ((DamageText)DamageTexts.Get(i)).Update();
             }
 
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
@@ -372,8 +372,8 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             global::au.x();
-            ie.g();
-            ig.g();
+            NoticeBox.Update();
+            ChatBox.Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
             if (gd != null && !gd.Equals(global::PlayerCharacter.k())) {
                 gd.Update();
@@ -435,12 +435,12 @@ public partial class WorldScene : SceneBase, IStringSink {
                 ((cp)StatusIcons.Get(i)).j();
             }
 
-            eu();
+            UpdateChatCommands();
         } catch (Exception) {
         }
 
         if (global::UiManager.frameCount % 4000 == 1000) {
-            bbf();
+            UnloadUnusedAssets();
         }
 	}
 
@@ -490,7 +490,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 		if (global::UiManager.isLowGraphics) {
 			return;
 		}
-		canvas.DrawImageStretched(jr, 0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+		canvas.DrawImageStretched(skyImage, 0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
     }
 
     public void DrawCaptcha(Canvas canvas) {
@@ -507,12 +507,12 @@ public partial class WorldScene : SceneBase, IStringSink {
         }
         if (global::UiManager.isTouchScreen) {
             for (int i = 0; i < strCapcha.Length; i++) {
-                int x = (global::UiManager.screenWidth - (strCapcha.Length * kp)) / 2 + (i * kp) + (kp / 2);
+                int x = (global::UiManager.screenWidth - (strCapcha.Length * captchaKeySize)) / 2 + (i * captchaKeySize) + (captchaKeySize / 2);
                 if (keyCapcha[i] == -1) {
-                    canvas.DrawImage(km, x, global::UiManager.screenHeight - 25, 3);
+                    canvas.DrawImage(keyImage, x, global::UiManager.screenHeight - 25, 3);
                     global::ColorCodes.defaultFont.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 } else {
-                    canvas.DrawImage(kn, x, global::UiManager.screenHeight - 25, 3);
+                    canvas.DrawImage(keyOnImage, x, global::UiManager.screenHeight - 25, 3);
                     global::ColorCodes.ab.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 }
             }

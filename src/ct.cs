@@ -7,9 +7,9 @@ public class ct
 
 	public static void b(Canvas a, int x, int y)
 	{
-		if (WorldScene.ko != null)
+		if (WorldScene.CaptchaImage != null)
 		{
-			a.DrawImage(WorldScene.ko, x, y - 60, Canvas.anchorHCenter | Canvas.anchorBottom);
+			a.DrawImage(WorldScene.CaptchaImage, x, y - 60, Canvas.anchorHCenter | Canvas.anchorBottom);
 		}
 	}
 }

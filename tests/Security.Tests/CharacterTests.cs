@@ -6,7 +6,7 @@ public class CharacterTests
 	private static PlayerCharacter Me()
 	{
 		TestWire.Start();
-		WorldScene.h();
+		WorldScene.ClearEntityLists();
 		ItemTable.Add(new ItemTemplate(1, 6, 0, "Potion", "", 0, 0, 0, -1, false));
 		ItemTable.Add(new ItemTemplate(2, 0, 0, "Shirt", "", 0, 0, 0, 33, false));
 		ItemTable.Add(new ItemTemplate(3, 1, 0, "Pants", "", 0, 0, 0, 44, false));
@@ -60,14 +60,14 @@ public class CharacterTests
 		Assert.Null(me.arrItemBag[1]);
 		Assert.Equal(2, me.arrItemBag[2].indexUI);
 		Assert.Equal(20, me.arrItemBag[2].compare);
-		Assert.Equal(5, WorldScene.ayv);
+		Assert.Equal(5, WorldScene.HealingItemCount);
 
 		// Using potions lowers the potion count; a slot at zero is emptied.
 		TestWire.Hand(-36, w => { w.WriteByte(2); w.WriteByte(0); w.WriteByte(2); });
-		Assert.Equal(2, WorldScene.ayv);
+		Assert.Equal(2, WorldScene.HealingItemCount);
 		TestWire.Hand(-36, w => { w.WriteByte(2); w.WriteByte(0); w.WriteByte(0); });
 		Assert.Null(me.arrItemBag[0]);
-		Assert.Equal(0, WorldScene.ayv);
+		Assert.Equal(0, WorldScene.HealingItemCount);
 
 		TestWire.Hand(-35, w => { w.WriteByte(0); w.WriteByte(2); w.WriteShort(-1); w.WriteShort(4); w.WriteInt(3); w.WriteString(""); w.WriteString(""); w.WriteByte(0); });
 		Assert.Equal(3, me.arrItemBox[1].quantity);
@@ -94,7 +94,7 @@ public class CharacterTests
 		me.myskill = null;
 		me.cHPFull = 400;
 		me.Hp = 10;
-		WorldScene.dx();
+		WorldScene.ClearSkillBars();
 		Skill punch = Attack(41, 1, 0, 0);
 		Attack(42, 0, 5, 1);
 		Attack(43, 1, 5, 0);
@@ -105,7 +105,7 @@ public class CharacterTests
 		Assert.Equal(4, me.vSkill.c());
 		Assert.Equal(2, me.vSkillFight.c());
 		Assert.Same(kick, me.vSkillFight.Get(1));
-		Assert.Same(punch, WorldScene.iv[0]);
+		Assert.Same(punch, WorldScene.ShortSkillBar[0]);
 
 		long before = Clock.CurrentTimeMillis();
 		kick.lastTimeUseThisSkill = 0;
@@ -184,13 +184,13 @@ public class CharacterTests
 		me.cHPFull = 400;
 		me.cMPFull = 200;
 		me.SetWalkDestination(60, 216);
-		WorldScene.bar = false;
+		WorldScene.IsSkillBarEnabled = false;
 		az.p.Clear();
 		TestWire.Hand(-16);
 		Assert.Equal((1, 400, 200, 60, 216), (me.statusMe, me.Hp, me.Mp, me.ScreenX, me.ScreenY));
 		Assert.Equal((0, 0), (me.WalkDestX, me.WalkDestY));
 		Assert.False(me.meDead || me.isLockMove);
-		Assert.True(WorldScene.bar);
+		Assert.True(WorldScene.IsSkillBarEnabled);
 		Assert.Equal(1, az.p.c());
 
 		// A player the server already marked dead is not struck down twice.

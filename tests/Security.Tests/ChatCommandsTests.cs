@@ -35,7 +35,7 @@ public class ChatCommandsTests
 			ChatInputField.HandleKey(ch);
 		}
 		ChatInputField.HandleKey(13);
-		WorldScene.ac().Update();
+		WorldScene.GetInstance().Update();
 	}
 
 	[Fact]
@@ -71,7 +71,7 @@ public class ChatCommandsTests
 			Assert.Equal("1,500", ((MenuItem)UiManager.menu.menuItems.Get(1)).caption);
 			Pick(0);   // automatic mode on
 			Assert.True(ChatCommands.autoModeEnabled);
-			WorldScene.ac().Update();
+			WorldScene.GetInstance().Update();
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
 			Assert.Equal(2, body.ReadSignedByte());

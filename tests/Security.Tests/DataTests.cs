@@ -7,7 +7,7 @@ public class DataTests
 {
 	private static void Versions(sbyte v)
 	{
-		WorldScene.hc = WorldScene.gy = WorldScene.hd = WorldScene.bba = WorldScene.he = WorldScene.bbb = WorldScene.hf = WorldScene.hb = v;
+		WorldScene.ServerResourceVersion = WorldScene.ResourceVersion = WorldScene.ServerNpcMobVersion = WorldScene.NpcMobVersion = WorldScene.ServerSkillVersion = WorldScene.SkillVersion = WorldScene.ServerItemVersion = WorldScene.ItemVersion = v;
 	}
 
 	[Fact]
@@ -15,7 +15,7 @@ public class DataTests
 	{
 		TestWire.Start();
 		Versions(0);
-		WorldScene.hd = 5;
+		WorldScene.ServerNpcMobVersion = 5;
 		TestWire.Hand(-28, w =>
 		{
 			w.WriteByte(6); w.WriteByte(5);
@@ -26,7 +26,7 @@ public class DataTests
 			w.WriteByte(0); w.WriteString("Wolf"); w.WriteInt(300); w.WriteByte(1); w.WriteByte(2); w.WriteByte(3);
 			w.WriteByte(4); w.WriteString("Bat"); w.WriteInt(70000); w.WriteByte(5); w.WriteByte(6); w.WriteByte(7);
 		});
-		Assert.Equal(5, WorldScene.bba);
+		Assert.Equal(5, WorldScene.NpcMobVersion);
 		Assert.Equal(new[] { "ground" }, GameConfig.bn);
 		NpcTemplate npc = Assert.Single(Npc.templates);
 		Assert.Equal(("Elder", 10, 11, 12), (npc.name, npc.headId, npc.bodyId, npc.legId));
@@ -43,7 +43,7 @@ public class DataTests
 	{
 		TestWire.Start();
 		Versions(0);
-		WorldScene.he = 3;
+		WorldScene.ServerSkillVersion = 3;
 		TestWire.Hand(-28, w =>
 		{
 			w.WriteByte(7); w.WriteByte(3);
@@ -52,9 +52,9 @@ public class DataTests
 			w.WriteByte(1); w.WriteByte(2); w.WriteString("Punch"); w.WriteByte(7); w.WriteByte(0); w.WriteByte(1); w.WriteShort(500); w.WriteString("x1"); w.WriteString("Hits once");
 			w.WriteByte(1); w.WriteShort(901); w.WriteByte(1); w.WriteInt(0); w.WriteInt(5000); w.WriteShort(4); w.WriteInt(800); w.WriteShort(30); w.WriteShort(20); w.WriteByte(1); w.WriteShort(120); w.WriteShort(9); w.WriteString("more");
 		});
-		Assert.Equal(3, WorldScene.bbb);
-		Assert.Equal("damage", Assert.Single(WorldScene.ac().sOptionTemplates).name);
-		SkillTemplate punch = Assert.Single(Assert.Single(WorldScene.azs).skillTemplates);
+		Assert.Equal(3, WorldScene.SkillVersion);
+		Assert.Equal("damage", Assert.Single(WorldScene.GetInstance().sOptionTemplates).name);
+		SkillTemplate punch = Assert.Single(Assert.Single(WorldScene.ClassTemplates).skillTemplates);
 		Assert.Equal(("Punch", 7, (short)500), (punch.name, punch.maxPoint, punch.iconId));
 		Skill skill = SkillDatabase.FindSkillById(901);
 		Assert.Same(punch.skills[0], skill);
@@ -128,12 +128,12 @@ public class DataTests
 	{
 		TestWire.Start();
 		Versions(2);
-		WorldScene.axo = false;
+		WorldScene.IsDataLoaded = false;
 		using (Peer peer = new Peer())
 		{
 			TestWire.Hand(-28, w => { w.WriteByte(4); w.WriteByte(2); w.WriteByte(2); w.WriteByte(2); w.WriteByte(2); w.WriteByte(0); w.WriteByte(1); w.WriteInt(0); w.WriteInt(9); });
-			Assert.Equal(new long[] { 9 }, WorldScene.ge);
-			Assert.Equal(-1, WorldScene.bba);
+			Assert.Equal(new long[] { 9 }, WorldScene.LevelPowerThresholds);
+			Assert.Equal(-1, WorldScene.NpcMobVersion);
 			for (int sub = 6; sub <= 7; sub++)
 			{
 				var (command, body) = peer.Next();

@@ -58,7 +58,7 @@ public class DialogTests
 			TestWire.Hand(38, w => { w.WriteShort(0); w.WriteString("welcome"); });
 			TestWire.Hand(-70, w => { w.WriteShort(1); w.WriteString("notice"); w.WriteByte(2); });
 			TestWire.Hand(-57, w => { w.WriteString("enter?"); w.WriteInt(300); w.WriteInt(100); });
-			df popup = WorldScene.ac().popUpYesNo;
+			df popup = WorldScene.GetInstance().popUpYesNo;
 			try
 			{
 				Assert.Equal("welcome", DetailPanel.npcChat.text);
@@ -77,7 +77,7 @@ public class DialogTests
 			{
 				WorldScene.HideHud = false;
 				DetailPanel.npcChat = DetailPanel.messageDialog = null;
-				WorldScene.ac().popUpYesNo = null;
+				WorldScene.GetInstance().popUpYesNo = null;
 			}
 		}
 	}
@@ -112,7 +112,7 @@ public class DialogTests
 			Assert.Equal("ba", body.ReadString());
 			TestWire.Hand(-85, w => w.WriteByte(2));
 			World.Tick(main);
-			Assert.Null(WorldScene.ac().mobCapcha);
+			Assert.Null(WorldScene.GetInstance().mobCapcha);
 			Tap(main, 415, 455);
 			Assert.True(peer.Quiet());
 		}

@@ -6,7 +6,7 @@ public class FightTests
 	private static Mob Slime(int hp)
 	{
 		TestWire.Start();
-		WorldScene.h();
+		WorldScene.ClearEntityLists();
 		Mob.attackingMobs.Clear();
 		ax.aht.Clear();
 		Mob mob = new Mob(0, false, false, false, false, false, 0, 0, hp, 1, hp, 200, 216, 5, 0);
@@ -18,7 +18,7 @@ public class FightTests
 	{
 		for (int i = 0; i < n; i++)
 		{
-			WorldScene.ac().Update();
+			WorldScene.GetInstance().Update();
 		}
 	}
 

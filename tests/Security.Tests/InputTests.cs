@@ -16,7 +16,7 @@ public class InputTests
 	// The chat button opens the chat line for the world screen (its Write sends the chat request).
 	private static void OpenChat(Main main)
 	{
-		Input.Tap(WorldScene.kx + 5, WorldScene.ky + 5);
+		Input.Tap(WorldScene.ChatButtonX + 5, WorldScene.ChatButtonY + 5);
 		main.Update();
 		Assert.True(ChatField.GetInstance().isShow);
 	}

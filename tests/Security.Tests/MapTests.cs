@@ -43,7 +43,7 @@ public class MapTests
 	{
 		for (int i = 0; i < n && (until == null || !until()); i++)
 		{
-			WorldScene.ac().Update();
+			WorldScene.GetInstance().Update();
 		}
 	}
 
@@ -172,7 +172,7 @@ public class MapTests
 		TestWire.Hand(-65, w => { w.WriteInt(1); w.WriteByte(1); });
 		ship = (Teleporter)Teleporter.Pool.Get(0);
 		Tick(300, () => ship.isUp && ship.PosY < 100);
-		Assert.Equal(ship.PosY - WorldScene.axy, WorldScene.ayn);
+		Assert.Equal(ship.PosY - WorldScene.HalfViewHeight, WorldScene.TargetCameraY);
 		Teleporter.Pool.Clear();
 		Enter(100, 200, 0);
 		Assert.False(PlayerCharacter.k().isTeleport);

@@ -98,7 +98,7 @@ public class PanelTests
 			UnityEngine.Input.Tap(10, 55);
 			main.Update();
 			// Leaving the clan (-53, id -1) in the world resets the panel's selection before the next tick.
-			WorldScene.ac().Activate();
+			WorldScene.GetInstance().Activate();
 			TestWire.Hand(-53, w => w.WriteInt(-1));
 			new SceneBase().Activate();
 			Assert.Equal(-1, UiManager.bny.selected);

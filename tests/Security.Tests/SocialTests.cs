@@ -43,7 +43,7 @@ public class SocialTests
 	{
 		TestWire.Start();
 		TestWire.Hand(92, w => { w.WriteString("ann"); w.WriteString("hello"); w.WriteInt(901); w.WriteShort(1); w.WriteShort(2); w.WriteShort(-1); w.WriteShort(3); w.WriteByte(0); });
-		Assert.Contains("ann", (string)WorldScene.ig.lines.Get(WorldScene.ig.lines.c() - 1));
+		Assert.Contains("ann", (string)WorldScene.ChatBox.lines.Get(WorldScene.ChatBox.lines.c() - 1));
 	}
 
 	[Fact]
@@ -135,7 +135,7 @@ public class SocialTests
 	{
 		TestWire.Start();
 		cr tree = new cr(0, 0, 100, 200, 4, 0);
-		WorldScene.ac().magicTree = tree;
+		WorldScene.GetInstance().magicTree = tree;
 		TestWire.Hand(-34, w =>
 		{
 			w.WriteByte(0);

@@ -39,9 +39,9 @@ public class StartTests
 			using (Socket socket = listener.AcceptSocket())
 			{
 				Assert.True(SpinWait.SpinUntil(() => Session.Current == main.session, 5000));
-				WorldScene.id = 0;
+				WorldScene.TargetNpcTemplateId = 0;
 				SendFrame(socket, Zone(7));
-				Assert.True(SpinWait.SpinUntil(() => { main.session.Update(); return WorldScene.id == 7; }, 5000));
+				Assert.True(SpinWait.SpinUntil(() => { main.session.Update(); return WorldScene.TargetNpcTemplateId == 7; }, 5000));
 			}
 			Assert.True(SpinWait.SpinUntil(() => Session.Current != main.session, 5000));
 		}
@@ -57,14 +57,14 @@ public class StartTests
 		TestWire.Start();
 		using (Peer peer = new Peer())
 		{
-			WorldScene.id = 0;
+			WorldScene.TargetNpcTemplateId = 0;
 			PlayerCharacter.k().cStamina = 0;
 			peer.Send(Zone(1));
 			peer.Send(TestWire.Msg(-68, w => w.WriteShort(40)));
 			peer.Send(Zone(2));
 			Thread.Sleep(300);
-			Assert.Equal(0, WorldScene.id);
-			Assert.True(SpinWait.SpinUntil(() => { peer.Session.Update(); return WorldScene.id == 2; }, 5000));
+			Assert.Equal(0, WorldScene.TargetNpcTemplateId);
+			Assert.True(SpinWait.SpinUntil(() => { peer.Session.Update(); return WorldScene.TargetNpcTemplateId == 2; }, 5000));
 			Assert.Equal(40, PlayerCharacter.k().cStamina);
 		}
 	}
@@ -76,7 +76,7 @@ public class StartTests
 		CharacterPacketHandler.IsSyncing = false;
 		Peer peer = new Peer();
 		Assert.True(SpinWait.SpinUntil(() => { peer.Session.Update(); return CharacterPacketHandler.IsSyncing; }, 5000));
-		UiManager.bnw = WorldScene.ac();
+		UiManager.bnw = WorldScene.GetInstance();
 		peer.Dispose();
 		Assert.True(SpinWait.SpinUntil(() => { peer.Session.Update(); return UiManager.bnw is NetworkState; }, 5000));
 		Assert.False(CharacterPacketHandler.IsSyncing);
@@ -87,7 +87,7 @@ public class StartTests
 		int port = ((IPEndPoint)closed.LocalEndpoint).Port;
 		closed.Stop();
 		Session refused = new Session(CharacterPacketHandler.GetFirstInstance());
-		UiManager.bnw = WorldScene.ac();
+		UiManager.bnw = WorldScene.GetInstance();
 		CharacterPacketHandler.IsSyncing = true;
 		refused.Connect("127.0.0.1", port);
 		Assert.True(SpinWait.SpinUntil(() => { refused.Update(); return UiManager.bnw is NetworkState; }, 5000));

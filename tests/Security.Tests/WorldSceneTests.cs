@@ -29,8 +29,8 @@ internal static class World
 			}
 		});
 		WorldScene.HideHud = false;
-		WorldScene.kq = true;
-		WorldScene.iv = new Skill[5];
+		WorldScene.CanPaint = true;
+		WorldScene.ShortSkillBar = new Skill[5];
 		ChatCommands.autoModeEnabled = false;
 		ChatField.GetInstance().isShow = false;
 		UiManager.isTouchScreen = UiManager.hasTouchControls = true;
@@ -63,12 +63,12 @@ public class WorldSceneTests
 	public void TappedGroundIsWalkedTo()
 	{
 		Main main = World.Enter();
-		Assert.Same(WorldScene.ac(), UiManager.bnw);
+		Assert.Same(WorldScene.GetInstance(), UiManager.bnw);
 		PlayerCharacter me = PlayerCharacter.k();
 		Assert.Equal(100, me.ScreenX);
 		World.Tap(main, 300, 120);
-		Assert.Equal(300, WorldScene.ac().clickX);
-		Assert.Equal(120, WorldScene.ac().clickY);
+		Assert.Equal(300, WorldScene.GetInstance().clickX);
+		Assert.Equal(120, WorldScene.GetInstance().clickY);
 		Assert.Equal(300, me.currentMovePoint.xEnd);
 		World.Tick(main);
 		Assert.Equal(104, me.ScreenX);
@@ -86,19 +86,19 @@ public class WorldSceneTests
 	public void TappedMobIsFocusedAndMarkedOncePerCooldown()
 	{
 		Main main = World.Enter();
-		WorldScene scene = WorldScene.ac();
+		WorldScene scene = WorldScene.GetInstance();
 		Mob mob = (Mob)WorldScene.MobList.Get(0);
 		az.p.Clear();
 		World.Tap(main, mob.x, mob.y);
 		Assert.Same(mob, PlayerCharacter.k().mobFocus);
 		Assert.Null(PlayerCharacter.k().currentMovePoint);
-		Assert.Equal(10, scene.ku);
+		Assert.Equal(10, scene.clickCooldown);
 		Assert.Equal(1, az.p.c());
 		World.Tap(main, mob.x, mob.y);
-		Assert.Equal(9, scene.ku);
+		Assert.Equal(9, scene.clickCooldown);
 		World.Tick(main, 9);
 		World.Tap(main, mob.x, mob.y);
-		Assert.Equal(10, scene.ku);
+		Assert.Equal(10, scene.clickCooldown);
 	}
 
 	// A tap on the focused mob uses the player's skill on it and names both to the server, once per skill cooldown.
@@ -121,7 +121,7 @@ public class WorldSceneTests
 
 			World.Tick(main, 10);
 			World.Tap(main, mob.x, mob.y);
-			Assert.Equal(10, WorldScene.ac().ku);
+			Assert.Equal(10, WorldScene.GetInstance().clickCooldown);
 			Assert.True(peer.Quiet());
 
 			skill.lastTimeUseThisSkill -= 60000;
@@ -136,18 +136,18 @@ public class WorldSceneTests
 	public void SkillButtonTapPicksTheSkillAndTellsTheServer()
 	{
 		Main main = World.Enter();
-		WorldScene scene = WorldScene.ac();
+		WorldScene scene = WorldScene.GetInstance();
 		Skill first = new Skill { template = new SkillTemplate { id = 3 } };
 		Skill second = new Skill { template = new SkillTemplate { id = 4 } };
-		WorldScene.iv[0] = first;
-		WorldScene.iv[1] = second;
-		scene.bbc = 0;
+		WorldScene.ShortSkillBar[0] = first;
+		WorldScene.ShortSkillBar[1] = second;
+		scene.skillBarOffsetX = 0;
 		using (Peer peer = new Peer())
 		{
 			main.session = peer.Session;
-			int x = scene.bbc + scene.lj[0] - scene.ix / 2 + 12 + 5;
-			int y = scene.lk[0] - scene.ix / 2 + 12 + 5;
-			UnityEngine.Input.Tap(x + scene.ix, y);
+			int x = scene.skillBarOffsetX + scene.skillBarX[0] - scene.skillSlotSize / 2 + 12 + 5;
+			int y = scene.skillBarY[0] - scene.skillSlotSize / 2 + 12 + 5;
+			UnityEngine.Input.Tap(x + scene.skillSlotSize, y);
 			main.Update();
 			Assert.Same(second, PlayerCharacter.k().myskill);
 			Assert.Equal(4, PlayerCharacter.k().skillTemplateId);
@@ -157,7 +157,7 @@ public class WorldSceneTests
 			Assert.Null(PlayerCharacter.k().currentMovePoint);
 
 			// An empty slot picks nothing.
-			UnityEngine.Input.Tap(x + 3 * scene.ix, y);
+			UnityEngine.Input.Tap(x + 3 * scene.skillSlotSize, y);
 			main.Update();
 			Assert.Same(second, PlayerCharacter.k().myskill);
 			Assert.True(peer.Quiet());
@@ -171,7 +171,7 @@ public class WorldSceneTests
 		Main main = World.Enter();
 		PlayerCharacter me = PlayerCharacter.k();
 		int ground = me.ScreenY;
-		WorldScene.ac().Jump();
+		WorldScene.GetInstance().Jump();
 		World.Tick(main);
 		Assert.Equal(ground - 10, me.ScreenY);
 		Assert.Equal(3, me.statusMe);
@@ -188,18 +188,18 @@ public class WorldSceneTests
 		WorldScene.HideHud = true;
 		try
 		{
-			WorldScene.kr = 3;
+			WorldScene.ShakeTicks = 3;
 			main.OnGUI();
-			Assert.Equal(2, WorldScene.kr);
-			WorldScene.kq = false;
+			Assert.Equal(2, WorldScene.ShakeTicks);
+			WorldScene.CanPaint = false;
 			main.OnGUI();
-			Assert.Equal(2, WorldScene.kr);
+			Assert.Equal(2, WorldScene.ShakeTicks);
 		}
 		finally
 		{
 			WorldScene.HideHud = false;
-			WorldScene.kq = true;
-			WorldScene.kr = 0;
+			WorldScene.CanPaint = true;
+			WorldScene.ShakeTicks = 0;
 		}
 	}
 }
