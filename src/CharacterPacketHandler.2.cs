@@ -5,7 +5,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         UiManager.cc.Clear();
         UiManager.Log(StringDecoder.DecodeWithExpiry("", 61244), 2);
         try {
-            ei.a(msg);
+            ei.LogCommand(msg);
             switch (msg.command) {
             case 66: {
                 this.ReadDataBlock(msg);
@@ -15,15 +15,15 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte iconId = msg.GetPacket().ReadSignedByte();
                 string iconInfo = msg.GetPacket().ReadString();
                 short iconTime = msg.GetPacket().ReadShort();
-                if (cp.e(iconId)) {
+                if (cp.Exists(iconId)) {
                     if (iconTime != 0) {
-                        cp.d(iconId).a(iconId, iconInfo, iconTime);
+                        cp.FindById(iconId).Set(iconId, iconInfo, iconTime);
                     } else {
-                        WorldScene.StatusIcons.Remove(cp.d(iconId));
+                        WorldScene.StatusIcons.Remove(cp.FindById(iconId));
                     }
                 } else {
                     cp icon = new cp();
-                    icon.a(iconId, iconInfo, iconTime);
+                    icon.Set(iconId, iconInfo, iconTime);
                     WorldScene.StatusIcons.Add(icon);
                 }
                 break;
@@ -133,7 +133,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (ownerId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().mobMe = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)(PlayerCharacter.k().ScreenX + (PlayerCharacter.k().cdir != 1 ? -40 : 40)), (short)PlayerCharacter.k().ScreenY, 4, 0);
                         PlayerCharacter.k().mobMe.isMobMe = true;
-                        ax.a(new Effect(18, PlayerCharacter.k().mobMe.x, PlayerCharacter.k().mobMe.y, 2, 10, -1));
+                        ax.Add(new Effect(18, PlayerCharacter.k().mobMe.x, PlayerCharacter.k().mobMe.y, 2, 10, -1));
                         PlayerCharacter.k().tMobMeBorn = 30;
                         WorldScene.MobList.Add(PlayerCharacter.k().mobMe);
                     } else {
@@ -758,19 +758,19 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -93: {
                 short count = msg.GetPacket().ReadShort();
-                bs.aiz = new sbyte[count];
+                bs.sizeChecks = new sbyte[count];
                 for (int i = 0; i < count; i++) {
-                    bs.aiz[i] = msg.GetPacket().ReadByte();
+                    bs.sizeChecks[i] = msg.GetPacket().ReadByte();
                 }
                 break;
             }
             case -77: {
                 short count = msg.GetPacket().ReadShort();
-                dt.anj = new sbyte[count];
-                dt.anl = count;
-                dt.ang = new ds[count];
+                dt.sizeChecks = new sbyte[count];
+                dt.count = count;
+                dt.images = new ds[count];
                 for (int i = 0; i < count; i++) {
-                    dt.anj[i] = msg.GetPacket().ReadByte();
+                    dt.sizeChecks[i] = msg.GetPacket().ReadByte();
                 }
                 break;
             }
@@ -806,8 +806,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (!UiManager.IsHighGraphics()) {
                     Network.GetInstance().ResourceUpdate(3, null);
-                    dt.a();
-                    fw.vd = null;
+                    dt.Reset();
+                    fw.images = null;
                     if (StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 61420)) != null || StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc) != null) {
                         NetworkState.oz = true;
                     }
@@ -822,30 +822,30 @@ public partial class CharacterPacketHandler : IFlagSink {
                     string saved = StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 58563));
                     int savedVersion = saved == null || saved == string.Empty ? -1 : int.Parse(saved);
                     if (savedVersion == -1 || savedVersion != version) {
-                        fu.up = false;
-                        UiManager.fi.o();
+                        fu.isUpToDate = false;
+                        UiManager.fi.StartDownload();
                     } else {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61659));
-                        dt.a();
-                        fw.vd = null;
-                        fu.up = true;
+                        dt.Reset();
+                        fw.images = null;
+                        fu.isUpToDate = true;
                         if (UiManager.bnw != UiManager.loginScene) {
                             UiManager.fi.Activate();
                         }
                     }
                 }
                 if (action == 1) {
-                    fu.ug = AppSettings.Text85;
+                    fu.statusText = AppSettings.Text85;
                     short total = msg.GetPacket().ReadShort();
-                    fu.uh = total;
+                    fu.totalFiles = total;
                     Network.GetInstance().ResourceUpdate(2, null);
                 }
                 if (action == 2) {
                     try {
                         IsAutoSync = true;
                         UiManager.CloseDialog();
-                        fu.uj++;
-                        fu.uf = fu.uj * 100 / fu.uh;
+                        fu.receivedFiles++;
+                        fu.downloadPercent = fu.receivedFiles * 100 / fu.totalFiles;
                         string path = msg.GetPacket().ReadString();
                         string[] parts = Logger.Split(path, StringDecoder.DecodeWithExpiry("", 58604), 0);
                         string baseName = parts[parts.Length - 1];
@@ -867,11 +867,11 @@ public partial class CharacterPacketHandler : IFlagSink {
                     StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58563), version + string.Empty);
                     Network.GetInstance().ResourceUpdate(3, null);
                     UiManager.CloseDialog();
-                    fw.vd = null;
-                    dt.a();
+                    fw.images = null;
+                    dt.Reset();
                     Clock.RequestUnload();
-                    fu.ue = true;
-                    fu.up = true;
+                    fu.isDownloadComplete = true;
+                    fu.isUpToDate = true;
                     WorldScene.GetInstance().ResetEffects();
                     if (UiManager.bnw != UiManager.loginScene) {
                         UiManager.fi.Activate();
@@ -896,13 +896,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                 int id = msg.GetPacket().ReadUnsignedByte();
                 sbyte count = msg.GetPacket().ReadByte();
                 if (count > 0) {
-                    ap part = ap.b((sbyte)id);
+                    ap part = ap.FindById((sbyte)id);
                     if (part != null) {
                         part.idImage = new short[count];
                         for (int i = 0; i < count; i++) {
                             part.idImage[i] = msg.GetPacket().ReadShort();
                             if (part.idImage[i] > 0) {
-                                dt.anh.Add(part.idImage[i] + string.Empty);
+                                dt.loadQueue.Add(part.idImage[i] + string.Empty);
                             }
                         }
                     }
@@ -966,7 +966,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         part.idImage[i] = msg.GetPacket().ReadShort();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61997) + id + StringDecoder.DecodeWithExpiry("", 62843) + part.idImage[i]);
                     }
-                    ap.agj.Put(id + string.Empty, part);
+                    ap.knownById.Put(id + string.Empty, part);
                 }
                 break;
             }
@@ -992,7 +992,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 59703) + clanId);
                 if (clanId == -1) {
                     PlayerCharacter.k().clan = null;
-                    ar.agl.Clear();
+                    ar.entries.Clear();
                     if (UiManager.bny.member != null) {
                         UiManager.bny.member.Clear();
                     }
@@ -1162,7 +1162,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte action = msg.GetPacket().ReadByte();
                 if (action == 1 || action == 3) {
                     UiManager.CloseDialog();
-                    ap.agi.Clear();
+                    ap.serverList.Clear();
                     int count = msg.GetPacket().ReadUnsignedByte();
                     for (int i = 0; i < count; i++) {
                         ap part = new ap();
@@ -1170,12 +1170,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                         part.name = msg.GetPacket().ReadString();
                         part.xu = msg.GetPacket().ReadInt();
                         part.luong = msg.GetPacket().ReadInt();
-                        if (!ap.c(part.ID)) {
-                            ap.a(part);
+                        if (!ap.IsKnown(part.ID)) {
+                            ap.Add(part);
                         } else {
-                            ap.b((sbyte)part.ID).name = part.name;
-                            ap.b((sbyte)part.ID).xu = part.xu;
-                            ap.b((sbyte)part.ID).luong = part.luong;
+                            ap.FindById((sbyte)part.ID).name = part.name;
+                            ap.FindById((sbyte)part.ID).xu = part.xu;
+                            ap.FindById((sbyte)part.ID).luong = part.luong;
                         }
                     }
                     if (PlayerCharacter.k().clan != null) {
@@ -1243,10 +1243,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (!WorldScene.IsDataLoaded) {
                     WorldScene.GetInstance().LoadResources();
                 }
-                bs.a();
+                bs.ClearImages();
                 UiManager.CloseDialog();
                 et.ba = true;
-                et.a().Activate();
+                et.GetInstance().Activate();
                 break;
             }
             case -107: {
@@ -1779,9 +1779,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 int templateId = msg.GetPacket().ReadByte();
                 sbyte zoomLevel = msg.GetPacket().ReadByte();
                 if (zoomLevel != 0) {
-                    Mob.templates[templateId].data.g(Format.ReadByteArray(msg), zoomLevel);
+                    Mob.templates[templateId].data.ReadFrameSizeZoomed(Format.ReadByteArray(msg), zoomLevel);
                 } else {
-                    Mob.templates[templateId].data.f(Format.ReadByteArray(msg));
+                    Mob.templates[templateId].data.ReadFrameSize(Format.ReadByteArray(msg));
                 }
                 for (int i = 0; i < WorldScene.MobList.c(); i++) {
                     Mob mob = (Mob)WorldScene.MobList.Get(i);
@@ -1818,10 +1818,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (imageId == 3896) {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 58054) + data.Length);
                     }
-                    dt.ang[imageId].img = this.CreateImage(data);
+                    dt.images[imageId].img = this.CreateImage(data);
                 } catch (Exception) {
                     data = null;
-                    dt.ang[imageId].img = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
+                    dt.images[imageId].img = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                 }
                 if (data != null && Canvas.zoomLevel > 1) {
                     StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + imageId, data);
@@ -1832,7 +1832,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 short effectId = msg.GetPacket().ReadShort();
                 sbyte[] frameData = Format.ReadByteArray(msg);
                 ba effectData = Effect.GetData(effectId);
-                effectData.f(frameData);
+                effectData.ReadFrameSize(frameData);
                 sbyte[] imageData = Format.ReadByteArray(msg);
                 effectData.img = ByteBlock.CreateImage(imageData, 0, imageData.Length);
                 break;
@@ -1851,16 +1851,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                         data[i] = msg.GetPacket().ReadByte();
                     }
                     image = ByteBlock.CreateImage(data, 0, length);
-                    bs.ait.Put(imageId + string.Empty, image);
+                    bs.images.Put(imageId + string.Empty, image);
                 } catch (Exception) {
                     data = null;
-                    bs.ait.Put(imageId + string.Empty, ByteBlock.CreateRgbImage(new int[1], 1, 1, true));
+                    bs.images.Put(imageId + string.Empty, ByteBlock.CreateRgbImage(new int[1], 1, 1, true));
                 }
                 if (data != null) {
                     if (Canvas.zoomLevel > 1) {
                         StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 60629) + imageId, data);
                     }
-                    bt.c(imageId, image);
+                    bt.Add(imageId, image);
                 }
                 break;
             }
@@ -1970,7 +1970,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
-                            ax.a(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
+                            ax.Add(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
                         }
                     } catch (Exception) {
                     }
@@ -1997,7 +1997,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
-                            ax.a(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
+                            ax.Add(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
                         }
                     } catch (Exception) {
                     }
@@ -2571,7 +2571,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 WorldScene.ClearEntityLists();
                 UiManager.CloseDialog();
                 GameConfig.townPortals.Clear();
-                df.amj.Clear();
+                df.popups.Clear();
                 Clock.RequestUnload();
                 GameConfig.ba = msg.GetPacket().ReadUnsignedByte();
                 GameConfig.bh = msg.GetPacket().ReadByte();
@@ -3053,7 +3053,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     sbyte effectId = msg.GetPacket().ReadByte();
                     if (effectId != -1) {
-                        ax.a(new Effect(effectId, mob.x, mob.GetSecond(), 3, 1, -1));
+                        ax.Add(new Effect(effectId, mob.x, mob.GetSecond(), 3, 1, -1));
                     }
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (isCritical) {

@@ -276,15 +276,15 @@ public partial class CharacterPacketHandler : IFlagSink {
         MenuUI.ShowBanner(GameConfig.mapName, AppSettings.Text178 + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
         UiManager.CloseDialog();
         UiManager.isLoadingMap = false;
-        ce.e();
-        ce.c();
+        ce.Reset();
+        ce.EnsurePlaying();
         UiManager.Log(StringDecoder.DecodeWithExpiry("XYV\\GHGARE\u0018XD\\\u001dM", 61193), 2);
     }
 
     public void ReadMapData(ItemInfo message) {
         try {
             if (Canvas.zoomLevel == 1) {
-                dt.g();
+                dt.DropImages();
             }
             short focusX = message.GetPacket().ReadShort();
             PlayerCharacter.k().cxFocus = focusX;
@@ -431,9 +431,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                 short tileCount = message.GetPacket().ReadShort();
                 GameConfig.backgroundItems.Clear();
                 if (Canvas.zoomLevel == 1) {
-                    bs.a();
+                    bs.ClearImages();
                 }
-                bs.aiu.Clear();
+                bs.usedIds.Clear();
                 Logger.Log(StringDecoder.DecodeWithExpiry("RC_Q_[c6/+,-.)3*(0#\"\u001f", 60720) + tileCount);
                 for (int k2 = 0; k2 < tileCount; k2++) {
                     short id = message.GetPacket().ReadShort();
@@ -456,28 +456,28 @@ public partial class CharacterPacketHandler : IFlagSink {
                             }
                         }
                         ByteBlock image = null;
-                        if (!bs.ait.ContainsKey(string.Concat(tile.idImage) + "")) {
+                        if (!bs.images.ContainsKey(string.Concat(tile.idImage) + "")) {
                             if (Canvas.zoomLevel == 1) {
                                 image = UiManager.bl(StringDecoder.DecodeWithExpiry("c2Ue2Ue", 58985) + tile.idImage + StringDecoder.DecodeWithExpiry(".png", 61131));
                                 if (image == null) {
                                     image = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                                     Network.GetInstance().RequestTileImage(tile.idImage);
                                 }
-                                bs.ait.Put(string.Concat(tile.idImage) + "", image);
+                                bs.images.Put(string.Concat(tile.idImage) + "", image);
                             } else {
                                 bool reload = false;
                                 sbyte[] data = StringUtil.LoadBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("I\u007fo\\mF5\"", 58681) + tile.idImage);
                                 if (data != null) {
-                                    if (bs.aiz != null) {
-                                        Logger.Log(StringDecoder.DecodeWithExpiry("0t(8+v07>-w/>\u000b?*#\u007f+|.\u001b*\u000f ,#", 59585) + data.Length % 127 + StringDecoder.DecodeWithExpiry("H$]", 62220) + bs.aiz[tile.idImage]);
-                                        if (data.Length % 127 != bs.aiz[tile.idImage]) {
+                                    if (bs.sizeChecks != null) {
+                                        Logger.Log(StringDecoder.DecodeWithExpiry("0t(8+v07>-w/>\u000b?*#\u007f+|.\u001b*\u000f ,#", 59585) + data.Length % 127 + StringDecoder.DecodeWithExpiry("H$]", 62220) + bs.sizeChecks[tile.idImage]);
+                                        if (data.Length % 127 != bs.sizeChecks[tile.idImage]) {
                                             reload = true;
                                         }
                                     }
                                     if (!reload) {
                                         image = ByteBlock.CreateImage(data, 0, data.Length);
                                         if (image != null) {
-                                            bs.ait.Put(string.Concat(tile.idImage) + "", image);
+                                            bs.images.Put(string.Concat(tile.idImage) + "", image);
                                         } else {
                                             reload = true;
                                         }
@@ -491,36 +491,36 @@ public partial class CharacterPacketHandler : IFlagSink {
                                         image = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                                         Network.GetInstance().RequestTileImage(tile.idImage);
                                     }
-                                    bs.ait.Put(string.Concat(tile.idImage) + "", image);
+                                    bs.images.Put(string.Concat(tile.idImage) + "", image);
                                 }
                             }
-                            bs.aiv.Add(string.Concat(tile.idImage) + "");
+                            bs.loadedIds.Add(string.Concat(tile.idImage) + "");
                         }
-                        if (!bs.b(string.Concat(tile.idImage) + "")) {
-                            bs.aiu.Add(string.Concat(tile.idImage) + "");
+                        if (!bs.IsUsed(string.Concat(tile.idImage) + "")) {
+                            bs.usedIds.Add(string.Concat(tile.idImage) + "");
                         }
-                        tile.f();
+                        tile.Move();
                         GameConfig.backgroundItems.Add(tile);
                     }
                 }
-                for (int l2 = 0; l2 < bs.aiv.c(); l2++) {
-                    string imageKey = (string)bs.aiv.Get(l2);
-                    if (!bs.b(imageKey)) {
-                        bs.ait.Remove(imageKey);
-                        if (bs.ait.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1)) {
-                            bs.ait.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1);
+                for (int l2 = 0; l2 < bs.loadedIds.c(); l2++) {
+                    string imageKey = (string)bs.loadedIds.Get(l2);
+                    if (!bs.IsUsed(imageKey)) {
+                        bs.images.Remove(imageKey);
+                        if (bs.images.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1)) {
+                            bs.images.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1);
                         }
-                        if (bs.ait.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3)) {
-                            bs.ait.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3);
+                        if (bs.images.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3)) {
+                            bs.images.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3);
                         }
-                        bs.aiv.RemoveAt(l2);
+                        bs.loadedIds.RemoveAt(l2);
                         l2--;
                     }
                 }
                 au.bb = false;
                 au.bd = 0;
-                ax.aht.Clear();
-                au.agm.Clear();
+                ax.effects.Clear();
+                au.layers.Clear();
                 Effect.usedEffectKeys.Clear();
                 short commandCount = message.GetPacket().ReadShort();
                 for (int i3 = 0; i3 < commandCount; i3++) {

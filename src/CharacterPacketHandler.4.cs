@@ -4,8 +4,8 @@ public partial class CharacterPacketHandler : IFlagSink
 {
     public void HandleCommand(string a, string b)
     {
-        if (a.Equals(StringDecoder.DecodeWithExpiry("", 63688))) { if (PanelWindow.bfb > 0) { return; } string[] c = Logger.Split(b, StringDecoder.DecodeWithExpiry("", 62188), 0); int k = int.Parse(c[0]); int l = int.Parse(c[1]); int m = int.Parse(c[2]); int n = int.Parse(c[3]); int o; int p; if (c.Length <= 4) { o = -1; p = 1; } else { o = int.Parse(c[4]); p = int.Parse(c[5]); } Effect q = new Effect(k, m, n, l, o, p); if (c.Length > 6) { q.typeEff = int.Parse(c[6]); if (c.Length > 7) { q.indexFrom = int.Parse(c[7]); q.indexTo = int.Parse(c[8]); } } ax.a(q); }
-        else if (a.Equals(StringDecoder.DecodeWithExpiry("", 63197))) { if (PanelWindow.bfb > 1) { return; } au.q(int.Parse(b)); }
+        if (a.Equals(StringDecoder.DecodeWithExpiry("", 63688))) { if (PanelWindow.bfb > 0) { return; } string[] c = Logger.Split(b, StringDecoder.DecodeWithExpiry("", 62188), 0); int k = int.Parse(c[0]); int l = int.Parse(c[1]); int m = int.Parse(c[2]); int n = int.Parse(c[3]); int o; int p; if (c.Length <= 4) { o = -1; p = 1; } else { o = int.Parse(c[4]); p = int.Parse(c[5]); } Effect q = new Effect(k, m, n, l, o, p); if (c.Length > 6) { q.typeEff = int.Parse(c[6]); if (c.Length > 7) { q.indexFrom = int.Parse(c[7]); q.indexTo = int.Parse(c[8]); } } ax.Add(q); }
+        else if (a.Equals(StringDecoder.DecodeWithExpiry("", 63197))) { if (PanelWindow.bfb > 1) { return; } au.AddLayer(int.Parse(b)); }
     }
 
     public void HandlePacket(ItemInfo a)
@@ -15,7 +15,7 @@ public partial class CharacterPacketHandler : IFlagSink
         {
             switch (a.GetPacket().ReadByte())
             {
-                case 16: fl.a().Activate(); break;
+                case 16: fl.GetInstance().Activate(); break;
                 case 17: UiManager.Log(StringDecoder.DecodeWithExpiry("", 61051), 2); PlayerCharacter.k().DropTaskItems(); break;
                 case 18: { UiManager.isLoadingMap = false; UiManager.CloseDialog(); int xVal = a.GetPacket().ReadInt(); UiManager.promptField.OpenForCommand(AppSettings.Text75, new MenuItem(AppSettings.Text125, UiManager.instance, 88829, xVal), ChatInputField.ModeAny); } break;
                 case 20: PlayerCharacter.k().cPk = a.GetPacket().ReadByte(); WorldScene.NoticeBox.AddMessage(AppSettings.Text144 + StringDecoder.DecodeWithExpiry("", 61218) + PlayerCharacter.k().cPk, 0); break;
@@ -97,7 +97,7 @@ public partial class CharacterPacketHandler : IFlagSink
             switch ((int)a.GetPacket().ReadByte())
             {
                 case 2:
-                    fu.tv = a.GetPacket().ReadString(); fu.d(fu.tv);
+                    fu.serverMessage = a.GetPacket().ReadString(); fu.ShowMessage(fu.serverMessage);
                     try { sbyte b = a.GetPacket().ReadByte(); PanelWindow.bgd = ((b == 1) ? 1 : 0) != 0; } catch (Exception) { }
                     break;
             }

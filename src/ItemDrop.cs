@@ -63,13 +63,13 @@ public class ItemDrop : ICounter
 	{
 		if (this.template != null)
 		{
-			dt.i(a, this.template.iconID, this.x, this.y, 0, fx.d);
+			dt.Draw(a, this.template.iconID, this.x, this.y, 0, fx.d);
 		}
 	}
 
 	private ByteBlock Icon()
 	{
-		return (this.template == null || dt.ang == null || this.template.iconID < 0 || this.template.iconID >= dt.ang.Length || dt.ang[this.template.iconID] == null) ? null : dt.ang[this.template.iconID].img;
+		return (this.template == null || dt.images == null || this.template.iconID < 0 || this.template.iconID >= dt.images.Length || dt.images[this.template.iconID] == null) ? null : dt.images[this.template.iconID].img;
 	}
 
 	public int GetFirst()

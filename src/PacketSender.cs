@@ -7,11 +7,11 @@ public class PacketSender
 
 	public static void AddEffect(int id, int x, int y, int loop, int dir)
 	{
-		az.p.Add(new az(id, x, y, loop, dir, null, false));
+		az.active.Add(new az(id, x, y, loop, dir, null, false));
 	}
 
 	public static void AddCharacterEffect(int id, PlayerCharacter character, int loop)
 	{
-		az.p.Add(new az(id, character.ScreenX, character.ScreenY, loop, 0, character, false));
+		az.active.Add(new az(id, character.ScreenX, character.ScreenY, loop, 0, character, false));
 	}
 }

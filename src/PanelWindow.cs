@@ -31,7 +31,7 @@ public partial class PanelWindow : IValueSink, IStringSink
         Clock.RequestUnload();
         this.bgm = false;
         this.isClose = true;
-        ce.c();
+        ce.EnsurePlaying();
         UiManager.secondPanel = null;
         UiManager.ClearInput();
         UiManager.ClearPointer();
@@ -125,7 +125,7 @@ public partial class PanelWindow : IValueSink, IStringSink
             this.isClose = true;
         }
 
-        ce.c();
+        ce.EnsurePlaying();
         UiManager.secondPanel = null;
         UiManager.ClearInput();
         UiManager.ClearPointer();
@@ -300,9 +300,9 @@ switch (this.type)
 }
 }
 }
-        for (int i = 0; i < ar.agl.c(); i++)
+        for (int i = 0; i < ar.entries.c(); i++)
         {
-            ((ar)ar.agl.Get(i)).c();
+            ((ar)ar.entries.Get(i)).CountDown();
         }
         this.UpdateSlide();
     }

@@ -106,7 +106,7 @@ public class Teleporter
             }
 
             if (this.showCharacter && this.planet < 3)
-                dt.i(canvas, head.pi[PlayerCharacter.auq[0][0][0]].id, this.PosX + (this.dir != 1 ? -offsetX : offsetX), this.PosY - offsetY,
+                dt.Draw(canvas, head.parts[PlayerCharacter.auq[0][0][0]].id, this.PosX + (this.dir != 1 ? -offsetX : offsetX), this.PosY - offsetY,
                     this.dir != 1 ? 2 : 0, fx.a);
             if (this.planet < 3)
                 canvas.DrawRegion(Teleporter.FireImages[this.planet], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[this.planet]), Canvas.GetImageHeight(Teleporter.FireImages[this.planet]),
@@ -334,6 +334,6 @@ public class Teleporter
 
             if (!this.paintFire || this.planet >= 3 || Logger.Abs(this.PosY - this.TargetY) > 50 || UiManager.frameCount % 5 != 0)
                 return;
-            ax.a(new Effect(19, this.PosX, this.TargetY + 20, 2, 1, -1));
+            ax.Add(new Effect(19, this.PosX, this.TargetY + 20, 2, 1, -1));
         }
     }

@@ -39,7 +39,7 @@ public class TownPortal : IValueSink
                 popup.command = new MenuItem(null, this, 1, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
-                df.d(popup);
+                df.Add(popup);
             }
             else if (!isEnter && !isOffline)
             {
@@ -47,7 +47,7 @@ public class TownPortal : IValueSink
                 popup.command = new MenuItem(null, this, 1, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
-                df.d(popup);
+                df.Add(popup);
             }
             else
             {
@@ -58,7 +58,7 @@ public class TownPortal : IValueSink
                 popup.command = new MenuItem(null, this, 2, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
-                df.d(popup);
+                df.Add(popup);
             }
 
             GameConfig.townPortals.Add(this);

@@ -539,11 +539,11 @@ public partial class WorldScene
 			for (int i = 0; i < PartSets.Length; i++)
 			{
 				PartSets[i] = new db();
-				PartSets[i].pi = new db.Part[data.ReadByte()];
-				for (int j = 0; j < PartSets[i].pi.Length; j++)
+				PartSets[i].parts = new db.Part[data.ReadByte()];
+				for (int j = 0; j < PartSets[i].parts.Length; j++)
 				{
-					PartSets[i].pi[j] = new db.Part();
-					PartSets[i].pi[j].id = data.ReadShort();
+					PartSets[i].parts[j] = new db.Part();
+					PartSets[i].parts[j].id = data.ReadShort();
 				}
 			}
 		}
@@ -836,7 +836,7 @@ public partial class WorldScene
 		popUpYesNo = new df(text, x, y);
 		popUpYesNo.command = new MenuItem(null, UiManager.instance, 88831, null);
 		popUpYesNo.isPaint = true;
-		global::df.d(popUpYesNo);
+		global::df.Add(popUpYesNo);
 	}
 
 	public void ShowNpcMenu(string[] options, Npc npc)
@@ -930,7 +930,7 @@ public partial class WorldScene
 			a.FillRect(x + i * skillSlotSize, y, skillSlotSize - 2, skillSlotSize - 2);
 			if (bar[i] != null)
 			{
-				global::dt.i(a, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+				global::dt.Draw(a, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 			}
 		}
 	}

@@ -247,7 +247,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 
 		UpdateNumberRoll();
 		global::Clock.UnloadIfRequested();
-		global::dt.k();
+		global::dt.LoadNext();
 
         try {
             if (global::NetworkState.oz) {
@@ -290,10 +290,10 @@ public partial class WorldScene : SceneBase, IStringSink {
 
             global::PlayerCharacter.k().Update();
             if (popUpYesNo != null) {
-                popUpYesNo.c();
+                popUpYesNo.CheckClick();
             }
 
-            global::ax.i();
+            global::ax.Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
 
             for (i = 0; i < MobList.c(); ++i) {
@@ -327,7 +327,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.GetEffectPlayer().Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
             UpdateCamera();
-            global::df.l();
+            global::df.UpdateAll();
             SyncFreeze();
             HandleMapClick();
             global::UiManager.TickTaskTimer();
@@ -346,32 +346,32 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
 
-            for (i = global::az.q.c() - 1; i >= 0; --i) {
-                global::az.p.Remove(global::az.q.Get(i));
-                global::az.q.RemoveAt(i);
+            for (i = global::az.finished.c() - 1; i >= 0; --i) {
+                global::az.active.Remove(global::az.finished.Get(i));
+                global::az.finished.RemoveAt(i);
             }
 
-            for (i = 0; i < global::az.p.c(); ++i) {
-                ((global::az)global::az.p.Get(i)).fe();
+            for (i = 0; i < global::az.active.c(); ++i) {
+                ((global::az)global::az.active.Get(i)).Update();
             }
 
             for (i = 0; i < global::az.r.c(); ++i) {
-                ((global::az)global::az.r.Get(i)).fe();
+                ((global::az)global::az.r.Get(i)).Update();
             }
 
             for (i = 0; i < global::az.s.c(); ++i) {
-                ((global::az)global::az.s.Get(i)).fe();
+                ((global::az)global::az.s.Get(i)).Update();
             }
 
             for (i = 0; i < global::az.t.c(); ++i) {
-                ((global::az)global::az.t.Get(i)).fe();
+                ((global::az)global::az.t.Get(i)).Update();
             }
 
             for (i = 0; i < global::az.o.c(); ++i) {
-                ((global::az)global::az.o.Get(i)).fe();
+                ((global::az)global::az.o.Get(i)).Update();
             }
 
-            global::au.x();
+            global::au.Update();
             NoticeBox.Update();
             ChatBox.Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
@@ -429,10 +429,10 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             for (i = 0; i < global::PlayerCharacter.effectIcons.c(); ++i) {
-                ((cp)global::PlayerCharacter.effectIcons.Get(i)).j();
+                ((cp)global::PlayerCharacter.effectIcons.Get(i)).Update();
             }
             for (i = 0; i < StatusIcons.c(); ++i) {
-                ((cp)StatusIcons.Get(i)).j();
+                ((cp)StatusIcons.Get(i)).Update();
             }
 
             UpdateChatCommands();
@@ -453,21 +453,21 @@ public partial class WorldScene : SceneBase, IStringSink {
 
     public void DrawOverlays(Canvas canvas) {
         int i;
-        for (i = 0; i < global::az.p.c(); ++i) {
-            az overlay = (az)global::az.p.Get(i);
+        for (i = 0; i < global::az.active.c(); ++i) {
+            az overlay = (az)global::az.active.Get(i);
             if (!(overlay is global::DetailPanel)) {
-                overlay.ff(canvas);
+                overlay.Draw(canvas);
             }
         }
 
         if (!global::UiManager.isLowGraphics) {
             for (int j = 0; j < global::az.s.c(); ++j) {
-                ((global::az)global::az.s.Get(j)).ff(canvas);
+                ((global::az)global::az.s.Get(j)).Draw(canvas);
             }
         }
 
         for (i = 0; i < global::az.r.c(); ++i) {
-            ((global::az)global::az.r.Get(i)).ff(canvas);
+            ((global::az)global::az.r.Get(i)).Draw(canvas);
         }
     }
 
@@ -475,7 +475,7 @@ public partial class WorldScene : SceneBase, IStringSink {
         for (int i = 0; i < global::GameConfig.backgroundItems.c(); i++) {
             bs tile = (bs)global::GameConfig.backgroundItems.Get(i);
             if (tile.idImage != -1 && tile.layer == layer) {
-                tile.g(canvas);
+                tile.Draw(canvas);
             }
         }
 
@@ -494,7 +494,7 @@ public partial class WorldScene : SceneBase, IStringSink {
     }
 
     public void DrawCaptcha(Canvas canvas) {
-        global::ct.b(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
+        global::ct.DrawImage(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
         canvas.Translate(-canvas.GetTranslateX(), -canvas.GetTranslateY());
         if (global::UiManager.menu.showMenu) {
             return;

@@ -1,9 +1,9 @@
 // A clan image: the list the server sent (agi) and every one known, by id (agj).
 public class ap
 {
-	public static EffectList agi = new EffectList();
+	public static EffectList serverList = new EffectList();
 
-	public static PacketSender2 agj = new PacketSender2();
+	public static PacketSender2 knownById = new PacketSender2();
 
 	public int ID;
 
@@ -15,19 +15,19 @@ public class ap
 
 	public int luong;
 
-	public static void a(ap part)
+	public static void Add(ap part)
 	{
-		ap.agi.Add(part);
-		ap.agj.Put(part.ID + string.Empty, part);
+		ap.serverList.Add(part);
+		ap.knownById.Put(part.ID + string.Empty, part);
 	}
 
-	public static ap b(sbyte id)
+	public static ap FindById(sbyte id)
 	{
-		return (ap)ap.agj.Get((byte)id + string.Empty);
+		return (ap)ap.knownById.Get((byte)id + string.Empty);
 	}
 
-	public static bool c(int id)
+	public static bool IsKnown(int id)
 	{
-		return ap.agj.ContainsKey(id + string.Empty);
+		return ap.knownById.ContainsKey(id + string.Empty);
 	}
 }

@@ -1,15 +1,15 @@
 // A clan panel entry that stays for a while: each frame step counts it down and the last one takes it off the list.
 public class ar
 {
-	public static EffectList agl = new EffectList();
+	public static EffectList entries = new EffectList();
 
 	private int frames = 100;
 
-	public void c()
+	public void CountDown()
 	{
 		if (--this.frames <= 0)
 		{
-			ar.agl.Remove(this);
+			ar.entries.Remove(this);
 		}
 	}
 }

@@ -1,7 +1,7 @@
 public class au
 {
 	// The map's weather has no art in these files: each layer has nothing to draw and nothing to advance.
-	public static EffectList agm = new EffectList();
+	public static EffectList layers = new EffectList();
 
 	public static bool bb;
 
@@ -9,30 +9,30 @@ public class au
 
 	public int typeEff;
 
-	public static void q(int type)
+	public static void AddLayer(int type)
 	{
 		au weather = new au();
 		weather.typeEff = type;
-		au.agm.Add(weather);
+		au.layers.Add(weather);
 	}
 
-	public static void x()
+	public static void Update()
 	{
 	}
 
-	public static void t(Canvas g)
+	public static void DrawBack(Canvas g)
 	{
 	}
 
-	public static void w(Canvas g)
+	public static void DrawMiddle(Canvas g)
 	{
 	}
 
-	public static void u(Canvas g)
+	public static void DrawFront(Canvas g)
 	{
 	}
 
-	public static void g(Canvas g)
+	public static void DrawTop(Canvas g)
 	{
 	}
 }

@@ -1,32 +1,32 @@
 public class ax
 {
-	public static EffectList aht = new EffectList();
+	public static EffectList effects = new EffectList();
 
-	public static void a(Effect effect)
+	public static void Add(Effect effect)
 	{
-		ax.aht.Add(effect);
+		ax.effects.Add(effect);
 	}
 
-	public static void e(Canvas g)
+	public static void DrawBack(Canvas g)
 	{
 		ax.paint(g, int.MinValue, 1);
 	}
 
-	public static void f(Canvas g)
+	public static void DrawMiddle(Canvas g)
 	{
 		ax.paint(g, 2, 2);
 	}
 
-	public static void g(Canvas g)
+	public static void DrawFront(Canvas g)
 	{
 		ax.paint(g, 3, int.MaxValue);
 	}
 
 	private static void paint(Canvas g, int from, int to)
 	{
-		for (int k = 0; k < ax.aht.c(); k++)
+		for (int k = 0; k < ax.effects.c(); k++)
 		{
-			Effect effect = (Effect)ax.aht.Get(k);
+			Effect effect = (Effect)ax.effects.Get(k);
 			if (effect.layer >= from && effect.layer <= to)
 			{
 				effect.Draw(g);
@@ -34,13 +34,13 @@ public class ax
 		}
 	}
 
-	public static void i()
+	public static void Update()
 	{
-		for (int k = ax.aht.c() - 1; k >= 0; k--)
+		for (int k = ax.effects.c() - 1; k >= 0; k--)
 		{
-			if (((Effect)ax.aht.Get(k)).Update())
+			if (((Effect)ax.effects.Get(k)).Update())
 			{
-				ax.aht.RemoveAt(k);
+				ax.effects.RemoveAt(k);
 			}
 		}
 	}

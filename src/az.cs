@@ -2,9 +2,9 @@ public class az
 {
 	public static EffectList o = new EffectList();
 
-	public static EffectList p = new EffectList();
+	public static EffectList active = new EffectList();
 
-	public static EffectList q = new EffectList();
+	public static EffectList finished = new EffectList();
 
 	public static EffectList r = new EffectList();
 
@@ -37,7 +37,7 @@ public class az
 		this.fly = fly;
 	}
 
-	public void fe()
+	public void Update()
 	{
 		if (this.fly)
 		{
@@ -45,7 +45,7 @@ public class az
 			this.y = (this.y + this.target.ScreenY) / 2;
 			if (System.Math.Abs(this.x - this.target.ScreenX) <= 1 && System.Math.Abs(this.y - this.target.ScreenY) <= 1)
 			{
-				az.q.Add(this);
+				az.finished.Add(this);
 			}
 			return;
 		}
@@ -56,11 +56,11 @@ public class az
 		}
 		if (--this.loop == 0)
 		{
-			az.q.Add(this);
+			az.finished.Add(this);
 		}
 	}
 
-	public void ff(Canvas g)
+	public void Draw(Canvas g)
 	{
 		ByteBlock img = Effect.GetData(this.id).img;
 		if (img != null)

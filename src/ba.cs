@@ -9,7 +9,7 @@ public class ba
 	public int height;
 
 	// Frame data: a count (unsigned byte), then for each frame image its id (byte) and x, y, width, height (shorts).
-	public void f(sbyte[] data)
+	public void ReadFrameSize(sbyte[] data)
 	{
 		NetworkPacket packet = new NetworkPacket(data);
 		this.width = this.height = 0;
@@ -24,9 +24,9 @@ public class ba
 	}
 
 	// The same, made for another zoom level.
-	public void g(sbyte[] data, sbyte zoom)
+	public void ReadFrameSizeZoomed(sbyte[] data, sbyte zoom)
 	{
-		this.f(data);
+		this.ReadFrameSize(data);
 		this.width = this.width * Canvas.zoomLevel / zoom;
 		this.height = this.height * Canvas.zoomLevel / zoom;
 	}

@@ -1,13 +1,13 @@
 // A background item; the statics hold the loaded images by id (ait), the ids loaded (aiv) and used by the map (aiu).
 public class bs
 {
-	public static PacketSender2 ait = new PacketSender2();
+	public static PacketSender2 images = new PacketSender2();
 
-	public static EffectList aiu = new EffectList();
+	public static EffectList usedIds = new EffectList();
 
-	public static EffectList aiv = new EffectList();
+	public static EffectList loadedIds = new EffectList();
 
-	public static sbyte[] aiz;
+	public static sbyte[] sizeChecks;
 
 	public int id;
 
@@ -29,17 +29,17 @@ public class bs
 
 	public int[] tileY;
 
-	public static void a()
+	public static void ClearImages()
 	{
-		bs.ait.Clear();
-		bs.aiv.Clear();
+		bs.images.Clear();
+		bs.loadedIds.Clear();
 	}
 
-	public static bool b(string key)
+	public static bool IsUsed(string key)
 	{
-		for (int i = 0; i < bs.aiu.c(); i++)
+		for (int i = 0; i < bs.usedIds.c(); i++)
 		{
-			if (key.Equals(bs.aiu.Get(i)))
+			if (key.Equals(bs.usedIds.Get(i)))
 			{
 				return true;
 			}
@@ -47,15 +47,15 @@ public class bs
 		return false;
 	}
 
-	public void f()
+	public void Move()
 	{
 		this.x += this.dx;
 		this.y += this.dy;
 	}
 
-	public void g(Canvas a)
+	public void Draw(Canvas a)
 	{
-		ByteBlock img = (ByteBlock)bs.ait.Get(this.idImage + string.Empty);
+		ByteBlock img = (ByteBlock)bs.images.Get(this.idImage + string.Empty);
 		if (img != null)
 		{
 			a.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), this.trans, this.x, this.y, 0);

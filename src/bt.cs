@@ -3,7 +3,7 @@ public class bt
 {
 	private static readonly PacketSender2 images = new PacketSender2();
 
-	public static void c(int id, ByteBlock image)
+	public static void Add(int id, ByteBlock image)
 	{
 		bt.images.Put(id + string.Empty, image);
 	}

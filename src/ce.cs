@@ -5,12 +5,12 @@ public class ce
 {
 	private static AudioSource music = new AudioSource();
 
-	public static void e()
+	public static void Reset()
 	{
 		ce.music = new AudioSource();
 	}
 
-	public static void c()
+	public static void EnsurePlaying()
 	{
 		if (!ce.music.isPlaying)
 		{

@@ -11,12 +11,12 @@ public class cp
 
 	private int left;
 
-	public static bool e(sbyte id)
+	public static bool Exists(sbyte id)
 	{
-		return cp.d(id) != null;
+		return cp.FindById(id) != null;
 	}
 
-	public static cp d(sbyte id)
+	public static cp FindById(sbyte id)
 	{
 		for (int i = 0; i < WorldScene.StatusIcons.c(); i++)
 		{
@@ -29,7 +29,7 @@ public class cp
 		return null;
 	}
 
-	public void a(sbyte id, string info, short time)
+	public void Set(sbyte id, string info, short time)
 	{
 		this.id = id;
 		this.info = info;
@@ -38,7 +38,7 @@ public class cp
 		this.start = Clock.CurrentTimeMillis();
 	}
 
-	public void j()
+	public void Update()
 	{
 		if (this.time <= 0)
 		{
@@ -51,12 +51,12 @@ public class cp
 		}
 	}
 
-	public void h(Canvas a, int x, int y)
+	public void DrawIcon(Canvas a, int x, int y)
 	{
-		dt.i(a, this.id, x, y, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+		dt.Draw(a, this.id, x, y, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 	}
 
-	public void i(Canvas a, int x, int y)
+	public void DrawText(Canvas a, int x, int y)
 	{
 		ColorCodes.aej.DrawOutlined(a, this.time > 0 ? this.info + " " + this.left : this.info, x, y, 0, ColorCodes.defaultFont);
 	}

@@ -5,7 +5,7 @@ public class ct
 
 	public static bool m;
 
-	public static void b(Canvas a, int x, int y)
+	public static void DrawImage(Canvas a, int x, int y)
 	{
 		if (WorldScene.CaptchaImage != null)
 		{

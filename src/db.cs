@@ -1,6 +1,6 @@
 public class db
 {
-	public db.Part[] pi;
+	public db.Part[] parts;
 
 	public class Part
 	{

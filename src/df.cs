@@ -1,6 +1,6 @@
 public class df
 {
-	public static EffectList amj = new EffectList();
+	public static EffectList popups = new EffectList();
 
 	public const int W = 60;
 
@@ -25,20 +25,20 @@ public class df
 		this.y = y;
 	}
 
-	public static void d(df popup)
+	public static void Add(df popup)
 	{
-		df.amj.Add(popup);
+		df.popups.Add(popup);
 	}
 
-	public static void l()
+	public static void UpdateAll()
 	{
-		for (int i = 0; i < df.amj.c(); i++)
+		for (int i = 0; i < df.popups.c(); i++)
 		{
-			((df)df.amj.Get(i)).c();
+			((df)df.popups.Get(i)).CheckClick();
 		}
 	}
 
-	public void c()
+	public void CheckClick()
 	{
 		if (this.command != null && UiManager.isPointerReleased && UiManager.isPointerClicked && UiManager.IsPointerIn(this.x - W / 2 - WorldScene.CameraX, this.y - H - WorldScene.CameraY, W, H))
 		{
@@ -47,20 +47,20 @@ public class df
 		}
 	}
 
-	public static void k(Canvas a)
+	public static void DrawAll(Canvas a)
 	{
-		for (int i = 0; i < df.amj.c(); i++)
+		for (int i = 0; i < df.popups.c(); i++)
 		{
-			df popup = (df)df.amj.Get(i);
+			df popup = (df)df.popups.Get(i);
 			if (popup.isPaint)
 			{
-				df.g(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
+				df.DrawBox(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
 				ColorCodes.defaultFont.DrawString(a, popup.text, popup.x, popup.y - H + 6, 2);
 			}
 		}
 	}
 
-	public static void g(Canvas a, int x, int y, int w, int h, int color, bool wayPoint)
+	public static void DrawBox(Canvas a, int x, int y, int w, int h, int color, bool wayPoint)
 	{
 		a.SetColor(color);
 		a.FillRect(x, y, w, h);

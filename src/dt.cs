@@ -1,65 +1,65 @@
 // The small images by id: made when first drawn or asked for, then loaded one a frame.
 public class dt
 {
-	public static ds[] ang;
+	public static ds[] images;
 
-	public static EffectList anh = new EffectList();
+	public static EffectList loadQueue = new EffectList();
 
-	public static sbyte[] anj;
+	public static sbyte[] sizeChecks;
 
-	public static int anl;
+	public static int count;
 
-	public static void a()
+	public static void Reset()
 	{
-		dt.ang = new ds[dt.anl];
-		dt.anh.Clear();
+		dt.images = new ds[dt.count];
+		dt.loadQueue.Clear();
 	}
 
-	public static void g()
+	public static void DropImages()
 	{
-		if (dt.ang != null)
+		if (dt.images != null)
 		{
-			dt.ang = new ds[dt.ang.Length];
+			dt.images = new ds[dt.images.Length];
 		}
 	}
 
-	public static void i(Canvas a, int id, int x, int y, int trans, int anchor)
+	public static void Draw(Canvas a, int id, int x, int y, int trans, int anchor)
 	{
-		if (dt.ang == null || id < 0 || id >= dt.ang.Length)
+		if (dt.images == null || id < 0 || id >= dt.images.Length)
 		{
 			return;
 		}
-		if (dt.ang[id] == null)
+		if (dt.images[id] == null)
 		{
-			dt.ang[id] = new ds();
-			dt.anh.Add(id + string.Empty);
+			dt.images[id] = new ds();
+			dt.loadQueue.Add(id + string.Empty);
 		}
-		ByteBlock img = dt.ang[id].img;
+		ByteBlock img = dt.images[id].img;
 		if (img != null)
 		{
 			a.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), trans, x, y, anchor);
 		}
 	}
 
-	public static void k()
+	public static void LoadNext()
 	{
-		if (dt.anh.c() == 0)
+		if (dt.loadQueue.c() == 0)
 		{
 			return;
 		}
-		int id = int.Parse((string)dt.anh.Get(0));
-		dt.anh.RemoveAt(0);
-		if (dt.ang == null || id < 0 || id >= dt.ang.Length)
+		int id = int.Parse((string)dt.loadQueue.Get(0));
+		dt.loadQueue.RemoveAt(0);
+		if (dt.images == null || id < 0 || id >= dt.images.Length)
 		{
 			return;
 		}
-		ds image = dt.ang[id] ?? (dt.ang[id] = new ds());
+		ds image = dt.images[id] ?? (dt.images[id] = new ds());
 		if (image.img != null)
 		{
 			return;
 		}
 		sbyte[] data = Canvas.zoomLevel > 1 ? StringUtil.LoadBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + id) : null;
-		if (data != null && (dt.anj == null || id >= dt.anj.Length || data.Length % 127 == dt.anj[id]))
+		if (data != null && (dt.sizeChecks == null || id >= dt.sizeChecks.Length || data.Length % 127 == dt.sizeChecks[id]))
 		{
 			image.img = ByteBlock.CreateImage(data, 0, data.Length);
 		}

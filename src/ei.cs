@@ -1,6 +1,6 @@
 public class ei
 {
-	public static void a(ItemInfo msg)
+	public static void LogCommand(ItemInfo msg)
 	{
 		Logger.Log(msg.command + string.Empty);
 	}

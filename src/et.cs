@@ -6,7 +6,7 @@ public class et : SceneBase
 
 	private static et instance;
 
-	public static et a()
+	public static et GetInstance()
 	{
 		if (instance == null)
 		{

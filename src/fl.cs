@@ -2,7 +2,7 @@ public class fl : SceneBase
 {
 	private static fl instance;
 
-	public static fl a()
+	public static fl GetInstance()
 	{
 		if (instance == null)
 		{

@@ -2,33 +2,33 @@ public class fu : SceneBase
 {
 	public static string ty;
 
-	public static string tv;
+	public static string serverMessage;
 
 	public static bool tx;
 
 	public static string uc = string.Empty;
 
-	public static bool ue;
+	public static bool isDownloadComplete;
 
-	public static int uf;
+	public static int downloadPercent;
 
-	public static string ug;
+	public static string statusText;
 
-	public static int uh;
+	public static int totalFiles;
 
-	public static int uj;
+	public static int receivedFiles;
 
 	public static int uo;
 
-	public static bool up;
+	public static bool isUpToDate;
 
-	public void o()
+	public void StartDownload()
 	{
 		Activate();
 		Network.GetInstance().ResourceUpdate(1, null);
 	}
 
-	public static void d(string text)
+	public static void ShowMessage(string text)
 	{
 		UiManager.ShowMessage(text);
 	}

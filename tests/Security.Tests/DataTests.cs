@@ -75,15 +75,15 @@ public class DataTests
 			TestWire.Hand(-74, w => { w.WriteByte(3); w.WriteInt(41); });
 			var (command, body) = peer.Next();
 			Assert.Equal((-74, 3), ((int)command, (int)body.ReadByte()));
-			Assert.True(fu.ue);
+			Assert.True(fu.isDownloadComplete);
 
-			fu.up = false;
+			fu.isUpToDate = false;
 			TestWire.Hand(-74, w => { w.WriteByte(0); w.WriteInt(41); });
-			Assert.True(fu.up);
+			Assert.True(fu.isUpToDate);
 			Assert.True(peer.Quiet());
 
 			TestWire.Hand(-74, w => { w.WriteByte(0); w.WriteInt(42); });
-			Assert.False(fu.up);
+			Assert.False(fu.isUpToDate);
 			Assert.Same(UiManager.fi, UiManager.bnw);
 			(command, body) = peer.Next();
 			Assert.Equal((-74, 1), ((int)command, (int)body.ReadByte()));
@@ -104,15 +104,15 @@ public class DataTests
 			foreach (sbyte check in new sbyte[] { 24, 25 })
 			{
 				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); });
-				dt.i(new Canvas(), 3, 0, 0, 0, 0);
+				dt.Draw(new Canvas(), 3, 0, 0, 0, 0);
 				StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + 3, new sbyte[0]);
 				TestWire.Hand(-67, w => { w.WriteInt(3); w.WriteInt(png.Length); foreach (byte b in png) w.WriteByte((sbyte)b); });
-				Assert.Equal(3, Canvas.GetImageWidth(dt.ang[3].img));
+				Assert.Equal(3, Canvas.GetImageWidth(dt.images[3].img));
 				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(check); });
-				Assert.Null(dt.ang[3]);
-				dt.i(new Canvas(), 3, 0, 0, 0, 0);
-				dt.k();
-				Assert.Equal(check == 24 ? 3 : 1, Canvas.GetImageWidth(dt.ang[3].img));
+				Assert.Null(dt.images[3]);
+				dt.Draw(new Canvas(), 3, 0, 0, 0, 0);
+				dt.LoadNext();
+				Assert.Equal(check == 24 ? 3 : 1, Canvas.GetImageWidth(dt.images[3].img));
 			}
 		}
 		finally

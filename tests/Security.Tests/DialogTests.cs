@@ -64,7 +64,7 @@ public class DialogTests
 				Assert.Equal("welcome", DetailPanel.npcChat.text);
 				Assert.Equal("notice", DetailPanel.messageDialog.text);
 				Assert.Equal("enter?", popup.text);
-				Assert.Same(popup, df.amj.Get(0));
+				Assert.Same(popup, df.popups.Get(0));
 				WorldScene.HideHud = true;
 				main.OnGUI();
 				World.Tap(main, 300, 90);

@@ -120,14 +120,14 @@ public class SocialTests
 		WorldScene.StatusIcons.Clear();
 		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString("shield"); w.WriteShort(30); });
 		TestWire.Hand(65, w => { w.WriteByte(5); w.WriteString("haste"); w.WriteShort(0); });
-		cp shield = cp.d(4);
+		cp shield = cp.FindById(4);
 		Assert.Equal(2, WorldScene.StatusIcons.c());
 		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString("shield+"); w.WriteShort(60); });
 		Assert.Equal(2, WorldScene.StatusIcons.c());
-		Assert.Same(shield, cp.d(4));
+		Assert.Same(shield, cp.FindById(4));
 		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString(""); w.WriteShort(0); });
-		Assert.False(cp.e(4));
-		Assert.True(cp.e(5));
+		Assert.False(cp.Exists(4));
+		Assert.True(cp.Exists(5));
 	}
 
 	[Fact]
@@ -207,12 +207,12 @@ public class SocialTests
 	public void EffectCommandIsSkippedWhenEffectsAreOff()
 	{
 		int was = PanelWindow.bfb;
-		ax.aht.Clear();
+		ax.effects.Clear();
 		PanelWindow.bfb = 1;
 		try
 		{
 			CharacterPacketHandler.GetFirstInstance().HandleCommand("", "not an effect");
-			Assert.Equal(0, ax.aht.c());
+			Assert.Equal(0, ax.effects.c());
 		}
 		finally
 		{
