@@ -5,7 +5,7 @@ public partial class CharacterPacketHandler : IFlagSink {
         UiManager.cc.Clear();
         UiManager.Log(StringDecoder.DecodeWithExpiry("", 61244), 2);
         try {
-            ei.LogCommand(msg);
+            CommandLogger.LogCommand(msg);
             switch (msg.command) {
             case 66: {
                 this.ReadDataBlock(msg);
@@ -15,14 +15,14 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte iconId = msg.GetPacket().ReadSignedByte();
                 string iconInfo = msg.GetPacket().ReadString();
                 short iconTime = msg.GetPacket().ReadShort();
-                if (cp.Exists(iconId)) {
+                if (StatusIcon.Exists(iconId)) {
                     if (iconTime != 0) {
-                        cp.FindById(iconId).Set(iconId, iconInfo, iconTime);
+                        StatusIcon.FindById(iconId).Set(iconId, iconInfo, iconTime);
                     } else {
-                        WorldScene.StatusIcons.Remove(cp.FindById(iconId));
+                        WorldScene.StatusIcons.Remove(StatusIcon.FindById(iconId));
                     }
                 } else {
-                    cp icon = new cp();
+                    StatusIcon icon = new StatusIcon();
                     icon.Set(iconId, iconInfo, iconTime);
                     WorldScene.StatusIcons.Add(icon);
                 }
@@ -133,7 +133,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (ownerId == PlayerCharacter.k().charID) {
                         PlayerCharacter.k().mobMe = new Mob(ownerId, false, false, false, false, false, templateId, 1, hp, 0, hp, (short)(PlayerCharacter.k().ScreenX + (PlayerCharacter.k().cdir != 1 ? -40 : 40)), (short)PlayerCharacter.k().ScreenY, 4, 0);
                         PlayerCharacter.k().mobMe.isMobMe = true;
-                        ax.Add(new Effect(18, PlayerCharacter.k().mobMe.x, PlayerCharacter.k().mobMe.y, 2, 10, -1));
+                        MapEffects.Add(new Effect(18, PlayerCharacter.k().mobMe.x, PlayerCharacter.k().mobMe.y, 2, 10, -1));
                         PlayerCharacter.k().tMobMeBorn = 30;
                         WorldScene.MobList.Add(PlayerCharacter.k().mobMe);
                     } else {
@@ -506,10 +506,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                     WorldScene.GetInstance().right = null;
                 }
                 if (action == 1) {
-                    ct.s = true;
+                    CaptchaState.s = true;
                 }
                 if (action == 2) {
-                    ct.m = true;
+                    CaptchaState.m = true;
                     WorldScene.GetInstance().right = WorldScene.GetInstance().cmdFocus;
                 }
                 break;
@@ -682,7 +682,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         friendChar.BagId = msg.GetPacket().ReadUnsignedByte();
                         friendChar.cName = msg.GetPacket().ReadString();
                         bool online = msg.GetPacket().ReadBoolean();
-                        fb friend = new fb(AppSettings.Text229 + StringDecoder.DecodeWithExpiry("", 57606) + msg.GetPacket().ReadString());
+                        ContactEntry friend = new ContactEntry(AppSettings.Text229 + StringDecoder.DecodeWithExpiry("", 57606) + msg.GetPacket().ReadString());
                         friend.charInfo = friendChar;
                         friend.isOnline = online;
                         UiManager.bny.vFriend.Add(friend);
@@ -695,7 +695,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     int charId = msg.GetPacket().ReadInt();
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 61832) + charId);
                     for (int i = 0; i < friends.c(); i++) {
-                        fb friend = (fb)friends.Get(i);
+                        ContactEntry friend = (ContactEntry)friends.Get(i);
                         if (friend.charInfo != null && friend.charInfo.charID == charId) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 58224) + friend.isOnline);
                             friend.isOnline = msg.GetPacket().ReadBoolean();
@@ -707,7 +707,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     EffectList friends = UiManager.bny.vFriend;
                     int charId = msg.GetPacket().ReadInt();
                     for (int i = 0; i < friends.c(); i++) {
-                        fb friend = (fb)friends.Get(i);
+                        ContactEntry friend = (ContactEntry)friends.Get(i);
                         if (friend.charInfo != null && friend.charInfo.charID == charId) {
                             friends.Remove(friend);
                             break;
@@ -733,7 +733,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         enemyChar.LegId = msg.GetPacket().ReadShort();
                         enemyChar.BagId = msg.GetPacket().ReadShort();
                         enemyChar.cName = msg.GetPacket().ReadString();
-                        fb enemy = new fb(msg.GetPacket().ReadString());
+                        ContactEntry enemy = new ContactEntry(msg.GetPacket().ReadString());
                         bool online = msg.GetPacket().ReadBoolean();
                         enemy.charInfo = enemyChar;
                         enemy.isOnline = online;
@@ -758,19 +758,19 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case -93: {
                 short count = msg.GetPacket().ReadShort();
-                bs.sizeChecks = new sbyte[count];
+                BackgroundItem.sizeChecks = new sbyte[count];
                 for (int i = 0; i < count; i++) {
-                    bs.sizeChecks[i] = msg.GetPacket().ReadByte();
+                    BackgroundItem.sizeChecks[i] = msg.GetPacket().ReadByte();
                 }
                 break;
             }
             case -77: {
                 short count = msg.GetPacket().ReadShort();
-                dt.sizeChecks = new sbyte[count];
-                dt.count = count;
-                dt.images = new ds[count];
+                SmallImages.sizeChecks = new sbyte[count];
+                SmallImages.count = count;
+                SmallImages.images = new SmallImage[count];
                 for (int i = 0; i < count; i++) {
-                    dt.sizeChecks[i] = msg.GetPacket().ReadByte();
+                    SmallImages.sizeChecks[i] = msg.GetPacket().ReadByte();
                 }
                 break;
             }
@@ -781,9 +781,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (count <= 0) {
                         return;
                     }
-                    PlayerCharacter.k().arrArchive = new bp[count];
+                    PlayerCharacter.k().arrArchive = new Achievement[count];
                     for (int i = 0; i < count; i++) {
-                        PlayerCharacter.k().arrArchive[i] = new bp();
+                        PlayerCharacter.k().arrArchive[i] = new Achievement();
                         PlayerCharacter.k().arrArchive[i].info1 = (i + 1) + StringDecoder.DecodeWithExpiry("", 58285) + msg.GetPacket().ReadString();
                         PlayerCharacter.k().arrArchive[i].info2 = msg.GetPacket().ReadString();
                         PlayerCharacter.k().arrArchive[i].money = msg.GetPacket().ReadShort();
@@ -806,8 +806,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 if (!UiManager.IsHighGraphics()) {
                     Network.GetInstance().ResourceUpdate(3, null);
-                    dt.Reset();
-                    fw.images = null;
+                    SmallImages.Reset();
+                    ResourceImageCache.images = null;
                     if (StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 61420)) != null || StringUtil.LoadString(StringDecoder.DecodeWithExpiry("", 63550) + fu.uc) != null) {
                         NetworkState.oz = true;
                     }
@@ -826,8 +826,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                         UiManager.fi.StartDownload();
                     } else {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61659));
-                        dt.Reset();
-                        fw.images = null;
+                        SmallImages.Reset();
+                        ResourceImageCache.images = null;
                         fu.isUpToDate = true;
                         if (UiManager.bnw != UiManager.loginScene) {
                             UiManager.fi.Activate();
@@ -867,8 +867,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                     StringUtil.SaveString(StringDecoder.DecodeWithExpiry("", 58563), version + string.Empty);
                     Network.GetInstance().ResourceUpdate(3, null);
                     UiManager.CloseDialog();
-                    fw.images = null;
-                    dt.Reset();
+                    ResourceImageCache.images = null;
+                    SmallImages.Reset();
                     Clock.RequestUnload();
                     fu.isDownloadComplete = true;
                     fu.isUpToDate = true;
@@ -896,13 +896,13 @@ public partial class CharacterPacketHandler : IFlagSink {
                 int id = msg.GetPacket().ReadUnsignedByte();
                 sbyte count = msg.GetPacket().ReadByte();
                 if (count > 0) {
-                    ap part = ap.FindById((sbyte)id);
+                    ClanImage part = ClanImage.FindById((sbyte)id);
                     if (part != null) {
                         part.idImage = new short[count];
                         for (int i = 0; i < count; i++) {
                             part.idImage[i] = msg.GetPacket().ReadShort();
                             if (part.idImage[i] > 0) {
-                                dt.loadQueue.Add(part.idImage[i] + string.Empty);
+                                SmallImages.loadQueue.Add(part.idImage[i] + string.Empty);
                             }
                         }
                     }
@@ -958,7 +958,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 58971));
                 int id = msg.GetPacket().ReadUnsignedByte();
                 sbyte count = msg.GetPacket().ReadByte();
-                ap part = new ap();
+                ClanImage part = new ClanImage();
                 part.ID = id;
                 if (count > 0) {
                     part.idImage = new short[count];
@@ -966,7 +966,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         part.idImage[i] = msg.GetPacket().ReadShort();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61997) + id + StringDecoder.DecodeWithExpiry("", 62843) + part.idImage[i]);
                     }
-                    ap.knownById.Put(id + string.Empty, part);
+                    ClanImage.knownById.Put(id + string.Empty, part);
                 }
                 break;
             }
@@ -992,7 +992,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 59703) + clanId);
                 if (clanId == -1) {
                     PlayerCharacter.k().clan = null;
-                    ar.entries.Clear();
+                    TimedClanEntry.entries.Clear();
                     if (UiManager.bny.member != null) {
                         UiManager.bny.member.Clear();
                     }
@@ -1006,7 +1006,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 UiManager.bny.tabIcon = null;
                 if (PlayerCharacter.k().clan == null) {
-                    PlayerCharacter.k().clan = new ao();
+                    PlayerCharacter.k().clan = new ClanInfo();
                 }
                 PlayerCharacter.k().clan.ID = clanId;
                 PlayerCharacter.k().clan.name = msg.GetPacket().ReadString();
@@ -1021,7 +1021,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 PlayerCharacter.k().clan.level = msg.GetPacket().ReadByte();
                 UiManager.bny.myMember = new EffectList();
                 for (int i = 0; i < PlayerCharacter.k().clan.currMember; i++) {
-                    at member = new at();
+                    ClanMember member = new ClanMember();
                     member.ID = msg.GetPacket().ReadInt();
                     member.head = msg.GetPacket().ReadShort();
                     member.leg = msg.GetPacket().ReadShort();
@@ -1048,7 +1048,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -52: {
                 sbyte action = msg.GetPacket().ReadByte();
                 if (action == 0) {
-                    at member = new at();
+                    ClanMember member = new ClanMember();
                     member.ID = msg.GetPacket().ReadInt();
                     member.head = msg.GetPacket().ReadShort();
                     member.leg = msg.GetPacket().ReadShort();
@@ -1072,7 +1072,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.RefreshClanList();
                 }
                 if (action == 2) {
-                    at updated = new at();
+                    ClanMember updated = new ClanMember();
                     updated.ID = msg.GetPacket().ReadInt();
                     updated.head = msg.GetPacket().ReadShort();
                     updated.leg = msg.GetPacket().ReadShort();
@@ -1085,7 +1085,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     updated.clanPoint = msg.GetPacket().ReadInt();
                     updated.joinTime = Format.FormatDateTime(msg.GetPacket().ReadInt());
                     for (int i = 0; i < UiManager.bny.myMember.c(); i++) {
-                        at old = (at)UiManager.bny.myMember.Get(i);
+                        ClanMember old = (ClanMember)UiManager.bny.myMember.Get(i);
                         if (old.ID == updated.ID) {
                             if (PlayerCharacter.k().charID == updated.ID) {
                                 PlayerCharacter.k().role = updated.role;
@@ -1103,7 +1103,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 UiManager.bny.member = new EffectList();
                 sbyte count = msg.GetPacket().ReadByte();
                 for (int i = 0; i < count; i++) {
-                    at member = new at();
+                    ClanMember member = new ClanMember();
                     member.ID = msg.GetPacket().ReadInt();
                     member.head = msg.GetPacket().ReadShort();
                     member.leg = msg.GetPacket().ReadShort();
@@ -1134,10 +1134,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                     UiManager.bny.clanReport = AppSettings.Text257;
                     UiManager.bny.clans = null;
                 } else {
-                    UiManager.bny.clans = new ao[count];
+                    UiManager.bny.clans = new ClanInfo[count];
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 57818) + UiManager.bny.clans.Length);
                     for (int i = 0; i < UiManager.bny.clans.Length; i++) {
-                        UiManager.bny.clans[i] = new ao();
+                        UiManager.bny.clans[i] = new ClanInfo();
                         UiManager.bny.clans[i].ID = msg.GetPacket().ReadInt();
                         UiManager.bny.clans[i].name = msg.GetPacket().ReadString();
                         UiManager.bny.clans[i].slogan = msg.GetPacket().ReadString();
@@ -1162,20 +1162,20 @@ public partial class CharacterPacketHandler : IFlagSink {
                 sbyte action = msg.GetPacket().ReadByte();
                 if (action == 1 || action == 3) {
                     UiManager.CloseDialog();
-                    ap.serverList.Clear();
+                    ClanImage.serverList.Clear();
                     int count = msg.GetPacket().ReadUnsignedByte();
                     for (int i = 0; i < count; i++) {
-                        ap part = new ap();
+                        ClanImage part = new ClanImage();
                         part.ID = msg.GetPacket().ReadUnsignedByte();
                         part.name = msg.GetPacket().ReadString();
                         part.xu = msg.GetPacket().ReadInt();
                         part.luong = msg.GetPacket().ReadInt();
-                        if (!ap.IsKnown(part.ID)) {
-                            ap.Add(part);
+                        if (!ClanImage.IsKnown(part.ID)) {
+                            ClanImage.Add(part);
                         } else {
-                            ap.FindById((sbyte)part.ID).name = part.name;
-                            ap.FindById((sbyte)part.ID).xu = part.xu;
-                            ap.FindById((sbyte)part.ID).luong = part.luong;
+                            ClanImage.FindById((sbyte)part.ID).name = part.name;
+                            ClanImage.FindById((sbyte)part.ID).xu = part.xu;
+                            ClanImage.FindById((sbyte)part.ID).luong = part.luong;
                         }
                     }
                     if (PlayerCharacter.k().clan != null) {
@@ -1243,7 +1243,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (!WorldScene.IsDataLoaded) {
                     WorldScene.GetInstance().LoadResources();
                 }
-                bs.ClearImages();
+                BackgroundItem.ClearImages();
                 UiManager.CloseDialog();
                 et.ba = true;
                 et.GetInstance().Activate();
@@ -1728,7 +1728,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 Logger.Log(StringDecoder.DecodeWithExpiry("", 61121) + action);
                 if (action == 0 && WorldScene.GetInstance().magicTree != null) {
                     Logger.Log(StringDecoder.DecodeWithExpiry("", 63226));
-                    cr tree = WorldScene.GetInstance().magicTree;
+                    MagicTreeNpc tree = WorldScene.GetInstance().magicTree;
                     tree.id = msg.GetPacket().ReadShort();
                     tree.name = msg.GetPacket().ReadString();
                     tree.name = Logger.UnescapeNewlines(tree.name);
@@ -1767,7 +1767,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 if (action == 2) {
                     WorldScene.GetInstance().magicTree.remainPeas = msg.GetPacket().ReadShort();
                     WorldScene.GetInstance().magicTree.seconds = msg.GetPacket().ReadInt();
-                    cr tree = WorldScene.GetInstance().magicTree;
+                    MagicTreeNpc tree = WorldScene.GetInstance().magicTree;
                     tree.last = tree.cur = Clock.CurrentTimeMillis();
                     WorldScene.GetInstance().magicTree.isUpdateTree = true;
                     WorldScene.GetInstance().magicTree.isPeasEffect = true;
@@ -1818,10 +1818,10 @@ public partial class CharacterPacketHandler : IFlagSink {
                     if (imageId == 3896) {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 58054) + data.Length);
                     }
-                    dt.images[imageId].img = this.CreateImage(data);
+                    SmallImages.images[imageId].img = this.CreateImage(data);
                 } catch (Exception) {
                     data = null;
-                    dt.images[imageId].img = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
+                    SmallImages.images[imageId].img = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                 }
                 if (data != null && Canvas.zoomLevel > 1) {
                     StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + imageId, data);
@@ -1831,7 +1831,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             case -66: {
                 short effectId = msg.GetPacket().ReadShort();
                 sbyte[] frameData = Format.ReadByteArray(msg);
-                ba effectData = Effect.GetData(effectId);
+                EffectData effectData = Effect.GetData(effectId);
                 effectData.ReadFrameSize(frameData);
                 sbyte[] imageData = Format.ReadByteArray(msg);
                 effectData.img = ByteBlock.CreateImage(imageData, 0, imageData.Length);
@@ -1851,16 +1851,16 @@ public partial class CharacterPacketHandler : IFlagSink {
                         data[i] = msg.GetPacket().ReadByte();
                     }
                     image = ByteBlock.CreateImage(data, 0, length);
-                    bs.images.Put(imageId + string.Empty, image);
+                    BackgroundItem.images.Put(imageId + string.Empty, image);
                 } catch (Exception) {
                     data = null;
-                    bs.images.Put(imageId + string.Empty, ByteBlock.CreateRgbImage(new int[1], 1, 1, true));
+                    BackgroundItem.images.Put(imageId + string.Empty, ByteBlock.CreateRgbImage(new int[1], 1, 1, true));
                 }
                 if (data != null) {
                     if (Canvas.zoomLevel > 1) {
                         StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 60629) + imageId, data);
                     }
-                    bt.Add(imageId, image);
+                    BackgroundImageStore.Add(imageId, image);
                 }
                 break;
             }
@@ -1970,7 +1970,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
-                            ax.Add(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
+                            MapEffects.Add(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
                         }
                     } catch (Exception) {
                     }
@@ -1997,7 +1997,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
-                            ax.Add(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
+                            MapEffects.Add(new Effect(effectId, character.ScreenX, character.ScreenY, 3, 1, -1));
                         }
                     } catch (Exception) {
                     }
@@ -2571,7 +2571,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 WorldScene.ClearEntityLists();
                 UiManager.CloseDialog();
                 GameConfig.townPortals.Clear();
-                df.popups.Clear();
+                MapPopup.popups.Clear();
                 Clock.RequestUnload();
                 GameConfig.ba = msg.GetPacket().ReadUnsignedByte();
                 GameConfig.bh = msg.GetPacket().ReadByte();
@@ -2607,7 +2607,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 short count = msg.GetPacket().ReadShort();
                 ErrorLog.WriteError(StringDecoder.DecodeWithExpiry("", 58551) + count);
                 for (int i = 0; i < count; i++) {
-                    bs background = new bs();
+                    BackgroundItem background = new BackgroundItem();
                     background.id = i;
                     background.idImage = msg.GetPacket().ReadShort();
                     background.layer = msg.GetPacket().ReadByte();
@@ -3053,7 +3053,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     sbyte effectId = msg.GetPacket().ReadByte();
                     if (effectId != -1) {
-                        ax.Add(new Effect(effectId, mob.x, mob.GetSecond(), 3, 1, -1));
+                        MapEffects.Add(new Effect(effectId, mob.x, mob.GetSecond(), 3, 1, -1));
                     }
                     UiManager.Log(StringDecoder.DecodeWithExpiry("", 57690), 2);
                     if (isCritical) {

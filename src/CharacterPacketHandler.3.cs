@@ -24,9 +24,9 @@ public partial class CharacterPacketHandler : IFlagSink {
     private void ReadSkillTemplates(NetworkPacket packet) {
         sbyte version = packet.ReadByte();
         WorldScene.SkillVersion = version;
-        WorldScene.GetInstance().sOptionTemplates = new dn[packet.ReadByte()];
+        WorldScene.GetInstance().sOptionTemplates = new SkillOptionTemplate[packet.ReadByte()];
         for (int i = 0; i < WorldScene.GetInstance().sOptionTemplates.Length; i++) {
-            WorldScene.GetInstance().sOptionTemplates[i] = new dn();
+            WorldScene.GetInstance().sOptionTemplates[i] = new SkillOptionTemplate();
             WorldScene.GetInstance().sOptionTemplates[i].id = i;
             WorldScene.GetInstance().sOptionTemplates[i].name = packet.ReadString();
         }
@@ -276,15 +276,15 @@ public partial class CharacterPacketHandler : IFlagSink {
         MenuUI.ShowBanner(GameConfig.mapName, AppSettings.Text178 + StringDecoder.DecodeWithExpiry("(hjsptsptgo2", 59987) + GameConfig.bc, 30);
         UiManager.CloseDialog();
         UiManager.isLoadingMap = false;
-        ce.Reset();
-        ce.EnsurePlaying();
+        MapMusic.Reset();
+        MapMusic.EnsurePlaying();
         UiManager.Log(StringDecoder.DecodeWithExpiry("XYV\\GHGARE\u0018XD\\\u001dM", 61193), 2);
     }
 
     public void ReadMapData(ItemInfo message) {
         try {
             if (Canvas.zoomLevel == 1) {
-                dt.DropImages();
+                SmallImages.DropImages();
             }
             short focusX = message.GetPacket().ReadShort();
             PlayerCharacter.k().cxFocus = focusX;
@@ -329,21 +329,21 @@ public partial class CharacterPacketHandler : IFlagSink {
                     mob.x += 10 - b % 20;
                 }
                 mob.isMobMe = false;
-                en firstSpecial = null;
-                el secondSpecial = null;
-                eo thirdSpecial = null;
-                fn boss = null;
+                Template70Mob firstSpecial = null;
+                Template71Mob secondSpecial = null;
+                Template72Mob thirdSpecial = null;
+                BossMob boss = null;
                 if (mob.templateId == 70) {
-                    firstSpecial = new en(b, (short)mob.x, (short)mob.y, 70, mob.hp, mob.maxHp, mob.sys);
+                    firstSpecial = new Template70Mob(b, (short)mob.x, (short)mob.y, 70, mob.hp, mob.maxHp, mob.sys);
                 }
                 if (mob.templateId == 71) {
-                    secondSpecial = new el(b, (short)mob.x, (short)mob.y, 71, mob.hp, mob.maxHp, mob.sys);
+                    secondSpecial = new Template71Mob(b, (short)mob.x, (short)mob.y, 71, mob.hp, mob.maxHp, mob.sys);
                 }
                 if (mob.templateId == 72) {
-                    thirdSpecial = new eo(b, (short)mob.x, (short)mob.y, 72, mob.hp, mob.maxHp, 3);
+                    thirdSpecial = new Template72Mob(b, (short)mob.x, (short)mob.y, 72, mob.hp, mob.maxHp, 3);
                 }
                 if (mob.isBoss) {
-                    boss = new fn(b, (short)mob.x, (short)mob.y, mob.templateId, mob.hp, mob.maxHp, mob.sys);
+                    boss = new BossMob(b, (short)mob.x, (short)mob.y, mob.templateId, mob.hp, mob.maxHp, mob.sys);
                 }
                 if (boss != null) {
                     WorldScene.MobList.Add(boss);
@@ -393,7 +393,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     continue;
                 }
                 if (npcType == 4) {
-                    WorldScene.GetInstance().magicTree = new cr(l, teleportType, npcX, npcY, npcType, npcState);
+                    WorldScene.GetInstance().magicTree = new MagicTreeNpc(l, teleportType, npcX, npcY, npcType, npcState);
                     Network.GetInstance().ar(2);
                     WorldScene.NpcList.Add(WorldScene.GetInstance().magicTree);
                 } else {
@@ -431,17 +431,17 @@ public partial class CharacterPacketHandler : IFlagSink {
                 short tileCount = message.GetPacket().ReadShort();
                 GameConfig.backgroundItems.Clear();
                 if (Canvas.zoomLevel == 1) {
-                    bs.ClearImages();
+                    BackgroundItem.ClearImages();
                 }
-                bs.usedIds.Clear();
+                BackgroundItem.usedIds.Clear();
                 Logger.Log(StringDecoder.DecodeWithExpiry("RC_Q_[c6/+,-.)3*(0#\"\u001f", 60720) + tileCount);
                 for (int k2 = 0; k2 < tileCount; k2++) {
                     short id = message.GetPacket().ReadShort();
                     short x = message.GetPacket().ReadShort();
                     short y = message.GetPacket().ReadShort();
                     if (GameConfig.FindBackgroundTemplate(id) != null) {
-                        bs template = GameConfig.FindBackgroundTemplate(id);
-                        bs tile = new bs();
+                        BackgroundItem template = GameConfig.FindBackgroundTemplate(id);
+                        BackgroundItem tile = new BackgroundItem();
                         tile.id = id;
                         tile.idImage = template.idImage;
                         tile.dx = template.dx;
@@ -456,28 +456,28 @@ public partial class CharacterPacketHandler : IFlagSink {
                             }
                         }
                         ByteBlock image = null;
-                        if (!bs.images.ContainsKey(string.Concat(tile.idImage) + "")) {
+                        if (!BackgroundItem.images.ContainsKey(string.Concat(tile.idImage) + "")) {
                             if (Canvas.zoomLevel == 1) {
                                 image = UiManager.bl(StringDecoder.DecodeWithExpiry("c2Ue2Ue", 58985) + tile.idImage + StringDecoder.DecodeWithExpiry(".png", 61131));
                                 if (image == null) {
                                     image = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                                     Network.GetInstance().RequestTileImage(tile.idImage);
                                 }
-                                bs.images.Put(string.Concat(tile.idImage) + "", image);
+                                BackgroundItem.images.Put(string.Concat(tile.idImage) + "", image);
                             } else {
                                 bool reload = false;
                                 sbyte[] data = StringUtil.LoadBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("I\u007fo\\mF5\"", 58681) + tile.idImage);
                                 if (data != null) {
-                                    if (bs.sizeChecks != null) {
-                                        Logger.Log(StringDecoder.DecodeWithExpiry("0t(8+v07>-w/>\u000b?*#\u007f+|.\u001b*\u000f ,#", 59585) + data.Length % 127 + StringDecoder.DecodeWithExpiry("H$]", 62220) + bs.sizeChecks[tile.idImage]);
-                                        if (data.Length % 127 != bs.sizeChecks[tile.idImage]) {
+                                    if (BackgroundItem.sizeChecks != null) {
+                                        Logger.Log(StringDecoder.DecodeWithExpiry("0t(8+v07>-w/>\u000b?*#\u007f+|.\u001b*\u000f ,#", 59585) + data.Length % 127 + StringDecoder.DecodeWithExpiry("H$]", 62220) + BackgroundItem.sizeChecks[tile.idImage]);
+                                        if (data.Length % 127 != BackgroundItem.sizeChecks[tile.idImage]) {
                                             reload = true;
                                         }
                                     }
                                     if (!reload) {
                                         image = ByteBlock.CreateImage(data, 0, data.Length);
                                         if (image != null) {
-                                            bs.images.Put(string.Concat(tile.idImage) + "", image);
+                                            BackgroundItem.images.Put(string.Concat(tile.idImage) + "", image);
                                         } else {
                                             reload = true;
                                         }
@@ -491,36 +491,36 @@ public partial class CharacterPacketHandler : IFlagSink {
                                         image = ByteBlock.CreateRgbImage(new int[1], 1, 1, true);
                                         Network.GetInstance().RequestTileImage(tile.idImage);
                                     }
-                                    bs.images.Put(string.Concat(tile.idImage) + "", image);
+                                    BackgroundItem.images.Put(string.Concat(tile.idImage) + "", image);
                                 }
                             }
-                            bs.loadedIds.Add(string.Concat(tile.idImage) + "");
+                            BackgroundItem.loadedIds.Add(string.Concat(tile.idImage) + "");
                         }
-                        if (!bs.IsUsed(string.Concat(tile.idImage) + "")) {
-                            bs.usedIds.Add(string.Concat(tile.idImage) + "");
+                        if (!BackgroundItem.IsUsed(string.Concat(tile.idImage) + "")) {
+                            BackgroundItem.usedIds.Add(string.Concat(tile.idImage) + "");
                         }
                         tile.Move();
                         GameConfig.backgroundItems.Add(tile);
                     }
                 }
-                for (int l2 = 0; l2 < bs.loadedIds.c(); l2++) {
-                    string imageKey = (string)bs.loadedIds.Get(l2);
-                    if (!bs.IsUsed(imageKey)) {
-                        bs.images.Remove(imageKey);
-                        if (bs.images.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1)) {
-                            bs.images.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1);
+                for (int l2 = 0; l2 < BackgroundItem.loadedIds.c(); l2++) {
+                    string imageKey = (string)BackgroundItem.loadedIds.Get(l2);
+                    if (!BackgroundItem.IsUsed(imageKey)) {
+                        BackgroundItem.images.Remove(imageKey);
+                        if (BackgroundItem.images.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1)) {
+                            BackgroundItem.images.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 1);
                         }
-                        if (bs.images.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3)) {
-                            bs.images.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3);
+                        if (BackgroundItem.images.ContainsKey(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3)) {
+                            BackgroundItem.images.Remove(imageKey + StringDecoder.DecodeWithExpiry("9.-=x%=ww", 63276) + 3);
                         }
-                        bs.loadedIds.RemoveAt(l2);
+                        BackgroundItem.loadedIds.RemoveAt(l2);
                         l2--;
                     }
                 }
-                au.bb = false;
-                au.bd = 0;
-                ax.effects.Clear();
-                au.layers.Clear();
+                WeatherLayer.bb = false;
+                WeatherLayer.bd = 0;
+                MapEffects.effects.Clear();
+                WeatherLayer.layers.Clear();
                 Effect.usedEffectKeys.Clear();
                 short commandCount = message.GetPacket().ReadShort();
                 for (int i3 = 0; i3 < commandCount; i3++) {

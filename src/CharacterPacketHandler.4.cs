@@ -4,8 +4,8 @@ public partial class CharacterPacketHandler : IFlagSink
 {
     public void HandleCommand(string a, string b)
     {
-        if (a.Equals(StringDecoder.DecodeWithExpiry("", 63688))) { if (PanelWindow.bfb > 0) { return; } string[] c = Logger.Split(b, StringDecoder.DecodeWithExpiry("", 62188), 0); int k = int.Parse(c[0]); int l = int.Parse(c[1]); int m = int.Parse(c[2]); int n = int.Parse(c[3]); int o; int p; if (c.Length <= 4) { o = -1; p = 1; } else { o = int.Parse(c[4]); p = int.Parse(c[5]); } Effect q = new Effect(k, m, n, l, o, p); if (c.Length > 6) { q.typeEff = int.Parse(c[6]); if (c.Length > 7) { q.indexFrom = int.Parse(c[7]); q.indexTo = int.Parse(c[8]); } } ax.Add(q); }
-        else if (a.Equals(StringDecoder.DecodeWithExpiry("", 63197))) { if (PanelWindow.bfb > 1) { return; } au.AddLayer(int.Parse(b)); }
+        if (a.Equals(StringDecoder.DecodeWithExpiry("", 63688))) { if (PanelWindow.bfb > 0) { return; } string[] c = Logger.Split(b, StringDecoder.DecodeWithExpiry("", 62188), 0); int k = int.Parse(c[0]); int l = int.Parse(c[1]); int m = int.Parse(c[2]); int n = int.Parse(c[3]); int o; int p; if (c.Length <= 4) { o = -1; p = 1; } else { o = int.Parse(c[4]); p = int.Parse(c[5]); } Effect q = new Effect(k, m, n, l, o, p); if (c.Length > 6) { q.typeEff = int.Parse(c[6]); if (c.Length > 7) { q.indexFrom = int.Parse(c[7]); q.indexTo = int.Parse(c[8]); } } MapEffects.Add(q); }
+        else if (a.Equals(StringDecoder.DecodeWithExpiry("", 63197))) { if (PanelWindow.bfb > 1) { return; } WeatherLayer.AddLayer(int.Parse(b)); }
     }
 
     public void HandlePacket(ItemInfo a)

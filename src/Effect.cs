@@ -6,7 +6,7 @@ public class Effect
 
 	public static EffectList usedEffectKeys = new EffectList();
 
-	private static readonly Dictionary<int, ba> datas = new Dictionary<int, ba>();
+	private static readonly Dictionary<int, EffectData> datas = new Dictionary<int, EffectData>();
 
 	public int effId;
 
@@ -41,12 +41,12 @@ public class Effect
 		}
 	}
 
-	public static ba GetData(int id)
+	public static EffectData GetData(int id)
 	{
-		ba data;
+		EffectData data;
 		if (!Effect.datas.TryGetValue(id, out data))
 		{
-			data = new ba();
+			data = new EffectData();
 			Effect.datas[id] = data;
 			Effect.cachedDataKeys.Add(id.ToString());
 		}

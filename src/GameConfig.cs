@@ -119,11 +119,11 @@ public class GameConfig
 		return (GameConfig.GetTileTypeAt(x, y) & type) == type;
 	}
 
-	public static bs FindBackgroundTemplate(int id)
+	public static BackgroundItem FindBackgroundTemplate(int id)
 	{
 		for (int i = 0; i < backgroundTemplates.c(); i++)
 		{
-			bs template = (bs)backgroundTemplates.Get(i);
+			BackgroundItem template = (BackgroundItem)backgroundTemplates.Get(i);
 			if (template.id == id)
 			{
 				return template;
@@ -134,7 +134,7 @@ public class GameConfig
 
 	public static bool HasNoTilePositions(int id)
 	{
-		bs template = FindBackgroundTemplate(id);
+		BackgroundItem template = FindBackgroundTemplate(id);
 		return template != null && template.tileX.Length == 0;
 	}
 

@@ -63,13 +63,13 @@ public class ItemDrop : ICounter
 	{
 		if (this.template != null)
 		{
-			dt.Draw(a, this.template.iconID, this.x, this.y, 0, fx.d);
+			SmallImages.Draw(a, this.template.iconID, this.x, this.y, 0, AnchorFlags.d);
 		}
 	}
 
 	private ByteBlock Icon()
 	{
-		return (this.template == null || dt.images == null || this.template.iconID < 0 || this.template.iconID >= dt.images.Length || dt.images[this.template.iconID] == null) ? null : dt.images[this.template.iconID].img;
+		return (this.template == null || SmallImages.images == null || this.template.iconID < 0 || this.template.iconID >= SmallImages.images.Length || SmallImages.images[this.template.iconID] == null) ? null : SmallImages.images[this.template.iconID].img;
 	}
 
 	public int GetFirst()

@@ -109,7 +109,7 @@ public class Mob : ICounter
 		{
 			if (template.data == null)
 			{
-				template.data = new ba();
+				template.data = new EffectData();
 				loadedTemplateIds.Add(templateId + string.Empty);
 			}
 			this.width = template.data.width;
@@ -281,7 +281,7 @@ public class Mob : ICounter
 		MobTemplate template = this.Template();
 		if (this.status != 0 && template != null && template.data != null)
 		{
-			a.DrawImage(template.data.img, this.x, this.y, fx.d);
+			a.DrawImage(template.data.img, this.x, this.y, AnchorFlags.d);
 		}
 	}
 

@@ -14,5 +14,5 @@ public class MobTemplate
 
 	public int dartType;
 
-	public ba data;
+	public EffectData data;
 }

@@ -1,4 +1,4 @@
-// The login screen (UiManager.boa) and the flags of the data the server sends after the login.
+// The login screen (UiManager.loginScene) and the flags of the data the server sends after the login.
 public class NetworkState : SceneBase
 {
 	public static bool oz;

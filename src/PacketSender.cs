@@ -7,11 +7,11 @@ public class PacketSender
 
 	public static void AddEffect(int id, int x, int y, int loop, int dir)
 	{
-		az.active.Add(new az(id, x, y, loop, dir, null, false));
+		EffectOverlay.active.Add(new EffectOverlay(id, x, y, loop, dir, null, false));
 	}
 
 	public static void AddCharacterEffect(int id, PlayerCharacter character, int loop)
 	{
-		az.active.Add(new az(id, character.ScreenX, character.ScreenY, loop, 0, character, false));
+		EffectOverlay.active.Add(new EffectOverlay(id, character.ScreenX, character.ScreenY, loop, 0, character, false));
 	}
 }

@@ -138,7 +138,7 @@ public partial class PanelWindow
 
 	public EffectList myMember;
 
-	public ao[] clans;
+	public ClanInfo[] clans;
 
 	public string clanReport;
 
@@ -474,7 +474,7 @@ public partial class PanelWindow
 		{
 			return;
 		}
-		fb entry = (fb)list.Get(this.selected);
+		ContactEntry entry = (ContactEntry)list.Get(this.selected);
 		this.charMenu = entry.charInfo;
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(AppSettings.TextList6[0], this, 9999, entry));
@@ -793,10 +793,10 @@ public partial class PanelWindow
 		{
 			ItemSlot item => item.template.name + " " + item.quantity,
 			PlayerProfile profile => profile.name,
-			fb entry => entry.name,
-			at member => member.name,
-			ao clan => clan.name,
-			bp archive => archive.info1,
+			ContactEntry entry => entry.name,
+			ClanMember member => member.name,
+			ClanInfo clan => clan.name,
+			Achievement archive => archive.info1,
 			MailData mail => mail.main,
 			int[] pair => pair[0] + "/" + pair[1],
 			_ => row + string.Empty,

@@ -31,7 +31,7 @@ public partial class PanelWindow : IValueSink, IStringSink
         Clock.RequestUnload();
         this.bgm = false;
         this.isClose = true;
-        ce.EnsurePlaying();
+        MapMusic.EnsurePlaying();
         UiManager.secondPanel = null;
         UiManager.ClearInput();
         UiManager.ClearPointer();
@@ -125,7 +125,7 @@ public partial class PanelWindow : IValueSink, IStringSink
             this.isClose = true;
         }
 
-        ce.EnsurePlaying();
+        MapMusic.EnsurePlaying();
         UiManager.secondPanel = null;
         UiManager.ClearInput();
         UiManager.ClearPointer();
@@ -300,9 +300,9 @@ switch (this.type)
 }
 }
 }
-        for (int i = 0; i < ar.entries.c(); i++)
+        for (int i = 0; i < TimedClanEntry.entries.c(); i++)
         {
-            ((ar)ar.entries.Get(i)).CountDown();
+            ((TimedClanEntry)TimedClanEntry.entries.Get(i)).CountDown();
         }
         this.UpdateSlide();
     }

@@ -50,7 +50,7 @@ public partial class PlayerCharacter
 
 	public int role;
 
-	public ao clan;
+	public ClanInfo clan;
 
 	public int ScreenX;
 
@@ -86,7 +86,7 @@ public partial class PlayerCharacter
 
 	public short[] moveFast;
 
-	public cv currentMovePoint;
+	public MovePoint currentMovePoint;
 
 	public MenuItem endMovePointCommand;
 
@@ -212,7 +212,7 @@ public partial class PlayerCharacter
 
 	public ItemSlot[][] arrItemShop;
 
-	public bp[] arrArchive;
+	public Achievement[] arrArchive;
 
 	public Skill[] arrPetSkill;
 
@@ -405,7 +405,7 @@ public partial class PlayerCharacter
 
 	public static void ShowTaskUpdateEffect(bool next)
 	{
-		global::ax.Add(new Effect(next ? 19 : 22, k().ScreenX, k().ScreenY - 50, 2, 1, -1));
+		global::MapEffects.Add(new Effect(next ? 19 : 22, k().ScreenX, k().ScreenY - 50, 2, 1, -1));
 	}
 
 	public static bool IsOnScreen(PlayerCharacter c)
@@ -740,15 +740,15 @@ public partial class PlayerCharacter
 		this.DrawAuraEffect(g);
 		if (this.head >= 0)
 		{
-			global::dt.Draw(g, this.GetMonkeyFrame(this.head), this.ScreenX, this.ScreenY - this.HeightOffset, dir, 0);
+			global::SmallImages.Draw(g, this.GetMonkeyFrame(this.head), this.ScreenX, this.ScreenY - this.HeightOffset, dir, 0);
 		}
 		if (this.body >= 0)
 		{
-			global::dt.Draw(g, this.body, this.ScreenX, this.ScreenY, dir, 0);
+			global::SmallImages.Draw(g, this.body, this.ScreenX, this.ScreenY, dir, 0);
 		}
 		if (this.LegId >= 0)
 		{
-			global::dt.Draw(g, this.LegId, this.ScreenX, this.ScreenY, dir, 0);
+			global::SmallImages.Draw(g, this.LegId, this.ScreenX, this.ScreenY, dir, 0);
 		}
 		this.DrawMonkeyOverlay(g, this.ScreenX, this.ScreenY, dir, 0);
 		this.DrawFlag(g);
@@ -778,7 +778,7 @@ public partial class PlayerCharacter
 
 	public void PaintSkillFrame(Canvas g)
 	{
-		global::dt.Draw(g, this.GetSkillFrames()[this.indexSkill], this.ScreenX, this.ScreenY, (this.cdir == 1) ? 0 : 2, 0);
+		global::SmallImages.Draw(g, this.GetSkillFrames()[this.indexSkill], this.ScreenX, this.ScreenY, (this.cdir == 1) ? 0 : 2, 0);
 	}
 
 	public void PaintSkillBar(Canvas g)

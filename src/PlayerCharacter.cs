@@ -185,7 +185,7 @@ public partial class PlayerCharacter : ICounter
 			{
 				if (this.clevel >= 9)
 				{
-					global::ax.Add(new Effect(19, this.ScreenX - 5, this.ScreenY + 20, 2, 1, -1));
+					global::MapEffects.Add(new Effect(19, this.ScreenX - 5, this.ScreenY + 20, 2, 1, -1));
 					return;
 				}
 			}
@@ -197,7 +197,7 @@ public partial class PlayerCharacter : ICounter
 				}
 				if (this.isNhapThe && UiManager.frameCount % 5 == 0)
 				{
-					global::ax.Add(new Effect(22, this.ScreenX - 5, this.ScreenY + 35, 2, 1, -1));
+					global::MapEffects.Add(new Effect(22, this.ScreenX - 5, this.ScreenY + 35, 2, 1, -1));
 					return;
 				}
 			}
@@ -207,7 +207,7 @@ public partial class PlayerCharacter : ICounter
 				{
 					return;
 				}
-				global::ax.Add(new Effect(19, this.ScreenX - 5, this.BottomY + 20, 2, 1, -1));
+				global::MapEffects.Add(new Effect(19, this.ScreenX - 5, this.BottomY + 20, 2, 1, -1));
 			}
 		}
 	}
@@ -236,12 +236,12 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (this.cFlag != 0 && this.cFlag != -1)
 			{
-				global::dt.Draw(canvas, this.flagImage, this.ScreenX - 10, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 2, 0);
+				global::SmallImages.Draw(canvas, this.flagImage, this.ScreenX - 10, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 2, 0);
 			}
 		}
 		else if (this.cFlag != 0 && this.cFlag != -1)
 		{
-			global::dt.Draw(canvas, this.flagImage, this.ScreenX, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 0, 0);
+			global::SmallImages.Draw(canvas, this.flagImage, this.ScreenX, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 0, 0);
 		}
 	}
 
@@ -329,11 +329,11 @@ public partial class PlayerCharacter : ICounter
 			{
 				global::Network.GetInstance().StartFusion(type);
 			}
-			global::ax.Add(new Effect(34, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
+			global::MapEffects.Add(new Effect(34, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
 		}
 		if (type == 6)
 		{
-			global::ax.Add(new Effect(38, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
+			global::MapEffects.Add(new Effect(38, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
 		}
 		if (this.IsSelf)
 		{

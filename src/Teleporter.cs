@@ -75,7 +75,7 @@ public class Teleporter
         public void DrawFlag(Canvas canvas)
         {
             if (this.planet > 2 && this.landed)
-                canvas.DrawImage(Teleporter.FireImage, this.PosX, this.TargetY + 20, fx.d);
+                canvas.DrawImage(Teleporter.FireImage, this.PosX, this.TargetY + 20, AnchorFlags.d);
         }
 
         public void DrawBody(Canvas canvas)
@@ -84,7 +84,7 @@ public class Teleporter
                 return;
             if (this.PosX < WorldScene.CameraX || this.PosX > WorldScene.CameraX + UiManager.screenWidth)
                 return;
-            db head = WorldScene.PartSets[this.headId];
+            CharPart head = WorldScene.PartSets[this.headId];
             int offsetX = 0;
             int offsetY = 0;
             if (this.planet == 0)
@@ -106,26 +106,26 @@ public class Teleporter
             }
 
             if (this.showCharacter && this.planet < 3)
-                dt.Draw(canvas, head.parts[PlayerCharacter.auq[0][0][0]].id, this.PosX + (this.dir != 1 ? -offsetX : offsetX), this.PosY - offsetY,
-                    this.dir != 1 ? 2 : 0, fx.a);
+                SmallImages.Draw(canvas, head.parts[PlayerCharacter.auq[0][0][0]].id, this.PosX + (this.dir != 1 ? -offsetX : offsetX), this.PosY - offsetY,
+                    this.dir != 1 ? 2 : 0, AnchorFlags.a);
             if (this.planet < 3)
                 canvas.DrawRegion(Teleporter.FireImages[this.planet], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[this.planet]), Canvas.GetImageHeight(Teleporter.FireImages[this.planet]),
-                    this.dir != 1 ? 0 : 2, this.PosX, this.PosY, fx.d);
+                    this.dir != 1 ? 0 : 2, this.PosX, this.PosY, AnchorFlags.d);
             else if (this.isDown)
             {
                 if (this.phaseTicks <= 10)
                     canvas.DrawRegion(Teleporter.FireImages[3], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[3]), Canvas.GetImageHeight(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX,
-                        this.PosY, fx.d);
+                        this.PosY, AnchorFlags.d);
                 else
                     canvas.DrawRegion(Teleporter.FireImages[4], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[4]), Canvas.GetImageHeight(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
-                        this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, fx.d);
+                        this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, AnchorFlags.d);
             }
             else if (this.phaseTicks >= 20)
                 canvas.DrawRegion(Teleporter.FireImages[3], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[3]), Canvas.GetImageHeight(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX, this.PosY,
-                    fx.d);
+                    AnchorFlags.d);
             else
                 canvas.DrawRegion(Teleporter.FireImages[4], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[4]), Canvas.GetImageHeight(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
-                    this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, fx.d);
+                    this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, AnchorFlags.d);
         }
 
         public void Update()
@@ -334,6 +334,6 @@ public class Teleporter
 
             if (!this.paintFire || this.planet >= 3 || Logger.Abs(this.PosY - this.TargetY) > 50 || UiManager.frameCount % 5 != 0)
                 return;
-            ax.Add(new Effect(19, this.PosX, this.TargetY + 20, 2, 1, -1));
+            MapEffects.Add(new Effect(19, this.PosX, this.TargetY + 20, 2, 1, -1));
         }
     }

@@ -6,7 +6,7 @@ public class TownPortal : IValueSink
         public short maxY;
         public bool isEnter;
         public bool isOffline;
-        public df popup;
+        public MapPopup popup;
 
         public TownPortal(short minX, short minY, short maxX, short maxY, bool isEnter, bool isOffline, string text)
         {
@@ -35,30 +35,30 @@ public class TownPortal : IValueSink
             {
                 if (minY > 150 && GameConfig.m())
                     return;
-                popup = new df(text, minX + (maxX - minX) / 2, maxY - (minX <= 100 ? 48 : 24));
+                popup = new MapPopup(text, minX + (maxX - minX) / 2, maxY - (minX <= 100 ? 48 : 24));
                 popup.command = new MenuItem(null, this, 1, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
-                df.Add(popup);
+                MapPopup.Add(popup);
             }
             else if (!isEnter && !isOffline)
             {
-                popup = new df(text, minX, minY - 24);
+                popup = new MapPopup(text, minX, minY - 24);
                 popup.command = new MenuItem(null, this, 1, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
-                df.Add(popup);
+                MapPopup.Add(popup);
             }
             else
             {
                 if (GameConfig.b())
-                    popup = new df(text, minX, minY - 16);
+                    popup = new MapPopup(text, minX, minY - 16);
                 else
-                    popup = new df(text, minX + (maxX - minX) / 2, minY - (minY == 0 ? -32 : 16));
+                    popup = new MapPopup(text, minX + (maxX - minX) / 2, minY - (minY == 0 ? -32 : 16));
                 popup.command = new MenuItem(null, this, 2, this);
                 popup.isWayPoint = true;
                 popup.isPaint = false;
-                df.Add(popup);
+                MapPopup.Add(popup);
             }
 
             GameConfig.townPortals.Add(this);
@@ -77,7 +77,7 @@ public class TownPortal : IValueSink
                     }
 
                     int targetX = (minX + maxX) / 2;
-                    PlayerCharacter.k().currentMovePoint = new cv(targetX, targetY);
+                    PlayerCharacter.k().currentMovePoint = new MovePoint(targetX, targetY);
                     PlayerCharacter.k().cdir = PlayerCharacter.k().ScreenX - PlayerCharacter.k().currentMovePoint.xEnd <= 0 ? 1 : -1;
                     Network.GetInstance().SendPosition();
                     break;
@@ -104,7 +104,7 @@ public class TownPortal : IValueSink
                     {
                         int centerX = (minX + maxX) / 2;
                         int bottomY = maxY;
-                        PlayerCharacter.k().currentMovePoint = new cv(centerX, bottomY);
+                        PlayerCharacter.k().currentMovePoint = new MovePoint(centerX, bottomY);
                         PlayerCharacter.k().cdir = PlayerCharacter.k().ScreenX - PlayerCharacter.k().currentMovePoint.xEnd <= 0 ? 1 : -1;
                         PlayerCharacter.k().endMovePointCommand = new MenuItem(null, this, 2, null);
                     }

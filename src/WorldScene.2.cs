@@ -68,8 +68,8 @@ public partial class WorldScene : SceneBase, IStringSink
 			int i = ((global::UiManager.frameCount % 3 == 0) ? 3 : -3);
 			a.Translate(i, 0);
 		}
-		global::au.DrawBack(a);
-		global::ax.DrawBack(a);
+		global::WeatherLayer.DrawBack(a);
+		global::MapEffects.DrawBack(a);
 		global::GameConfig.DrawSolidTiles(a);
 		global::GameConfig.DrawNonSolidTiles(a);
 		for (int j = 0; j < WorldScene.CharacterList.c(); j++)
@@ -98,10 +98,10 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 62665), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59531), 1);
-		global::au.DrawMiddle(a);
-		for (int k = 0; k < global::az.t.c(); k++)
+		global::WeatherLayer.DrawMiddle(a);
+		for (int k = 0; k < global::EffectOverlay.t.c(); k++)
 		{
-			((az)global::az.t.Get(k)).Draw(a);
+			((EffectOverlay)global::EffectOverlay.t.Get(k)).Draw(a);
 		}
 		for (int l = 0; l < global::Teleporter.Pool.c(); l++)
 		{
@@ -145,7 +145,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 		}
 		global::PlayerCharacter.k().PaintShadow(a);
-		global::ax.DrawMiddle(a);
+		global::MapEffects.DrawMiddle(a);
 		for (int p = 0; p < WorldScene.MobList.c(); p++)
 		{
 			((Mob)WorldScene.MobList.Get(p)).Paint(a);
@@ -217,7 +217,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			((Npc)WorldScene.NpcList.Get(u)).PaintNameTag(a);
 		}
-		global::ax.DrawFront(a);
+		global::MapEffects.DrawFront(a);
 		for (int v = 0; v < WorldScene.NpcList.c(); v++)
 		{
 			Npc npc = (Npc)WorldScene.NpcList.Get(v);
@@ -245,16 +245,16 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			global::PlayerCharacter.k().chatInfo.Paint(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().HeightOffset, global::PlayerCharacter.k().cdir);
 		}
-		global::au.DrawFront(a);
+		global::WeatherLayer.DrawFront(a);
 		for (int x = 0; x < global::GameConfig.backgroundItems.c(); x++)
 		{
-			bs bgItem = (bs)global::GameConfig.backgroundItems.Get(x);
+			BackgroundItem bgItem = (BackgroundItem)global::GameConfig.backgroundItems.Get(x);
 			if (bgItem.idImage != -1 && bgItem.layer > 3)
 			{
 				bgItem.Draw(a);
 			}
 		}
-		global::df.DrawAll(a);
+		global::MapPopup.DrawAll(a);
 		if (global::GameConfig.ba == 120)
 		{
 			if (percentMabu != 100)
@@ -270,11 +270,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				tMabuEff++;
 				if (global::UiManager.frameCount % 3 == 0)
 				{
-					global::ax.Add(new Effect(19, global::Logger.RandomRange(global::GameConfig.pixelWidth / 2 - 50, global::GameConfig.pixelWidth / 2 + 50), 340, 2, 1, -1));
+					global::MapEffects.Add(new Effect(19, global::Logger.RandomRange(global::GameConfig.pixelWidth / 2 - 50, global::GameConfig.pixelWidth / 2 + 50), 340, 2, 1, -1));
 				}
 				if (global::UiManager.frameCount % 15 == 0)
 				{
-					global::ax.Add(new Effect(18, global::Logger.RandomRange(global::GameConfig.pixelWidth / 2 - 5, global::GameConfig.pixelWidth / 2 + 5), global::Logger.RandomRange(300, 320), 2, 1, -1));
+					global::MapEffects.Add(new Effect(18, global::Logger.RandomRange(global::GameConfig.pixelWidth / 2 - 5, global::GameConfig.pixelWidth / 2 + 5), global::Logger.RandomRange(300, 320), 2, 1, -1));
 				}
 				if (tMabuEff == 100)
 				{
@@ -287,11 +287,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 			}
 		}
-		global::au.DrawTop(a);
+		global::WeatherLayer.DrawTop(a);
 		bool flag = true;
-		for (int y = 0; y < global::au.layers.c(); y++)
+		for (int y = 0; y < global::WeatherLayer.layers.c(); y++)
 		{
-			if (((au)global::au.layers.Get(y)).typeEff == 0)
+			if (((WeatherLayer)global::WeatherLayer.layers.Get(y)).typeEff == 0)
 			{
 				flag = false;
 				break;
@@ -496,11 +496,11 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			for (int i3 = 0; i3 < global::PlayerCharacter.effectIcons.c(); i3++)
 			{
-				((cp)global::PlayerCharacter.effectIcons.Get(i3)).DrawIcon(a, this.cmdMenu.x + 32 + i3 * 24, 55);
+				((StatusIcon)global::PlayerCharacter.effectIcons.Get(i3)).DrawIcon(a, this.cmdMenu.x + 32 + i3 * 24, 55);
 			}
 			for (int i4 = 0; i4 < WorldScene.StatusIcons.c(); i4++)
 			{
-				((cp)WorldScene.StatusIcons.Get(i4)).DrawText(a, this.cmdMenu.x + ((global::PlayerCharacter.effectIcons.c() == 0) ? 25 : 5), ((global::PlayerCharacter.effectIcons.c() == 0) ? 45 : 90) + i4 * 12);
+				((StatusIcon)WorldScene.StatusIcons.Get(i4)).DrawText(a, this.cmdMenu.x + ((global::PlayerCharacter.effectIcons.c() == 0) ? 25 : 5), ((global::PlayerCharacter.effectIcons.c() == 0) ? 45 : 90) + i4 * 12);
 			}
 			this.DrawWinNumbers(a);
 			if (global::AppSettings.CurrentMode == 1)
@@ -528,7 +528,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			text = text + this.randomNumber[i] + global::StringDecoder.DecodeWithExpiry(string.Empty, 62350);
 		}
-		global::df.DrawBox(a, 20, 45, 95, 35, 16777215, false);
+		global::MapPopup.DrawBox(a, 20, 45, 95, 35, 16777215, false);
 		global::ColorCodes.defaultFont.DrawString(a, global::AppSettings.Text10, 68, 50, 2);
 		global::ColorCodes.defaultFont.DrawString(a, text + string.Empty, 68, 65, 2);
 	}
@@ -612,13 +612,13 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						arrowY = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
 					}
-					a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 6, arrowX, arrowY, global::fx.g);
+					a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 6, arrowX, arrowY, global::AnchorFlags.g);
 				}
 				else
 				{
 					if (portal.minY >= global::GameConfig.pixelHeight / 2)
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::AnchorFlags.g);
 					}
 				}
 			}
@@ -628,11 +628,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (!global::UiManager.isTouchScreen)
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::AnchorFlags.g);
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::AnchorFlags.g);
 					}
 				}
 				else
@@ -641,16 +641,16 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						if (!global::UiManager.isTouchScreen)
 						{
-							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::fx.g);
+							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::AnchorFlags.g);
 						}
 						else
 						{
-							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::fx.g);
+							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::AnchorFlags.g);
 						}
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::fx.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::AnchorFlags.g);
 					}
 				}
 			}
@@ -829,7 +829,7 @@ public partial class WorldScene : SceneBase, IStringSink
 								}
 							}
 							ResetDrawOffset(a);
-							a.DrawRegion(global::WorldScene.ArrowImage, 0, 0, 13, 16, transform, arrowX, arrowY, global::fx.g);
+							a.DrawRegion(global::WorldScene.ArrowImage, 0, 0, 13, 16, transform, arrowX, arrowY, global::AnchorFlags.g);
 						}
 					}
 				}

@@ -205,7 +205,7 @@ public partial class WorldScene
 
 	public static ClassTemplate[] ClassTemplates;
 
-	public static db[] PartSets;
+	public static CharPart[] PartSets;
 
 	public static ByteBlock CaptchaImage;
 
@@ -231,9 +231,9 @@ public partial class WorldScene
 
 	public OptionTemplate[] iOptionTemplates;
 
-	public dn[] sOptionTemplates;
+	public SkillOptionTemplate[] sOptionTemplates;
 
-	public cr magicTree;
+	public MagicTreeNpc magicTree;
 
 	public MenuItem left;
 
@@ -245,7 +245,7 @@ public partial class WorldScene
 
 	public MenuItem cmdMenu = new MenuItem(string.Empty, 88830);
 
-	public df popUpYesNo;
+	public MapPopup popUpYesNo;
 
 	public Mob mobCapcha;
 
@@ -535,14 +535,14 @@ public partial class WorldScene
 		try
 		{
 			NetworkPacket data = new DataBlock(StringUtil.LoadBytes(StringDecoder.DecodeWithExpiry("\u001b", 62380))).packet;
-			PartSets = new db[data.ReadShort()];
+			PartSets = new CharPart[data.ReadShort()];
 			for (int i = 0; i < PartSets.Length; i++)
 			{
-				PartSets[i] = new db();
-				PartSets[i].parts = new db.Part[data.ReadByte()];
+				PartSets[i] = new CharPart();
+				PartSets[i].parts = new CharPart.Part[data.ReadByte()];
 				for (int j = 0; j < PartSets[i].parts.Length; j++)
 				{
-					PartSets[i].parts[j] = new db.Part();
+					PartSets[i].parts[j] = new CharPart.Part();
 					PartSets[i].parts[j].id = data.ReadShort();
 				}
 			}
@@ -689,9 +689,9 @@ public partial class WorldScene
 
 	public void HandleCaptchaTouch()
 	{
-		if (ct.s || ct.m)
+		if (CaptchaState.s || CaptchaState.m)
 		{
-			ct.s = ct.m = false;
+			CaptchaState.s = CaptchaState.m = false;
 			mobCapcha = null;
 			return;
 		}
@@ -749,7 +749,7 @@ public partial class WorldScene
 		else
 		{
 			auto = 0;
-			me.currentMovePoint = new cv(clickX, clickY);
+			me.currentMovePoint = new MovePoint(clickX, clickY);
 			me.endMovePointCommand = null;
 			me.cdir = me.ScreenX - clickX <= 0 ? 1 : -1;
 		}
@@ -768,7 +768,7 @@ public partial class WorldScene
 		ICounter item = PlayerCharacter.k().itemFocus;
 		if (item != null)
 		{
-			PlayerCharacter.k().currentMovePoint = new cv(item.GetFirst(), item.GetSecond());
+			PlayerCharacter.k().currentMovePoint = new MovePoint(item.GetFirst(), item.GetSecond());
 		}
 	}
 
@@ -833,10 +833,10 @@ public partial class WorldScene
 
 	public void ShowYesNoPopup(string text, int x, int y)
 	{
-		popUpYesNo = new df(text, x, y);
+		popUpYesNo = new MapPopup(text, x, y);
 		popUpYesNo.command = new MenuItem(null, UiManager.instance, 88831, null);
 		popUpYesNo.isPaint = true;
-		global::df.Add(popUpYesNo);
+		global::MapPopup.Add(popUpYesNo);
 	}
 
 	public void ShowNpcMenu(string[] options, Npc npc)
@@ -930,7 +930,7 @@ public partial class WorldScene
 			a.FillRect(x + i * skillSlotSize, y, skillSlotSize - 2, skillSlotSize - 2);
 			if (bar[i] != null)
 			{
-				global::dt.Draw(a, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+				global::SmallImages.Draw(a, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 			}
 		}
 	}

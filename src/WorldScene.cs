@@ -247,7 +247,7 @@ public partial class WorldScene : SceneBase, IStringSink {
 
 		UpdateNumberRoll();
 		global::Clock.UnloadIfRequested();
-		global::dt.LoadNext();
+		global::SmallImages.LoadNext();
 
         try {
             if (global::NetworkState.oz) {
@@ -293,7 +293,7 @@ public partial class WorldScene : SceneBase, IStringSink {
                 popUpYesNo.CheckClick();
             }
 
-            global::ax.Update();
+            global::MapEffects.Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
 
             for (i = 0; i < MobList.c(); ++i) {
@@ -327,7 +327,7 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.GetEffectPlayer().Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
             UpdateCamera();
-            global::df.UpdateAll();
+            global::MapPopup.UpdateAll();
             SyncFreeze();
             HandleMapClick();
             global::UiManager.TickTaskTimer();
@@ -346,32 +346,32 @@ public partial class WorldScene : SceneBase, IStringSink {
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
 
-            for (i = global::az.finished.c() - 1; i >= 0; --i) {
-                global::az.active.Remove(global::az.finished.Get(i));
-                global::az.finished.RemoveAt(i);
+            for (i = global::EffectOverlay.finished.c() - 1; i >= 0; --i) {
+                global::EffectOverlay.active.Remove(global::EffectOverlay.finished.Get(i));
+                global::EffectOverlay.finished.RemoveAt(i);
             }
 
-            for (i = 0; i < global::az.active.c(); ++i) {
-                ((global::az)global::az.active.Get(i)).Update();
+            for (i = 0; i < global::EffectOverlay.active.c(); ++i) {
+                ((global::EffectOverlay)global::EffectOverlay.active.Get(i)).Update();
             }
 
-            for (i = 0; i < global::az.r.c(); ++i) {
-                ((global::az)global::az.r.Get(i)).Update();
+            for (i = 0; i < global::EffectOverlay.r.c(); ++i) {
+                ((global::EffectOverlay)global::EffectOverlay.r.Get(i)).Update();
             }
 
-            for (i = 0; i < global::az.s.c(); ++i) {
-                ((global::az)global::az.s.Get(i)).Update();
+            for (i = 0; i < global::EffectOverlay.s.c(); ++i) {
+                ((global::EffectOverlay)global::EffectOverlay.s.Get(i)).Update();
             }
 
-            for (i = 0; i < global::az.t.c(); ++i) {
-                ((global::az)global::az.t.Get(i)).Update();
+            for (i = 0; i < global::EffectOverlay.t.c(); ++i) {
+                ((global::EffectOverlay)global::EffectOverlay.t.Get(i)).Update();
             }
 
-            for (i = 0; i < global::az.o.c(); ++i) {
-                ((global::az)global::az.o.Get(i)).Update();
+            for (i = 0; i < global::EffectOverlay.o.c(); ++i) {
+                ((global::EffectOverlay)global::EffectOverlay.o.Get(i)).Update();
             }
 
-            global::au.Update();
+            global::WeatherLayer.Update();
             NoticeBox.Update();
             ChatBox.Update();
             global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
@@ -429,10 +429,10 @@ public partial class WorldScene : SceneBase, IStringSink {
             }
 
             for (i = 0; i < global::PlayerCharacter.effectIcons.c(); ++i) {
-                ((cp)global::PlayerCharacter.effectIcons.Get(i)).Update();
+                ((StatusIcon)global::PlayerCharacter.effectIcons.Get(i)).Update();
             }
             for (i = 0; i < StatusIcons.c(); ++i) {
-                ((cp)StatusIcons.Get(i)).Update();
+                ((StatusIcon)StatusIcons.Get(i)).Update();
             }
 
             UpdateChatCommands();
@@ -453,27 +453,27 @@ public partial class WorldScene : SceneBase, IStringSink {
 
     public void DrawOverlays(Canvas canvas) {
         int i;
-        for (i = 0; i < global::az.active.c(); ++i) {
-            az overlay = (az)global::az.active.Get(i);
+        for (i = 0; i < global::EffectOverlay.active.c(); ++i) {
+            EffectOverlay overlay = (EffectOverlay)global::EffectOverlay.active.Get(i);
             if (!(overlay is global::DetailPanel)) {
                 overlay.Draw(canvas);
             }
         }
 
         if (!global::UiManager.isLowGraphics) {
-            for (int j = 0; j < global::az.s.c(); ++j) {
-                ((global::az)global::az.s.Get(j)).Draw(canvas);
+            for (int j = 0; j < global::EffectOverlay.s.c(); ++j) {
+                ((global::EffectOverlay)global::EffectOverlay.s.Get(j)).Draw(canvas);
             }
         }
 
-        for (i = 0; i < global::az.r.c(); ++i) {
-            ((global::az)global::az.r.Get(i)).Draw(canvas);
+        for (i = 0; i < global::EffectOverlay.r.c(); ++i) {
+            ((global::EffectOverlay)global::EffectOverlay.r.Get(i)).Draw(canvas);
         }
     }
 
     public void DrawBackgroundLayer(Canvas canvas, int layer) {
         for (int i = 0; i < global::GameConfig.backgroundItems.c(); i++) {
-            bs tile = (bs)global::GameConfig.backgroundItems.Get(i);
+            BackgroundItem tile = (BackgroundItem)global::GameConfig.backgroundItems.Get(i);
             if (tile.idImage != -1 && tile.layer == layer) {
                 tile.Draw(canvas);
             }
@@ -494,7 +494,7 @@ public partial class WorldScene : SceneBase, IStringSink {
     }
 
     public void DrawCaptcha(Canvas canvas) {
-        global::ct.DrawImage(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
+        global::CaptchaState.DrawImage(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
         canvas.Translate(-canvas.GetTranslateX(), -canvas.GetTranslateY());
         if (global::UiManager.menu.showMenu) {
             return;

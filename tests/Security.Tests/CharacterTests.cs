@@ -185,13 +185,13 @@ public class CharacterTests
 		me.cMPFull = 200;
 		me.SetWalkDestination(60, 216);
 		WorldScene.IsSkillBarEnabled = false;
-		az.active.Clear();
+		EffectOverlay.active.Clear();
 		TestWire.Hand(-16);
 		Assert.Equal((1, 400, 200, 60, 216), (me.statusMe, me.Hp, me.Mp, me.ScreenX, me.ScreenY));
 		Assert.Equal((0, 0), (me.WalkDestX, me.WalkDestY));
 		Assert.False(me.meDead || me.isLockMove);
 		Assert.True(WorldScene.IsSkillBarEnabled);
-		Assert.Equal(1, az.active.c());
+		Assert.Equal(1, EffectOverlay.active.c());
 
 		// A player the server already marked dead is not struck down twice.
 		me.IsDead = true;

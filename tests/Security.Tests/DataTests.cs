@@ -104,15 +104,15 @@ public class DataTests
 			foreach (sbyte check in new sbyte[] { 24, 25 })
 			{
 				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); });
-				dt.Draw(new Canvas(), 3, 0, 0, 0, 0);
+				SmallImages.Draw(new Canvas(), 3, 0, 0, 0, 0);
 				StringUtil.SaveBytes(Canvas.zoomLevel + StringDecoder.DecodeWithExpiry("", 59061) + 3, new sbyte[0]);
 				TestWire.Hand(-67, w => { w.WriteInt(3); w.WriteInt(png.Length); foreach (byte b in png) w.WriteByte((sbyte)b); });
-				Assert.Equal(3, Canvas.GetImageWidth(dt.images[3].img));
+				Assert.Equal(3, Canvas.GetImageWidth(SmallImages.images[3].img));
 				TestWire.Hand(-77, w => { w.WriteShort(4); w.WriteByte(0); w.WriteByte(0); w.WriteByte(0); w.WriteByte(check); });
-				Assert.Null(dt.images[3]);
-				dt.Draw(new Canvas(), 3, 0, 0, 0, 0);
-				dt.LoadNext();
-				Assert.Equal(check == 24 ? 3 : 1, Canvas.GetImageWidth(dt.images[3].img));
+				Assert.Null(SmallImages.images[3]);
+				SmallImages.Draw(new Canvas(), 3, 0, 0, 0, 0);
+				SmallImages.LoadNext();
+				Assert.Equal(check == 24 ? 3 : 1, Canvas.GetImageWidth(SmallImages.images[3].img));
 			}
 		}
 		finally

@@ -58,13 +58,13 @@ public class DialogTests
 			TestWire.Hand(38, w => { w.WriteShort(0); w.WriteString("welcome"); });
 			TestWire.Hand(-70, w => { w.WriteShort(1); w.WriteString("notice"); w.WriteByte(2); });
 			TestWire.Hand(-57, w => { w.WriteString("enter?"); w.WriteInt(300); w.WriteInt(100); });
-			df popup = WorldScene.GetInstance().popUpYesNo;
+			MapPopup popup = WorldScene.GetInstance().popUpYesNo;
 			try
 			{
 				Assert.Equal("welcome", DetailPanel.npcChat.text);
 				Assert.Equal("notice", DetailPanel.messageDialog.text);
 				Assert.Equal("enter?", popup.text);
-				Assert.Same(popup, df.popups.Get(0));
+				Assert.Same(popup, MapPopup.popups.Get(0));
 				WorldScene.HideHud = true;
 				main.OnGUI();
 				World.Tap(main, 300, 90);

@@ -8,7 +8,7 @@ public class FightTests
 		TestWire.Start();
 		WorldScene.ClearEntityLists();
 		Mob.attackingMobs.Clear();
-		ax.effects.Clear();
+		MapEffects.effects.Clear();
 		Mob mob = new Mob(0, false, false, false, false, false, 0, 0, hp, 1, hp, 200, 216, 5, 0);
 		WorldScene.MobList.Add(mob);
 		return mob;
@@ -28,8 +28,8 @@ public class FightTests
 		Mob mob = Slime(100);
 		TestWire.Hand(-9, w => { w.WriteByte(0); w.WriteInt(60); w.WriteInt(40); w.WriteByte(0); w.WriteByte(7); });
 		Assert.Equal(60, mob.hp);
-		Assert.Equal(1, ax.effects.c());
-		Assert.Equal(7, ((Effect)ax.effects.Get(0)).effId);
+		Assert.Equal(1, MapEffects.effects.c());
+		Assert.Equal(7, ((Effect)MapEffects.effects.Get(0)).effId);
 
 		// A miss sends the mob home before the "miss" text (which reads AppSettings and stops there).
 		mob.x = 260;
@@ -168,31 +168,31 @@ public class FightTests
 		mob.StartDying();
 		mob.status = 0;
 		mob.x = 260;
-		az.active.Clear();
+		EffectOverlay.active.Clear();
 		TestWire.Hand(-13, w => { w.WriteByte(0); w.WriteByte(1); w.WriteByte(0); w.WriteInt(120); });
 		Assert.Equal(5, mob.status);
 		Assert.Equal(120, mob.hp);
 		Assert.Equal(120, mob.maxHp);
 		Assert.Equal(200, mob.x);
 		Assert.False(mob.injureThenDie);
-		Assert.Equal(1, az.active.c());
+		Assert.Equal(1, EffectOverlay.active.c());
 	}
 
 	[Fact]
 	public void LeaveEffectAdvancesAndEndsOnTheWorldUpdate()
 	{
 		Slime(100);
-		az.active.Clear();
-		az.finished.Clear();
+		EffectOverlay.active.Clear();
+		EffectOverlay.finished.Clear();
 		WorldScene.CharacterList.Add(new PlayerCharacter { charID = 4, ScreenX = 120, ScreenY = 216 });
 		TestWire.Hand(-6, w => w.WriteInt(4));
 		Assert.Null(WorldScene.FindCharacterById(4));
-		Assert.Equal(1, az.active.c());
+		Assert.Equal(1, EffectOverlay.active.c());
 
 		Frames(1);
-		Assert.Equal(1, az.finished.c());
+		Assert.Equal(1, EffectOverlay.finished.c());
 		Frames(1);
-		Assert.Equal(0, az.active.c());
-		Assert.Equal(0, az.finished.c());
+		Assert.Equal(0, EffectOverlay.active.c());
+		Assert.Equal(0, EffectOverlay.finished.c());
 	}
 }

@@ -50,8 +50,8 @@ public class SocialTests
 	public void FriendUpdatesFollowTheIdAndEnemyListOpensItsPanel()
 	{
 		TestWire.Start();
-		fb first = new fb("a") { charInfo = new PlayerCharacter { charID = 11 } };
-		fb second = new fb("b") { charInfo = new PlayerCharacter { charID = 12 } };
+		ContactEntry first = new ContactEntry("a") { charInfo = new PlayerCharacter { charID = 11 } };
+		ContactEntry second = new ContactEntry("b") { charInfo = new PlayerCharacter { charID = 12 } };
 		UiManager.bny.vFriend.Add(first);
 		UiManager.bny.vFriend.Add(second);
 		TestWire.Hand(-80, w => { w.WriteByte(3); w.WriteInt(12); w.WriteByte(1); });
@@ -74,7 +74,7 @@ public class SocialTests
 			w.WriteString("info");
 			w.WriteByte(1);
 		});
-		fb enemy = (fb)UiManager.bny.vEnemy.Get(0);
+		ContactEntry enemy = (ContactEntry)UiManager.bny.vEnemy.Get(0);
 		Assert.Equal(1, UiManager.bny.vEnemy.c());
 		Assert.Equal("info", enemy.name);
 		Assert.Equal(21, enemy.charInfo.charID);
@@ -120,21 +120,21 @@ public class SocialTests
 		WorldScene.StatusIcons.Clear();
 		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString("shield"); w.WriteShort(30); });
 		TestWire.Hand(65, w => { w.WriteByte(5); w.WriteString("haste"); w.WriteShort(0); });
-		cp shield = cp.FindById(4);
+		StatusIcon shield = StatusIcon.FindById(4);
 		Assert.Equal(2, WorldScene.StatusIcons.c());
 		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString("shield+"); w.WriteShort(60); });
 		Assert.Equal(2, WorldScene.StatusIcons.c());
-		Assert.Same(shield, cp.FindById(4));
+		Assert.Same(shield, StatusIcon.FindById(4));
 		TestWire.Hand(65, w => { w.WriteByte(4); w.WriteString(""); w.WriteShort(0); });
-		Assert.False(cp.Exists(4));
-		Assert.True(cp.Exists(5));
+		Assert.False(StatusIcon.Exists(4));
+		Assert.True(StatusIcon.Exists(5));
 	}
 
 	[Fact]
 	public void MagicTreeTakesItsStateAndHarvest()
 	{
 		TestWire.Start();
-		cr tree = new cr(0, 0, 100, 200, 4, 0);
+		MagicTreeNpc tree = new MagicTreeNpc(0, 0, 100, 200, 4, 0);
 		WorldScene.GetInstance().magicTree = tree;
 		TestWire.Hand(-34, w =>
 		{
@@ -207,12 +207,12 @@ public class SocialTests
 	public void EffectCommandIsSkippedWhenEffectsAreOff()
 	{
 		int was = PanelWindow.bfb;
-		ax.effects.Clear();
+		MapEffects.effects.Clear();
 		PanelWindow.bfb = 1;
 		try
 		{
 			CharacterPacketHandler.GetFirstInstance().HandleCommand("", "not an effect");
-			Assert.Equal(0, ax.effects.c());
+			Assert.Equal(0, MapEffects.effects.c());
 		}
 		finally
 		{

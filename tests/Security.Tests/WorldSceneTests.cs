@@ -88,12 +88,12 @@ public class WorldSceneTests
 		Main main = World.Enter();
 		WorldScene scene = WorldScene.GetInstance();
 		Mob mob = (Mob)WorldScene.MobList.Get(0);
-		az.active.Clear();
+		EffectOverlay.active.Clear();
 		World.Tap(main, mob.x, mob.y);
 		Assert.Same(mob, PlayerCharacter.k().mobFocus);
 		Assert.Null(PlayerCharacter.k().currentMovePoint);
 		Assert.Equal(10, scene.clickCooldown);
-		Assert.Equal(1, az.active.c());
+		Assert.Equal(1, EffectOverlay.active.c());
 		World.Tap(main, mob.x, mob.y);
 		Assert.Equal(9, scene.clickCooldown);
 		World.Tick(main, 9);

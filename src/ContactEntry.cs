@@ -1,4 +1,4 @@
-public class fb
+public class ContactEntry
 {
 	public string name;
 
@@ -6,7 +6,7 @@ public class fb
 
 	public bool isOnline;
 
-	public fb(string name)
+	public ContactEntry(string name)
 	{
 		this.name = name;
 	}

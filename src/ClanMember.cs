@@ -1,4 +1,4 @@
-public class at
+public class ClanMember
 {
 	public int ID;
 

@@ -1,4 +1,4 @@
-public class ao
+public class ClanInfo
 {
 	public int ID;
 

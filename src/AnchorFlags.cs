@@ -1,4 +1,4 @@
-public class fx
+public class AnchorFlags
 {
 	public const int a = 20;
 

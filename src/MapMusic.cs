@@ -1,20 +1,20 @@
 using UnityEngine;
 
 // The map's music, through the engine stand-in (which plays nothing).
-public class ce
+public class MapMusic
 {
 	private static AudioSource music = new AudioSource();
 
 	public static void Reset()
 	{
-		ce.music = new AudioSource();
+		MapMusic.music = new AudioSource();
 	}
 
 	public static void EnsurePlaying()
 	{
-		if (!ce.music.isPlaying)
+		if (!MapMusic.music.isPlaying)
 		{
-			ce.music.Play();
+			MapMusic.music.Play();
 		}
 	}
 }

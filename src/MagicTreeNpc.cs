@@ -1,4 +1,4 @@
-public class cr : Npc
+public class MagicTreeNpc : Npc
 {
 	public short id;
 
@@ -32,7 +32,7 @@ public class cr : Npc
 
 	public long cur;
 
-	public cr(int npcId, sbyte status, short x, short y, sbyte templateId, short avatar) : base(npcId, status, x, y, templateId, avatar)
+	public MagicTreeNpc(int npcId, sbyte status, short x, short y, sbyte templateId, short avatar) : base(npcId, status, x, y, templateId, avatar)
 	{
 	}
 }

@@ -1,5 +1,5 @@
 // A status icon: its small image, its text and the seconds it has left (none when its time is 0 or less).
-public class cp
+public class StatusIcon
 {
 	private sbyte id;
 
@@ -13,14 +13,14 @@ public class cp
 
 	public static bool Exists(sbyte id)
 	{
-		return cp.FindById(id) != null;
+		return StatusIcon.FindById(id) != null;
 	}
 
-	public static cp FindById(sbyte id)
+	public static StatusIcon FindById(sbyte id)
 	{
 		for (int i = 0; i < WorldScene.StatusIcons.c(); i++)
 		{
-			cp icon = (cp)WorldScene.StatusIcons.Get(i);
+			StatusIcon icon = (StatusIcon)WorldScene.StatusIcons.Get(i);
 			if (icon.id == id)
 			{
 				return icon;
@@ -53,7 +53,7 @@ public class cp
 
 	public void DrawIcon(Canvas a, int x, int y)
 	{
-		dt.Draw(a, this.id, x, y, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+		SmallImages.Draw(a, this.id, x, y, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 	}
 
 	public void DrawText(Canvas a, int x, int y)

@@ -1,6 +1,6 @@
 using System;
 
-public class ba
+public class EffectData
 {
 	public ByteBlock img;
 

@@ -1,4 +1,4 @@
-public class ei
+public class CommandLogger
 {
 	public static void LogCommand(ItemInfo msg)
 	{

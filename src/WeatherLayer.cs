@@ -1,4 +1,4 @@
-public class au
+public class WeatherLayer
 {
 	// The map's weather has no art in these files: each layer has nothing to draw and nothing to advance.
 	public static EffectList layers = new EffectList();
@@ -11,9 +11,9 @@ public class au
 
 	public static void AddLayer(int type)
 	{
-		au weather = new au();
+		WeatherLayer weather = new WeatherLayer();
 		weather.typeEff = type;
-		au.layers.Add(weather);
+		WeatherLayer.layers.Add(weather);
 	}
 
 	public static void Update()

@@ -1,5 +1,5 @@
-// The captcha's state: s and m are set as the server answers; b shows its image over the player.
-public class ct
+// The captcha's state: s and m are set as the server answers; DrawImage shows its image over the player.
+public class CaptchaState
 {
 	public static bool s;
 

@@ -1,4 +1,4 @@
-public class ds
+public class SmallImage
 {
 	public ByteBlock img;
 }

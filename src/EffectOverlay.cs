@@ -1,4 +1,4 @@
-public class az
+public class EffectOverlay
 {
 	public static EffectList o = new EffectList();
 
@@ -26,7 +26,7 @@ public class az
 
 	private readonly bool fly;
 
-	public az(int id, int x, int y, int loop, int dir, PlayerCharacter target, bool fly)
+	public EffectOverlay(int id, int x, int y, int loop, int dir, PlayerCharacter target, bool fly)
 	{
 		this.id = id;
 		this.x = x;
@@ -45,7 +45,7 @@ public class az
 			this.y = (this.y + this.target.ScreenY) / 2;
 			if (System.Math.Abs(this.x - this.target.ScreenX) <= 1 && System.Math.Abs(this.y - this.target.ScreenY) <= 1)
 			{
-				az.finished.Add(this);
+				EffectOverlay.finished.Add(this);
 			}
 			return;
 		}
@@ -56,7 +56,7 @@ public class az
 		}
 		if (--this.loop == 0)
 		{
-			az.finished.Add(this);
+			EffectOverlay.finished.Add(this);
 		}
 	}
 

@@ -1,4 +1,4 @@
-public class bp
+public class Achievement
 {
 	public string info1;
 

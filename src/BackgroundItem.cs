@@ -1,5 +1,5 @@
-// A background item; the statics hold the loaded images by id (ait), the ids loaded (aiv) and used by the map (aiu).
-public class bs
+// A background item; the statics hold the loaded images by id, the ids loaded and the ids used by the map.
+public class BackgroundItem
 {
 	public static PacketSender2 images = new PacketSender2();
 
@@ -31,15 +31,15 @@ public class bs
 
 	public static void ClearImages()
 	{
-		bs.images.Clear();
-		bs.loadedIds.Clear();
+		BackgroundItem.images.Clear();
+		BackgroundItem.loadedIds.Clear();
 	}
 
 	public static bool IsUsed(string key)
 	{
-		for (int i = 0; i < bs.usedIds.c(); i++)
+		for (int i = 0; i < BackgroundItem.usedIds.c(); i++)
 		{
-			if (key.Equals(bs.usedIds.Get(i)))
+			if (key.Equals(BackgroundItem.usedIds.Get(i)))
 			{
 				return true;
 			}
@@ -55,7 +55,7 @@ public class bs
 
 	public void Draw(Canvas a)
 	{
-		ByteBlock img = (ByteBlock)bs.images.Get(this.idImage + string.Empty);
+		ByteBlock img = (ByteBlock)BackgroundItem.images.Get(this.idImage + string.Empty);
 		if (img != null)
 		{
 			a.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), this.trans, this.x, this.y, 0);

@@ -1,5 +1,5 @@
 // A clan panel entry that stays for a while: each frame step counts it down and the last one takes it off the list.
-public class ar
+public class TimedClanEntry
 {
 	public static EffectList entries = new EffectList();
 
@@ -9,7 +9,7 @@ public class ar
 	{
 		if (--this.frames <= 0)
 		{
-			ar.entries.Remove(this);
+			TimedClanEntry.entries.Remove(this);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-public class df
+public class MapPopup
 {
 	public static EffectList popups = new EffectList();
 
@@ -18,23 +18,23 @@ public class df
 
 	public bool isPaint;
 
-	public df(string text, int x, int y)
+	public MapPopup(string text, int x, int y)
 	{
 		this.text = text;
 		this.x = x;
 		this.y = y;
 	}
 
-	public static void Add(df popup)
+	public static void Add(MapPopup popup)
 	{
-		df.popups.Add(popup);
+		MapPopup.popups.Add(popup);
 	}
 
 	public static void UpdateAll()
 	{
-		for (int i = 0; i < df.popups.c(); i++)
+		for (int i = 0; i < MapPopup.popups.c(); i++)
 		{
-			((df)df.popups.Get(i)).CheckClick();
+			((MapPopup)MapPopup.popups.Get(i)).CheckClick();
 		}
 	}
 
@@ -49,12 +49,12 @@ public class df
 
 	public static void DrawAll(Canvas a)
 	{
-		for (int i = 0; i < df.popups.c(); i++)
+		for (int i = 0; i < MapPopup.popups.c(); i++)
 		{
-			df popup = (df)df.popups.Get(i);
+			MapPopup popup = (MapPopup)MapPopup.popups.Get(i);
 			if (popup.isPaint)
 			{
-				df.DrawBox(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
+				MapPopup.DrawBox(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
 				ColorCodes.defaultFont.DrawString(a, popup.text, popup.x, popup.y - H + 6, 2);
 			}
 		}

@@ -1,10 +1,10 @@
-public class cv
+public class MovePoint
 {
 	public int xEnd;
 
 	public int yEnd;
 
-	public cv(int xEnd, int yEnd)
+	public MovePoint(int xEnd, int yEnd)
 	{
 		this.xEnd = xEnd;
 		this.yEnd = yEnd;

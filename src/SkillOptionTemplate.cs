@@ -1,4 +1,4 @@
-public class dn
+public class SkillOptionTemplate
 {
 	public int id;
 

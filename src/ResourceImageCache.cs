@@ -1,5 +1,5 @@
 // The cache of resource images, dropped whenever the resources change.
-public class fw
+public class ResourceImageCache
 {
 	public static PacketSender2 images;
 }

@@ -1,0 +1,9 @@
+public class CharPart
+{
+	public CharPart.Part[] parts;
+
+	public class Part
+	{
+		public short id;
+	}
+}

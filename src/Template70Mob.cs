@@ -1,0 +1,6 @@
+public class Template70Mob : Mob
+{
+	public Template70Mob(int id, short x, short y, int templateId, int hp, int maxHp, int sys) : base(id, false, false, false, false, false, templateId, sys, hp, 0, maxHp, x, y, 5, 0)
+	{
+	}
+}

@@ -1,9 +1,0 @@
-public class db
-{
-	public db.Part[] parts;
-
-	public class Part
-	{
-		public short id;
-	}
-}
