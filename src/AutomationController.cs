@@ -6,8 +6,8 @@ public class AutomationController
 		{
 			return;
 		}
-		ColorCodes.defaultFont.DrawString(a, Format.FormatNumber(ChatCommands.damageThreshold), 5, 5, 0);
-		ColorCodes.defaultFont.DrawString(a, Format.FormatNumber(ChatCommands.hpThreshold), 5, 17, 0);
-		ColorCodes.defaultFont.DrawString(a, Format.FormatNumber(ChatCommands.mpThreshold), 5, 29, 0);
+		ColorCodes.defaultFont.DrawString(a, Logger.FormatNumber(ChatCommands.damageThreshold), 5, 5, 0);
+		ColorCodes.defaultFont.DrawString(a, Logger.FormatNumber(ChatCommands.hpThreshold), 5, 17, 0);
+		ColorCodes.defaultFont.DrawString(a, Logger.FormatNumber(ChatCommands.mpThreshold), 5, 29, 0);
 	}
 }

@@ -12,7 +12,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 break;
             }
             case 65: {
-                sbyte iconId = msg.GetPacket().ReadSignedByte();
+                sbyte iconId = msg.GetPacket().ReadByte();
                 string iconInfo = msg.GetPacket().ReadString();
                 short iconTime = msg.GetPacket().ReadShort();
                 if (StatusIcon.Exists(iconId)) {
@@ -681,7 +681,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         friendChar.LegId = msg.GetPacket().ReadShort();
                         friendChar.BagId = msg.GetPacket().ReadUnsignedByte();
                         friendChar.cName = msg.GetPacket().ReadString();
-                        bool online = msg.GetPacket().ReadBoolean();
+                        bool online = msg.GetPacket().ReadBool();
                         ContactEntry friend = new ContactEntry(AppSettings.Text229 + StringDecoder.DecodeWithExpiry("", 57606) + msg.GetPacket().ReadString());
                         friend.charInfo = friendChar;
                         friend.isOnline = online;
@@ -698,7 +698,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         ContactEntry friend = (ContactEntry)friends.Get(i);
                         if (friend.charInfo != null && friend.charInfo.charID == charId) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 58224) + friend.isOnline);
-                            friend.isOnline = msg.GetPacket().ReadBoolean();
+                            friend.isOnline = msg.GetPacket().ReadBool();
                             break;
                         }
                     }
@@ -734,7 +734,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         enemyChar.BagId = msg.GetPacket().ReadShort();
                         enemyChar.cName = msg.GetPacket().ReadString();
                         ContactEntry enemy = new ContactEntry(msg.GetPacket().ReadString());
-                        bool online = msg.GetPacket().ReadBoolean();
+                        bool online = msg.GetPacket().ReadBool();
                         enemy.charInfo = enemyChar;
                         enemy.isOnline = online;
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 60892) + online);
@@ -787,8 +787,8 @@ public partial class CharacterPacketHandler : IFlagSink {
                         PlayerCharacter.k().arrArchive[i].info1 = (i + 1) + StringDecoder.DecodeWithExpiry("", 58285) + msg.GetPacket().ReadString();
                         PlayerCharacter.k().arrArchive[i].info2 = msg.GetPacket().ReadString();
                         PlayerCharacter.k().arrArchive[i].money = msg.GetPacket().ReadShort();
-                        PlayerCharacter.k().arrArchive[i].isFinish = msg.GetPacket().ReadBoolean();
-                        PlayerCharacter.k().arrArchive[i].isRecieve = msg.GetPacket().ReadBoolean();
+                        PlayerCharacter.k().arrArchive[i].isFinish = msg.GetPacket().ReadBool();
+                        PlayerCharacter.k().arrArchive[i].isRecieve = msg.GetPacket().ReadBool();
                     }
                     UiManager.bny.OpenArchive();
                     UiManager.bny.Show();
@@ -1966,7 +1966,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.CancelSkillAndMove();
                     }
                     try {
-                        isCritical = msg.GetPacket().ReadBoolean();
+                        isCritical = msg.GetPacket().ReadBool();
                         sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
@@ -1993,7 +1993,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                         character.CancelSkillAndMove();
                     }
                     try {
-                        isCritical = msg.GetPacket().ReadBoolean();
+                        isCritical = msg.GetPacket().ReadBool();
                         sbyte effectId = msg.GetPacket().ReadByte();
                         if (effectId != -1) {
                             Logger.Log(StringDecoder.DecodeWithExpiry("", 59896) + effectId);
@@ -2049,7 +2049,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             case 46: {
                 UiManager.Log(StringDecoder.DecodeWithExpiry("", 57970), 2);
-                ErrorLog.ReportError(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.isChangingMap);
+                ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 59837) + PlayerCharacter.isChangingMap);
                 PlayerCharacter.FusionReady = false;
                 PlayerCharacter.k().SetPosition(msg.GetPacket().ReadShort(), msg.GetPacket().ReadShort());
                 break;
@@ -2354,7 +2354,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                                 PacketSender.AddEffect(55, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY, 1);
                             }
                         } else if (text.Length == 1) {
-                            ErrorLog.PrintError(StringDecoder.DecodeWithExpiry("", 58385) + text);
+                            ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58385) + text);
                         } else {
                             WorldScene.NoticeBox.AddMessage(text, 0);
                         }
@@ -2605,7 +2605,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 }
                 GameConfig.backgroundTemplates.Clear();
                 short count = msg.GetPacket().ReadShort();
-                ErrorLog.WriteError(StringDecoder.DecodeWithExpiry("", 58551) + count);
+                ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58551) + count);
                 for (int i = 0; i < count; i++) {
                     BackgroundItem background = new BackgroundItem();
                     background.id = i;
@@ -2798,12 +2798,12 @@ public partial class CharacterPacketHandler : IFlagSink {
                         PlayerCharacter character = PlayerCharacter.k();
                         int damage = msg.ReadInt();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 59433) + damage);
-                        character.IsDead = msg.GetPacket().ReadBoolean();
+                        character.IsDead = msg.GetPacket().ReadBool();
                         if (character.IsDead) {
                             PlayerCharacter.FusionReady = true;
                         }
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
-                        bool isCritical = msg.GetPacket().ReadBoolean();
+                        bool isCritical = msg.GetPacket().ReadBool();
                         character.isCrit = isCritical;
                         character.isMob = false;
                         character.damHP = damage;
@@ -2817,9 +2817,9 @@ public partial class CharacterPacketHandler : IFlagSink {
                         }
                         int damage = msg.ReadInt();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 62559) + damage);
-                        character.IsDead = msg.GetPacket().ReadBoolean();
+                        character.IsDead = msg.GetPacket().ReadBool();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61257) + character.IsDead + StringDecoder.DecodeWithExpiry("", 59818));
-                        bool isCritical = msg.GetPacket().ReadBoolean();
+                        bool isCritical = msg.GetPacket().ReadBool();
                         character.isCrit = isCritical;
                         character.isMob = false;
                         character.damHP = damage;
@@ -3048,7 +3048,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                     }
                     bool isCritical = false;
                     try {
-                        isCritical = msg.GetPacket().ReadBoolean();
+                        isCritical = msg.GetPacket().ReadBool();
                     } catch (Exception) {
                     }
                     sbyte effectId = msg.GetPacket().ReadByte();
@@ -3309,7 +3309,7 @@ public partial class CharacterPacketHandler : IFlagSink {
             }
             UiManager.Log(StringDecoder.DecodeWithExpiry("", 58165), 2);
         } catch (Exception ex) {
-            ErrorLog.LogException(ex.ToString());
+            ErrorLog.LogError(ex.ToString());
         } finally {
             if (msg != null) {
                 msg.Cleanup();

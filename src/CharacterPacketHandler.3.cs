@@ -308,7 +308,7 @@ public partial class CharacterPacketHandler : IFlagSink {
                 WorldScene.NoticeBox.playerViewY = PlayerCharacter.k().ScreenY - WorldScene.CameraY;
             }
             for (int i = 0; i < count; i++) {
-                new TownPortal(message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadString());
+                new TownPortal(message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadBool(), message.GetPacket().ReadBool(), message.GetPacket().ReadString());
             }
             Resources.UnloadUnusedAssets();
             GC.Collect();
@@ -316,10 +316,10 @@ public partial class CharacterPacketHandler : IFlagSink {
             count = message.GetPacket().ReadByte();
             Mob.attackingMobs.Clear();
             for (sbyte b = 0; b < count; b++) {
-                Mob mob = new Mob(b, message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadBoolean(), message.GetPacket().ReadByte(), message.GetPacket().ReadByte(), message.GetPacket().ReadInt(), message.GetPacket().ReadByte(), message.GetPacket().ReadInt(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadByte(), message.GetPacket().ReadByte());
+                Mob mob = new Mob(b, message.GetPacket().ReadBool(), message.GetPacket().ReadBool(), message.GetPacket().ReadBool(), message.GetPacket().ReadBool(), message.GetPacket().ReadBool(), message.GetPacket().ReadByte(), message.GetPacket().ReadByte(), message.GetPacket().ReadInt(), message.GetPacket().ReadByte(), message.GetPacket().ReadInt(), message.GetPacket().ReadShort(), message.GetPacket().ReadShort(), message.GetPacket().ReadByte(), message.GetPacket().ReadByte());
                 mob.xSd = mob.x;
                 mob.ySd = mob.y;
-                mob.isBoss = message.GetPacket().ReadBoolean();
+                mob.isBoss = message.GetPacket().ReadBool();
                 if (Mob.templates[mob.templateId].type != 0) {
                     if (b % 3 == 0) {
                         mob.dir = -1;
@@ -556,9 +556,9 @@ public partial class CharacterPacketHandler : IFlagSink {
             UiManager.Log(StringDecoder.DecodeWithExpiry("g\u0003\u007fg[fx+<$%!(''=!", 57532), 2);
             Resources.UnloadUnusedAssets();
             GC.Collect();
-            ErrorLog.LogException(StringDecoder.DecodeWithExpiry("b*\u00000\u0017C\u0010)\n!,\u0011", 61748));
+            ErrorLog.LogError(StringDecoder.DecodeWithExpiry("b*\u00000\u0017C\u0010)\n!,\u0011", 61748));
         } catch (Exception ex) {
-            ErrorLog.LogException(StringDecoder.DecodeWithExpiry("\u001f+t\u0013\u007fk\u0003nZI]FYZ_[jYb{", 58827) + ex.ToString());
+            ErrorLog.LogError(StringDecoder.DecodeWithExpiry("\u001f+t\u0013\u007fk\u0003nZI]FYZ_[jYb{", 58827) + ex.ToString());
         }
     }
 }

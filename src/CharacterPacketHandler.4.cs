@@ -78,7 +78,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             GameConfig.tileTypes = new int[GameConfig.mapTiles.Length]; this.ReadMapData(messWait);
                             try { sbyte s = messWait.GetPacket().ReadByte(); GameConfig.ax = ((s == 0) ? 0 : 1) != 0; } catch (Exception) { }
                         }
-                        catch (Exception e) { ErrorLog.LogException(StringDecoder.DecodeWithExpiry("", 60782) + e.ToString()); }
+                        catch (Exception e) { ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 60782) + e.ToString()); }
                         a.Cleanup(); messWait.Cleanup(); this.messWait = null; a = null;
                         break;
                     }
@@ -86,7 +86,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 9: UiManager.Log(StringDecoder.DecodeWithExpiry("", 61242), 2); break;
             }
         }
-        catch (Exception) { ErrorLog.LogException(StringDecoder.DecodeWithExpiry("", 57767) + a.command); }
+        catch (Exception) { ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 57767) + a.command); }
         finally { if (a != null) { a.Cleanup(); } }
     }
 

@@ -49,7 +49,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             PlayerCharacter.k().Hp = PlayerCharacter.k().cHPFull;
                             PlayerCharacter.k().Mp = PlayerCharacter.k().cMPFull;
-                            ErrorLog.WriteError(StringDecoder.DecodeWithExpiry("", 58164));
+                            ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 58164));
                         }
                         PlayerCharacter.k().vSkill.Clear();
                         PlayerCharacter.k().vSkillFight.Clear();
@@ -687,7 +687,7 @@ public partial class CharacterPacketHandler : IFlagSink
         try
         {
             charInMap.clevel = varg.GetPacket().ReadByte();
-            bool isInBossVip = varg.GetPacket().ReadBoolean();
+            bool isInBossVip = varg.GetPacket().ReadBool();
             charInMap.isInvisiblez = isInBossVip;
             charInMap.cTypePk = varg.GetPacket().ReadByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("", 58974) + charInMap.cTypePk + StringDecoder.DecodeWithExpiry("", 59136) + charInMap.charID + StringDecoder.DecodeWithExpiry("", 62839) + charInMap.cName);

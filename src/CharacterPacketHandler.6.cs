@@ -39,7 +39,7 @@ public partial class CharacterPacketHandler : IFlagSink
 				int count = dataIO.ReadShort();
 				for (int m = 0; m < count; m++)
 				{
-					ItemTemplate newp2 = new ItemTemplate((short)m, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBoolean());
+					ItemTemplate newp2 = new ItemTemplate((short)m, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBool());
 					ItemTable.Add(newp2);
 				}
 				if (isResponse)
@@ -57,7 +57,7 @@ public partial class CharacterPacketHandler : IFlagSink
 				int end = dataIO.ReadShort();
 				for (int n = first; n < end; n++)
 				{
-					ItemTemplate newp = new ItemTemplate((short)n, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBoolean());
+					ItemTemplate newp = new ItemTemplate((short)n, dataIO.ReadByte(), dataIO.ReadByte(), dataIO.ReadString(), dataIO.ReadString(), dataIO.ReadByte(), dataIO.ReadInt(), dataIO.ReadShort(), dataIO.ReadShort(), dataIO.ReadBool());
 					ItemTable.Add(newp);
 				}
 				if (isResponse)
@@ -97,7 +97,7 @@ public partial class CharacterPacketHandler : IFlagSink
 		}
 		catch (Exception ex)
 		{
-			ErrorLog.LogException(ex.ToString());
+			ErrorLog.LogError(ex.ToString());
 		}
 	}
 
@@ -120,7 +120,7 @@ public partial class CharacterPacketHandler : IFlagSink
 		}
 		catch (Exception ex)
 		{
-			ErrorLog.LogException(ex.ToString());
+			ErrorLog.LogError(ex.ToString());
 		}
 	}
 

@@ -61,7 +61,7 @@ public class ChatCommands : IValueSink, IStringSink {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.damageThreshold = amount;
-				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58753) + Format.FormatNumber(amount),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58753) + Logger.FormatNumber(amount),0);
 			}
 			catch {
 				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58783),0);
@@ -71,7 +71,7 @@ public class ChatCommands : IValueSink, IStringSink {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.hpThreshold = amount;
-				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58811) + Format.FormatNumber(amount),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",58811) + Logger.FormatNumber(amount),0);
 			}
 			catch {
 				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",62444),0);
@@ -81,7 +81,7 @@ public class ChatCommands : IValueSink, IStringSink {
 			try {
 				int amount = Int32.Parse(ChatField.GetInstance().tfChat.GetText());
 				ChatCommands.mpThreshold = amount;
-				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",60170) + Format.FormatNumber(amount),0);
+				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",60170) + Logger.FormatNumber(amount),0);
 			}
 			catch {
 				WorldScene.NoticeBox.AddMessage(StringDecoder.DecodeWithExpiry("",61438),0);
@@ -172,9 +172,9 @@ public class ChatCommands : IValueSink, IStringSink {
 	public static void ShowStatusMenu() {
 		EffectList menu = new EffectList();
 		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59321) + ((ChatCommands.autoModeEnabled == true) ? StringDecoder.DecodeWithExpiry("",59244) : StringDecoder.DecodeWithExpiry("",61078)),ChatCommands.Instance(),3,null));
-		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61994) + Format.FormatNumber(ChatCommands.damageThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),4,null));
-		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59410) + Format.FormatNumber(ChatCommands.hpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),5,null));
-		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",58803) + Format.FormatNumber(ChatCommands.mpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),6,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",61994) + Logger.FormatNumber(ChatCommands.damageThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),4,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",59410) + Logger.FormatNumber(ChatCommands.hpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),5,null));
+		menu.Add(new MenuItem(StringDecoder.DecodeWithExpiry("",58803) + Logger.FormatNumber(ChatCommands.mpThreshold) + StringDecoder.DecodeWithExpiry("",61182),ChatCommands.Instance(),6,null));
 		UiManager.menu.ShowCentered(menu,3);
 	}
 	public static void ShowUpgradeMenu() {

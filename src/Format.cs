@@ -28,9 +28,4 @@ public class Format
 	{
 		return TimeSpan.FromMilliseconds(millis % 86400000L).ToString("hh\\:mm\\:ss");
 	}
-
-	public static string FormatNumber(int value)
-	{
-		return Logger.FormatNumber(value);
-	}
 }

@@ -11,11 +11,6 @@ public class Logger
 		Console.WriteLine(text);
 	}
 
-	public static void Print(string text)
-	{
-		Logger.Log(text);
-	}
-
 	// Server texts mark their line breaks as the two characters \n.
 	public static string UnescapeNewlines(string text)
 	{
@@ -48,11 +43,6 @@ public class Logger
 		}
 		parts.Add(text.Substring(start));
 		return parts.ToArray();
-	}
-
-	public static string FormatThousands(long value)
-	{
-		return Logger.FormatNumber(value);
 	}
 
 	public static string FormatNumber(long value)

@@ -44,11 +44,6 @@ public class NetworkPacket
 		return this.buf.AsSpan(this.len - n, n);
 	}
 
-	public sbyte ReadSignedByte()
-	{
-		return this.ReadByte();
-	}
-
 	public sbyte ReadByte()
 	{
 		return (sbyte)this.buf[this.Take(1)];
@@ -82,11 +77,6 @@ public class NetworkPacket
 	public bool ReadBool()
 	{
 		return this.buf[this.Take(1)] != 0;
-	}
-
-	public bool ReadBoolean()
-	{
-		return this.ReadBool();
 	}
 
 	public string ReadString()

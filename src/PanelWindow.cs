@@ -412,7 +412,7 @@ switch (this.type)
             {
                 this.currItem = (ItemSlot)UiManager.bny.vFriendGD.Get(this.selected);
             }
-            Logger.Print(StringDecoder.DecodeWithExpiry("", 60850) + this.selected);
+            Logger.Log(StringDecoder.DecodeWithExpiry("", 60850) + this.selected);
             EffectList menu = new EffectList();
             menu.Add(new MenuItem(AppSettings.Text110, this, 8000, this.currItem));
             if (this.currItem != null)
@@ -570,7 +570,7 @@ switch (this.type)
                 {
                     if (this.currItem.powerRequire != 0L)
                     {
-                        menu.Add(new MenuItem(AppSettings.Text308 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatThousands(this.currItem.powerRequire) + StringDecoder.DecodeWithExpiry("", 60264) + AppSettings.Text347, this, 3004, this.currItem));
+                        menu.Add(new MenuItem(AppSettings.Text308 + StringDecoder.DecodeWithExpiry("", 63543) + Logger.FormatNumber(this.currItem.powerRequire) + StringDecoder.DecodeWithExpiry("", 60264) + AppSettings.Text347, this, 3004, this.currItem));
                     }
                     else
                     {

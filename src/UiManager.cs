@@ -56,8 +56,6 @@ public class UiManager : IValueSink
 
 	public static ChatField promptField;
 
-	public static ChatField boi;
-
 	public static fu fi;
 
 	public static EffectList cc = new EffectList();
@@ -75,7 +73,7 @@ public class UiManager : IValueSink
 		bny = new PanelWindow();
 		loginScene = new NetworkState();
 		fi = new fu();
-		promptField = boi = new ChatField();
+		promptField = new ChatField();
 	}
 
 	public void SetValue(int key, object value)

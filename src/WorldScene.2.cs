@@ -131,7 +131,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			catch (Exception exception)
 			{
-				global::ErrorLog.LogException(global::StringDecoder.DecodeWithExpiry(string.Empty, 61306) + exception.ToString());
+				global::ErrorLog.LogError(global::StringDecoder.DecodeWithExpiry(string.Empty, 61306) + exception.ToString());
 			}
 			if (character != null)
 			{
@@ -187,7 +187,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			catch (Exception exception3)
 			{
-				global::ErrorLog.LogException(global::StringDecoder.DecodeWithExpiry(string.Empty, 58300) + exception3.ToString());
+				global::ErrorLog.LogError(global::StringDecoder.DecodeWithExpiry(string.Empty, 58300) + exception3.ToString());
 			}
 			if (character != null)
 			{
@@ -395,7 +395,7 @@ public partial class WorldScene : SceneBase, IStringSink
 					}
 				}
 			}
-			global::UiManager.boi.PaintWithBackground(a);
+			global::UiManager.promptField.PaintWithBackground(a);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61633), 1);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57597), 1);
 			ResetDrawOffset(a);
@@ -837,7 +837,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		catch (Exception ex)
 		{
-			global::ErrorLog.LogException(global::StringDecoder.DecodeWithExpiry(string.Empty, 60676) + ex.ToString());
+			global::ErrorLog.LogError(global::StringDecoder.DecodeWithExpiry(string.Empty, 60676) + ex.ToString());
 		}
 	}
 	public static void ResetDrawOffset(Canvas a)

@@ -51,7 +51,7 @@ public class ChatCommandsTests
 			Type("60");
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(1, body.ReadSignedByte());
+			Assert.Equal(1, body.ReadByte());
 			Assert.Equal(3, body.ReadInt());
 			Assert.False(ChatField.GetInstance().isShow);
 		}
@@ -74,7 +74,7 @@ public class ChatCommandsTests
 			WorldScene.GetInstance().Update();
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(2, body.ReadSignedByte());
+			Assert.Equal(2, body.ReadByte());
 			Assert.Equal(1, body.ReadInt());
 		}
 	}
@@ -100,7 +100,7 @@ public class ChatCommandsTests
 			Type("7");   // damage is sent as typed
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(2, body.ReadSignedByte());
+			Assert.Equal(2, body.ReadByte());
 			Assert.Equal(7, body.ReadInt());
 			Open(3);
 			Type("x1");
@@ -141,7 +141,7 @@ public class ChatCommandsTests
 			ChatCommands.UpdateIfEnabled();
 			var (command, body) = peer.Next();
 			Assert.Equal(12, command);
-			Assert.Equal(0, body.ReadSignedByte());
+			Assert.Equal(0, body.ReadByte());
 			Assert.Equal(1, body.ReadInt());
 			me.cHPGoc = 5000;
 			me.cMPGoc = 101;   // MP needs more than 1000 points past it
@@ -150,7 +150,7 @@ public class ChatCommandsTests
 			me.cMPGoc = 100;
 			ChatCommands.UpdateIfEnabled();
 			(command, body) = peer.Next();
-			Assert.Equal(1, body.ReadSignedByte());
+			Assert.Equal(1, body.ReadByte());
 			me.cMPGoc = 5000;
 			ChatCommands.UpdateIfEnabled();
 			Assert.True(peer.Quiet());
