@@ -1,8 +1,8 @@
 public class AnchorFlags
 {
-	public const int a = 20;
+	public const int TopLeft = 20;
 
-	public const int d = 33;
+	public const int BottomHCenter = 33;
 
-	public const int g = 3;
+	public const int Center = 3;
 }

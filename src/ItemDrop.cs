@@ -63,7 +63,7 @@ public class ItemDrop : ICounter
 	{
 		if (this.template != null)
 		{
-			SmallImages.Draw(a, this.template.iconID, this.x, this.y, 0, AnchorFlags.d);
+			SmallImages.Draw(a, this.template.iconID, this.x, this.y, 0, AnchorFlags.BottomHCenter);
 		}
 	}
 

@@ -281,7 +281,7 @@ public class Mob : ICounter
 		MobTemplate template = this.Template();
 		if (this.status != 0 && template != null && template.data != null)
 		{
-			a.DrawImage(template.data.img, this.x, this.y, AnchorFlags.d);
+			a.DrawImage(template.data.img, this.x, this.y, AnchorFlags.BottomHCenter);
 		}
 	}
 

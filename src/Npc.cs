@@ -55,7 +55,7 @@ public class Npc : PlayerCharacter
 		ColorCodes.defaultFont.DrawString(a, this.template.name, this.ScreenX, this.ScreenY - this.HeightOffset - 20, 2);
 		if (this.template.npcTemplateId == taskNpc)
 		{
-			a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, this.ScreenX, this.ScreenY - this.HeightOffset - 36, AnchorFlags.g);
+			a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, this.ScreenX, this.ScreenY - this.HeightOffset - 36, AnchorFlags.Center);
 		}
 	}
 }

@@ -42,8 +42,8 @@ public class Teleporter
                 this.TargetY += 12;
                 if (GameConfig.IsTileTypeAt(x, this.TargetY, 2))
                 {
-                    if (this.TargetY % 24 != 0)
-                        this.TargetY -= this.TargetY % 24;
+                    if (this.TargetY % GameConfig.TileSize != 0)
+                        this.TargetY -= this.TargetY % GameConfig.TileSize;
                     break;
                 }
             }
@@ -75,7 +75,7 @@ public class Teleporter
         public void DrawFlag(Canvas canvas)
         {
             if (this.planet > 2 && this.landed)
-                canvas.DrawImage(Teleporter.FireImage, this.PosX, this.TargetY + 20, AnchorFlags.d);
+                canvas.DrawImage(Teleporter.FireImage, this.PosX, this.TargetY + 20, AnchorFlags.BottomHCenter);
         }
 
         public void DrawBody(Canvas canvas)
@@ -107,25 +107,25 @@ public class Teleporter
 
             if (this.showCharacter && this.planet < 3)
                 SmallImages.Draw(canvas, head.parts[PlayerCharacter.auq[0][0][0]].id, this.PosX + (this.dir != 1 ? -offsetX : offsetX), this.PosY - offsetY,
-                    this.dir != 1 ? 2 : 0, AnchorFlags.a);
+                    this.dir != 1 ? 2 : 0, AnchorFlags.TopLeft);
             if (this.planet < 3)
                 canvas.DrawRegion(Teleporter.FireImages[this.planet], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[this.planet]), Canvas.GetImageHeight(Teleporter.FireImages[this.planet]),
-                    this.dir != 1 ? 0 : 2, this.PosX, this.PosY, AnchorFlags.d);
+                    this.dir != 1 ? 0 : 2, this.PosX, this.PosY, AnchorFlags.BottomHCenter);
             else if (this.isDown)
             {
                 if (this.phaseTicks <= 10)
                     canvas.DrawRegion(Teleporter.FireImages[3], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[3]), Canvas.GetImageHeight(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX,
-                        this.PosY, AnchorFlags.d);
+                        this.PosY, AnchorFlags.BottomHCenter);
                 else
                     canvas.DrawRegion(Teleporter.FireImages[4], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[4]), Canvas.GetImageHeight(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
-                        this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, AnchorFlags.d);
+                        this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, AnchorFlags.BottomHCenter);
             }
             else if (this.phaseTicks >= 20)
                 canvas.DrawRegion(Teleporter.FireImages[3], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[3]), Canvas.GetImageHeight(Teleporter.FireImages[3]), this.dir != 1 ? 0 : 2, this.PosX, this.PosY,
-                    AnchorFlags.d);
+                    AnchorFlags.BottomHCenter);
             else
                 canvas.DrawRegion(Teleporter.FireImages[4], 0, 0, Canvas.GetImageWidth(Teleporter.FireImages[4]), Canvas.GetImageHeight(Teleporter.FireImages[4]), this.dir != 1 ? 0 : 2,
-                    this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, AnchorFlags.d);
+                    this.dir != 1 ? this.PosX + 11 : this.PosX - 11, this.PosY + 2, AnchorFlags.BottomHCenter);
         }
 
         public void Update()
@@ -195,8 +195,8 @@ public class Teleporter
                     if (this.planet < 3)
                     {
                         EffectPlayer.GetInstance().PlayLandingSound();
-                        if (this.PosY % 24 != 0)
-                            this.PosY -= this.PosY % 24;
+                        if (this.PosY % GameConfig.TileSize != 0)
+                            this.PosY -= this.PosY % GameConfig.TileSize;
                         ++this.phaseTicks;
                         if (this.phaseTicks > 10)
                         {

@@ -413,7 +413,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				base.Paint(a);
 				if (global::SceneBase.tb == 1 && this.cmdMenu != null)
 				{
-					a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, 3);
+					a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, global::AnchorFlags.Center);
 				}
 			}
 			ResetDrawOffset(a);
@@ -612,13 +612,13 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						arrowY = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
 					}
-					a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 6, arrowX, arrowY, global::AnchorFlags.g);
+					a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 6, arrowX, arrowY, global::AnchorFlags.Center);
 				}
 				else
 				{
 					if (portal.minY >= global::GameConfig.pixelHeight / 2)
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::AnchorFlags.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::AnchorFlags.Center);
 					}
 				}
 			}
@@ -628,11 +628,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (!global::UiManager.isTouchScreen)
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::AnchorFlags.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::AnchorFlags.Center);
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::AnchorFlags.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::AnchorFlags.Center);
 					}
 				}
 				else
@@ -641,16 +641,16 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						if (!global::UiManager.isTouchScreen)
 						{
-							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::AnchorFlags.g);
+							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::AnchorFlags.Center);
 						}
 						else
 						{
-							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::AnchorFlags.g);
+							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::AnchorFlags.Center);
 						}
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::AnchorFlags.g);
+						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::AnchorFlags.Center);
 					}
 				}
 			}
@@ -829,7 +829,7 @@ public partial class WorldScene : SceneBase, IStringSink
 								}
 							}
 							ResetDrawOffset(a);
-							a.DrawRegion(global::WorldScene.ArrowImage, 0, 0, 13, 16, transform, arrowX, arrowY, global::AnchorFlags.g);
+							a.DrawRegion(global::WorldScene.ArrowImage, 0, 0, 13, 16, transform, arrowX, arrowY, global::AnchorFlags.Center);
 						}
 					}
 				}

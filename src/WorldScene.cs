@@ -509,10 +509,10 @@ public partial class WorldScene : SceneBase, IStringSink {
             for (int i = 0; i < strCapcha.Length; i++) {
                 int x = (global::UiManager.screenWidth - (strCapcha.Length * captchaKeySize)) / 2 + (i * captchaKeySize) + (captchaKeySize / 2);
                 if (keyCapcha[i] == -1) {
-                    canvas.DrawImage(keyImage, x, global::UiManager.screenHeight - 25, 3);
+                    canvas.DrawImage(keyImage, x, global::UiManager.screenHeight - 25, global::AnchorFlags.Center);
                     global::ColorCodes.defaultFont.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 } else {
-                    canvas.DrawImage(keyOnImage, x, global::UiManager.screenHeight - 25, 3);
+                    canvas.DrawImage(keyOnImage, x, global::UiManager.screenHeight - 25, global::AnchorFlags.Center);
                     global::ColorCodes.ab.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
                 }
             }
