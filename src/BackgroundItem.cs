@@ -53,12 +53,12 @@ public class BackgroundItem
 		this.y += this.dy;
 	}
 
-	public void Draw(Canvas a)
+	public void Draw(Canvas canvas)
 	{
 		ByteBlock img = (ByteBlock)BackgroundItem.images.Get(this.idImage + string.Empty);
 		if (img != null)
 		{
-			a.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), this.trans, this.x, this.y, 0);
+			canvas.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), this.trans, this.x, this.y, 0);
 		}
 	}
 }

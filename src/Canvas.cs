@@ -18,14 +18,14 @@ public class Canvas
 
 	private Rect clip = new Rect(0, 0, UiManager.screenWidth, UiManager.screenHeight);
 
-	public static int GetImageWidth(ByteBlock a)
+	public static int GetImageWidth(ByteBlock img)
 	{
-		return a == null ? 0 : a.texture.width;
+		return img == null ? 0 : img.texture.width;
 	}
 
-	public static int GetImageHeight(ByteBlock a)
+	public static int GetImageHeight(ByteBlock img)
 	{
-		return a == null ? 0 : a.texture.height;
+		return img == null ? 0 : img.texture.height;
 	}
 
 	public int GetTranslateX()

@@ -5,11 +5,11 @@ public class CaptchaState
 
 	public static bool m;
 
-	public static void DrawImage(Canvas a, int x, int y)
+	public static void DrawImage(Canvas canvas, int x, int y)
 	{
 		if (WorldScene.CaptchaImage != null)
 		{
-			a.DrawImage(WorldScene.CaptchaImage, x, y - 60, Canvas.anchorHCenter | Canvas.anchorBottom);
+			canvas.DrawImage(WorldScene.CaptchaImage, x, y - 60, Canvas.anchorHCenter | Canvas.anchorBottom);
 		}
 	}
 }

@@ -1,17 +1,17 @@
 using System;
 public partial class CharacterPacketHandler : IFlagSink
 {
-    public void HandleServerPacket(ItemInfo varg)
+    public void HandleServerPacket(ItemInfo msg)
     {
         try
         {
             UiManager.Log(StringDecoder.DecodeWithExpiry("", 60959), 2);
-            sbyte messageId = varg.GetPacket().ReadByte();
+            sbyte messageId = msg.GetPacket().ReadByte();
             switch (messageId)
             {
                 case 63:
                     {
-                        sbyte actionId = varg.GetPacket().ReadByte();
+                        sbyte actionId = msg.GetPacket().ReadByte();
                         if (actionId <= 0)
                         {
                             break;
@@ -20,9 +20,9 @@ public partial class CharacterPacketHandler : IFlagSink
                         EffectList playerMenu = UiManager.bny.vPlayerMenu;
                         for (int i = 0; i < actionId; i++)
                         {
-                            string menuName = varg.GetPacket().ReadString();
-                            string menuName2 = varg.GetPacket().ReadString();
-                            short templateId = varg.GetPacket().ReadShort();
+                            string menuName = msg.GetPacket().ReadString();
+                            string menuName2 = msg.GetPacket().ReadString();
+                            short templateId = msg.GetPacket().ReadShort();
                             PlayerCharacter.k().charFocus.menuSelect = templateId;
                             MenuItem menu = new MenuItem(menuName, 11115, PlayerCharacter.k().charFocus);
                             menu.caption2 = menuName2;
@@ -35,8 +35,8 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 1:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 60834), 2);
-                        PlayerCharacter.k().nClass = WorldScene.ClassTemplates[varg.GetPacket().ReadByte()];
-                        PlayerCharacter.k().cTiemNang = varg.GetPacket().ReadLong();
+                        PlayerCharacter.k().nClass = WorldScene.ClassTemplates[msg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().cTiemNang = msg.GetPacket().ReadLong();
                         PlayerCharacter.k().vSkill.Clear();
                         PlayerCharacter.k().vSkillFight.Clear();
                         PlayerCharacter.k().myskill = null;
@@ -53,10 +53,10 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         PlayerCharacter.k().vSkill.Clear();
                         PlayerCharacter.k().vSkillFight.Clear();
-                        sbyte skillCount = varg.GetPacket().ReadByte();
+                        sbyte skillCount = msg.GetPacket().ReadByte();
                         for (sbyte j = 0; j < skillCount; j++)
                         {
-                            short templateSkillId = varg.GetPacket().ReadShort();
+                            short templateSkillId = msg.GetPacket().ReadShort();
                             Skill skill = SkillDatabase.FindSkillById(templateSkillId);
                             this.ApplySkill(skill);
                         }
@@ -77,7 +77,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 20:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 62309), 2);
-                        int amount = varg.GetPacket().ReadInt();
+                        int amount = msg.GetPacket().ReadInt();
                         PlayerCharacter.k().xu -= amount;
                         PlayerCharacter.k().xuInBox += amount;
                         break;
@@ -85,7 +85,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 21:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 61571), 2);
-                        int amount = varg.GetPacket().ReadInt();
+                        int amount = msg.GetPacket().ReadInt();
                         PlayerCharacter.k().xuInBox -= amount;
                         PlayerCharacter.k().xu += amount;
                         break;
@@ -100,58 +100,58 @@ public partial class CharacterPacketHandler : IFlagSink
                         PlayerCharacter.effectIcons.Clear();
                         WorldScene.ClearSkillBars();
                         WorldScene.gd = PlayerCharacter.k();
-                        PlayerCharacter.k().charID = varg.GetPacket().ReadInt();
-                        PlayerCharacter.k().ctaskId = varg.GetPacket().ReadByte();
-                        PlayerCharacter.k().cgender = varg.GetPacket().ReadByte();
-                        PlayerCharacter.k().head = varg.GetPacket().ReadShort();
-                        PlayerCharacter.k().cName = varg.GetPacket().ReadString();
-                        PlayerCharacter.k().cPk = varg.GetPacket().ReadByte();
-                        PlayerCharacter.k().cTypePk = varg.GetPacket().ReadByte();
-                        PlayerCharacter.k().cPower = varg.GetPacket().ReadLong();
+                        PlayerCharacter.k().charID = msg.GetPacket().ReadInt();
+                        PlayerCharacter.k().ctaskId = msg.GetPacket().ReadByte();
+                        PlayerCharacter.k().cgender = msg.GetPacket().ReadByte();
+                        PlayerCharacter.k().head = msg.GetPacket().ReadShort();
+                        PlayerCharacter.k().cName = msg.GetPacket().ReadString();
+                        PlayerCharacter.k().cPk = msg.GetPacket().ReadByte();
+                        PlayerCharacter.k().cTypePk = msg.GetPacket().ReadByte();
+                        PlayerCharacter.k().cPower = msg.GetPacket().ReadLong();
                         PlayerCharacter.k().UpdateLevel();
-                        PlayerCharacter.k().eff5BuffHp = varg.GetPacket().ReadShort();
-                        PlayerCharacter.k().eff5BuffMp = varg.GetPacket().ReadShort();
-                        PlayerCharacter.k().nClass = WorldScene.ClassTemplates[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().eff5BuffHp = msg.GetPacket().ReadShort();
+                        PlayerCharacter.k().eff5BuffMp = msg.GetPacket().ReadShort();
+                        PlayerCharacter.k().nClass = WorldScene.ClassTemplates[msg.GetPacket().ReadByte()];
                         PlayerCharacter.k().vSkill.Clear();
                         PlayerCharacter.k().vSkillFight.Clear();
                         WorldScene.GetInstance().dHP = PlayerCharacter.k().Hp;
                         WorldScene.GetInstance().dMP = PlayerCharacter.k().Mp;
-                        sbyte nhanhSize = varg.GetPacket().ReadByte();
+                        sbyte nhanhSize = msg.GetPacket().ReadByte();
                         for (sbyte j = 0; j < nhanhSize; j++)
                         {
-                            short templateSkillId = varg.GetPacket().ReadShort();
+                            short templateSkillId = msg.GetPacket().ReadShort();
                             Skill skill = SkillDatabase.FindSkillById(templateSkillId);
                             this.ApplySkill(skill);
                         }
                         WorldScene.GetInstance().FillEmptySkillBars();
                         WorldScene.GetInstance().SyncSelectedSkillSlot();
-                        PlayerCharacter.k().xu = varg.GetPacket().ReadInt();
-                        PlayerCharacter.k().luongKhoa = varg.GetPacket().ReadInt();
-                        PlayerCharacter.k().luong = varg.GetPacket().ReadInt();
-                        PlayerCharacter.k().arrItemBody = new ItemSlot[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().xu = msg.GetPacket().ReadInt();
+                        PlayerCharacter.k().luongKhoa = msg.GetPacket().ReadInt();
+                        PlayerCharacter.k().luong = msg.GetPacket().ReadInt();
+                        PlayerCharacter.k().arrItemBody = new ItemSlot[msg.GetPacket().ReadByte()];
                         try
                         {
                             PlayerCharacter.k().ResetMonkeyOverlay();
                             for (int body = 0; body < PlayerCharacter.k().arrItemBody.Length; body++)
                             {
-                                short templateId2 = varg.GetPacket().ReadShort();
+                                short templateId2 = msg.GetPacket().ReadShort();
                                 if (templateId2 != -1)
                                 {
                                     ItemTemplate template = ItemTable.GetTemplate(templateId2);
                                     int type = template.type;
                                     PlayerCharacter.k().arrItemBody[body] = new ItemSlot();
                                     PlayerCharacter.k().arrItemBody[body].template = template;
-                                    PlayerCharacter.k().arrItemBody[body].quantity = varg.GetPacket().ReadInt();
-                                    PlayerCharacter.k().arrItemBody[body].info = varg.GetPacket().ReadString();
-                                    PlayerCharacter.k().arrItemBody[body].content = varg.GetPacket().ReadString();
-                                    int option = varg.GetPacket().ReadUnsignedByte();
+                                    PlayerCharacter.k().arrItemBody[body].quantity = msg.GetPacket().ReadInt();
+                                    PlayerCharacter.k().arrItemBody[body].info = msg.GetPacket().ReadString();
+                                    PlayerCharacter.k().arrItemBody[body].content = msg.GetPacket().ReadString();
+                                    int option = msg.GetPacket().ReadUnsignedByte();
                                     if (option != 0)
                                     {
                                         PlayerCharacter.k().arrItemBody[body].itemOption = new ItemOption[option];
                                         for (int j2 = 0; j2 < PlayerCharacter.k().arrItemBody[body].itemOption.Length; j2++)
                                         {
-                                            int optiontemplateId = varg.GetPacket().ReadUnsignedByte();
-                                            int orgnParam = varg.GetPacket().ReadUnsignedShort();
+                                            int optiontemplateId = msg.GetPacket().ReadUnsignedByte();
+                                            int orgnParam = msg.GetPacket().ReadUnsignedShort();
                                             if (optiontemplateId != -1)
                                             {
                                                 PlayerCharacter.k().arrItemBody[body].itemOption[j2] = new ItemOption(optiontemplateId, orgnParam);
@@ -177,27 +177,27 @@ public partial class CharacterPacketHandler : IFlagSink
                         catch (Exception)
                         {
                         }
-                        PlayerCharacter.k().arrItemBag = new ItemSlot[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().arrItemBag = new ItemSlot[msg.GetPacket().ReadByte()];
                         WorldScene.HealingItemCount = 0;
                         for (int j3 = 0; j3 < PlayerCharacter.k().arrItemBag.Length; j3++)
                         {
-                            short templateId3 = varg.GetPacket().ReadShort();
+                            short templateId3 = msg.GetPacket().ReadShort();
                             if (templateId3 != -1)
                             {
                                 PlayerCharacter.k().arrItemBag[j3] = new ItemSlot();
                                 PlayerCharacter.k().arrItemBag[j3].template = ItemTable.GetTemplate(templateId3);
-                                PlayerCharacter.k().arrItemBag[j3].quantity = varg.GetPacket().ReadInt();
-                                PlayerCharacter.k().arrItemBag[j3].info = varg.GetPacket().ReadString();
-                                PlayerCharacter.k().arrItemBag[j3].content = varg.GetPacket().ReadString();
+                                PlayerCharacter.k().arrItemBag[j3].quantity = msg.GetPacket().ReadInt();
+                                PlayerCharacter.k().arrItemBag[j3].info = msg.GetPacket().ReadString();
+                                PlayerCharacter.k().arrItemBag[j3].content = msg.GetPacket().ReadString();
                                 PlayerCharacter.k().arrItemBag[j3].indexUI = j3;
-                                sbyte option2 = varg.GetPacket().ReadByte();
+                                sbyte option2 = msg.GetPacket().ReadByte();
                                 if (option2 != 0)
                                 {
                                     PlayerCharacter.k().arrItemBag[j3].itemOption = new ItemOption[option2];
                                     for (int j4 = 0; j4 < PlayerCharacter.k().arrItemBag[j3].itemOption.Length; j4++)
                                     {
-                                        int optiontemplateId2 = varg.GetPacket().ReadUnsignedByte();
-                                        int orgnParam2 = varg.GetPacket().ReadUnsignedShort();
+                                        int optiontemplateId2 = msg.GetPacket().ReadUnsignedByte();
+                                        int orgnParam2 = msg.GetPacket().ReadUnsignedShort();
                                         if (optiontemplateId2 != -1)
                                         {
                                             PlayerCharacter.k().arrItemBag[j3].itemOption[j4] = new ItemOption(optiontemplateId2, orgnParam2);
@@ -211,23 +211,23 @@ public partial class CharacterPacketHandler : IFlagSink
                                 }
                             }
                         }
-                        PlayerCharacter.k().arrItemBox = new ItemSlot[varg.GetPacket().ReadByte()];
+                        PlayerCharacter.k().arrItemBox = new ItemSlot[msg.GetPacket().ReadByte()];
                         UiManager.bny.hasUse = 0;
                         for (int j5 = 0; j5 < PlayerCharacter.k().arrItemBox.Length; j5++)
                         {
-                            short templateId4 = varg.GetPacket().ReadShort();
+                            short templateId4 = msg.GetPacket().ReadShort();
                             if (templateId4 != -1)
                             {
                                 PlayerCharacter.k().arrItemBox[j5] = new ItemSlot();
                                 PlayerCharacter.k().arrItemBox[j5].template = ItemTable.GetTemplate(templateId4);
-                                PlayerCharacter.k().arrItemBox[j5].quantity = varg.GetPacket().ReadInt();
-                                PlayerCharacter.k().arrItemBox[j5].info = varg.GetPacket().ReadString();
-                                PlayerCharacter.k().arrItemBox[j5].content = varg.GetPacket().ReadString();
-                                PlayerCharacter.k().arrItemBox[j5].itemOption = new ItemOption[varg.GetPacket().ReadByte()];
+                                PlayerCharacter.k().arrItemBox[j5].quantity = msg.GetPacket().ReadInt();
+                                PlayerCharacter.k().arrItemBox[j5].info = msg.GetPacket().ReadString();
+                                PlayerCharacter.k().arrItemBox[j5].content = msg.GetPacket().ReadString();
+                                PlayerCharacter.k().arrItemBox[j5].itemOption = new ItemOption[msg.GetPacket().ReadByte()];
                                 for (int j6 = 0; j6 < PlayerCharacter.k().arrItemBox[j5].itemOption.Length; j6++)
                                 {
-                                    int optiontemplateId3 = varg.GetPacket().ReadUnsignedByte();
-                                    int orgnParam3 = varg.GetPacket().ReadUnsignedShort();
+                                    int optiontemplateId3 = msg.GetPacket().ReadUnsignedByte();
+                                    int orgnParam3 = msg.GetPacket().ReadUnsignedShort();
                                     if (optiontemplateId3 != -1)
                                     {
                                         PlayerCharacter.k().arrItemBox[j5].itemOption[j6] = new ItemOption(optiontemplateId3, orgnParam3);
@@ -247,30 +247,30 @@ public partial class CharacterPacketHandler : IFlagSink
                         {
                             WorldScene.baf = true;
                         }
-                        short len = varg.GetPacket().ReadShort();
+                        short len = msg.GetPacket().ReadShort();
                         PlayerCharacter.aua = new short[len];
                         PlayerCharacter.aub = new short[len];
                         for (int j7 = 0; j7 < len; j7++)
                         {
-                            PlayerCharacter.aua[j7] = varg.GetPacket().ReadShort();
-                            PlayerCharacter.aub[j7] = varg.GetPacket().ReadShort();
+                            PlayerCharacter.aua[j7] = msg.GetPacket().ReadShort();
+                            PlayerCharacter.aub[j7] = msg.GetPacket().ReadShort();
                         }
                         for (int j8 = 0; j8 < WorldScene.NoticeBox.charId.Length; j8++)
                         {
                             WorldScene.NoticeBox.charId[j8] = new int[3];
                         }
-                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][0] = varg.GetPacket().ReadShort();
-                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][1] = varg.GetPacket().ReadShort();
-                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][2] = varg.GetPacket().ReadShort();
-                        PlayerCharacter.k().isNhapThe = (varg.GetPacket().ReadByte() == 1);
+                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][0] = msg.GetPacket().ReadShort();
+                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][1] = msg.GetPacket().ReadShort();
+                        WorldScene.NoticeBox.charId[PlayerCharacter.k().cgender][2] = msg.GetPacket().ReadShort();
+                        PlayerCharacter.k().isNhapThe = (msg.GetPacket().ReadByte() == 1);
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 57581) + PlayerCharacter.k().isNhapThe);
-                        WorldScene.iy = Clock.CurrentTimeMillis() - varg.GetPacket().ReadInt() * 1000L;
-                        WorldScene.ox = varg.GetPacket().ReadByte();
+                        WorldScene.iy = Clock.CurrentTimeMillis() - msg.GetPacket().ReadInt() * 1000L;
+                        WorldScene.ox = msg.GetPacket().ReadByte();
                         Network.GetInstance().ae((sbyte)PlayerCharacter.k().cgender);
                         Network.GetInstance().c();
                         try
                         {
-                            PlayerCharacter.k().idAuraEff = varg.GetPacket().ReadShort();
+                            PlayerCharacter.k().idAuraEff = msg.GetPacket().ReadShort();
                         }
                         catch (Exception)
                         {
@@ -280,18 +280,18 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 4:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 63518), 2);
-                        PlayerCharacter.k().xu = varg.GetPacket().ReadInt();
-                        PlayerCharacter.k().luong = varg.GetPacket().ReadInt();
-                        PlayerCharacter.k().Hp = varg.ReadInt();
-                        PlayerCharacter.k().Mp = varg.ReadInt();
-                        PlayerCharacter.k().luongKhoa = varg.GetPacket().ReadInt();
+                        PlayerCharacter.k().xu = msg.GetPacket().ReadInt();
+                        PlayerCharacter.k().luong = msg.GetPacket().ReadInt();
+                        PlayerCharacter.k().Hp = msg.ReadInt();
+                        PlayerCharacter.k().Mp = msg.ReadInt();
+                        PlayerCharacter.k().luongKhoa = msg.GetPacket().ReadInt();
                         break;
                     }
                 case 5:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 57893), 2);
                         int hp2 = PlayerCharacter.k().Hp;
-                        PlayerCharacter.k().Hp = varg.ReadInt();
+                        PlayerCharacter.k().Hp = msg.ReadInt();
                         if (PlayerCharacter.k().Hp > hp2 && PlayerCharacter.k().cTypePk != 4)
                         {
                             WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Hp - hp2) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text335, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 20, 0, -1, ColorCodes.hpChangeFont);
@@ -316,7 +316,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             return;
                         }
                         int mpme = PlayerCharacter.k().Mp;
-                        PlayerCharacter.k().Mp = varg.ReadInt();
+                        PlayerCharacter.k().Mp = msg.ReadInt();
                         if (PlayerCharacter.k().Mp > mpme)
                         {
                             WorldScene.AddDamageText(StringDecoder.DecodeWithExpiry("", 61006) + (PlayerCharacter.k().Mp - mpme) + StringDecoder.DecodeWithExpiry("", 60860) + AppSettings.Text336, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY - PlayerCharacter.k().HeightOffset - 23, 0, -2, ColorCodes.mpChangeFont);
@@ -336,20 +336,20 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 7:
                     {
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
 
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap != null)
                         {
-                            charInMap.clanID = varg.GetPacket().ReadInt();
+                            charInMap.clanID = msg.GetPacket().ReadInt();
                             if (charInMap.clanID == -2)
                             {
                                 charInMap.isCopy = true;
                             }
-                            this.ReadCharacterData(charInMap, varg);
+                            this.ReadCharacterData(charInMap, msg);
                             try
                             {
-                                charInMap.idAuraEff = varg.GetPacket().ReadShort();
+                                charInMap.idAuraEff = msg.GetPacket().ReadShort();
                             }
                             catch (Exception)
                             {
@@ -360,42 +360,42 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 8:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 59334), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.cspeed = varg.GetPacket().ReadByte();
+                        charInMap.cspeed = msg.GetPacket().ReadByte();
                         break;
                     }
                 case 9:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 62812), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.ReadInt();
-                        charInMap.cHPFull = varg.ReadInt();
+                        charInMap.Hp = msg.ReadInt();
+                        charInMap.cHPFull = msg.ReadInt();
                         break;
                     }
                 case 10:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 57355), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.ReadInt();
-                        charInMap.cHPFull = varg.ReadInt();
-                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
-                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
-                        charInMap.head = varg.GetPacket().ReadShort();
+                        charInMap.Hp = msg.ReadInt();
+                        charInMap.cHPFull = msg.ReadInt();
+                        charInMap.eff5BuffHp = msg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = msg.GetPacket().ReadShort();
+                        charInMap.head = msg.GetPacket().ReadShort();
                         if (charInMap.head == -1)
                         {
                             charInMap.SetDefaultHead();
@@ -405,17 +405,17 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 11:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 60475), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.ReadInt();
-                        charInMap.cHPFull = varg.ReadInt();
-                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
-                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
-                        charInMap.body = varg.GetPacket().ReadShort();
+                        charInMap.Hp = msg.ReadInt();
+                        charInMap.cHPFull = msg.ReadInt();
+                        charInMap.eff5BuffHp = msg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = msg.GetPacket().ReadShort();
+                        charInMap.body = msg.GetPacket().ReadShort();
                         if (charInMap.body == -1)
                         {
                             charInMap.SetDefaultBody();
@@ -425,17 +425,17 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 12:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 61060), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.ReadInt();
-                        charInMap.cHPFull = varg.ReadInt();
-                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
-                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
-                        charInMap.LegId = varg.GetPacket().ReadShort();
+                        charInMap.Hp = msg.ReadInt();
+                        charInMap.cHPFull = msg.ReadInt();
+                        charInMap.eff5BuffHp = msg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = msg.GetPacket().ReadShort();
+                        charInMap.LegId = msg.GetPacket().ReadShort();
                         if (charInMap.LegId == -1)
                         {
                             charInMap.SetDefaultLeg();
@@ -445,29 +445,29 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 13:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 59039), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.ReadInt();
-                        charInMap.cHPFull = varg.ReadInt();
-                        charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
-                        charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
+                        charInMap.Hp = msg.ReadInt();
+                        charInMap.cHPFull = msg.ReadInt();
+                        charInMap.eff5BuffHp = msg.GetPacket().ReadShort();
+                        charInMap.eff5BuffMp = msg.GetPacket().ReadShort();
                         break;
                     }
                 case 14:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 62621), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.ReadInt();
-                        sbyte typeRevive = varg.GetPacket().ReadByte();
+                        charInMap.Hp = msg.ReadInt();
+                        sbyte typeRevive = msg.GetPacket().ReadByte();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 63435) + typeRevive);
                         if (typeRevive == 1)
                         {
@@ -476,7 +476,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         try
                         {
-                            charInMap.cHPFull = varg.ReadInt();
+                            charInMap.cHPFull = msg.ReadInt();
                         }
                         catch (Exception)
                         {
@@ -486,16 +486,16 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 15:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 59293), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         PlayerCharacter charInMap = WorldScene.FindCharacterById(charId);
                         if (charInMap == null)
                         {
                             return;
                         }
-                        charInMap.Hp = varg.ReadInt();
-                        charInMap.cHPFull = varg.ReadInt();
-                        charInMap.ScreenX = varg.GetPacket().ReadShort();
-                        charInMap.ScreenY = varg.GetPacket().ReadShort();
+                        charInMap.Hp = msg.ReadInt();
+                        charInMap.cHPFull = msg.ReadInt();
+                        charInMap.ScreenX = msg.GetPacket().ReadShort();
+                        charInMap.ScreenY = msg.GetPacket().ReadShort();
                         charInMap.statusMe = 1;
                         charInMap.cvy = 3;
                         PacketSender.AddCharacterEffect(109, charInMap, 2);
@@ -504,7 +504,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 35:
                     {
                         UiManager.Log(StringDecoder.DecodeWithExpiry("", 60780), 2);
-                        int charId = varg.GetPacket().ReadInt();
+                        int charId = msg.GetPacket().ReadInt();
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 63492) + charId);
                         if (GameConfig.ba == 130)
                         {
@@ -512,7 +512,7 @@ public partial class CharacterPacketHandler : IFlagSink
                         }
                         if (charId == PlayerCharacter.k().charID)
                         {
-                            PlayerCharacter.k().cTypePk = varg.GetPacket().ReadByte();
+                            PlayerCharacter.k().cTypePk = msg.GetPacket().ReadByte();
                             if (WorldScene.GetInstance().IsAutoOn() && PlayerCharacter.k().cTypePk != 0)
                             {
                                 WorldScene.GetInstance().StopAuto();
@@ -531,7 +531,7 @@ public partial class CharacterPacketHandler : IFlagSink
                             if (charInMap != null)
                             {
                                 Logger.Log(StringDecoder.DecodeWithExpiry("", 58816) + charInMap.cTypePk);
-                                charInMap.cTypePk = varg.GetPacket().ReadByte();
+                                charInMap.cTypePk = msg.GetPacket().ReadByte();
                                 if (charInMap.IsAttackableByMe())
                                 {
                                     PlayerCharacter.k().charFocus = charInMap;
@@ -557,9 +557,9 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 61:
                     {
-                        string skillShortCut = varg.GetPacket().ReadString();
-                        sbyte[] skillTemplateIds = new sbyte[varg.GetPacket().ReadInt()];
-                        varg.GetPacket().ReadBytes(ref skillTemplateIds);
+                        string skillShortCut = msg.GetPacket().ReadString();
+                        sbyte[] skillTemplateIds = new sbyte[msg.GetPacket().ReadInt()];
+                        msg.GetPacket().ReadBytes(ref skillTemplateIds);
                         if (skillTemplateIds.Length == 0)
                         {
                             skillTemplateIds = null;
@@ -586,7 +586,7 @@ public partial class CharacterPacketHandler : IFlagSink
                     }
                 case 23:
                     {
-                        short templateId5 = varg.GetPacket().ReadShort();
+                        short templateId5 = msg.GetPacket().ReadShort();
                         Skill skill2 = SkillDatabase.FindSkillById(templateId5);
                         this.ApplySkill(skill2);
                         switch (templateId5)
@@ -608,7 +608,7 @@ public partial class CharacterPacketHandler : IFlagSink
                 case 62:
                     {
                         Logger.Log(StringDecoder.DecodeWithExpiry("", 61569));
-                        short idTemplateUpdate = varg.GetPacket().ReadShort();
+                        short idTemplateUpdate = msg.GetPacket().ReadShort();
                         Skill skill3 = SkillDatabase.FindSkillById(idTemplateUpdate);
                         for (int m = 0; m < PlayerCharacter.k().vSkill.c(); m++)
                         {
@@ -657,8 +657,8 @@ public partial class CharacterPacketHandler : IFlagSink
             ErrorLog.LogError(StringDecoder.DecodeWithExpiry("", 59756) + e);
             return;
         } finally {
-            if (varg != null) {
-                varg.Cleanup();
+            if (msg != null) {
+                msg.Cleanup();
             }
         }
     }
@@ -682,33 +682,33 @@ public partial class CharacterPacketHandler : IFlagSink
             PlayerCharacter.k().vSkillFight.Add(skill);
         }
     }
-    public bool ReadCharacterData(PlayerCharacter charInMap, ItemInfo varg)
+    public bool ReadCharacterData(PlayerCharacter charInMap, ItemInfo msg)
     {
         try
         {
-            charInMap.clevel = varg.GetPacket().ReadByte();
-            bool isInBossVip = varg.GetPacket().ReadBool();
+            charInMap.clevel = msg.GetPacket().ReadByte();
+            bool isInBossVip = msg.GetPacket().ReadBool();
             charInMap.isInvisiblez = isInBossVip;
-            charInMap.cTypePk = varg.GetPacket().ReadByte();
+            charInMap.cTypePk = msg.GetPacket().ReadByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("", 58974) + charInMap.cTypePk + StringDecoder.DecodeWithExpiry("", 59136) + charInMap.charID + StringDecoder.DecodeWithExpiry("", 62839) + charInMap.cName);
-            charInMap.nClass = WorldScene.ClassTemplates[varg.GetPacket().ReadByte()];
-            charInMap.cgender = varg.GetPacket().ReadByte();
-            charInMap.head = varg.GetPacket().ReadShort();
-            charInMap.cName = varg.GetPacket().ReadString();
-            charInMap.Hp = varg.ReadInt();
+            charInMap.nClass = WorldScene.ClassTemplates[msg.GetPacket().ReadByte()];
+            charInMap.cgender = msg.GetPacket().ReadByte();
+            charInMap.head = msg.GetPacket().ReadShort();
+            charInMap.cName = msg.GetPacket().ReadString();
+            charInMap.Hp = msg.ReadInt();
             charInMap.dHP = charInMap.Hp;
             if (charInMap.Hp == 0)
             {
                 charInMap.statusMe = 14;
             }
-            charInMap.cHPFull = varg.ReadInt();
-            charInMap.body = varg.GetPacket().ReadShort();
-            charInMap.LegId = varg.GetPacket().ReadShort();
-            charInMap.BagId = varg.GetPacket().ReadUnsignedByte();
+            charInMap.cHPFull = msg.ReadInt();
+            charInMap.body = msg.GetPacket().ReadShort();
+            charInMap.LegId = msg.GetPacket().ReadShort();
+            charInMap.BagId = msg.GetPacket().ReadUnsignedByte();
             Logger.Log(StringDecoder.DecodeWithExpiry("", 63293) + charInMap.body + StringDecoder.DecodeWithExpiry("", 57801) + charInMap.LegId + StringDecoder.DecodeWithExpiry("", 59395) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 57761) + charInMap.BagId + StringDecoder.DecodeWithExpiry("", 62869));
             charInMap.isShadown = true;
 
-            sbyte petStatus = varg.GetPacket().ReadByte();
+            sbyte petStatus = msg.GetPacket().ReadByte();
 
             if (charInMap.head == -1)
             {
@@ -722,20 +722,20 @@ public partial class CharacterPacketHandler : IFlagSink
             {
                 charInMap.SetDefaultLeg();
             }
-            charInMap.ScreenX = varg.GetPacket().ReadShort();
-            charInMap.ScreenY = varg.GetPacket().ReadShort();
+            charInMap.ScreenX = msg.GetPacket().ReadShort();
+            charInMap.ScreenY = msg.GetPacket().ReadShort();
             charInMap.xSd = charInMap.ScreenX;
             charInMap.BottomY = charInMap.ScreenY;
             if (charInMap.ScreenY >= GameConfig.pixelHeight - 100)
             {
                 charInMap.isFlyUp = true;
             }
-            charInMap.eff5BuffHp = varg.GetPacket().ReadShort();
-            charInMap.eff5BuffMp = varg.GetPacket().ReadShort();
-            int vLenght = varg.GetPacket().ReadByte();
+            charInMap.eff5BuffHp = msg.GetPacket().ReadShort();
+            charInMap.eff5BuffMp = msg.GetPacket().ReadShort();
+            int vLenght = msg.GetPacket().ReadByte();
             for (int i = 0; i < vLenght; i++)
             {
-                CharEffect eff = new CharEffect(varg.GetPacket().ReadByte(), varg.GetPacket().ReadInt(), varg.GetPacket().ReadInt(), varg.GetPacket().ReadShort());
+                CharEffect eff = new CharEffect(msg.GetPacket().ReadByte(), msg.GetPacket().ReadInt(), msg.GetPacket().ReadInt(), msg.GetPacket().ReadShort());
                 charInMap.vEff.Add(eff);
                 if (eff.template.type == 12 || eff.template.type == 11)
                 {
@@ -751,13 +751,13 @@ public partial class CharacterPacketHandler : IFlagSink
         }
         return false;
     }
-    private void ReadDataBlock(ItemInfo varg)
+    private void ReadDataBlock(ItemInfo msg)
     {
         try
         {
-            string Title = varg.GetPacket().ReadString();
-            sbyte actionMAX = varg.GetPacket().ReadByte();
-            sbyte[] data = Format.ReadByteArray(varg);
+            string Title = msg.GetPacket().ReadString();
+            sbyte actionMAX = msg.GetPacket().ReadByte();
+            sbyte[] data = Format.ReadByteArray(msg);
             ByteBlock item = this.CreateImage(data);
             FileStore.CacheImage(Title, item, actionMAX);
             if (data != null)
@@ -769,11 +769,11 @@ public partial class CharacterPacketHandler : IFlagSink
         {
         }
     }
-    private void ReadPacketSafely(NetworkPacket varg)
+    private void ReadPacketSafely(NetworkPacket packet)
     {
         try
         {
-            this.NetworkApi(varg, -1, true);
+            this.NetworkApi(packet, -1, true);
         }
         catch (Exception)
         {

@@ -43,11 +43,11 @@ public class ChatEntry
 		}
 	}
 
-	public void Paint(Canvas a, int x, int y, int dir)
+	public void Paint(Canvas canvas, int x, int y, int dir)
 	{
 		for (int i = 0; i < this.chat.Length; i++)
 		{
-			ColorCodes.defaultFont.DrawString(a, this.chat[i], x, y - (this.chat.Length - i) * 12, 2);
+			ColorCodes.defaultFont.DrawString(canvas, this.chat[i], x, y - (this.chat.Length - i) * 12, 2);
 		}
 	}
 }

@@ -62,21 +62,21 @@ public class ChatField
 		this.sink?.Write(this.tfChat.GetText(), this.to);
 	}
 
-	public void PaintText(Canvas a)
+	public void PaintText(Canvas canvas)
 	{
 		if (this.isShow)
 		{
-			ColorCodes.defaultFont.DrawString(a, this.strChat + this.tfChat.GetText(), 5, UiManager.screenHeight - 20, 0);
+			ColorCodes.defaultFont.DrawString(canvas, this.strChat + this.tfChat.GetText(), 5, UiManager.screenHeight - 20, 0);
 		}
 	}
 
-	public void PaintWithBackground(Canvas a)
+	public void PaintWithBackground(Canvas canvas)
 	{
 		if (this.isShow)
 		{
-			a.SetColor(0);
-			a.FillRect(0, UiManager.screenHeight - 30, UiManager.screenWidth, 30);
-			this.PaintText(a);
+			canvas.SetColor(0);
+			canvas.FillRect(0, UiManager.screenHeight - 30, UiManager.screenWidth, 30);
+			this.PaintText(canvas);
 		}
 	}
 }

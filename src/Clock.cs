@@ -28,11 +28,11 @@ public class Clock
 		}
 	}
 
-	public static void PaintDamageTexts(Canvas a)
+	public static void PaintDamageTexts(Canvas canvas)
 	{
 		for (int i = 0; i < WorldScene.DamageTexts.c(); i++)
 		{
-			((WorldScene.DamageText)WorldScene.DamageTexts.Get(i)).Draw(a);
+			((WorldScene.DamageText)WorldScene.DamageTexts.Get(i)).Draw(canvas);
 		}
 	}
 

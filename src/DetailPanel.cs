@@ -51,14 +51,14 @@ public class DetailPanel : IValueSink
 		}
 	}
 
-	public void Paint(Canvas a)
+	public void Paint(Canvas canvas)
 	{
-		UiManager.PaintDialogBox(a, this.text, UiManager.screenHeight - 35);
+		UiManager.PaintDialogBox(canvas, this.text, UiManager.screenHeight - 35);
 		foreach (MenuItem command in new MenuItem[] { this.cmdMsg1, this.cmdMsg2 })
 		{
 			if (command != null)
 			{
-				ColorCodes.defaultFont.DrawString(a, command.caption, command.x + 32, command.y + 10, 2);
+				ColorCodes.defaultFont.DrawString(canvas, command.caption, command.x + 32, command.y + 10, 2);
 			}
 		}
 	}

@@ -153,17 +153,17 @@ public class GameConfig
 		return bgType == 3;
 	}
 
-	public static void DrawSolidTiles(Canvas a)
+	public static void DrawSolidTiles(Canvas canvas)
 	{
-		DrawTiles(a, true);
+		DrawTiles(canvas, true);
 	}
 
-	public static void DrawNonSolidTiles(Canvas a)
+	public static void DrawNonSolidTiles(Canvas canvas)
 	{
-		DrawTiles(a, false);
+		DrawTiles(canvas, false);
 	}
 
-	private static void DrawTiles(Canvas a, bool solid)
+	private static void DrawTiles(Canvas canvas, bool solid)
 	{
 		if (mapTiles == null || tileTypes == null || tileTypes.Length != mapTiles.Length)
 		{
@@ -178,7 +178,7 @@ public class GameConfig
 				int i = ty * widthInTiles + tx;
 				if (mapTiles[i] != 0 && (tileTypes[i] != 0) == solid)
 				{
-					a.DrawRegion(tiles, 0, (mapTiles[i] - 1) * TileSize, TileSize, TileSize, 0, tx * TileSize, ty * TileSize, 0);
+					canvas.DrawRegion(tiles, 0, (mapTiles[i] - 1) * TileSize, TileSize, TileSize, 0, tx * TileSize, ty * TileSize, 0);
 				}
 			}
 		}

@@ -59,11 +59,11 @@ public class ItemDrop : ICounter
 		}
 	}
 
-	public void Paint(Canvas a)
+	public void Paint(Canvas canvas)
 	{
 		if (this.template != null)
 		{
-			SmallImages.Draw(a, this.template.iconID, this.x, this.y, 0, AnchorFlags.BottomHCenter);
+			SmallImages.Draw(canvas, this.template.iconID, this.x, this.y, 0, AnchorFlags.BottomHCenter);
 		}
 	}
 

@@ -47,22 +47,22 @@ public class MapPopup
 		}
 	}
 
-	public static void DrawAll(Canvas a)
+	public static void DrawAll(Canvas canvas)
 	{
 		for (int i = 0; i < MapPopup.popups.c(); i++)
 		{
 			MapPopup popup = (MapPopup)MapPopup.popups.Get(i);
 			if (popup.isPaint)
 			{
-				MapPopup.DrawBox(a, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
-				ColorCodes.defaultFont.DrawString(a, popup.text, popup.x, popup.y - H + 6, 2);
+				MapPopup.DrawBox(canvas, popup.x - W / 2, popup.y - H, W, H, 16777215, popup.isWayPoint);
+				ColorCodes.defaultFont.DrawString(canvas, popup.text, popup.x, popup.y - H + 6, 2);
 			}
 		}
 	}
 
-	public static void DrawBox(Canvas a, int x, int y, int w, int h, int color, bool wayPoint)
+	public static void DrawBox(Canvas canvas, int x, int y, int w, int h, int color, bool wayPoint)
 	{
-		a.SetColor(color);
-		a.FillRect(x, y, w, h);
+		canvas.SetColor(color);
+		canvas.FillRect(x, y, w, h);
 	}
 }

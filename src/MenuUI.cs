@@ -92,13 +92,13 @@ public class MenuUI
 		}
 	}
 
-	public void Paint(Canvas a)
+	public void Paint(Canvas canvas)
 	{
-		a.SetColor(0);
-		a.FillRect(this.menuX, this.menuY, ITEM_W, this.menuItems.c() * ITEM_H);
+		canvas.SetColor(0);
+		canvas.FillRect(this.menuX, this.menuY, ITEM_W, this.menuItems.c() * ITEM_H);
 		for (int i = 0; i < this.menuItems.c(); i++)
 		{
-			ColorCodes.defaultFont.DrawString(a, ((MenuItem)this.menuItems.Get(i)).caption, this.menuX + ITEM_W / 2, this.menuY + i * ITEM_H + 9, 2);
+			ColorCodes.defaultFont.DrawString(canvas, ((MenuItem)this.menuItems.Get(i)).caption, this.menuX + ITEM_W / 2, this.menuY + i * ITEM_H + 9, 2);
 		}
 	}
 }

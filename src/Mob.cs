@@ -276,12 +276,12 @@ public class Mob : ICounter
 		}
 	}
 
-	public void Paint(Canvas a)
+	public void Paint(Canvas canvas)
 	{
 		MobTemplate template = this.Template();
 		if (this.status != 0 && template != null && template.data != null)
 		{
-			a.DrawImage(template.data.img, this.x, this.y, AnchorFlags.BottomHCenter);
+			canvas.DrawImage(template.data.img, this.x, this.y, AnchorFlags.BottomHCenter);
 		}
 	}
 

@@ -38,24 +38,24 @@ public class Npc : PlayerCharacter
 		}
 	}
 
-	public override void Paint(Canvas a)
+	public override void Paint(Canvas canvas)
 	{
 		if (!this.isHide)
 		{
-			base.Paint(a);
+			base.Paint(canvas);
 		}
 	}
 
-	public void PaintNameTag(Canvas a)
+	public void PaintNameTag(Canvas canvas)
 	{
 		if (this.isHide || this.template == null)
 		{
 			return;
 		}
-		ColorCodes.defaultFont.DrawString(a, this.template.name, this.ScreenX, this.ScreenY - this.HeightOffset - 20, 2);
+		ColorCodes.defaultFont.DrawString(canvas, this.template.name, this.ScreenX, this.ScreenY - this.HeightOffset - 20, 2);
 		if (this.template.npcTemplateId == taskNpc)
 		{
-			a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, this.ScreenX, this.ScreenY - this.HeightOffset - 36, AnchorFlags.Center);
+			canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, this.ScreenX, this.ScreenY - this.HeightOffset - 36, AnchorFlags.Center);
 		}
 	}
 }

@@ -715,22 +715,22 @@ public partial class PanelWindow
 		this.RefreshList(false);
 	}
 
-	public void Paint(Canvas a)
+	public void Paint(Canvas canvas)
 	{
-		a.SetColor(0);
-		a.FillRect(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.screenHeight - this.yScroll + this.ITEM_HEIGHT);
+		canvas.SetColor(0);
+		canvas.FillRect(this.xScroll, this.yScroll - this.ITEM_HEIGHT, this.wScroll, UiManager.screenHeight - this.yScroll + this.ITEM_HEIGHT);
 		for (int i = 0; this.currentTabName != null && i < this.currentTabName.Length; i++)
 		{
 			int w = this.wScroll / this.currentTabName.Length;
-			ColorCodes.defaultFont.DrawString(a, this.currentTabName[i][0], this.xScroll + i * w + w / 2, this.yScroll - this.ITEM_HEIGHT + 9, 2);
+			ColorCodes.defaultFont.DrawString(canvas, this.currentTabName[i][0], this.xScroll + i * w + w / 2, this.yScroll - this.ITEM_HEIGHT + 9, 2);
 		}
 		for (int i = 0; i < this.currentListLength; i++)
 		{
-			ColorCodes.defaultFont.DrawString(a, PanelWindow.Caption(this.Row(i)), this.xScroll + 4, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY + 9, 0);
+			ColorCodes.defaultFont.DrawString(canvas, PanelWindow.Caption(this.Row(i)), this.xScroll + 4, this.yScroll + i * this.ITEM_HEIGHT - this.ContentOffsetY + 9, 0);
 		}
 		if (this.DetailView != null)
 		{
-			ColorCodes.defaultFont.DrawString(a, (this.DetailView is MailData mail) ? mail.content : PanelWindow.Caption(this.DetailView), this.xScroll + 4, UiManager.screenHeight - this.ITEM_HEIGHT + 9, 0);
+			ColorCodes.defaultFont.DrawString(canvas, (this.DetailView is MailData mail) ? mail.content : PanelWindow.Caption(this.DetailView), this.xScroll + 4, UiManager.screenHeight - this.ITEM_HEIGHT + 9, 0);
 		}
 	}
 

@@ -408,9 +408,9 @@ public partial class PlayerCharacter
 		global::MapEffects.Add(new Effect(next ? 19 : 22, k().ScreenX, k().ScreenY - 50, 2, 1, -1));
 	}
 
-	public static bool IsOnScreen(PlayerCharacter c)
+	public static bool IsOnScreen(PlayerCharacter character)
 	{
-		return c.ScreenX >= WorldScene.CameraX && c.ScreenX <= WorldScene.CameraX + UiManager.screenWidth;
+		return character.ScreenX >= WorldScene.CameraX && character.ScreenX <= WorldScene.CameraX + UiManager.screenWidth;
 	}
 
 	public bool IsOffScreen()

@@ -8,7 +8,7 @@ public class SceneBase
 	{
 	}
 
-	public virtual void Paint(Canvas a)
+	public virtual void Paint(Canvas canvas)
 	{
 	}
 

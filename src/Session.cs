@@ -76,11 +76,11 @@ public class Session
 		}
 	}
 
-	private void Queue(Action a)
+	private void Queue(Action action)
 	{
 		lock (this.received)
 		{
-			this.received.Enqueue(a);
+			this.received.Enqueue(action);
 		}
 	}
 

@@ -23,7 +23,7 @@ public class SmallImages
 		}
 	}
 
-	public static void Draw(Canvas a, int id, int x, int y, int trans, int anchor)
+	public static void Draw(Canvas canvas, int id, int x, int y, int trans, int anchor)
 	{
 		if (SmallImages.images == null || id < 0 || id >= SmallImages.images.Length)
 		{
@@ -37,7 +37,7 @@ public class SmallImages
 		ByteBlock img = SmallImages.images[id].img;
 		if (img != null)
 		{
-			a.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), trans, x, y, anchor);
+			canvas.DrawRegion(img, 0, 0, Canvas.GetImageWidth(img), Canvas.GetImageHeight(img), trans, x, y, anchor);
 		}
 	}
 

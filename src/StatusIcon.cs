@@ -51,13 +51,13 @@ public class StatusIcon
 		}
 	}
 
-	public void DrawIcon(Canvas a, int x, int y)
+	public void DrawIcon(Canvas canvas, int x, int y)
 	{
-		SmallImages.Draw(a, this.id, x, y, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+		SmallImages.Draw(canvas, this.id, x, y, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 	}
 
-	public void DrawText(Canvas a, int x, int y)
+	public void DrawText(Canvas canvas, int x, int y)
 	{
-		ColorCodes.aej.DrawOutlined(a, this.time > 0 ? this.info + " " + this.left : this.info, x, y, 0, ColorCodes.defaultFont);
+		ColorCodes.aej.DrawOutlined(canvas, this.time > 0 ? this.info + " " + this.left : this.info, x, y, 0, ColorCodes.defaultFont);
 	}
 }

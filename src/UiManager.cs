@@ -202,14 +202,14 @@ public class UiManager : IValueSink
 		bgImageHeights = new int[] { Canvas.GetImageHeight(bgImages[0]) };
 	}
 
-	public static void FillScreen(Canvas a)
+	public static void FillScreen(Canvas canvas)
 	{
-		a.FillRect(0, 0, screenWidth, screenHeight);
+		canvas.FillRect(0, 0, screenWidth, screenHeight);
 	}
 
-	public static void ResetClip(Canvas a)
+	public static void ResetClip(Canvas canvas)
 	{
-		a.SetClip(-a.GetTranslateX(), -a.GetTranslateY(), screenWidth, screenHeight);
+		canvas.SetClip(-canvas.GetTranslateX(), -canvas.GetTranslateY(), screenWidth, screenHeight);
 	}
 
 	public static EffectPlayer GetEffectPlayer()
@@ -230,35 +230,35 @@ public class UiManager : IValueSink
 		Debug.WriteLine(text, level.ToString());
 	}
 
-	public static void PaintDialog(Canvas a)
+	public static void PaintDialog(Canvas canvas)
 	{
 		if (DetailPanel.npcChat != null)
 		{
-			DetailPanel.npcChat.Paint(a);
+			DetailPanel.npcChat.Paint(canvas);
 		}
 		if (DetailPanel.messageDialog != null)
 		{
-			DetailPanel.messageDialog.Paint(a);
+			DetailPanel.messageDialog.Paint(canvas);
 		}
 		if (dialogCommands != null)
 		{
-			PaintDialogBox(a, dialogText, screenHeight - MenuUI.ITEM_H);
+			PaintDialogBox(canvas, dialogText, screenHeight - MenuUI.ITEM_H);
 			for (int i = 0; i < dialogCommands.Length; i++)
 			{
-				ColorCodes.defaultFont.DrawString(a, dialogCommands[i].caption, screenWidth * (2 * i + 1) / (2 * dialogCommands.Length), screenHeight - MenuUI.ITEM_H + 9, 2);
+				ColorCodes.defaultFont.DrawString(canvas, dialogCommands[i].caption, screenWidth * (2 * i + 1) / (2 * dialogCommands.Length), screenHeight - MenuUI.ITEM_H + 9, 2);
 			}
 		}
 	}
 
-	public static void PaintDialogBox(Canvas a, string text, int y)
+	public static void PaintDialogBox(Canvas canvas, string text, int y)
 	{
 		string[] lines = ColorCodes.defaultFont.WrapText(text, screenWidth - 20);
 		int top = y - lines.Length * 12 - 10;
-		a.SetColor(0);
-		a.FillRect(0, top, screenWidth, screenHeight - top);
+		canvas.SetColor(0);
+		canvas.FillRect(0, top, screenWidth, screenHeight - top);
 		for (int i = 0; i < lines.Length; i++)
 		{
-			ColorCodes.defaultFont.DrawString(a, lines[i], 10, top + 5 + i * 12, 0);
+			ColorCodes.defaultFont.DrawString(canvas, lines[i], 10, top + 5 + i * 12, 0);
 		}
 	}
 }

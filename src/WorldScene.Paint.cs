@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 public partial class WorldScene : SceneBase, IStringSink
 {
-	public override void Paint(Canvas a)
+	public override void Paint(Canvas canvas)
 	{
 		io = 0;
 		if (!CanPaint)
@@ -15,8 +15,8 @@ public partial class WorldScene : SceneBase, IStringSink
 			freezeTicks++;
 			if (freezeTicks < 30 && freezeTicks >= 0 && global::UiManager.frameCount % 4 == 0 || ((freezeTicks >= 30 && freezeTicks <= 50 && global::UiManager.frameCount % 3 == 0) || freezeTicks > 50))
 			{
-				a.SetColor(16777215);
-				a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+				canvas.SetColor(16777215);
+				canvas.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 				if (freezeTicks > 50)
 				{
 					if (isUseFreez)
@@ -32,94 +32,94 @@ public partial class WorldScene : SceneBase, IStringSink
 							this.HideDragon();
 						}
 					}
-					this.DrawHpMpBars(a);
-					a.Translate(-CameraX, -CameraY);
-					a.Translate(0, global::UiManager.dj);
-					global::PlayerCharacter.k().Paint(a);
-					global::Clock.PaintDamageTexts(a);
-					ResetDrawOffset(a);
-					this.DrawInfoBoxes(a);
+					this.DrawHpMpBars(canvas);
+					canvas.Translate(-CameraX, -CameraY);
+					canvas.Translate(0, global::UiManager.dj);
+					global::PlayerCharacter.k().Paint(canvas);
+					global::Clock.PaintDamageTexts(canvas);
+					ResetDrawOffset(canvas);
+					this.DrawInfoBoxes(canvas);
 					return;
 				}
 				return;
 			}
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58529), 1);
-		global::UiManager.FillScreen(a);
+		global::UiManager.FillScreen(canvas);
 		if (isRongThanXuatHien || isFireWorks)
 		{
 			if (global::GameConfig.bgType != 3)
 			{
-				this.DrawFullscreenImage(a);
+				this.DrawFullscreenImage(canvas);
 			}
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57636), 1);
 		if (ShakeTicks > 0)
 		{
-			a.Translate(-CameraX + WorldScene.ShakeOffsetsX[ShakeTicks % WorldScene.ShakeOffsetsX.Length], -CameraY + WorldScene.ShakeOffsetsY[ShakeTicks % WorldScene.ShakeOffsetsY.Length]);
+			canvas.Translate(-CameraX + WorldScene.ShakeOffsetsX[ShakeTicks % WorldScene.ShakeOffsetsX.Length], -CameraY + WorldScene.ShakeOffsetsY[ShakeTicks % WorldScene.ShakeOffsetsY.Length]);
 			ShakeTicks--;
 		}
 		else
 		{
-			a.Translate(-CameraX, -CameraY);
+			canvas.Translate(-CameraX, -CameraY);
 		}
 		if (isSuperPower)
 		{
 			int i = ((global::UiManager.frameCount % 3 == 0) ? 3 : -3);
-			a.Translate(i, 0);
+			canvas.Translate(i, 0);
 		}
-		global::WeatherLayer.DrawBack(a);
-		global::MapEffects.DrawBack(a);
-		global::GameConfig.DrawSolidTiles(a);
-		global::GameConfig.DrawNonSolidTiles(a);
+		global::WeatherLayer.DrawBack(canvas);
+		global::MapEffects.DrawBack(canvas);
+		global::GameConfig.DrawSolidTiles(canvas);
+		global::GameConfig.DrawNonSolidTiles(canvas);
 		for (int j = 0; j < WorldScene.CharacterList.c(); j++)
 		{
 			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(j);
 			if (character.isMabuHold && global::GameConfig.ba == 128)
 			{
-				character.PaintHoldMarker(a, character.ScreenX, character.ScreenY, 0);
+				character.PaintHoldMarker(canvas, character.ScreenX, character.ScreenY, 0);
 			}
 		}
 		if (global::PlayerCharacter.k().isMabuHold && global::GameConfig.ba == 128)
 		{
-			global::PlayerCharacter.k().PaintHoldMarker(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY, 0);
+			global::PlayerCharacter.k().PaintHoldMarker(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY, 0);
 		}
-		this.DrawBackgroundLayer(a, 2);
+		this.DrawBackgroundLayer(canvas, 2);
 		if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.isTouchScreen)
 		{
 			if (global::SceneBase.touchedButton == 20)
 			{
-				a.DrawImage(WorldScene.MenuOnImage, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+				canvas.DrawImage(WorldScene.MenuOnImage, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 			}
 			else
 			{
-				a.DrawImage(WorldScene.MenuImage, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+				canvas.DrawImage(WorldScene.MenuImage, global::PlayerCharacter.k().cmdMenu.x + WorldScene.CameraX, global::PlayerCharacter.k().cmdMenu.y + WorldScene.CameraY, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 			}
 		}
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 62665), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59531), 1);
-		global::WeatherLayer.DrawMiddle(a);
+		global::WeatherLayer.DrawMiddle(canvas);
 		for (int k = 0; k < global::EffectOverlay.t.c(); k++)
 		{
-			((EffectOverlay)global::EffectOverlay.t.Get(k)).Draw(a);
+			((EffectOverlay)global::EffectOverlay.t.Get(k)).Draw(canvas);
 		}
 		for (int l = 0; l < global::Teleporter.Pool.c(); l++)
 		{
-			((Teleporter)global::Teleporter.Pool.Get(l)).DrawFlag(a);
+			((Teleporter)global::Teleporter.Pool.Get(l)).DrawFlag(canvas);
 		}
 		for (int m = 0; m < WorldScene.NpcList.c(); m++)
 		{
 			Npc npc = (Npc)WorldScene.NpcList.Get(m);
 			if (npc.Hp > 0)
 			{
-				npc.PaintShadow(a);
+				npc.PaintShadow(canvas);
 			}
 		}
 		for (int n = 0; n < WorldScene.NpcList.c(); n++)
 		{
-			((Npc)WorldScene.NpcList.Get(n)).Paint(a);
+			((Npc)WorldScene.NpcList.Get(n)).Paint(canvas);
 		}
-		a.Translate(0, global::UiManager.dj);
+		canvas.Translate(0, global::UiManager.dj);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60356), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60199), 1);
 		for (int o = 0; o < WorldScene.CharacterList.c(); o++)
@@ -139,20 +139,20 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (character.isShadown)
 					{
-						character.PaintShadow(a);
+						character.PaintShadow(canvas);
 					}
 				}
 			}
 		}
-		global::PlayerCharacter.k().PaintShadow(a);
-		global::MapEffects.DrawMiddle(a);
+		global::PlayerCharacter.k().PaintShadow(canvas);
+		global::MapEffects.DrawMiddle(canvas);
 		for (int p = 0; p < WorldScene.MobList.c(); p++)
 		{
-			((Mob)WorldScene.MobList.Get(p)).Paint(a);
+			((Mob)WorldScene.MobList.Get(p)).Paint(canvas);
 		}
 		for (int q = 0; q < global::Teleporter.Pool.c(); q++)
 		{
-			((Teleporter)global::Teleporter.Pool.Get(q)).DrawBody(a);
+			((Teleporter)global::Teleporter.Pool.Get(q)).DrawBody(canvas);
 		}
 		for (int r = 0; r < WorldScene.CharacterList.c(); r++)
 		{
@@ -168,15 +168,15 @@ public partial class WorldScene : SceneBase, IStringSink
 			{
 				if (!global::UiManager.bny.isShow || !global::UiManager.bny.IsPreviewingItem())
 				{
-					character.Paint(a);
+					character.Paint(canvas);
 				}
 			}
 		}
-		global::PlayerCharacter.k().Paint(a);
+		global::PlayerCharacter.k().Paint(canvas);
 		if (global::PlayerCharacter.k().skillPaint != null && global::PlayerCharacter.k().GetSkillFrames() != null && global::PlayerCharacter.k().indexSkill < global::PlayerCharacter.k().GetSkillFrames().Length)
 		{
-			global::PlayerCharacter.k().PaintSkillFrame(a);
-			global::PlayerCharacter.k().PaintSkillBar(a);
+			global::PlayerCharacter.k().PaintSkillFrame(canvas);
+			global::PlayerCharacter.k().PaintSkillBar(canvas);
 		}
 		for (int s = 0; s < WorldScene.CharacterList.c(); s++)
 		{
@@ -195,35 +195,35 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (character.skillPaint != null && character.GetSkillFrames() != null && character.indexSkill < character.GetSkillFrames().Length)
 					{
-						character.PaintSkillFrame(a);
-						character.PaintSkillBar(a);
+						character.PaintSkillFrame(canvas);
+						character.PaintSkillBar(canvas);
 					}
 				}
 			}
 		}
 		for (int t = 0; t < WorldScene.ItemList.c(); t++)
 		{
-			((ItemDrop)WorldScene.ItemList.Get(t)).Paint(a);
+			((ItemDrop)WorldScene.ItemList.Get(t)).Paint(canvas);
 		}
-		a.Translate(0, -global::UiManager.dj);
+		canvas.Translate(0, -global::UiManager.dj);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59526), 1);
-		this.DrawTaskArrows(a);
+		this.DrawTaskArrows(canvas);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61047), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61568), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 60885), 1);
-		this.DrawOverlays(a);
-		this.DrawBackgroundLayer(a, 3);
+		this.DrawOverlays(canvas);
+		this.DrawBackgroundLayer(canvas, 3);
 		for (int u = 0; u < WorldScene.NpcList.c(); u++)
 		{
-			((Npc)WorldScene.NpcList.Get(u)).PaintNameTag(a);
+			((Npc)WorldScene.NpcList.Get(u)).PaintNameTag(canvas);
 		}
-		global::MapEffects.DrawFront(a);
+		global::MapEffects.DrawFront(canvas);
 		for (int v = 0; v < WorldScene.NpcList.c(); v++)
 		{
 			Npc npc = (Npc)WorldScene.NpcList.Get(v);
 			if (npc.chatInfo != null && npc != null)
 			{
-				npc.chatInfo.Paint(a, npc.ScreenX, npc.ScreenY - npc.HeightOffset - global::UiManager.dj, npc.cdir);
+				npc.chatInfo.Paint(canvas, npc.ScreenX, npc.ScreenY - npc.HeightOffset - global::UiManager.dj, npc.cdir);
 			}
 		}
 		for (int w = 0; w < WorldScene.CharacterList.c(); w++)
@@ -238,32 +238,32 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			if (character != null && character.chatInfo != null)
 			{
-				character.chatInfo.Paint(a, character.ScreenX, character.ScreenY - character.HeightOffset, character.cdir);
+				character.chatInfo.Paint(canvas, character.ScreenX, character.ScreenY - character.HeightOffset, character.cdir);
 			}
 		}
 		if (global::PlayerCharacter.k().chatInfo != null)
 		{
-			global::PlayerCharacter.k().chatInfo.Paint(a, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().HeightOffset, global::PlayerCharacter.k().cdir);
+			global::PlayerCharacter.k().chatInfo.Paint(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().HeightOffset, global::PlayerCharacter.k().cdir);
 		}
-		global::WeatherLayer.DrawFront(a);
+		global::WeatherLayer.DrawFront(canvas);
 		for (int x = 0; x < global::GameConfig.backgroundItems.c(); x++)
 		{
 			BackgroundItem bgItem = (BackgroundItem)global::GameConfig.backgroundItems.Get(x);
 			if (bgItem.idImage != -1 && bgItem.layer > 3)
 			{
-				bgItem.Draw(a);
+				bgItem.Draw(canvas);
 			}
 		}
-		global::MapPopup.DrawAll(a);
+		global::MapPopup.DrawAll(canvas);
 		if (global::GameConfig.ba == 120)
 		{
 			if (percentMabu != 100)
 			{
 				int lv = percentMabu * global::Canvas.GetImageWidth(WorldScene.BarImage) / 100;
-				a.DrawImage(WorldScene.BarImage, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, 0);
-				a.SetClip(global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, lv, 10);
-				a.DrawImage(WorldScene.BarFrameImage, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, 0);
-				a.SetClip(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+				canvas.DrawImage(WorldScene.BarImage, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, 0);
+				canvas.SetClip(global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, lv, 10);
+				canvas.DrawImage(WorldScene.BarFrameImage, global::GameConfig.pixelWidth / 2 - global::Canvas.GetImageWidth(WorldScene.BarImage) / 2, 220, 0);
+				canvas.SetClip(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 			}
 			if (mabuEff)
 			{
@@ -287,7 +287,7 @@ public partial class WorldScene : SceneBase, IStringSink
 				}
 			}
 		}
-		global::WeatherLayer.DrawTop(a);
+		global::WeatherLayer.DrawTop(canvas);
 		bool flag = true;
 		for (int y = 0; y < global::WeatherLayer.layers.c(); y++)
 		{
@@ -317,45 +317,45 @@ public partial class WorldScene : SceneBase, IStringSink
 					int cloudWidth = global::Canvas.GetImageWidth(global::GameConfig.parallaxImage);
 					if (cloudX + cloudWidth >= WorldScene.CameraX && cloudX <= WorldScene.CameraX + global::UiManager.screenWidth && cloudY + global::Canvas.GetImageHeight(global::GameConfig.parallaxImage) >= WorldScene.CameraY && cloudY <= WorldScene.CameraY + global::UiManager.screenHeight)
 					{
-						a.DrawImage(global::GameConfig.parallaxImage, 100 + z * (global::Canvas.GetImageWidth(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2, cloudY, 0);
+						canvas.DrawImage(global::GameConfig.parallaxImage, 100 + z * (global::Canvas.GetImageWidth(global::GameConfig.parallaxImage) + 50) - WorldScene.CameraX / 2, cloudY, 0);
 					}
 				}
 			}
 		}
-		global::Clock.PaintDamageTexts(a);
+		global::Clock.PaintDamageTexts(canvas);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58662), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 63537), 1);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59189), 1);
-		this.DrawOffscreenArrow(a);
+		this.DrawOffscreenArrow(canvas);
 		global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57796), 1);
 		if (!WorldScene.HideHud && WorldScene.kl == 1 && !global::UiManager.bny.isShow)
 		{
-			this.DrawHpMpBars(a);
+			this.DrawHpMpBars(canvas);
 		}
 		if (mobCapcha != null)
 		{
-			this.DrawCaptcha(a);
+			this.DrawCaptcha(canvas);
 		}
-		ResetDrawOffset(a);
+		ResetDrawOffset(canvas);
 		if (!WorldScene.HideHud)
 		{
-			global::AutomationController.DrawInfoOverlay(a);
+			global::AutomationController.DrawInfoOverlay(canvas);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 58016), 1);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61376), 1);
-			a.Translate(-a.GetTranslateX(), -a.GetTranslateY());
+			canvas.Translate(-canvas.GetTranslateX(), -canvas.GetTranslateY());
 			if (global::GameConfig.ba == 128 || global::GameConfig.ba == 127)
 			{
 				if (WorldScene.ow != 0)
 				{
 					int barX = 30;
 					int barY = 200;
-					a.SetColor(0);
-					a.FillRect(barX - 27, barY - 112, 54, 8);
-					a.SetColor(16711680);
-					a.SetClip(barX - 25, barY - 110, WorldScene.ow, 4);
-					a.FillRect(barX - 25, barY - 110, 50, 4);
-					a.SetClip(0, 0, 3000, 3000);
-					global::ColorCodes.aej.DrawOutlined(a, global::StringDecoder.DecodeWithExpiry(string.Empty, 63358), barX, barY - 112 + 10, 2, global::ColorCodes.defaultFont);
+					canvas.SetColor(0);
+					canvas.FillRect(barX - 27, barY - 112, 54, 8);
+					canvas.SetColor(16711680);
+					canvas.SetClip(barX - 25, barY - 110, WorldScene.ow, 4);
+					canvas.FillRect(barX - 25, barY - 110, 50, 4);
+					canvas.SetClip(0, 0, 3000, 3000);
+					global::ColorCodes.aej.DrawOutlined(canvas, global::StringDecoder.DecodeWithExpiry(string.Empty, 63358), barX, barY - 112 + 10, 2, global::ColorCodes.defaultFont);
 				}
 			}
 			if (global::PlayerCharacter.k().isFusion)
@@ -363,8 +363,8 @@ public partial class WorldScene : SceneBase, IStringSink
 				global::PlayerCharacter.k().tFusion++;
 				if (global::UiManager.frameCount % 3 == 0)
 				{
-					a.SetColor(16777215);
-					a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+					canvas.SetColor(16777215);
+					canvas.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 				}
 				if (global::PlayerCharacter.k().tFusion >= 100)
 				{
@@ -386,8 +386,8 @@ public partial class WorldScene : SceneBase, IStringSink
 					character.tFusion++;
 					if (global::UiManager.frameCount % 3 == 0)
 					{
-						a.SetColor(16777215);
-						a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+						canvas.SetColor(16777215);
+						canvas.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 					}
 					if (character.tFusion >= 100)
 					{
@@ -395,28 +395,28 @@ public partial class WorldScene : SceneBase, IStringSink
 					}
 				}
 			}
-			global::UiManager.promptField.PaintWithBackground(a);
+			global::UiManager.promptField.PaintWithBackground(canvas);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 61633), 1);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 57597), 1);
-			ResetDrawOffset(a);
-			this.DrawInfoBoxes(a);
+			ResetDrawOffset(canvas);
+			this.DrawInfoBoxes(canvas);
 			global::UiManager.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 63242), 1);
-			ResetDrawOffset(a);
+			ResetDrawOffset(canvas);
 			if (global::UiManager.isTouchScreen && global::UiManager.hasTouchControls)
 			{
-				this.DrawMenuButton(a);
+				this.DrawMenuButton(canvas);
 			}
-			ResetDrawOffset(a);
-			this.DrawSkillBar(a);
+			ResetDrawOffset(canvas);
+			this.DrawSkillBar(canvas);
 			if (!global::UiManager.bny.isShow && global::UiManager.dialogCommands == null && global::DetailPanel.npcChat == null && global::DetailPanel.messageDialog == null && global::UiManager.bnw.Equals(WorldScene.Instance))
 			{
-				base.Paint(a);
+				base.Paint(canvas);
 				if (global::SceneBase.tb == 1 && this.cmdMenu != null)
 				{
-					a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, global::AnchorFlags.Center);
+					canvas.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 7, this.cmdMenu.y + 15, global::AnchorFlags.Center);
 				}
 			}
-			ResetDrawOffset(a);
+			ResetDrawOffset(canvas);
 			int start = 100 + ((global::PlayerCharacter.effectIcons.c() == 0) ? 0 : WorldScene.StatusIcons.c() * 12);
 			if (global::PlayerCharacter.k().clan != null)
 			{
@@ -437,24 +437,24 @@ public partial class WorldScene : SceneBase, IStringSink
 							}
 							if (leftCount <= leftRows)
 							{
-								global::ColorCodes.clanMemberFont.DrawOutlined(a, member.cName, 20, start - 12 + leftCount * 12, global::ColorCodes.alignLeft, global::ColorCodes.outlineFont);
-								member.PaintHpBar(a, 10, start + leftCount * 12 - 5);
+								global::ColorCodes.clanMemberFont.DrawOutlined(canvas, member.cName, 20, start - 12 + leftCount * 12, global::ColorCodes.alignLeft, global::ColorCodes.outlineFont);
+								member.PaintHpBar(canvas, 10, start + leftCount * 12 - 5);
 								leftCount++;
 							}
 						}
 						else if (member.IsOffScreen() && member.ScreenX > global::PlayerCharacter.k().ScreenX && rightCount <= maxRows)
 						{
-							global::ColorCodes.clanMemberFont.DrawOutlined(a, member.cName, global::UiManager.screenWidth - 25, start - 12 + rightCount * 12, global::ColorCodes.alignRight, global::ColorCodes.outlineFont);
-							member.PaintHpBar(a, global::UiManager.screenWidth - 15, start + rightCount * 12 - 5);
+							global::ColorCodes.clanMemberFont.DrawOutlined(canvas, member.cName, global::UiManager.screenWidth - 25, start - 12 + rightCount * 12, global::ColorCodes.alignRight, global::ColorCodes.outlineFont);
+							member.PaintHpBar(canvas, global::UiManager.screenWidth - 15, start + rightCount * 12 - 5);
 							rightCount++;
 						}
 					}
 				}
 			}
-			global::ChatField.GetInstance().PaintText(a);
+			global::ChatField.GetInstance().PaintText(canvas);
 			if (WorldScene.HasNewChat && !global::UiManager.bny.isShow && global::UiManager.frameCount % 4 == 0)
 			{
-				a.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.anchorBottom | global::Canvas.anchorHCenter);
+				canvas.DrawImage(global::ItemDrop.aku, this.cmdMenu.x + 15, this.cmdMenu.y + 30, global::Canvas.anchorBottom | global::Canvas.anchorHCenter);
 			}
 			if (this.isSuperPower)
 			{
@@ -478,14 +478,14 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if ((this.xPower - this.tPower > 0 || this.tPower < global::GameConfig.pixelWidth) && this.tPower > 0)
 					{
-						a.SetColor(16777215);
+						canvas.SetColor(16777215);
 						if (!global::UiManager.isLowGraphics)
 						{
-							a.FillRoundRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight, 0, 0);
+							canvas.FillRoundRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight, 0, 0);
 						}
 						else
 						{
-							a.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+							canvas.FillRect(0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
 						}
 					}
 					else
@@ -496,28 +496,28 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 			for (int i3 = 0; i3 < global::PlayerCharacter.effectIcons.c(); i3++)
 			{
-				((StatusIcon)global::PlayerCharacter.effectIcons.Get(i3)).DrawIcon(a, this.cmdMenu.x + 32 + i3 * 24, 55);
+				((StatusIcon)global::PlayerCharacter.effectIcons.Get(i3)).DrawIcon(canvas, this.cmdMenu.x + 32 + i3 * 24, 55);
 			}
 			for (int i4 = 0; i4 < WorldScene.StatusIcons.c(); i4++)
 			{
-				((StatusIcon)WorldScene.StatusIcons.Get(i4)).DrawText(a, this.cmdMenu.x + ((global::PlayerCharacter.effectIcons.c() == 0) ? 25 : 5), ((global::PlayerCharacter.effectIcons.c() == 0) ? 45 : 90) + i4 * 12);
+				((StatusIcon)WorldScene.StatusIcons.Get(i4)).DrawText(canvas, this.cmdMenu.x + ((global::PlayerCharacter.effectIcons.c() == 0) ? 25 : 5), ((global::PlayerCharacter.effectIcons.c() == 0) ? 45 : 90) + i4 * 12);
 			}
-			this.DrawWinNumbers(a);
+			this.DrawWinNumbers(canvas);
 			if (global::AppSettings.CurrentMode == 1)
 			{
 				long totalSeconds = global::Clock.CurrentTimeMillis() + iy;
-				global::ColorCodes.aej.DrawOutlined(a, global::Format.FormatTime(totalSeconds), 10, global::UiManager.screenHeight - 65, 0, global::ColorCodes.defaultFont);
+				global::ColorCodes.aej.DrawOutlined(canvas, global::Format.FormatTime(totalSeconds), 10, global::UiManager.screenHeight - 65, 0, global::ColorCodes.defaultFont);
 			}
 			if (!this.oy.Equals(string.Empty))
 			{
 				for (int i5 = 0; i5 < this.bbe.Length; i5++)
 				{
-					global::ColorCodes.aej.DrawOutlined(a, this.bbe[i5], 5, 85 + i5 * 18, 0, global::ColorCodes.defaultFont);
+					global::ColorCodes.aej.DrawOutlined(canvas, this.bbe[i5], 5, 85 + i5 * 18, 0, global::ColorCodes.defaultFont);
 				}
 			}
 		}
 	}
-	private void DrawWinNumbers(Canvas a)
+	private void DrawWinNumbers(Canvas canvas)
 	{
 		if (this.numberRollTicks == 0)
 		{
@@ -528,20 +528,20 @@ public partial class WorldScene : SceneBase, IStringSink
 		{
 			text = text + this.randomNumber[i] + global::StringDecoder.DecodeWithExpiry(string.Empty, 62350);
 		}
-		global::MapPopup.DrawBox(a, 20, 45, 95, 35, 16777215, false);
-		global::ColorCodes.defaultFont.DrawString(a, global::AppSettings.Text10, 68, 50, 2);
-		global::ColorCodes.defaultFont.DrawString(a, text + string.Empty, 68, 65, 2);
+		global::MapPopup.DrawBox(canvas, 20, 45, 95, 35, 16777215, false);
+		global::ColorCodes.defaultFont.DrawString(canvas, global::AppSettings.Text10, 68, 50, 2);
+		global::ColorCodes.defaultFont.DrawString(canvas, text + string.Empty, 68, 65, 2);
 	}
-	private void HandleFocusClick(ICounter a)
+	private void HandleFocusClick(ICounter target)
 	{
-		if (a == null)
+		if (target == null)
 		{
 			return;
 		}
 		if (this.clickCooldown <= 0)
 		{
 			this.clickCooldown = 10;
-			int targetX = a.GetFirst();
+			int targetX = target.GetFirst();
 			int distance = global::Logger.Abs(global::PlayerCharacter.k().ScreenX - targetX);
 			int range;
 			if (distance <= 80)
@@ -561,14 +561,14 @@ public partial class WorldScene : SceneBase, IStringSink
 				range = 4;
 			}
 			global::Logger.Log(global::StringDecoder.DecodeWithExpiry(string.Empty, 59797) + range);
-			if (a.Equals(global::PlayerCharacter.k().mobFocus) || (a.Equals(global::PlayerCharacter.k().charFocus) && global::PlayerCharacter.k().CanAttack(global::PlayerCharacter.k().charFocus)))
+			if (target.Equals(global::PlayerCharacter.k().mobFocus) || (target.Equals(global::PlayerCharacter.k().charFocus) && global::PlayerCharacter.k().CanAttack(global::PlayerCharacter.k().charFocus)))
 			{
-				global::PacketSender.AddEffect(135, a.GetFirst(), a.GetSecond(), range);
+				global::PacketSender.AddEffect(135, target.GetFirst(), target.GetSecond(), range);
 				global::PlayerCharacter.k().UseSkillOnFocus();
 			}
-			else if (a.Equals(global::PlayerCharacter.k().npcFocus) || a.Equals(global::PlayerCharacter.k().itemFocus) || a.Equals(global::PlayerCharacter.k().charFocus))
+			else if (target.Equals(global::PlayerCharacter.k().npcFocus) || target.Equals(global::PlayerCharacter.k().itemFocus) || target.Equals(global::PlayerCharacter.k().charFocus))
 			{
-				global::PacketSender.AddEffect(136, a.GetFirst(), a.GetSecond(), range);
+				global::PacketSender.AddEffect(136, target.GetFirst(), target.GetSecond(), range);
 			}
 		}
 	}
@@ -592,7 +592,7 @@ public partial class WorldScene : SceneBase, IStringSink
 			}
 		}
 	}
-	private void DrawTaskArrows(Canvas a)
+	private void DrawTaskArrows(Canvas canvas)
 	{
 		TaskData taskMaint = global::PlayerCharacter.k().taskMaint;
 		if (taskMaint != null && taskMaint.taskId == 0 && ((taskMaint.index != 1 && taskMaint.index < 6) || taskMaint.index == 0))
@@ -612,13 +612,13 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						arrowY = portal.maxY + (portal.maxY - portal.minY) + this.runArrow + 10;
 					}
-					a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 6, arrowX, arrowY, global::AnchorFlags.Center);
+					canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 6, arrowX, arrowY, global::AnchorFlags.Center);
 				}
 				else
 				{
 					if (portal.minY >= global::GameConfig.pixelHeight / 2)
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::AnchorFlags.Center);
+						canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.minY - 12 - this.runArrow, global::AnchorFlags.Center);
 					}
 				}
 			}
@@ -628,11 +628,11 @@ public partial class WorldScene : SceneBase, IStringSink
 				{
 					if (!global::UiManager.isTouchScreen)
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::AnchorFlags.Center);
+						canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 12, global::AnchorFlags.Center);
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::AnchorFlags.Center);
+						canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 2, portal.maxX + 12 + this.runArrow, portal.maxY - 32, global::AnchorFlags.Center);
 					}
 				}
 				else
@@ -641,55 +641,55 @@ public partial class WorldScene : SceneBase, IStringSink
 					{
 						if (!global::UiManager.isTouchScreen)
 						{
-							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::AnchorFlags.Center);
+							canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 12, global::AnchorFlags.Center);
 						}
 						else
 						{
-							a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::AnchorFlags.Center);
+							canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 0, portal.minX - 12 - this.runArrow, portal.maxY - 32, global::AnchorFlags.Center);
 						}
 					}
 					else
 					{
-						a.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::AnchorFlags.Center);
+						canvas.DrawRegion(WorldScene.ArrowImage, 0, 0, 13, 16, 4, portal.minX + (portal.maxX - portal.minX) / 2, portal.maxY - 48 - this.runArrow, global::AnchorFlags.Center);
 					}
 				}
 			}
 		}
 	}
-	public static Npc FindNpcByTemplate(short a)
+	public static Npc FindNpcByTemplate(short templateId)
 	{
 		for (int i = 0; i < WorldScene.NpcList.c(); i++)
 		{
 			Npc npc = (Npc)WorldScene.NpcList.Get(i);
-			if (npc.template.npcTemplateId == a)
+			if (npc.template.npcTemplateId == templateId)
 			{
 				return npc;
 			}
 		}
 		return null;
 	}
-	public static PlayerCharacter FindCharacterById(int a)
+	public static PlayerCharacter FindCharacterById(int charId)
 	{
 		for (int i = 0; i < WorldScene.CharacterList.c(); i++)
 		{
 			PlayerCharacter character = (PlayerCharacter)WorldScene.CharacterList.Get(i);
-			if (character.charID == a)
+			if (character.charID == charId)
 			{
 				return character;
 			}
 		}
 		return null;
 	}
-	public static Mob GetMobByIndex(sbyte a)
+	public static Mob GetMobByIndex(sbyte index)
 	{
-		return (Mob)WorldScene.MobList.Get(a);
+		return (Mob)WorldScene.MobList.Get(index);
 	}
-	public static Mob FindMobById(int a)
+	public static Mob FindMobById(int mobId)
 	{
 		for (int i = 0; i < WorldScene.MobList.c(); i++)
 		{
 			Mob mob = (Mob)WorldScene.MobList.Get(i);
-			if (mob.mobId == a)
+			if (mob.mobId == mobId)
 			{
 				return mob;
 			}
@@ -708,7 +708,7 @@ public partial class WorldScene : SceneBase, IStringSink
 		}
 		return null;
 	}
-	private void DrawOffscreenArrow(Canvas a)
+	private void DrawOffscreenArrow(Canvas canvas)
 	{
 		try
 		{
@@ -828,8 +828,8 @@ public partial class WorldScene : SceneBase, IStringSink
 									}
 								}
 							}
-							ResetDrawOffset(a);
-							a.DrawRegion(global::WorldScene.ArrowImage, 0, 0, 13, 16, transform, arrowX, arrowY, global::AnchorFlags.Center);
+							ResetDrawOffset(canvas);
+							canvas.DrawRegion(global::WorldScene.ArrowImage, 0, 0, 13, 16, transform, arrowX, arrowY, global::AnchorFlags.Center);
 						}
 					}
 				}
@@ -840,29 +840,29 @@ public partial class WorldScene : SceneBase, IStringSink
 			global::ErrorLog.LogError(global::StringDecoder.DecodeWithExpiry(string.Empty, 60676) + ex.ToString());
 		}
 	}
-	public static void ResetDrawOffset(Canvas a)
+	public static void ResetDrawOffset(Canvas canvas)
 	{
-		a.Translate(-a.GetTranslateX(), -a.GetTranslateY());
-		a.SetClip(0, -200, global::UiManager.screenWidth, 200 + global::UiManager.screenHeight);
+		canvas.Translate(-canvas.GetTranslateX(), -canvas.GetTranslateY());
+		canvas.SetClip(0, -200, global::UiManager.screenWidth, 200 + global::UiManager.screenHeight);
 	}
-	private void DrawMenuButton(Canvas a)
+	private void DrawMenuButton(Canvas canvas)
 	{
 		if (this.IsCinemaActive())
 		{
 			return;
 		}
-		ResetDrawOffset(a);
+		ResetDrawOffset(canvas);
 		if (global::GameConfig.d() || this.IsAutoOn())
 		{
 			return;
 		}
 		if (global::SceneBase.touchedButton == 15 || global::SceneBase.tb == 15)
 		{
-			a.DrawImage((!Main.isPC) ? WorldScene.MenuOnImage : WorldScene.Menu2OnImage, WorldScene.ChatButtonX + 17, WorldScene.ChatButtonY + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+			canvas.DrawImage((!Main.isPC) ? WorldScene.MenuOnImage : WorldScene.Menu2OnImage, WorldScene.ChatButtonX + 17, WorldScene.ChatButtonY + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 		}
 		else
 		{
-			a.DrawImage((!Main.isPC) ? WorldScene.MenuImage : WorldScene.Menu2Image, WorldScene.ChatButtonX + 17, WorldScene.ChatButtonY + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
+			canvas.DrawImage((!Main.isPC) ? WorldScene.MenuImage : WorldScene.Menu2Image, WorldScene.ChatButtonX + 17, WorldScene.ChatButtonY + 17 + global::Canvas.afq, global::Canvas.anchorHCenter | global::Canvas.anchorVCenter);
 		}
 	}
 }

@@ -42,11 +42,11 @@ public partial class WorldScene
 			}
 		}
 
-		public void Draw(Canvas a, int x, int y, int align)
+		public void Draw(Canvas canvas, int x, int y, int align)
 		{
 			for (int n = 0; isUpdate && n < lines.c(); n++)
 			{
-				ColorCodes.defaultFont.DrawOutlined(a, (string)lines.Get(n), x, y + n * 12, align, ColorCodes.outlineFont);
+				ColorCodes.defaultFont.DrawOutlined(canvas, (string)lines.Get(n), x, y + n * 12, align, ColorCodes.outlineFont);
 			}
 		}
 	}
@@ -87,9 +87,9 @@ public partial class WorldScene
 			}
 		}
 
-		public void Draw(Canvas a)
+		public void Draw(Canvas canvas)
 		{
-			color.DrawString(a, text, x, y, 2);
+			color.DrawString(canvas, text, x, y, 2);
 		}
 	}
 
@@ -892,45 +892,45 @@ public partial class WorldScene
 		numberRollTicks = 100;
 	}
 
-	public void DrawHpMpBars(Canvas a)
+	public void DrawHpMpBars(Canvas canvas)
 	{
 		PlayerCharacter me = PlayerCharacter.k();
-		ResetDrawOffset(a);
-		DrawBar(a, 10, dHP, me.Hp, me.cHPFull, 16711680);
-		DrawBar(a, 22, dMP, me.Mp, me.cMPFull, 255);
-		ColorCodes.defaultFont.DrawOutlined(a, me.Hp + "/" + me.cHPFull, 116, 8, 0, ColorCodes.outlineFont);
-		ColorCodes.defaultFont.DrawOutlined(a, me.Mp + "/" + me.cMPFull, 116, 20, 0, ColorCodes.outlineFont);
+		ResetDrawOffset(canvas);
+		DrawBar(canvas, 10, dHP, me.Hp, me.cHPFull, 16711680);
+		DrawBar(canvas, 22, dMP, me.Mp, me.cMPFull, 255);
+		ColorCodes.defaultFont.DrawOutlined(canvas, me.Hp + "/" + me.cHPFull, 116, 8, 0, ColorCodes.outlineFont);
+		ColorCodes.defaultFont.DrawOutlined(canvas, me.Mp + "/" + me.cMPFull, 116, 20, 0, ColorCodes.outlineFont);
 	}
 
-	private static void DrawBar(Canvas a, int y, int shown, int now, int full, int color)
+	private static void DrawBar(Canvas canvas, int y, int shown, int now, int full, int color)
 	{
-		a.SetColor(0);
-		a.FillRect(10, y, 102, 10);
-		a.SetColor(16777215);
-		a.FillRect(11, y + 1, full <= 0 ? 0 : (int)(100L * shown / full), 8);
-		a.SetColor(color);
-		a.FillRect(11, y + 1, full <= 0 ? 0 : (int)(100L * now / full), 8);
+		canvas.SetColor(0);
+		canvas.FillRect(10, y, 102, 10);
+		canvas.SetColor(16777215);
+		canvas.FillRect(11, y + 1, full <= 0 ? 0 : (int)(100L * shown / full), 8);
+		canvas.SetColor(color);
+		canvas.FillRect(11, y + 1, full <= 0 ? 0 : (int)(100L * now / full), 8);
 	}
 
-	public void DrawInfoBoxes(Canvas a)
+	public void DrawInfoBoxes(Canvas canvas)
 	{
-		NoticeBox.Draw(a, UiManager.screenWidth / 2, 40, 2);
-		ChatBox.Draw(a, 10, UiManager.screenHeight - 80 - ChatBox.lines.c() * 12, 0);
-		MenuUI.DrawBanner(a);
+		NoticeBox.Draw(canvas, UiManager.screenWidth / 2, 40, 2);
+		ChatBox.Draw(canvas, 10, UiManager.screenHeight - 80 - ChatBox.lines.c() * 12, 0);
+		MenuUI.DrawBanner(canvas);
 	}
 
-	public void DrawSkillBar(Canvas a)
+	public void DrawSkillBar(Canvas canvas)
 	{
 		Skill[] bar = Main.isPC ? LongSkillBar : ShortSkillBar;
 		int x = skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12;
 		int y = skillBarY[0] - skillSlotSize / 2 + 12;
 		for (int i = 0; i < bar.Length; i++)
 		{
-			a.SetColor(i == keyTouchSkill ? 16777215 : i == selectedSkillSlot ? 16776960 : 0);
-			a.FillRect(x + i * skillSlotSize, y, skillSlotSize - 2, skillSlotSize - 2);
+			canvas.SetColor(i == keyTouchSkill ? 16777215 : i == selectedSkillSlot ? 16776960 : 0);
+			canvas.FillRect(x + i * skillSlotSize, y, skillSlotSize - 2, skillSlotSize - 2);
 			if (bar[i] != null)
 			{
-				global::SmallImages.Draw(a, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+				global::SmallImages.Draw(canvas, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 			}
 		}
 	}
