@@ -405,7 +405,7 @@ public partial class PlayerCharacter
 
 	public static void ShowTaskUpdateEffect(bool next)
 	{
-		global::MapEffects.Add(new Effect(next ? 19 : 22, k().ScreenX, k().ScreenY - 50, 2, 1, -1));
+		MapEffects.Add(new Effect(next ? 19 : 22, k().ScreenX, k().ScreenY - 50, 2, 1, -1));
 	}
 
 	public static bool IsOnScreen(PlayerCharacter character)
@@ -523,7 +523,7 @@ public partial class PlayerCharacter
 
 	public void cb(int x, int y, int n)
 	{
-		global::PacketSender.AddEffect(60, x, y, n);
+		PacketSender.AddEffect(60, x, y, n);
 	}
 
 	public void SetCharging(bool charge)
@@ -740,15 +740,15 @@ public partial class PlayerCharacter
 		this.DrawAuraEffect(g);
 		if (this.head >= 0)
 		{
-			global::SmallImages.Draw(g, this.GetMonkeyFrame(this.head), this.ScreenX, this.ScreenY - this.HeightOffset, dir, 0);
+			SmallImages.Draw(g, this.GetMonkeyFrame(this.head), this.ScreenX, this.ScreenY - this.HeightOffset, dir, 0);
 		}
 		if (this.body >= 0)
 		{
-			global::SmallImages.Draw(g, this.body, this.ScreenX, this.ScreenY, dir, 0);
+			SmallImages.Draw(g, this.body, this.ScreenX, this.ScreenY, dir, 0);
 		}
 		if (this.LegId >= 0)
 		{
-			global::SmallImages.Draw(g, this.LegId, this.ScreenX, this.ScreenY, dir, 0);
+			SmallImages.Draw(g, this.LegId, this.ScreenX, this.ScreenY, dir, 0);
 		}
 		this.DrawMonkeyOverlay(g, this.ScreenX, this.ScreenY, dir, 0);
 		this.DrawFlag(g);
@@ -778,7 +778,7 @@ public partial class PlayerCharacter
 
 	public void PaintSkillFrame(Canvas g)
 	{
-		global::SmallImages.Draw(g, this.GetSkillFrames()[this.indexSkill], this.ScreenX, this.ScreenY, (this.cdir == 1) ? 0 : 2, 0);
+		SmallImages.Draw(g, this.GetSkillFrames()[this.indexSkill], this.ScreenX, this.ScreenY, (this.cdir == 1) ? 0 : 2, 0);
 	}
 
 	public void PaintSkillBar(Canvas g)

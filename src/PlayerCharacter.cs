@@ -11,9 +11,9 @@ public partial class PlayerCharacter : ICounter
 		if (this.IsSelf)
 		{
 			this.isLockMove = true;
-			for (int i = 0; i < global::WorldScene.CharacterList.c(); i++)
+			for (int i = 0; i < WorldScene.CharacterList.c(); i++)
 			{
-				((PlayerCharacter)global::WorldScene.CharacterList.Get(i)).killCharId = -9999;
+				((PlayerCharacter)WorldScene.CharacterList.Get(i)).killCharId = -9999;
 			}
 			if (UiManager.bny != null && UiManager.bny.bgh != null)
 			{
@@ -52,9 +52,9 @@ public partial class PlayerCharacter : ICounter
 		this.SkillCharge = 0;
 		this.Hp = this.cHPFull;
 		this.statusMe = 1;
-		global::PacketSender.AddCharacterEffect(109, this, 2);
-		global::WorldScene.GetInstance().center = null;
-		global::WorldScene.IsSkillBarEnabled = true;
+		PacketSender.AddCharacterEffect(109, this, 2);
+		WorldScene.GetInstance().center = null;
+		WorldScene.IsSkillBarEnabled = true;
 	}
 
 	public bool UseHealingItem()
@@ -65,7 +65,7 @@ public partial class PlayerCharacter : ICounter
 			{
 				if (this.arrItemBag[i] != null && this.arrItemBag[i].template.type == 6)
 				{
-					global::Network.GetInstance().UseItem(0, 1, -1, this.arrItemBag[i].template.id);
+					Network.GetInstance().UseItem(0, 1, -1, this.arrItemBag[i].template.id);
 					return true;
 				}
 			}
@@ -102,7 +102,7 @@ public partial class PlayerCharacter : ICounter
 				k().arrItemBag[i] = null;
 			}
 		}
-		global::Npc.RefreshTaskNpc();
+		Npc.RefreshTaskNpc();
 	}
 
 	public int GetFirst()
@@ -185,7 +185,7 @@ public partial class PlayerCharacter : ICounter
 			{
 				if (this.clevel >= 9)
 				{
-					global::MapEffects.Add(new Effect(19, this.ScreenX - 5, this.ScreenY + 20, 2, 1, -1));
+					MapEffects.Add(new Effect(19, this.ScreenX - 5, this.ScreenY + 20, 2, 1, -1));
 					return;
 				}
 			}
@@ -197,7 +197,7 @@ public partial class PlayerCharacter : ICounter
 				}
 				if (this.isNhapThe && UiManager.frameCount % 5 == 0)
 				{
-					global::MapEffects.Add(new Effect(22, this.ScreenX - 5, this.ScreenY + 35, 2, 1, -1));
+					MapEffects.Add(new Effect(22, this.ScreenX - 5, this.ScreenY + 35, 2, 1, -1));
 					return;
 				}
 			}
@@ -207,7 +207,7 @@ public partial class PlayerCharacter : ICounter
 				{
 					return;
 				}
-				global::MapEffects.Add(new Effect(19, this.ScreenX - 5, this.BottomY + 20, 2, 1, -1));
+				MapEffects.Add(new Effect(19, this.ScreenX - 5, this.BottomY + 20, 2, 1, -1));
 			}
 		}
 	}
@@ -215,9 +215,9 @@ public partial class PlayerCharacter : ICounter
 	public bool HasZoneFlag(sbyte flag)
 	{
 		bool result = true;
-		for (int i = 0; i < global::WorldScene.ZoneInfoList.c(); i++)
+		for (int i = 0; i < WorldScene.ZoneInfoList.c(); i++)
 		{
-			ZoneInfo zone = (ZoneInfo)global::WorldScene.ZoneInfoList.Get(i);
+			ZoneInfo zone = (ZoneInfo)WorldScene.ZoneInfoList.Get(i);
 			if (zone != null)
 			{
 				if (zone.cflag == flag)
@@ -236,12 +236,12 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (this.cFlag != 0 && this.cFlag != -1)
 			{
-				global::SmallImages.Draw(canvas, this.flagImage, this.ScreenX - 10, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 2, 0);
+				SmallImages.Draw(canvas, this.flagImage, this.ScreenX - 10, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 2, 0);
 			}
 		}
 		else if (this.cFlag != 0 && this.cFlag != -1)
 		{
-			global::SmallImages.Draw(canvas, this.flagImage, this.ScreenX, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 0, 0);
+			SmallImages.Draw(canvas, this.flagImage, this.ScreenX, this.ScreenY - this.HeightOffset - (this.IsSelf ? 30 : 30) + ((UiManager.frameCount % 20 <= 10) ? 0 : (UiManager.frameCount % 4 / 2)), 0, 0);
 		}
 	}
 
@@ -327,13 +327,13 @@ public partial class PlayerCharacter : ICounter
 		{
 			if (this.IsSelf)
 			{
-				global::Network.GetInstance().StartFusion(type);
+				Network.GetInstance().StartFusion(type);
 			}
-			global::MapEffects.Add(new Effect(34, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
+			MapEffects.Add(new Effect(34, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
 		}
 		if (type == 6)
 		{
-			global::MapEffects.Add(new Effect(38, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
+			MapEffects.Add(new Effect(38, this.ScreenX, this.ScreenY + 12, 2, 1, -1));
 		}
 		if (this.IsSelf)
 		{

@@ -836,7 +836,7 @@ public partial class WorldScene
 		popUpYesNo = new MapPopup(text, x, y);
 		popUpYesNo.command = new MenuItem(null, UiManager.instance, 88831, null);
 		popUpYesNo.isPaint = true;
-		global::MapPopup.Add(popUpYesNo);
+		MapPopup.Add(popUpYesNo);
 	}
 
 	public void ShowNpcMenu(string[] options, Npc npc)
@@ -930,7 +930,7 @@ public partial class WorldScene
 			canvas.FillRect(x + i * skillSlotSize, y, skillSlotSize - 2, skillSlotSize - 2);
 			if (bar[i] != null)
 			{
-				global::SmallImages.Draw(canvas, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
+				SmallImages.Draw(canvas, bar[i].template.iconId, x + i * skillSlotSize + skillSlotSize / 2 - 1, y + skillSlotSize / 2 - 1, 0, Canvas.anchorHCenter | Canvas.anchorVCenter);
 			}
 		}
 	}

@@ -6,14 +6,14 @@ public partial class WorldScene : SceneBase, IStringSink {
 		if (IsCinemaActive()) {
             return;
         }
-		global::SceneBase.touchedButton = -1;
-		if (global::UiManager.hasTouchControls) {
-			if (global::UiManager.IsPointerIn(0, 0, 60, 50) && global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
-				if (global::PlayerCharacter.k().cmdMenu != null) {
-					global::PlayerCharacter.k().cmdMenu.Perform();
+		SceneBase.touchedButton = -1;
+		if (UiManager.hasTouchControls) {
+			if (UiManager.IsPointerIn(0, 0, 60, 50) && UiManager.isPointerReleased && UiManager.isPointerClicked) {
+				if (PlayerCharacter.k().cmdMenu != null) {
+					PlayerCharacter.k().cmdMenu.Perform();
 				}
-				global::PlayerCharacter.k().currentMovePoint = null;
-				global::UiManager.ClearInput();
+				PlayerCharacter.k().currentMovePoint = null;
+				UiManager.ClearInput();
 				flareFindFocus = true;
 				kd = 5;
 				return;
@@ -21,40 +21,40 @@ public partial class WorldScene : SceneBase, IStringSink {
 			if (Main.isPC) {
 				CentreSkillBar();
 			}
-			if (!global::GameConfig.d() && global::UiManager.IsPointerIn(ChatButtonX, ChatButtonY, 34, 34)) {
-				global::SceneBase.touchedButton = 15;
-				global::UiManager.isPointerDown = false;
+			if (!GameConfig.d() && UiManager.IsPointerIn(ChatButtonX, ChatButtonY, 34, 34)) {
+				SceneBase.touchedButton = 15;
+				UiManager.isPointerDown = false;
 				isPointerDowning = false;
-				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
-					global::ChatField.GetInstance().strChat = global::StringDecoder.DecodeWithExpiry("", 57560);
-					global::ChatField.GetInstance().tfChat.name = global::StringDecoder.DecodeWithExpiry("", 58465);
-					global::ChatField.GetInstance().Open(this, string.Empty);
-					global::EffectPlayer.GetInstance().af();
-					global::PlayerCharacter.k().currentMovePoint = null;
-					global::UiManager.ClearInput();
+				if (UiManager.isPointerReleased && UiManager.isPointerClicked) {
+					ChatField.GetInstance().strChat = StringDecoder.DecodeWithExpiry("", 57560);
+					ChatField.GetInstance().tfChat.name = StringDecoder.DecodeWithExpiry("", 58465);
+					ChatField.GetInstance().Open(this, string.Empty);
+					EffectPlayer.GetInstance().af();
+					PlayerCharacter.k().currentMovePoint = null;
+					UiManager.ClearInput();
 					return;
 				}
 			}
-			if (global::PlayerCharacter.k().cmdMenu != null && global::UiManager.IsPointerIn(global::PlayerCharacter.k().cmdMenu.x - 17, global::PlayerCharacter.k().cmdMenu.y - 17, 34, 34)) {
-				global::SceneBase.touchedButton = 20;
-				global::UiManager.isPointerDown = false;
+			if (PlayerCharacter.k().cmdMenu != null && UiManager.IsPointerIn(PlayerCharacter.k().cmdMenu.x - 17, PlayerCharacter.k().cmdMenu.y - 17, 34, 34)) {
+				SceneBase.touchedButton = 20;
+				UiManager.isPointerDown = false;
 				isPointerDowning = false;
-				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
-					global::UiManager.ClearInput();
-					global::PlayerCharacter.k().cmdMenu.Perform();
+				if (UiManager.isPointerReleased && UiManager.isPointerClicked) {
+					UiManager.ClearInput();
+					PlayerCharacter.k().cmdMenu.Perform();
 					return;
 				}
 			}
 			LayoutButtons();
-			if ((@is != 0 ? global::UiManager.IsPointerIn(lf, lg, 34, 34) : global::UiManager.IsPointerIn(lf, lg, 40, 40)) && global::PlayerCharacter.k().statusMe != 14 && mobCapcha == null) {
-				global::SceneBase.touchedButton = 10;
-				global::UiManager.isPointerDown = false;
+			if ((@is != 0 ? UiManager.IsPointerIn(lf, lg, 34, 34) : UiManager.IsPointerIn(lf, lg, 40, 40)) && PlayerCharacter.k().statusMe != 14 && mobCapcha == null) {
+				SceneBase.touchedButton = 10;
+				UiManager.isPointerDown = false;
 				isPointerDowning = false;
-				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
-					global::UiManager.keyPressed[10] = true;
-					global::UiManager.isPointerClicked = false;
-					global::UiManager.isPointerDown = false;
-					global::UiManager.isPointerReleased = false;
+				if (UiManager.isPointerReleased && UiManager.isPointerClicked) {
+					UiManager.keyPressed[10] = true;
+					UiManager.isPointerClicked = false;
+					UiManager.isPointerDown = false;
+					UiManager.isPointerReleased = false;
 				}
 			}
 		}
@@ -65,15 +65,15 @@ public partial class WorldScene : SceneBase, IStringSink {
 				return;
 			}
             keyTouchSkill = -1;
-            if (global::UiManager.IsPointerIn(skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12, skillBarY[0] - skillSlotSize / 2 + 12, ShortSkillBar.Length * skillSlotSize, skillSlotSize) || !global::UiManager.hasTouchControls && global::UiManager.IsPointerIn(skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12, skillBarY[0] - skillSlotSize / 2 + 12, skillSlotSize, ShortSkillBar.Length * skillSlotSize)) {
-                global::UiManager.isPointerDown = false;
+            if (UiManager.IsPointerIn(skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12, skillBarY[0] - skillSlotSize / 2 + 12, ShortSkillBar.Length * skillSlotSize, skillSlotSize) || !UiManager.hasTouchControls && UiManager.IsPointerIn(skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12, skillBarY[0] - skillSlotSize / 2 + 12, skillSlotSize, ShortSkillBar.Length * skillSlotSize)) {
+                UiManager.isPointerDown = false;
                 isPointerDowning = false;
-				int slot = (global::UiManager.pointerX - (skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12)) / skillSlotSize;
+				int slot = (UiManager.pointerX - (skillBarOffsetX + skillBarX[0] - skillSlotSize / 2 + 12)) / skillSlotSize;
                 keyTouchSkill = slot;
-				if (global::UiManager.isPointerReleased && global::UiManager.isPointerClicked) {
-					global::UiManager.isPointerClicked = false;
-					global::UiManager.isPointerDown = false;
-					global::UiManager.isPointerReleased = false;
+				if (UiManager.isPointerReleased && UiManager.isPointerClicked) {
+					UiManager.isPointerClicked = false;
+					UiManager.isPointerDown = false;
+					UiManager.isPointerReleased = false;
 					selectedSkillSlot = slot;
 					if (azv < 0) {
 						azv = 0;
@@ -97,36 +97,36 @@ public partial class WorldScene : SceneBase, IStringSink {
                 }
             }
         }
-        if (global::UiManager.isPointerClicked) {
-            if (global::UiManager.keyHeld[1] || global::UiManager.keyHeld[(!Main.isPC ? 2 : 21)] || global::UiManager.keyHeld[3] || global::UiManager.keyHeld[(!Main.isPC ? 4 : 23)] || global::UiManager.keyHeld[(!Main.isPC ? 6 : 24)]) {
-				global::UiManager.isPointerClicked = false;
+        if (UiManager.isPointerClicked) {
+            if (UiManager.keyHeld[1] || UiManager.keyHeld[(!Main.isPC ? 2 : 21)] || UiManager.keyHeld[3] || UiManager.keyHeld[(!Main.isPC ? 4 : 23)] || UiManager.keyHeld[(!Main.isPC ? 6 : 24)]) {
+				UiManager.isPointerClicked = false;
             }
-            global::UiManager.keyHeld[1] = false;
-            global::UiManager.keyHeld[(!Main.isPC ? 2 : 21)] = false;
-            global::UiManager.keyHeld[3] = false;
-            global::UiManager.keyHeld[(!Main.isPC ? 4 : 23)] = false;
-			global::UiManager.keyHeld[(!Main.isPC ? 6 : 24)] = false;
+            UiManager.keyHeld[1] = false;
+            UiManager.keyHeld[(!Main.isPC ? 2 : 21)] = false;
+            UiManager.keyHeld[3] = false;
+            UiManager.keyHeld[(!Main.isPC ? 4 : 23)] = false;
+			UiManager.keyHeld[(!Main.isPC ? 6 : 24)] = false;
 		}
     }
 
 	public void Jump() {
-        PlayerCharacter player = global::PlayerCharacter.k();
+        PlayerCharacter player = PlayerCharacter.k();
         player.cvy = -10;
-        global::PlayerCharacter.k().statusMe = 3;
-        global::PlayerCharacter.k().SkillCharge = 0;
+        PlayerCharacter.k().statusMe = 3;
+        PlayerCharacter.k().SkillCharge = 0;
     }
 
     public void JumpSideways(int speedX) {
-        if (global::PlayerCharacter.k().ScreenX - global::PlayerCharacter.k().cxSend == 0 && global::PlayerCharacter.k().ScreenY - global::PlayerCharacter.k().cySend == 0) {
-            global::PlayerCharacter.k().cvy = -10;
+        if (PlayerCharacter.k().ScreenX - PlayerCharacter.k().cxSend == 0 && PlayerCharacter.k().ScreenY - PlayerCharacter.k().cySend == 0) {
+            PlayerCharacter.k().cvy = -10;
         } else {
-            global::Network.GetInstance().SendPosition();
-            global::PlayerCharacter.k().cvy = -10;
+            Network.GetInstance().SendPosition();
+            PlayerCharacter.k().cvy = -10;
         }
 
-        global::PlayerCharacter.k().cvx = speedX;
-        global::PlayerCharacter.k().statusMe = 3;
-        global::PlayerCharacter.k().SkillCharge = 0;
+        PlayerCharacter.k().cvx = speedX;
+        PlayerCharacter.k().statusMe = 3;
+        PlayerCharacter.k().SkillCharge = 0;
     }
 
     public void UpdateCinemaBars() {
@@ -139,13 +139,13 @@ public partial class WorldScene : SceneBase, IStringSink {
             this.cinemaTopY = -2;
         }
 
-        if (this.cinemaBottomY < global::UiManager.screenHeight + 3) {
+        if (this.cinemaBottomY < UiManager.screenHeight + 3) {
             this.cinemaBottomY += 4;
         } else {
-            this.cinemaBottomY = global::UiManager.screenHeight + 2;
+            this.cinemaBottomY = UiManager.screenHeight + 2;
         }
 
-        if (this.cinemaTopY <= -2 && this.cinemaBottomY >= global::UiManager.screenHeight + 2) {
+        if (this.cinemaTopY <= -2 && this.cinemaBottomY >= UiManager.screenHeight + 2) {
             this.isCinemaShown = false;
         }
     }
@@ -160,9 +160,9 @@ public partial class WorldScene : SceneBase, IStringSink {
         if (numberRollTicks == 0) {
             return;
         }
-        rollNowTime = global::Clock.CurrentTimeMillis();
+        rollNowTime = Clock.CurrentTimeMillis();
         if (rollNowTime - rollTickTime > 1000L) {
-            rollTickTime = global::Clock.CurrentTimeMillis();
+            rollTickTime = Clock.CurrentTimeMillis();
             ++rollSeconds;
         }
 
@@ -202,7 +202,7 @@ public partial class WorldScene : SceneBase, IStringSink {
                     this.tMove[this.moveIndex] = -1;
                     ++this.moveIndex;
                 }
-            } else if (global::UiManager.frameCount % 5 == 0) {
+            } else if (UiManager.frameCount % 5 == 0) {
                 ++this.tMove[this.moveIndex];
             }
         }
@@ -222,85 +222,85 @@ public partial class WorldScene : SceneBase, IStringSink {
     }
 
     public override void Update() {
-        if (global::UiManager.keyPressed[16]) {
-            global::UiManager.keyPressed[16] = false;
-            global::PlayerCharacter.k().UseSkillOnFocus();
+        if (UiManager.keyPressed[16]) {
+            UiManager.keyPressed[16] = false;
+            PlayerCharacter.k().UseSkillOnFocus();
         }
 
-        if (global::UiManager.keyPressed[13] && !global::UiManager.bny.isShow) {
-            global::UiManager.keyPressed[13] = false;
-            global::PlayerCharacter.k().UseSkillOnFocus();
+        if (UiManager.keyPressed[13] && !UiManager.bny.isShow) {
+            UiManager.keyPressed[13] = false;
+            PlayerCharacter.k().UseSkillOnFocus();
         }
 
-        if (global::UiManager.keyPressed[17]) {
-            global::UiManager.keyPressed[17] = false;
-            global::PlayerCharacter.k().FocusNearestItem();
-            if (global::PlayerCharacter.k().itemFocus != null) {
+        if (UiManager.keyPressed[17]) {
+            UiManager.keyPressed[17] = false;
+            PlayerCharacter.k().FocusNearestItem();
+            if (PlayerCharacter.k().itemFocus != null) {
                 this.MoveToFocusedItem();
             }
         }
 
 
-		if (global::UiManager.frameCount % 100 == 0 && global::GameConfig.ba == 137) {
+		if (UiManager.frameCount % 100 == 0 && GameConfig.ba == 137) {
 			ShakeTicks = 30;
 		}
 
 		UpdateNumberRoll();
-		global::Clock.UnloadIfRequested();
-		global::SmallImages.LoadNext();
+		Clock.UnloadIfRequested();
+		SmallImages.LoadNext();
 
         try {
-            if (global::NetworkState.oz) {
-                global::NetworkState.oz = false;
+            if (NetworkState.oz) {
+                NetworkState.oz = false;
             }
 
             if (baj == 1) {
-                timerStartTime = global::Clock.CurrentTimeMillis();
+                timerStartTime = Clock.CurrentTimeMillis();
             }
 
             if (baj == 100) {
                 baj = 0;
-                timerEndTime = global::Clock.CurrentTimeMillis();
+                timerEndTime = Clock.CurrentTimeMillis();
                 int seconds = (int)(timerEndTime - timerStartTime) / 1000;
-                global::Network.GetInstance().at(seconds);
+                Network.GetInstance().at(seconds);
             }
 
             if (ReadyCountdown > 0) {
                 --ReadyCountdown;
                 if (ReadyCountdown == 0) {
-                    global::CharacterPacketHandler.IsReady = false;
+                    CharacterPacketHandler.IsReady = false;
                 }
             }
 
             this.PreUpdate();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 60001), 0);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 60001), 0);
             this.HandleTouch();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61758), 0);
-            global::ChatField.GetInstance().HandleEnter();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59269), 0);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 61758), 0);
+            ChatField.GetInstance().HandleEnter();
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 59269), 0);
 
             int i;
             for (i = 0; i < CharacterList.c(); ++i) {
                 ((PlayerCharacter)CharacterList.Get(i)).Update();
             }
 
-            for (i = 0; i < global::Teleporter.Pool.c(); ++i) {
-                ((Teleporter)global::Teleporter.Pool.Get(i)).Update();
+            for (i = 0; i < Teleporter.Pool.c(); ++i) {
+                ((Teleporter)Teleporter.Pool.Get(i)).Update();
             }
 
-            global::PlayerCharacter.k().Update();
+            PlayerCharacter.k().Update();
             if (popUpYesNo != null) {
                 popUpYesNo.CheckClick();
             }
 
-            global::MapEffects.Update();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 63437), 0);
+            MapEffects.Update();
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 63437), 0);
 
             for (i = 0; i < MobList.c(); ++i) {
                 ((Mob)MobList.Get(i)).Update();
             }
 
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62515), 0);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 62515), 0);
 
             for (i = 0; i < NpcList.c(); ++i) {
                 ((Npc)NpcList.Get(i)).Update();
@@ -317,23 +317,23 @@ public partial class WorldScene : SceneBase, IStringSink {
                 --this.usedSkillSlots;
             }
 
-            if (this.usedSkillSlots == 1 && global::UiManager.isTouchScreen) {
+            if (this.usedSkillSlots == 1 && UiManager.isTouchScreen) {
                 skillBarOffsetX = -200;
             } else if (skillBarOffsetX < 0) {
                 SlideSkillBarIn();
             }
 
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 58134), 0);
-            global::UiManager.GetEffectPlayer().Update();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 61629), 0);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 58134), 0);
+            UiManager.GetEffectPlayer().Update();
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 61629), 0);
             UpdateCamera();
-            global::MapPopup.UpdateAll();
+            MapPopup.UpdateAll();
             SyncFreeze();
             HandleMapClick();
-            global::UiManager.TickTaskTimer();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 58566), 0);
+            UiManager.TickTaskTimer();
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 58566), 0);
             ProcessClickMove();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59735), 0);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 59735), 0);
 
             for (i = 0; i < ItemList.c(); ++i) {
                 ((ItemDrop)ItemList.Get(i)).Update();
@@ -343,39 +343,39 @@ public partial class WorldScene : SceneBase, IStringSink {
                 ((DamageText)DamageTexts.Get(i)).Update();
             }
 
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 59755), 0);
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62977), 0);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 59755), 0);
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 62977), 0);
 
-            for (i = global::EffectOverlay.finished.c() - 1; i >= 0; --i) {
-                global::EffectOverlay.active.Remove(global::EffectOverlay.finished.Get(i));
-                global::EffectOverlay.finished.RemoveAt(i);
+            for (i = EffectOverlay.finished.c() - 1; i >= 0; --i) {
+                EffectOverlay.active.Remove(EffectOverlay.finished.Get(i));
+                EffectOverlay.finished.RemoveAt(i);
             }
 
-            for (i = 0; i < global::EffectOverlay.active.c(); ++i) {
-                ((global::EffectOverlay)global::EffectOverlay.active.Get(i)).Update();
+            for (i = 0; i < EffectOverlay.active.c(); ++i) {
+                ((EffectOverlay)EffectOverlay.active.Get(i)).Update();
             }
 
-            for (i = 0; i < global::EffectOverlay.r.c(); ++i) {
-                ((global::EffectOverlay)global::EffectOverlay.r.Get(i)).Update();
+            for (i = 0; i < EffectOverlay.r.c(); ++i) {
+                ((EffectOverlay)EffectOverlay.r.Get(i)).Update();
             }
 
-            for (i = 0; i < global::EffectOverlay.s.c(); ++i) {
-                ((global::EffectOverlay)global::EffectOverlay.s.Get(i)).Update();
+            for (i = 0; i < EffectOverlay.s.c(); ++i) {
+                ((EffectOverlay)EffectOverlay.s.Get(i)).Update();
             }
 
-            for (i = 0; i < global::EffectOverlay.t.c(); ++i) {
-                ((global::EffectOverlay)global::EffectOverlay.t.Get(i)).Update();
+            for (i = 0; i < EffectOverlay.t.c(); ++i) {
+                ((EffectOverlay)EffectOverlay.t.Get(i)).Update();
             }
 
-            for (i = 0; i < global::EffectOverlay.o.c(); ++i) {
-                ((global::EffectOverlay)global::EffectOverlay.o.Get(i)).Update();
+            for (i = 0; i < EffectOverlay.o.c(); ++i) {
+                ((EffectOverlay)EffectOverlay.o.Get(i)).Update();
             }
 
-            global::WeatherLayer.Update();
+            WeatherLayer.Update();
             NoticeBox.Update();
             ChatBox.Update();
-            global::UiManager.Log(global::StringDecoder.DecodeWithExpiry("", 62872), 0);
-            if (gd != null && !gd.Equals(global::PlayerCharacter.k())) {
+            UiManager.Log(StringDecoder.DecodeWithExpiry("", 62872), 0);
+            if (gd != null && !gd.Equals(PlayerCharacter.k())) {
                 gd.Update();
             }
 
@@ -391,15 +391,15 @@ public partial class WorldScene : SceneBase, IStringSink {
                     this.twHp = 0;
                     this.isInjureHp = false;
                 }
-            } else if (this.dHP > global::PlayerCharacter.k().Hp) {
-                step = (this.dHP - global::PlayerCharacter.k().Hp) >> 1;
+            } else if (this.dHP > PlayerCharacter.k().Hp) {
+                step = (this.dHP - PlayerCharacter.k().Hp) >> 1;
                 if (step < 1) {
                     step = 1;
                 }
 
                 this.dHP -= step;
             } else {
-                this.dHP = global::PlayerCharacter.k().Hp;
+                this.dHP = PlayerCharacter.k().Hp;
             }
 
             if (this.isInjureMp) {
@@ -408,15 +408,15 @@ public partial class WorldScene : SceneBase, IStringSink {
                     this.twMp = 0;
                     this.isInjureMp = false;
                 }
-            } else if (this.dMP > global::PlayerCharacter.k().Mp) {
-                step = (this.dMP - global::PlayerCharacter.k().Mp) >> 1;
+            } else if (this.dMP > PlayerCharacter.k().Mp) {
+                step = (this.dMP - PlayerCharacter.k().Mp) >> 1;
                 if (step < 1) {
                     step = 1;
                 }
 
                 this.dMP -= step;
             } else {
-                this.dMP = global::PlayerCharacter.k().Mp;
+                this.dMP = PlayerCharacter.k().Mp;
             }
 
             if (this.tMenuDelay > 0) {
@@ -428,8 +428,8 @@ public partial class WorldScene : SceneBase, IStringSink {
                 for (; this.yR - offset < CameraY; --CameraY) ;
             }
 
-            for (i = 0; i < global::PlayerCharacter.effectIcons.c(); ++i) {
-                ((StatusIcon)global::PlayerCharacter.effectIcons.Get(i)).Update();
+            for (i = 0; i < PlayerCharacter.effectIcons.c(); ++i) {
+                ((StatusIcon)PlayerCharacter.effectIcons.Get(i)).Update();
             }
             for (i = 0; i < StatusIcons.c(); ++i) {
                 ((StatusIcon)StatusIcons.Get(i)).Update();
@@ -439,7 +439,7 @@ public partial class WorldScene : SceneBase, IStringSink {
         } catch (Exception) {
         }
 
-        if (global::UiManager.frameCount % 4000 == 1000) {
+        if (UiManager.frameCount % 4000 == 1000) {
             UnloadUnusedAssets();
         }
 	}
@@ -453,67 +453,67 @@ public partial class WorldScene : SceneBase, IStringSink {
 
     public void DrawOverlays(Canvas canvas) {
         int i;
-        for (i = 0; i < global::EffectOverlay.active.c(); ++i) {
-            EffectOverlay overlay = (EffectOverlay)global::EffectOverlay.active.Get(i);
-            if (!(overlay is global::DetailPanel)) {
+        for (i = 0; i < EffectOverlay.active.c(); ++i) {
+            EffectOverlay overlay = (EffectOverlay)EffectOverlay.active.Get(i);
+            if (!(overlay is DetailPanel)) {
                 overlay.Draw(canvas);
             }
         }
 
-        if (!global::UiManager.isLowGraphics) {
-            for (int j = 0; j < global::EffectOverlay.s.c(); ++j) {
-                ((global::EffectOverlay)global::EffectOverlay.s.Get(j)).Draw(canvas);
+        if (!UiManager.isLowGraphics) {
+            for (int j = 0; j < EffectOverlay.s.c(); ++j) {
+                ((EffectOverlay)EffectOverlay.s.Get(j)).Draw(canvas);
             }
         }
 
-        for (i = 0; i < global::EffectOverlay.r.c(); ++i) {
-            ((global::EffectOverlay)global::EffectOverlay.r.Get(i)).Draw(canvas);
+        for (i = 0; i < EffectOverlay.r.c(); ++i) {
+            ((EffectOverlay)EffectOverlay.r.Get(i)).Draw(canvas);
         }
     }
 
     public void DrawBackgroundLayer(Canvas canvas, int layer) {
-        for (int i = 0; i < global::GameConfig.backgroundItems.c(); i++) {
-            BackgroundItem tile = (BackgroundItem)global::GameConfig.backgroundItems.Get(i);
+        for (int i = 0; i < GameConfig.backgroundItems.c(); i++) {
+            BackgroundItem tile = (BackgroundItem)GameConfig.backgroundItems.Get(i);
             if (tile.idImage != -1 && tile.layer == layer) {
                 tile.Draw(canvas);
             }
         }
 
-        if (global::GameConfig.ba == 48 && layer == 3 && !global::UiManager.isLowGraphics && global::UiManager.bgImageWidths != null && global::UiManager.bgImageWidths[0] != 0) {
-            for (int x = 0; x < (global::GameConfig.pixelWidth / global::UiManager.bgImageWidths[0]) + 1; x++) {
-                canvas.DrawImage(global::UiManager.bgImages[0], x * global::UiManager.bgImageWidths[0], (global::GameConfig.pixelHeight - global::UiManager.bgImageHeights[0]) - 70, 0);
+        if (GameConfig.ba == 48 && layer == 3 && !UiManager.isLowGraphics && UiManager.bgImageWidths != null && UiManager.bgImageWidths[0] != 0) {
+            for (int x = 0; x < (GameConfig.pixelWidth / UiManager.bgImageWidths[0]) + 1; x++) {
+                canvas.DrawImage(UiManager.bgImages[0], x * UiManager.bgImageWidths[0], (GameConfig.pixelHeight - UiManager.bgImageHeights[0]) - 70, 0);
             }
         }
     }
 
 	public void DrawFullscreenImage(Canvas canvas) {
-		if (global::UiManager.isLowGraphics) {
+		if (UiManager.isLowGraphics) {
 			return;
 		}
-		canvas.DrawImageStretched(skyImage, 0, 0, global::UiManager.screenWidth, global::UiManager.screenHeight);
+		canvas.DrawImageStretched(skyImage, 0, 0, UiManager.screenWidth, UiManager.screenHeight);
     }
 
     public void DrawCaptcha(Canvas canvas) {
-        global::CaptchaState.DrawImage(canvas, global::PlayerCharacter.k().ScreenX, global::PlayerCharacter.k().ScreenY);
+        CaptchaState.DrawImage(canvas, PlayerCharacter.k().ScreenX, PlayerCharacter.k().ScreenY);
         canvas.Translate(-canvas.GetTranslateX(), -canvas.GetTranslateY());
-        if (global::UiManager.menu.showMenu) {
+        if (UiManager.menu.showMenu) {
             return;
         }
-        if (global::UiManager.bny.isShow) {
+        if (UiManager.bny.isShow) {
             return;
         }
-        if (global::DetailPanel.npcChat != null) {
+        if (DetailPanel.npcChat != null) {
             return;
         }
-        if (global::UiManager.isTouchScreen) {
+        if (UiManager.isTouchScreen) {
             for (int i = 0; i < strCapcha.Length; i++) {
-                int x = (global::UiManager.screenWidth - (strCapcha.Length * captchaKeySize)) / 2 + (i * captchaKeySize) + (captchaKeySize / 2);
+                int x = (UiManager.screenWidth - (strCapcha.Length * captchaKeySize)) / 2 + (i * captchaKeySize) + (captchaKeySize / 2);
                 if (keyCapcha[i] == -1) {
-                    canvas.DrawImage(keyImage, x, global::UiManager.screenHeight - 25, global::AnchorFlags.Center);
-                    global::ColorCodes.defaultFont.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
+                    canvas.DrawImage(keyImage, x, UiManager.screenHeight - 25, AnchorFlags.Center);
+                    ColorCodes.defaultFont.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, UiManager.screenHeight - 30, 2);
                 } else {
-                    canvas.DrawImage(keyOnImage, x, global::UiManager.screenHeight - 25, global::AnchorFlags.Center);
-                    global::ColorCodes.ab.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, global::UiManager.screenHeight - 30, 2);
+                    canvas.DrawImage(keyOnImage, x, UiManager.screenHeight - 25, AnchorFlags.Center);
+                    ColorCodes.ab.DrawString(canvas, string.Concat(strCapcha[i].ToString(), string.Empty), x, UiManager.screenHeight - 30, 2);
                 }
             }
         }
